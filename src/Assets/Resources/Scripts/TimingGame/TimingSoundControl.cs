@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TimingSoundControl : MonoBehaviour {
+
+	void Start () {
+		
+	}
+
+	void Update () {
+
+		}
+	}

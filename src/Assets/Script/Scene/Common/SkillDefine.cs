@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SkillDefine : MonoBehaviour
+{
+	// Use this for initialization
+	private void Start ()
+	{
+	}
+	// Update is called once per frame
+	private void Update ()
+	{
+	}
+}

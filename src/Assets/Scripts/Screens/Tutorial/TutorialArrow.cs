@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// コンポーネント分割用クラス定義（矢印）
+/// </summary>
+public class TutorialArrow : ScreenBase {
+};

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SelnezaMenuManager : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BadgeLeftItem : MonoBehaviour {
+
+	public void CreateItem() {
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SetUserName : MonoBehaviour {
+
+	void Awake () {
+
+	}
+}
