@@ -1,0 +1,131 @@
+// The start of the program: does the Unity player's part. Starts the server stand-in (unless PROGRAM_SERVER names one),
+// creates the objects that the game keeps across scenes, builds each scene from a small table and runs frames,
+// reading a person's taps as commands from standard input.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Player
+{
+	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
+	{
+		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+	};
+
+	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
+	private static readonly (string name, string tag, string[] components)[] g_kept =
+	{
+		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
+		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+	};
+
+	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
+	public const int sc_iSettleFrames = 300;
+
+	public static int Main(string[] args)
+	{
+		return Run(args.Length > 0 ? args[0] : "Splash", Console.In, Console.Out);
+	}
+
+	public static int Run(string scene, TextReader input, TextWriter output)
+	{
+		string server = Environment.GetEnvironmentVariable("PROGRAM_SERVER");
+		GameServer.GameServer local = null;
+		if (string.IsNullOrEmpty(server))
+		{
+			local = GameServer.GameServer.Start();
+			server = local.BaseUrl;
+		}
+		try
+		{
+			PointAt(server);
+			Engine.Reset();
+			Engine.SceneLoader = name => Build(name, output);
+			foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
+			Application.LoadLevel(scene);
+			RunFrames(sc_iSettleFrames);
+			for (string line; (line = input.ReadLine()) != null;)
+			{
+				if (!Command(line.Trim(), output)) break;
+			}
+			return 0;
+		}
+		finally
+		{
+			Engine.SceneLoader = null;
+			local?.Dispose();
+		}
+	}
+
+	/// <summary>Points the game's server paths (GameDefine) at the server stand-in.</summary>
+	public static void PointAt(string server)
+	{
+		if (!server.EndsWith("/")) server += "/";
+		GameDefine.sc_strServerPath_Master = server + "master.txt";
+		GameDefine.sc_strServerPath_API = server;
+		GameDefine.sc_strServerPath_Assets = server + "assets/";
+	}
+
+	private static bool Command(string line, TextWriter output)
+	{
+		string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return true;
+		switch (words[0])
+		{
+			case "quit":
+				return false;
+			case "frames":
+				RunFrames(int.Parse(words[1]));
+				break;
+			case "load":
+				Application.LoadLevel(words[1]);
+				RunFrames(sc_iSettleFrames);
+				break;
+			case "send":
+				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null))
+				{
+					go.BroadcastMessage(words[1], words.Length > 2 ? words[2] : null, SendMessageOptions.DontRequireReceiver);
+				}
+				RunFrames(sc_iSettleFrames);
+				break;
+			case "labels":
+				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				break;
+			default:
+				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				break;
+		}
+		return true;
+	}
+
+	private static void RunFrames(int count)
+	{
+		for (int i = 0; i < count; i++) Engine.Frame();
+	}
+
+	private static void Build(string scene, TextWriter output)
+	{
+		output.WriteLine("scene: " + scene);
+		if (!g_scenes.TryGetValue(scene, out var objects))
+		{
+			output.WriteLine("scene " + scene + " is not in the player's table: it loads empty");
+			return;
+		}
+		foreach (var obj in objects) Create(obj, output);
+	}
+
+	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
+	{
+		GameObject go = new GameObject(obj.name) { tag = obj.tag };
+		foreach (string typeName in obj.components)
+		{
+			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+			else Engine.AddSceneComponent(go, type);
+		}
+		return go;
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 通信状態
+/// </summary>
+public enum ENetworkKind
+{
+	eIdle = 0,
+	eConnect,
+	eEnd,
+}

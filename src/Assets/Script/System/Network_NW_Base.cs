@@ -1,0 +1,135 @@
+using UnityEngine;
+
+//*************************************************************************************
+//
+//API通信の基底クラス
+//
+//  SetFormParam()で積んだパラメータをjsonにしてGameDefine.GetServerPath_API()へPOSTし、
+//  返ってきたjson( STATUS / DATA / PLUGIN / MESSAGE )を解析してAnalysis()に渡す
+//
+//*************************************************************************************
+
+public class Network_NW_Base : Network_Message_Base
+{
+	//受信したAPIデータ
+	public struct stReceivedApiData
+	{
+		public int			iApiStatus;		//APIの結果(EResCode)
+		public JSONObject	jsonApiData;	//APIのデータ部
+	}
+
+	protected	JSONObject	m_jsonMain		=	null;			//GetInt等で参照するjson
+	protected	string		m_strApiName	=	string.Empty;	//API名(ログ用)
+
+	public Network_NW_Base()
+	{
+		m_eNetworkType	=	ENetworkType.eApi;
+		InitNetwork();
+	}
+
+	//継承先で実装する関数
+	protected	virtual	void	InitNetwork()							{}
+	protected	virtual	void	SetFormParam()							{	DebugPrint_Normal( "SetFormParam" );	}
+	protected	virtual	void	Analysis( stReceivedApiData stData )	{	DebugPrint_Normal( "Analysis" );	}
+	protected	virtual	void	AnalysisResPlugin( JSONObject stJsonObject )	{	DebugPrint_Normal( "AnalysisResPlugin" );	}
+
+	protected	void	SetApiName( string strApiName )		{	m_strApiName = strApiName;	}
+
+	//送信情報のセット
+	protected override void SetInfo()
+	{
+		m_strURL	=	GameDefine.GetServerPath_API();
+		m_wwwForm	=	new WWWForm();
+		m_jsonPost	=	new JSONObject( JSONObject.Type.OBJECT );
+
+		SetFormParam();
+
+		//ログイン後はセッションを送る
+		if( false == string.IsNullOrEmpty( System_GlobalValue.GetNetworkInfo().iSessionID ) )
+		{
+			AddField( "sesid",	System_GlobalValue.GetNetworkInfo().iSessionID );
+			AddField( "scnt",	System_GlobalValue.GetNetworkInfo().iSessionCount );
+		}
+	}
+
+	//送信パラメータの追加( bEscapeは入力された文字列をURLエスケープして送る )
+	protected	void	AddField( string strKey , string strValue , bool bEscape = false )
+	{
+		m_jsonPost.AddField( strKey , bEscape ? WWW.EscapeURL( strValue ?? string.Empty ) : strValue );
+	}
+	protected	void	AddField( string strKey , int iValue )
+	{
+		m_jsonPost.AddField( strKey , iValue );
+	}
+
+	//受信データの解析
+	protected override void Receive( WWW wwwTemp )
+	{
+		m_stPacketInfo.iRecv	=	wwwTemp.bytes.Length;
+
+		JSONObject	jsonRes	=	new JSONObject( wwwTemp.text );
+		JSONObject	jsonStatus	=	jsonRes.GetField( "STATUS" );
+		if( jsonStatus == null )
+		{
+			Network_Manager.GetInst().SetRecentError( ENetworkError.eWrongData , GetNetworkText( eText_Network.eError_WrongData ) );
+			return;
+		}
+
+		stReceivedApiData	stData;
+		stData.iApiStatus	=	(int)jsonStatus.n;
+		stData.jsonApiData	=	jsonRes.GetField( "DATA" ) ?? new JSONObject( JSONObject.Type.OBJECT );
+
+		Analysis( stData );
+
+		if( IsApiStatusError( stData.iApiStatus ) )
+		{
+			SetApiStatusError( (EResCode)stData.iApiStatus , Util_JSON.GetString( jsonRes , "MESSAGE" ) );
+			return;
+		}
+
+		JSONObject	jsonPlugin	=	jsonRes.GetField( "PLUGIN" );
+		if( false == Util_JSON.IsNull( jsonPlugin ) )
+		{
+			AnalysisResPlugin( jsonPlugin );
+		}
+		DebugPrint_Normal( m_strApiName + " : 正常終了" );
+	}
+
+	//APIの結果がエラーかどうか
+	protected	bool	IsApiStatusError( int iApiStatus )
+	{
+		return	iApiStatus != (int)EResCode.eOK;
+	}
+
+	//APIのエラー結果を通信エラーとして記録する
+	private	void	SetApiStatusError( EResCode eCode , string strMessage )
+	{
+		GameStateManager.m_errorCode	=	eCode;
+		GameStateManager.g_errorMessage	=	strMessage;
+
+		ENetworkError	eError	=	ENetworkError.eApiStatus;
+		switch( eCode )
+		{
+			case EResCode.eFAILED_USER_LOCKED:	eError	=	ENetworkError.eUserLock;	break;
+			case EResCode.eFAILED_SESSION_OUT:	eError	=	ENetworkError.eSessionOut;	break;
+		}
+		Network_Manager.GetInst().SetRecentError( eError , strMessage , ( (int)eCode ).ToString() );
+	}
+
+	//GetInt等で参照するjsonの設定
+	protected	void	SetMainJsonObj( JSONObject jsonObj )
+	{
+		m_jsonMain	=	jsonObj;
+	}
+
+	protected	int		GetInt( string strKey )		{	return	Util_JSON.GetNumber( m_jsonMain , strKey );	}
+	protected	string	GetString( string strKey )	{	return	Util_JSON.GetString( m_jsonMain , strKey );	}
+
+	protected	void	DebugPrint_Normal( string strMessage )
+	{
+		if( Network_Manager.GetInst() != null && Network_Manager.GetInst().OutputDebugLog )
+		{
+			Debug.Log( strMessage );
+		}
+	}
+}

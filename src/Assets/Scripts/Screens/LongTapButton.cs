@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 長押しできるボタン
+/// </summary>
+public class LongTapButton : MonoBehaviour
+{
+}

@@ -1,0 +1,48 @@
+/// <summary>
+/// リズムゲームの定義
+/// </summary>
+public static class RhythmDefine
+{
+	// 判定の種類
+	public enum eJUDGETYPE
+	{
+		e_JUDGE_TYPE_NONE = 0,
+		e_JUDGE_TYPE_EXCELLENT,
+		e_JUDGE_TYPE_GREAT,
+		e_JUDGE_TYPE_GOOD,
+		e_JUDGE_TYPE_BAD,
+		e_JUDGE_TYPE_MISS,
+	}
+
+	// タップアイコンの種類( 譜面データの番号 )
+	public enum eTAPICONTYPE
+	{
+		e_TAPTYPE_TAP = 0,
+		e_TAPTYPE_LEFT,
+		e_TAPTYPE_RIGHT,
+		e_TAPTYPE_UP,
+		e_TAPTYPE_FEVER_TAP,
+		e_TAPTYPE_FEVER_LEFT,
+		e_TAPTYPE_FEVER_RIGHT,
+		e_TAPTYPE_FEVER_UP,
+		e_TAPTYPE_LONGTAP_START,
+		e_TAPTYPE_LONGTAP_END,
+	}
+
+	// タップアイコンの位置( 左右 )
+	public enum eTAPICONPOSITIONTYPE
+	{
+		e_TAPICONPOSITIONTYPE_LEFT = 0,
+		e_TAPICONPOSITIONTYPE_RIGHT = 1,
+		e_TAPPOSITION_LEFT = e_TAPICONPOSITIONTYPE_LEFT,
+		e_TAPPOSITION_RIGHT = e_TAPICONPOSITIONTYPE_RIGHT,
+		LEFT = e_TAPICONPOSITIONTYPE_LEFT,
+	}
+
+	// 位置( 左右 )
+	public enum ePOSITIONTYPE
+	{
+		e_POSITIONTYPE_LEFT = 0,
+		e_POSITIONTYPE_RIGHT,
+	}
+}

@@ -1,0 +1,44 @@
+// Helpers of the tests: a fresh engine pointed at an in-process server stand-in, and frames run until a condition holds.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Game : IDisposable
+{
+	public readonly GameServer.GameServer Server;
+
+	/// <summary>A fresh engine, PlayerPrefs in a temp folder, and a server stand-in (with the given data folder, else the shipped one).</summary>
+	public Game(string dataFolder = null)
+	{
+		string data = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("PROGRAM_DATA", data);
+		PlayerPrefs.Reload();
+		Engine.Reset();
+		Server = GameServer.GameServer.Start(dataFolder);
+		Player.PointAt(Server.BaseUrl);
+	}
+
+	public static T Add<T>(string name) where T : Component
+	{
+		return Engine.AddSceneComponent<T>(new GameObject(name));
+	}
+
+	/// <summary>Runs frames until the condition holds; fails after the given count.</summary>
+	public static void RunUntil(Func<bool> condition, int maxFrames = 600)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (condition()) return;
+			Engine.Frame();
+		}
+		Assert.True(condition(), "condition not met after " + maxFrames + " frames");
+	}
+
+	public void Dispose()
+	{
+		Server.Dispose();
+	}
+}

@@ -1,0 +1,77 @@
+// The network core: an API posted through Network_Manager to the server stand-in, its reply analysed, its manager ended.
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class NetworkTests
+{
+	private static Network_NW_ManagerBase.eAccessStep StepOf(Network_NW_ManagerBase manager)
+	{
+		return (Network_NW_ManagerBase.eAccessStep)typeof(Network_NW_ManagerBase).GetField("m_eAccessStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+	}
+
+	[Fact]
+	public void LoginSetsTheUserAndTheSession()
+	{
+		using (Game game = new Game())
+		{
+			Game.Add<Network_Manager>("Network_Manager");
+			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+
+			title.RequestLogin();
+			Game.RunUntil(title.IsAccessEnd);
+
+			Assert.Equal(Network_NW_ManagerBase.eAccessStep.eEnd_Success, StepOf(title));
+			Assert.Equal("Guest", GameStateManager.g_userName);
+			Assert.Equal("123456789", GameStateManager.g_friendCode);
+			Assert.Equal("ABCD1234", GameStateManager.g_inviteCode);
+			Assert.Equal("a1b2c3d4e5", System_GlobalValue.GetNetworkInfo().iSessionID);
+			Assert.Equal(1, System_GlobalValue.GetNetworkInfo().iSessionCount);
+			var post = game.Server.Posts.Last();
+			Assert.Equal("user", post["page"]);
+			Assert.Equal("user_login", post["func"]);
+		}
+	}
+
+	[Fact]
+	public void AnErrorStatusEndsTheAccessInErrorWithTheReconnectPopup()
+	{
+		string empty = Directory.CreateTempSubdirectory().FullName;
+		using (Game game = new Game(empty))
+		{
+			Game.Add<Network_Manager>("Network_Manager");
+			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+
+			title.RequestLogin();
+			Game.RunUntil(title.IsAccessEnd);
+
+			Assert.Equal(Network_NW_ManagerBase.eAccessStep.eEnd_Error, StepOf(title));
+			Assert.Equal("-4", Network_Manager.GetInst().GetRecentErrorCode());
+			Assert.Equal(EResCode.eFAILED_FUNCTION, GameStateManager.m_errorCode);
+			Game.RunUntil(() => Object.FindObjectOfType<ReconnectPopUp>() != null);
+			ReconnectPopUp popup = Object.FindObjectOfType<ReconnectPopUp>();
+			Assert.Equal(GameStateManager.g_errorMessage, popup.m_label.GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void TutorialStepsAreReadFromTheReplyList()
+	{
+		using (Game game = new Game())
+		{
+			Game.Add<Network_Manager>("Network_Manager");
+			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+
+			title.GetTutorialStepListAPI();
+			Game.RunUntil(title.IsAccessEnd);
+
+			TutorialData step = Assert.Single(title.GetTutorialData());
+			Assert.Equal(ETutorialType.eSimplify, step.type);
+			Assert.Equal(ETutorialSimpliyStep.eEndTutorial, step.simpliyStep);
+			Assert.False(step.isSkip);
+			Assert.Equal(2, title.GetResultType());
+		}
+	}
+}
