@@ -125,6 +125,44 @@ public class Network_NW_Base : Network_Message_Base
 	protected	int		GetInt( string strKey )		{	return	Util_JSON.GetNumber( m_jsonMain , strKey );	}
 	protected	string	GetString( string strKey )	{	return	Util_JSON.GetString( m_jsonMain , strKey );	}
 
+	//小数で取得( 文字列の数値も読む、無ければ0 )
+	protected	float	GetFloat( string strKey )
+	{
+		JSONObject	field	=	m_jsonMain == null ? null : m_jsonMain.GetField( strKey );
+		if( Util_JSON.IsNull( field ) )
+		{
+			return	0.0f;
+		}
+		if( field.type == JSONObject.Type.NUMBER )
+		{
+			return	field.n;
+		}
+		float	fValue;
+		float.TryParse( field.str , System.Globalization.NumberStyles.Float , System.Globalization.CultureInfo.InvariantCulture , out fValue );
+		return	fValue;
+	}
+
+	//真偽で取得( true / 0以外の数値 / "true" )
+	protected	bool	GetBool( string strKey )
+	{
+		JSONObject	field	=	m_jsonMain == null ? null : m_jsonMain.GetField( strKey );
+		if( Util_JSON.IsNull( field ) )
+		{
+			return	false;
+		}
+		if( field.type == JSONObject.Type.BOOL )
+		{
+			return	field.b;
+		}
+		return	GetInt( strKey ) != 0 || GetString( strKey ).ToLowerInvariant() == "true";
+	}
+
+	//キーがあるか
+	protected	bool	IsExistKey( string strKey )
+	{
+		return	m_jsonMain != null && m_jsonMain.GetField( strKey ) != null;
+	}
+
 	protected	void	DebugPrint_Normal( string strMessage )
 	{
 		if( Network_Manager.GetInst() != null && Network_Manager.GetInst().OutputDebugLog )
