@@ -18,6 +18,11 @@ public static class Player
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
 	private static readonly (string name, string tag, string[] components)[] g_kept =
 	{
+		("CRIManager", "Untagged", new[] { "CriManager" }),
+		("SoundManager", "SoundManager", new[] { "SoundManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
+		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
 	};

@@ -304,6 +304,11 @@ namespace UnityEngine
 						f.SetValue(c, arr);
 					}
 					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
+					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					else if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				}
 			}
 		}
@@ -319,9 +324,16 @@ namespace UnityEngine
 				return AddSceneComponent(holder, type, depth - 1);
 			}
 			if (type.IsAbstract) return null;
-			Object asset = (Object)Activator.CreateInstance(type, true);
+			Object asset = NewAsset(type);
 			asset.name = name;
 			return asset;
+		}
+
+		// A blank asset: by its parameterless constructor, else with all its fields at their defaults.
+		internal static Object NewAsset(Type type)
+		{
+			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null) return (Object)Activator.CreateInstance(type, true);
+			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		private static GameObject Holder(GameObject owner, string name)

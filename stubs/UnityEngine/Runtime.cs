@@ -112,7 +112,7 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static Object Load(string path, Type type)
 		{
-			Object asset = type == typeof(GameObject) || type == typeof(Object) ? new GameObject(path) { m_placeholder = true, m_keepOnLoad = true } : (Object)Activator.CreateInstance(type, true);
+			Object asset = type == typeof(GameObject) || type == typeof(Object) ? new GameObject(path) { m_placeholder = true, m_keepOnLoad = true } : Engine.NewAsset(type);
 			asset.name = path;
 			return asset;
 		}
