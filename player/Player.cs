@@ -47,9 +47,7 @@ public static class Player
 		try
 		{
 			PointAt(server);
-			Engine.Reset();
-			Engine.SceneLoader = name => Build(name, output);
-			foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
+			Boot(output);
 			Application.LoadLevel(scene);
 			RunFrames(sc_iSettleFrames);
 			for (string line; (line = input.ReadLine()) != null;)
@@ -63,6 +61,14 @@ public static class Player
 			Engine.SceneLoader = null;
 			local?.Dispose();
 		}
+	}
+
+	/// <summary>A fresh engine whose scene changes build from the table, with the objects that the game keeps across scenes.</summary>
+	public static void Boot(TextWriter output)
+	{
+		Engine.Reset();
+		Engine.SceneLoader = name => Build(name, output);
+		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
 	/// <summary>Points the game's server paths (GameDefine) at the server stand-in.</summary>

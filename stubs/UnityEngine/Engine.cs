@@ -32,6 +32,8 @@ namespace UnityEngine
 			g_invokes.Clear();
 			g_yieldFrame.Clear();
 			g_pendingScene = null;
+			SceneLoader = null;
+			Application.loadedLevelName = string.Empty;
 			Time.Reset();
 		}
 
