@@ -1301,7 +1301,7 @@ public class GachaPageManager : BaseManager {
 			// アクセス終了チェック
 			if (GachaMenu_NW_Manager.GetInst().IsAccessEnd()) {
 
-				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == GachaMenu_NW_Manager.EJoinMemberResult.eNodata) {
+				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eNodata) {
 					PopUpManager.Instance.Create(0, -1, false);
 
 					if(m_ticketType == ETicketType.eSPECIAL){
@@ -1356,7 +1356,7 @@ public class GachaPageManager : BaseManager {
 			{
 				m_CharaDeteil.SetActive(false);
 				m_UiRoot.SetActive(true);
-				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == GachaMenu_NW_Manager.EJoinMemberResult.eJoinMail) {
+				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eJoinMail) {
 					// ガシャコンテンツ持っているキャラ、通常交換によりメール送信になった際のポップアップ
 					PopUpManager.Instance.Create(0,-1,false);
 					PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(SystemGlobalText.GAME_INFO.GACHA_ERR_MESSEAGE_10));
@@ -1379,7 +1379,7 @@ public class GachaPageManager : BaseManager {
 				
 				m_commonObj.SetActive(true);
 				// メール送信へ飛ばされたら報告画面
-				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == GachaMenu_NW_Manager.EJoinMemberResult.eJoinMail) {
+				if (GachaMenu_NW_Manager.GetInst().GetTicketJoinResult(m_ticketType) == EJoinMemberResult.eJoinMail) {
 					// ガシャコンテンツ持っているキャラ、通常交換によりメール送信になった際のポップアップ
 					PopUpManager.Instance.Create(0,-1,false);
 					PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(SystemGlobalText.GAME_INFO.GACHA_ERR_MESSEAGE_10));

@@ -3,4 +3,5 @@
 //----------------------------------------------------------------------------
 public class TitleMemberData
 {
+	public int[] m_memberIDs;	//!< タイトルに出すメンバーID( title_member_list )
 }

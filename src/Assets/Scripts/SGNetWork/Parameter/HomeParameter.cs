@@ -86,6 +86,11 @@ public struct BadgeData
 	public bool m_newFlag;	//!<	新着フラグ 0:以前の状態のまま 1:「！」が付く
 	public ITEM_DATA m_badgeData; //!< バッジターゲットなど
 	public int m_increaseNumber; //!< 対象カウントが上がったか
+	public int num;				//!< バッジ一覧:件数
+	public int max;				//!< バッジ一覧:最大件数
+	public int page;			//!< バッジ一覧:ページ
+	public int pageMax;			//!< バッジ一覧:最大ページ
+	public BadgeInfo[] badgeList;	//!< バッジ一覧:1ページ分
 };
 
 public enum E_BADGETYPE

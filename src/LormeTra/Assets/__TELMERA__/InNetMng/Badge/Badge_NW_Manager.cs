@@ -16,7 +16,7 @@ public class Badge_NW_Manager : Network_NW_ManagerBase
 	static Badge_NW_Manager	g_srcInst = null;
 	eAccessKind m_eAccessKind_Now = 0;
 
-	Function.Badge.BadgeData m_data;
+	BadgeData m_data;
 	
 
 	
@@ -65,11 +65,11 @@ public class Badge_NW_Manager : Network_NW_ManagerBase
 		}
 	}
 
-	public void SetBadgeListData(Function.Badge.BadgeData data)
+	public void SetBadgeListData(BadgeData data)
 	{
 		m_data = data;
 	}
-	public Function.Badge.BadgeData GetBadgeListData()
+	public BadgeData GetBadgeListData()
 	{
 		return m_data;
 	}

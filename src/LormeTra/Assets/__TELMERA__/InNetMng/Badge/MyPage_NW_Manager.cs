@@ -12,7 +12,7 @@ using Function.EventBus;
 public class Badge_NW_GetList : Network_NW_Base
 {
 	private EBadgeType m_type;
-	private Function.Badge.BadgeData m_data;
+	private BadgeData m_data;
 	private int m_page = 1;
 
 	//----------------------
@@ -22,7 +22,7 @@ public class Badge_NW_GetList : Network_NW_Base
 	{
 		SetApiName( "badge_list" );
 	}
-	public Function.Badge.BadgeData GetBadgeListData()
+	public BadgeData GetBadgeListData()
 	{
 		return m_data;
 	}
@@ -54,7 +54,7 @@ public class Badge_NW_GetList : Network_NW_Base
 	{
 		SetMainJsonObj( stData.jsonApiData );
 
-		Function.Badge.BadgeData data = new Function.Badge.BadgeData();
+		BadgeData data = new BadgeData();
 
 		data.page = GetInt("PAGE");
 		data.pageMax = GetInt("PAGE_MAX");
@@ -67,14 +67,14 @@ public class Badge_NW_GetList : Network_NW_Base
 
 		int iNum = GetInt("COUNT");
 
-		Function.Badge.BadgeInfo[] list = new	Function.Badge.BadgeInfo[iNum];
-		Function.Badge.BadgeInfo befInfo = new Function.Badge.BadgeInfo();
+		BadgeInfo[] list = new	BadgeInfo[iNum];
+		BadgeInfo befInfo = new BadgeInfo();
 		{
 			int j = 0;	//i(jsonから取り出すまで)とj(項目が飛ぶため要素数が変わっている為)はシンクロしなくなっている。
 
 			for( int i = 0 ; i < iNum ; i++ )
 			{
-				Function.Badge.BadgeInfo info = new	Function.Badge.BadgeInfo();
+				BadgeInfo info = new	BadgeInfo();
 
 				SetMainJsonObj( jsonList[i] );
 
@@ -127,7 +127,7 @@ public class Badge_NW_GetList : Network_NW_Base
 
 			}
 
-			data.badgeList = new Function.Badge.BadgeInfo[j];
+			data.badgeList = new BadgeInfo[j];
 			{
 				for (int i = 0; i < j; ++i)
 				{

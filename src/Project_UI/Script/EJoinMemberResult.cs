@@ -1,0 +1,9 @@
+/// <summary>
+/// チケット交換でのメンバー加入結果(JOIN_RESULT)
+/// </summary>
+public enum EJoinMemberResult
+{
+	eJoinNone = 0,	// 通常の加入(特記なし)
+	eJoinMail,		// 所持上限などでメール(プレゼント)送りになった
+	eNodata,		// 交換できるデータがない
+}
