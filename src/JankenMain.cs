@@ -1532,7 +1532,7 @@ public class JankenMain : MonoBehaviour {
 	bool m_modelSuspendFlag = false;
 	bool m_modelLoopFlag = false;
 	bool m_modelShowedFlag = false;
-	UnitParameter m_modelParam = null;
+	UnitParameter m_modelParam;
 	Vector3 m_modelPos = Vector3.zero;
 	ModelObjectManager.MODELANIMATIONTYPE m_modelMotionType = ModelObjectManager.MODELANIMATIONTYPE.e_HURAHURA;
 	DateTime m_modelWaitStartTime;

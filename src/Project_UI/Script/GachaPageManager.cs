@@ -1273,10 +1273,10 @@ public class GachaPageManager : BaseManager {
 			if (m_ticketConfirmWindow.activeSelf == false) {
 				
 				// ウィンドウからの返答取得
-				TicketKoukanConfirmWindow.enTicketKoukanConfYesNo result = m_ticketConfirmWindow.GetComponent<TicketKoukanConfirmWindow>().GetResult();
+				enTicketKoukanConfYesNo result = m_ticketConfirmWindow.GetComponent<TicketKoukanConfirmWindow>().GetResult();
 				
 				// YES
-				if (result == TicketKoukanConfirmWindow.enTicketKoukanConfYesNo.enYes) {
+				if (result == enTicketKoukanConfYesNo.enYes) {
 					// チケット交換APIアクセス準備
 					m_step = enGachaPageStep.enWaitTicketKoukanAPI;
 
@@ -1289,7 +1289,7 @@ public class GachaPageManager : BaseManager {
 						m_currencyID
 					);
 					
-				} else if (result == TicketKoukanConfirmWindow.enTicketKoukanConfYesNo.enNo) {
+				} else if (result == enTicketKoukanConfYesNo.enNo) {
 					m_step = enGachaPageStep.enWaitPushButton;
 				}
 			}

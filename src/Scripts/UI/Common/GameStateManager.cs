@@ -279,7 +279,7 @@ public static class GameStateManager
 
 #region ユニット
 
-	public static SELECTED_GROUP g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+	public static SELECTED_GROUP g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
 	public static int g_changedGroup = 0;	//GlobalState Onが押された時のGroup
 
 	public static int g_InitialInputChoiceChara = -1;         // キャラ選択画面の初期選択キャラクター
@@ -521,16 +521,16 @@ public static class GameStateManager
     {
         switch (g_selectedGroup)
         {
-            case SELECTED_GROUP.SELECTED_GROUP_PRIDELOR:
+            case SELECTED_GROUP.SELECTED_GROUP_AKB:
                 id = (int)id;
                 break;
-            case SELECTED_GROUP.SELECTED_GROUP_ALBETOR:
+            case SELECTED_GROUP.SELECTED_GROUP_SKE:
                 id += (int)GROUP_INDEX.eSKE_GROUP_INDEX * 5;
                 break;
-            case SELECTED_GROUP.SELECTED_GROUP_TELREVIO:
+            case SELECTED_GROUP.SELECTED_GROUP_NMB:
                 id += (int)GROUP_INDEX.eNMB_GROUP_INDEX * 5;
                 break;
-            case SELECTED_GROUP.SELECTED_GROUP_TELNORA:
+            case SELECTED_GROUP.SELECTED_GROUP_HKT:
                 id += (int)GROUP_INDEX.eHKT_GROUP_INDEX * 5;
                 break;
         }

@@ -3,6 +3,7 @@
 /// </summary>
 public enum enCharaSortType
 {
+	enIgnore = -1,	// 未選択
 	enGetJun = 0,
 	enGetJunGyaku,
 	enRareSyoJun,
@@ -17,5 +18,4 @@ public enum enCharaSortType
 	enABCKoJun,
 	enIsyoNameSyojun,
 	enIsyoNameKojun,
-	enIgnore,
 }

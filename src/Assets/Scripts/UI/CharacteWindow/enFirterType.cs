@@ -1,11 +1,18 @@
 /// <summary>
-/// キャラ一覧の絞り込み
+/// キャラ一覧の絞り込み( 絞り込みウィンドウのボタン番号 )
 /// </summary>
 public enum enFirterType
 {
-	enNone = 0,
-	enOnlyRare,
-	enOnlyRare1,
+	enIgnore = -1,		// 未選択
+	enNone = 0,			// 絞り込み無し
+	enOnlyRed,			// 属性( 1～ )
+	enOnlyBlue,
+	enOnlyGreen,
+	enOnlyYellow,
+	enOnlyPurple,
+	enOnlyOshimen,
+	enOnlyAzuki,
+	enOnlyRare1 = 8,	// レア度( 番号 - 8 + 1 )
 	enOnlyRare2,
 	enOnlyRare3,
 	enOnlyRare4,
@@ -16,12 +23,4 @@ public enum enFirterType
 	enOnlyRare9,
 	enUnderRare3,
 	enOverRare4,
-	enOnlyRed,
-	enOnlyBlue,
-	enOnlyGreen,
-	enOnlyYellow,
-	enOnlyPurple,
-	enOnlyAzuki,
-	enOnlyOshimen,
-	enIgnore,
 }

@@ -1,0 +1,122 @@
+using UnityEngine;
+
+/// <summary>
+/// ユニット編成画面のマネージャー( シーン上の "UnitChangeManager" オブジェクト )
+/// 編集中の編成( m_unitParam )とユニット名( m_unitName )を持ち、
+/// ステージのアイテム( UnitStageItem )・顔アイコン( UnitFaceItem )・ユニット情報( UnitInfo )から呼ばれる
+/// </summary>
+public class UnitChangeManager : BaseManager
+{
+	public const int UNIT_NUM		= 5;	// ユニットの数
+
+	public UnitInfo				m_mainUnit;			// メインユニットに設定しているユニット
+	public int					m_unitNo	= 1;	// 編集中のユニット番号( 1始まり )
+	public UnitParameter[,]		m_unitParam;		// 編集中の編成[ ユニット, 立ち位置 ]
+	public string[]				m_unitName;			// 編集中のユニット名
+	public int					m_editMemID;		// 入れ替える立ち位置( 1始まり )
+
+	public GameObject			m_unitEditObj;		// ユニット編成画面
+	public GameObject			m_onlyMemberObj;	// 1人だけ入れ替える画面
+	public GameObject			m_charaDeteil;		// キャラ詳細ウィンドウ
+
+	private UnitParameter		m_dragParam;		// ドラッグ中のメンバー
+
+	void Awake()
+	{
+		// 今の編成を編集用に写す( ステージのアイテムがUpdateで読むのでAwakeで用意する )
+		m_unitParam = (UnitParameter[,])GameStateManager.g_UnitData.Clone();
+		m_unitName = new string[ UNIT_NUM ];
+		for( int i = 0; i < UNIT_NUM; i++ )
+		{
+			m_unitName[ i ] = GameStateManager.g_unitName[ i ];
+		}
+	}
+
+	/// <summary>
+	/// 編集中のユニットの立ち位置( 0始まり )のメンバーを取得
+	/// </summary>
+	public UnitParameter GetEditParam( int place )
+	{
+		return m_unitParam[ m_unitNo - 1, place ];
+	}
+
+	/// <summary>
+	/// 編集中のユニットの立ち位置( 1始まり )にメンバーを設定
+	/// </summary>
+	public void SetUnitData( int placeId, UnitParameter param )
+	{
+		m_unitParam[ m_unitNo - 1, placeId - 1 ] = param;
+	}
+
+	/// <summary>
+	/// 顔アイコンのドラッグ開始( ドロップ先のUnitStageItemがメンバーを受け取る )
+	/// </summary>
+	public void DragStart( UnitParameter param )
+	{
+		m_dragParam	= param;
+	}
+
+	/// <summary>
+	/// 編成が変わったので、編集中のユニットの合計パラメータを更新
+	/// </summary>
+	public void CalcEditParameter()
+	{
+		foreach( UnitInfo info in FindObjectsOfType<UnitInfo>() )
+		{
+			if( info.m_unitNo == m_unitNo - 1 )
+			{
+				info.UpdateParam();
+			}
+		}
+	}
+
+	/// <summary>
+	/// メインユニットの変更をサーバーへ送る
+	/// </summary>
+	public void PostMainUnitData()
+	{
+		if( m_mainUnit == null )
+		{
+			return;
+		}
+		GameStateManager.g_mainUnitNum = m_mainUnit.m_unitNo;
+		if( UnitChange_NW_Manager.GetInst() != null )
+		{
+			UnitChange_NW_Manager.GetInst().RequestUpdateCharaList( m_mainUnit.m_unitNo );
+		}
+	}
+
+	/// <summary>
+	/// ステージのメンバーをタップしたので、1人だけ入れ替える画面にする( 立ち位置はm_editMemID )
+	/// </summary>
+	public void Change2OnlyMember()
+	{
+		if( m_unitEditObj != null )
+		{
+			m_unitEditObj.SetActive( false );
+		}
+		if( m_onlyMemberObj != null )
+		{
+			m_onlyMemberObj.SetActive( true );
+		}
+	}
+
+	/// <summary>
+	/// ステージのメンバーを長押ししたのでキャラ詳細を出す( UnitStageItemからSendMessageで呼ばれる )
+	/// </summary>
+	public void LongTapStageItem( GameObject obj )
+	{
+		UnitStageItem item = obj.GetComponent<UnitStageItem>();
+		if( item == null || m_charaDeteil == null )
+		{
+			return;
+		}
+		UnitParameter param = item.GetParam();
+		if( param.originalId == 0 )
+		{
+			return;
+		}
+		m_charaDeteil.SetActive( true );
+		m_charaDeteil.GetComponent<CharacterDeteilWindow>().CreateCharaDeteil( param );
+	}
+}
