@@ -27,6 +27,13 @@ public class SystemGlobalText : MonoBehaviour
 		e_TEXT,
 	}
 
+	//GetTextのファイル番号( シート )の種類
+	public enum eTypeList
+	{
+		Friend		= 0,	//システム( フレンドのメッセージ )
+		MemberName	= 5,	//メンバー名( 読み、絞り込みに使う )
+	}
+
 	private E_STEP m_step;
 	private E_LOADINGTYPE m_loadingType;
 
@@ -280,6 +287,12 @@ public class SystemGlobalText : MonoBehaviour
 		return m_textList[fileNum].text[elementNum];
 	}
 	
+	//ファイル番号を種類で指定する版
+	public string GetText(eTypeList fileType , int elementNum)
+	{
+		return GetText((int)fileType, elementNum);
+	}
+
 	public void SetText(int fileNum , int elementNum, string value)
 	{
 		if( m_textList.Length <= fileNum )
