@@ -1,13 +1,6 @@
 using UnityEngine;
 
 // 劇場選択で使用する通信
-public enum E_GROUPEVENT_TYPE
-{
-	e_ENTRY,			//参加中
-	e_FAVORIT,			//お気に入り
-	e_TEAM,				//チーム
-}
-
 /// <summary>
 /// 通信マネージャ
 /// 同時通信のテストの為アクセスを細分化しています

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using HELPER_DATA	= Select_NW_Manager.HELPER_DATA;
 
 
 public class GetReleaseMusicList_NW : Network_NW_Base

@@ -5,7 +5,10 @@ public enum E_GROUPEVENT_TYPE
 	e_OPEN,		//!<	公演日変更人数を入場
 	e_RANDOM,		//!<	ランダム
 	e_RECOMMEND,		//!<	おすすめ
-	e_SEARCH	//!<	検索
+	e_SEARCH,	//!<	検索
+	e_ENTRY = e_DEFAULT,	//参加中( GroupEvent_NW_Manager.cs に重複していた定義の値 )
+	e_FAVORIT = e_TOP_20,	//お気に入り
+	e_TEAM = e_OPEN,		//チーム
 }
 
 public enum E_GROUPEVENT_THEATER_TYPE
