@@ -218,16 +218,16 @@ public class GachaPageManager : BaseManager {
 		int AspriteId = 0;
 		
 		switch( GameStateManager.g_selectedGroup ){
-		case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_AKB:
+		case SELECTED_GROUP.SELECTED_GROUP_AKB:
 			AspriteId = 0;
 			break;
-		case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_SKE:
+		case SELECTED_GROUP.SELECTED_GROUP_SKE:
 			AspriteId = 1;
 			break;
-		case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_NMB:
+		case SELECTED_GROUP.SELECTED_GROUP_NMB:
 			AspriteId = 2;
 			break;
-		case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_HKT:
+		case SELECTED_GROUP.SELECTED_GROUP_HKT:
 			AspriteId = 3;
 			break;
 		}
@@ -354,8 +354,8 @@ public class GachaPageManager : BaseManager {
 					for (int i = 0; i < GachaMenu_NW_Manager.GetInst().GetSelnezaPageInfoList().Count; i++) {
 						if (GachaMenu_NW_Manager.GetInst ().GetSelnezaPageInfoList () [i].selnezaType == (int)enGachaType.enSelneza) {
 							// 打診初期終了時に表示するガシャマークのリセット
-							if (GameStateManager.g_gachaFirstState == GameStateManager.EGACHA_FIRST_STATE.e_NONE
-								|| GameStateManager.g_gachaFirstState == GameStateManager.EGACHA_FIRST_STATE.e_SELNEZA)
+							if (GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_NONE
+								|| GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_SELNEZA)
 							{
 								foreach(GameObject g in m_gachaCursol)
 								{
@@ -399,7 +399,7 @@ public class GachaPageManager : BaseManager {
 						}
 					}
 
-					if (GameStateManager.g_gachaFirstState == GameStateManager.EGACHA_FIRST_STATE.e_SELNEZA) {
+					if (GameStateManager.g_gachaFirstState == EGACHA_FIRST_STATE.e_SELNEZA) {
 						if (GameStateManager.g_gachaPagenum >= selnezaParentCnt) {
 							GameStateManager.g_gachaPagenum = selnezaParentCnt - 1;
 						}
@@ -546,8 +546,8 @@ public class GachaPageManager : BaseManager {
 				// 他のページが重なると十字キーが反応しない
 
 		        switch ((int)GameStateManager.g_gachaFirstState ) {
-		            case (int)GameStateManager.EGACHA_FIRST_STATE.e_NONE:
-		            case (int)GameStateManager.EGACHA_FIRST_STATE.e_SELNEZA:
+		            case (int)EGACHA_FIRST_STATE.e_NONE:
+		            case (int)EGACHA_FIRST_STATE.e_SELNEZA:
                         m_pageNum = m_pageList[(int)EPageID.eSELNEZA];
                         
                         if (m_pageNum + GameStateManager.g_gachaPagenum >= m_pageObj.Count) {
@@ -562,10 +562,10 @@ public class GachaPageManager : BaseManager {
 
 		                break;
 
-		            case (int)GameStateManager.EGACHA_FIRST_STATE.e_TICKET:
+		            case (int)EGACHA_FIRST_STATE.e_TICKET:
                         m_pageNum = m_pageList[(int)EPageID.eTICKET];
 		                break;
-					case (int)GameStateManager.EGACHA_FIRST_STATE.e_SPECIAL_TICKET:
+					case (int)EGACHA_FIRST_STATE.e_SPECIAL_TICKET:
 						m_pageNum = m_pageList[(int)EPageID.eSPECIAL_TICKET];
 						if(GameStateManager.g_gachaPagenum > m_SpecialTicketPageNum-1){
 							GameStateManager.g_gachaPagenum = m_SpecialTicketPageNum-1;
@@ -577,10 +577,10 @@ public class GachaPageManager : BaseManager {
 						
 						m_pageNum += GameStateManager.g_gachaPagenum;
 						break;
-		            case (int)GameStateManager.EGACHA_FIRST_STATE.e_JANKEN:
+		            case (int)EGACHA_FIRST_STATE.e_JANKEN:
                         m_pageNum = m_pageList[(int)EPageID.eJANKEN];
                         break;
-					case (int)GameStateManager.EGACHA_FIRST_STATE.e_POINT_EXCHANGE:
+					case (int)EGACHA_FIRST_STATE.e_POINT_EXCHANGE:
 						
 						m_pageNum = m_pageList[(int)enPageType.enPointExchange];
 						
@@ -602,7 +602,7 @@ public class GachaPageManager : BaseManager {
 				}
 
 				//画面初期設定完了
-                GameStateManager.g_gachaFirstState = GameStateManager.EGACHA_FIRST_STATE.e_NONE;
+                GameStateManager.g_gachaFirstState = EGACHA_FIRST_STATE.e_NONE;
                 GameStateManager.g_gachaPagenum = 0;
 
 				// ページが存在しなかったらガシャマークも消します
@@ -1462,16 +1462,16 @@ public class GachaPageManager : BaseManager {
 			int spriteId = 0;
 			
 			switch( GameStateManager.g_selectedGroup ){
-			case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_AKB:
+			case SELECTED_GROUP.SELECTED_GROUP_AKB:
 				spriteId = 0;
 				break;
-			case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_SKE:
+			case SELECTED_GROUP.SELECTED_GROUP_SKE:
 				spriteId = 1;
 				break;
-			case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_NMB:
+			case SELECTED_GROUP.SELECTED_GROUP_NMB:
 				spriteId = 2;
 				break;
-			case GameStateManager.SELECTED_GROUP.SELECTED_GROUP_HKT:
+			case SELECTED_GROUP.SELECTED_GROUP_HKT:
 				spriteId = 3;
 				break;
 			}

@@ -250,6 +250,7 @@ public static class GameStateManager
 #region 商品一覧
 
 	// 商品一覧へのパラメータ遷移に使用
+	public enum eShopType { eNormal = 0, eCustomize, eMemorial }	// ショップの種類
 	public static int g_newShopType = 0;					// １：日替わり商品 ２：ボックスガチャ ３：新商品 ４：ポイント交換
 	public static int g_newShopCategoryId = 0;
 

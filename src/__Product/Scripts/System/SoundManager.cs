@@ -8,6 +8,14 @@ public class SoundManager : MonoBehaviour
 {
 	protected static SoundManager instance;
 
+	// 画面ごとのSE・BGM・ボイスの呼び名( 番号は EnSE・EnBgm と同じ音 )
+	public enum SEName { OTHERS_SE_DECIDE = EnSE.Select, OTHERS_SE_CANCEL = EnSE.Cancel }
+	public enum eSE { CMN_OK = EnSE.Select }
+	public enum eSE_NO { SE_AC_003 = EnSE.Tap, SE_MENU_CANCEL = EnSE.Cancel }
+	public enum SoundSE { ANI62 = EnSE.ResultScore, ANI63 = EnSE.ExpUp }
+	public enum Music { RESULT = EnBgm.Result }
+	public enum eVoice { RESULT = 0, RESULT_LEVELUP = 1 }
+
 	public CriManager	m_criManager;
 
 	//effectメインBGMsource
@@ -427,6 +435,11 @@ public class SoundManager : MonoBehaviour
 		PlaySE((int)index, loop);
 	}
 
+
+	public void PlaySE(System.Enum index)
+	{
+		PlaySE(System.Convert.ToInt32(index));
+	}
 
 	public void PlaySE(int index)
 	{

@@ -13,6 +13,25 @@ public class PopUpManager : MonoBehaviour {
 	int m_spRetData;
 
 	protected static PopUpManager instance;
+
+	// 画面ごとのボタン種類の呼び名( 値は eBUTTON_TYPE )
+	public enum BUTTON_TYPE { BUTTON_TYPE_OK = eBUTTON_TYPE.CONFIRM, OK = eBUTTON_TYPE.CONFIRM, YES_NO = eBUTTON_TYPE.SELECT }
+	public enum buttonType { OKCANCEL = eBUTTON_TYPE.SELECT, RETURN = eBUTTON_TYPE.CONFIRM }
+	public enum POP_TYPE { POP_TYPE_NOT = eBUTTON_TYPE.NONE, POP_TYPE_NORMAL = eBUTTON_TYPE.CONFIRM, POP_TYPE_OK = eBUTTON_TYPE.CONFIRM }
+	public enum ButtonType { eTwoButton = eBUTTON_TYPE.SELECT }
+	public enum ButtonType_1 { e_OK = eBUTTON_TYPE.CONFIRM }
+	public enum ButtonType_2 { e_YESorNO = eBUTTON_TYPE.SELECT }
+	public enum POPUP_BUTTON_TYPE { OK = eBUTTON_TYPE.CONFIRM, YESNO = eBUTTON_TYPE.SELECT }
+	public enum ePopUpButtonType { Title = -1, Ok = eBUTTON_TYPE.CONFIRM }	// Title: 深度の指定無し
+	// 画面ごとのポップアップ( m_popUpPrefabs の番号 )の呼び名: どれも標準のポップアップ
+	public enum calledId { SONGSELECT = 0 }
+	public enum format { OK = 0 }
+	public enum ePOPUP_TYPE { MESSAGE = 0 }
+	public enum POPUP_ID { INFO = 0 }
+	public enum POPUP_TYPE { eDATA = 0 }
+	public enum PopupWindowType { eTYPE_A = 0 }
+	public enum TemplateType { e_YES = 0 }
+	public enum Window { ePopupMessage = 0 }
 	public static PopUpManager Instance
 	{
 		get
@@ -78,6 +97,15 @@ public class PopUpManager : MonoBehaviour {
 	public bool ChangeImage( string[] str ) {
 		m_popUpObjects [m_openPopUpNum - 1].GetComponent<PopUpScript> ().ChangeImage (str);
 		return true;
+	}
+	public bool Create( System.Enum number, int depth = -1, bool special = false ) {
+		return Create( System.Convert.ToInt32( number ), depth, special );
+	}
+	public bool Create( int number, System.Enum depth ) {
+		return Create( number, System.Convert.ToInt32( depth ) );
+	}
+	public bool ChangeButtonType( System.Enum type ) {
+		return ChangeButtonType( System.Convert.ToInt32( type ) );
 	}
 	public bool ChangeButtonType( int type ) {
 		return ChangeButtonType ((eBUTTON_TYPE)type);

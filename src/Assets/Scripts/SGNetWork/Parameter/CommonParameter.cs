@@ -221,6 +221,17 @@ public enum EnSE
 	Ripple,
 	WipeMove,
 	StarGet = 16,
+	Aikode2,					// あいこで( 続けてあいこの時 )
+	// 画面ごとの別名( 同じ音 )
+	SE_BUTTON = Tap,
+	Push = Tap,
+	Button1 = Tap,
+	Ok = Select,
+	OK = Select,
+	Decide = Select,
+	SE_CANCEL = Cancel,
+	SE_LESSON = NormalLesson,
+	SE_506 = ExpUp,
 };
 
 //!	@brief	オプション
