@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public static class DataBase
 {
+	// 立ち絵( コンテ )テクスチャの種類
+	public enum CHARA_CONT_TEXTURE_TYPE { NOMAL = 0 }
+
 	public static string[]	g_urlTable		= null;
 
 	public static bool		DataSet			= false;            // マスターデータ取得完了フラグ

@@ -986,7 +986,7 @@ public class GachaPageManager : BaseManager {
 				//TICKETチュートリアル開始
 				if(isStartTicketTutorial == true)
 				{
-					TutorialManager.Instance.StartTutorial(TutorialManager.eTUTORIAL_STEP.TICKET,null);
+					TutorialManager.Instance.StartTutorial(eTUTORIAL_STEP.TICKET,null);
 					m_step = enGachaPageStep.enWaitTicketTutorial;
 				}
 				else

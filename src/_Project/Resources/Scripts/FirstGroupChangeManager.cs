@@ -86,7 +86,7 @@ public class FirstGroupChangeManager : MonoBehaviour
 		}
 
 		bool isLoad = true;
-		AssetBundleCtrlHelper.Instance.Start(DataBase.GetAKBPhoto(), (objs) => {
+		AssetBundleCtrlHelper.Instance.Start(DataBase.GetPRIDELORPhoto(), (objs) => {
 			photoTexture[0].mainTexture = (Texture2D)objs[0];
 			isLoad = false;
 		});
@@ -96,7 +96,7 @@ public class FirstGroupChangeManager : MonoBehaviour
 		}
 
 		isLoad = true;
-		AssetBundleCtrlHelper.Instance.Start(DataBase.GetSKEPhoto(), (objs) => {
+		AssetBundleCtrlHelper.Instance.Start(DataBase.GetALBETORPhoto(), (objs) => {
 			photoTexture[1].mainTexture = (Texture2D)objs[0];
 			isLoad = false;
 		});
@@ -106,7 +106,7 @@ public class FirstGroupChangeManager : MonoBehaviour
 		}
 
 		isLoad = true;
-		AssetBundleCtrlHelper.Instance.Start(DataBase.GetNMBPhoto(), (objs) => {
+		AssetBundleCtrlHelper.Instance.Start(DataBase.GetTELREVIOPhoto(), (objs) => {
 			photoTexture[2].mainTexture = (Texture2D)objs[0];
 			isLoad = false;
 		});
@@ -116,7 +116,7 @@ public class FirstGroupChangeManager : MonoBehaviour
 		}
 
 		isLoad = true;
-		AssetBundleCtrlHelper.Instance.Start(DataBase.GetHKTPhoto(), (objs) => {
+		AssetBundleCtrlHelper.Instance.Start(DataBase.GetTELNORAPhoto(), (objs) => {
 			photoTexture[3].mainTexture = (Texture2D)objs[0];
 			isLoad = false;
 		});
