@@ -74,4 +74,26 @@ public class NetworkTests
 			Assert.Equal(2, title.GetResultType());
 		}
 	}
+
+	[Fact]
+	public void ASessionOutIsATitleBackErrorThatClearsTheQueue()
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		Directory.CreateDirectory(Path.Combine(data, "user"));
+		File.WriteAllText(Path.Combine(data, "user", "user_login.json"), "{\"STATUS\":-6,\"MESSAGE\":\"session out\"}");
+		using (Game game = new Game(data))
+		{
+			Network_Manager network = Game.Add<Network_Manager>("Network_Manager");
+			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+
+			title.RequestLogin();
+			title.RequestCheckEvent();
+			Game.RunUntil(network.IsSessionOut);
+			Game.RunUntil(() => !network.IsActive());
+
+			Assert.Equal(ENetworkError.eSessionOut, network.GetRecentErrorKind());
+			Assert.False(title.IsAccessEnd());
+			Assert.Single(game.Server.Posts);
+		}
+	}
 }
