@@ -142,7 +142,7 @@ public class BannerManager : MonoBehaviour
 	#region バナーを押されて遷移する関数
 	public void BannerPush(GameObject obj)
 	{
-		if( m_homeManager != null && m_homeManager.GetComponent<HomeMenuManager>().m_step != HomeMenuManager.OnPage )
+		if( m_homeManager != null && m_homeManager.GetComponent<HomeMenuManager>().m_step != (int)HomeMenuManager.eMAIN_STEP.MAIN )
 		{
 			return;
 		}
@@ -188,7 +188,7 @@ public class BannerManager : MonoBehaviour
 				}
 			}
 
-			SoundManager.Instance.PlaySE((int)SEManager.SE.SE_004_SELECT_BUTTON);
+			SoundManager.Instance.PlaySE((int)EnSE.Select);
 		}
 	}
 	#endregion

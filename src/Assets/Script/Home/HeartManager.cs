@@ -64,7 +64,7 @@ public class HeartManager : MonoBehaviour
 
 	//===================================================
 	public void ChangeRanking (){
-		SoundManager.Instance.PlaySE((int)SEManager.SE.SE_004_SELECT_BUTTON);
+		SoundManager.Instance.PlaySE((int)EnSE.Select);
 
 		m_page++;
 
@@ -89,7 +89,7 @@ public class HeartManager : MonoBehaviour
 
 	//===================================================
 	public void Change2Home (){
-		SoundManager.Instance.PlaySE((int)SEManager.SE.SE_004_SELECT_BUTTON);
+		SoundManager.Instance.PlaySE((int)EnSE.Select);
 
 		GameStateManager.LoadLevel("HomeMenu", false);
 	}

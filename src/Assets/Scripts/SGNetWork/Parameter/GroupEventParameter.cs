@@ -49,7 +49,12 @@ public enum E_THEATER_STATUS
 	e_READED     = 4,		//!<	自身のレスポンスを受け取った
 	e_MIDDLE     = 8,		//!<	過去回答有り
 	e_END        = 16,		//!<	会場読み込み完了
-	e_IN_THEATER = 32		//!<	どの劇場にもいない
+	e_IN_THEATER = 32,		//!<	どの劇場にもいない
+	e_SKIP       = 64,		//!<	配置をスキップした
+	e_RESULT     = 128,		//!<	結果発表中
+	e_TUTORIALEND = 256,	//!<	初回チュートリアル済み
+	e_START      = e_ENABLE,	//!<	開催中( ホームの呼び名 )
+	e_INTERIM    = e_MIDDLE,	//!<	中間報告有り( 画面の呼び名 )
 };
 
 public enum E_GROUPEVENT_IN_RESULT

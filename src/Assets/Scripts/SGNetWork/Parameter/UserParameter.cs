@@ -139,4 +139,8 @@ public enum GROUP_CHANGE_STEP
 	eIN_MEMBER_SELECT,
 	eEXIT,
 	eEND,
+	eWAIT_AKB_Confirm = eWAIT_PRIDELOR_Confirm,	// 旧名
+	eWAIT_SKE_Confirm = eWAIT_ALBETOR_Confirm,
+	eWAIT_NMB_Confirm = eWAIT_TELREVIO_Confirm,
+	eWAIT_HKT_Confirm = eWAIT_TELNORA_Confirm,
 };
