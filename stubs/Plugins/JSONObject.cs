@@ -42,7 +42,7 @@ public class JSONObject
 		}
 	}
 
-	private void Copy(JSONObject o) { type = o.type; list = o.list; keys = o.keys; str = o.str; n = o.n; b = o.b; }
+	private void Copy(JSONObject o) { type = o.type; list = o.list; keys = o.keys; str = o.str; n = o.n; i = o.i; useInt = o.useInt; b = o.b; }
 
 	private static JSONObject FromElement(JsonElement e)
 	{
