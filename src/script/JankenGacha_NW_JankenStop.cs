@@ -54,7 +54,7 @@ public class JankenGacha_NW_JankenStop : Network_NW_Base {
         m_result.unitParam.skillTrigger= GetInt("SKILL_TRIGGER");
         m_result.unitParam.rarity      = GetInt("RARITY");
         m_result.unitParam.evoNum      = GetInt("EVOL_COUNT");
-        m_result.m_SendMailCount       = (GetInt("JOIN_RESULT") == (int)EJankenMailResult.RESULT_SEND) ? 1 : 0;
+        m_result.m_SendMailCount       = (GetInt("JOIN_RESULT") == (int)EJoinMemberResult.eJoinMail) ? 1 : 0;
         m_result.m_CPU_Hand            = (JankenHand)GetInt("CPU_HAND") ;
     }
 }

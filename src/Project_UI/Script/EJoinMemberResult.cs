@@ -4,6 +4,6 @@
 public enum EJoinMemberResult
 {
 	eJoinNone = 0,	// 通常の加入(特記なし)
-	eJoinMail,		// 所持上限などでメール(プレゼント)送りになった
+	eJoinMail = 2,	// 所持上限などでメール(プレゼント)送りになった( ガチャの JOIN_RESULT == 2 と同じ )
 	eNodata,		// 交換できるデータがない
 }

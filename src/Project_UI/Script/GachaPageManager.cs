@@ -716,7 +716,7 @@ public class GachaPageManager : BaseManager {
 							isSelneza = true;
 							selnezaType = info.selnezaType;
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_useStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -746,7 +746,7 @@ public class GachaPageManager : BaseManager {
                             stGachaPageInfo info = GachaMenu_NW_Manager.GetInst().GetSelnezaPageInfoList()[i];
 							selnezaType = info.selnezaType;
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_continueUseStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -1030,7 +1030,7 @@ public class GachaPageManager : BaseManager {
 							stGachaPageInfo info = GachaMenu_NW_Manager.GetInst ().GetSelnezaPageInfoList () [i];
 							isSelneza = true;
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_useStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -1054,7 +1054,7 @@ public class GachaPageManager : BaseManager {
 								isDiamond = true;
 							}
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_continueUseStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -1148,7 +1148,7 @@ public class GachaPageManager : BaseManager {
 							isSelneza = true;
 							selnezaType = info.selnezaType;
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_useStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -1168,7 +1168,7 @@ public class GachaPageManager : BaseManager {
 							isSelneza = true;
 							selnezaType = info.selnezaType;
 							foreach (stSelnezaCostData cost in info.m_selnezaCost) {
-								if (cost.m_primaryCurrencyId == (int)MasterDataMaster.DiffCurrencyType.STONE 
+								if (cost.m_primaryCurrencyId == (int)enGameCurrencyType.eGameCurrencyType_EXPENDABLE_CURRENCY 
 									|| cost.m_primaryCurrencyId == 60) {
 									needStone = cost.m_continueUseStone;
 									if (cost.m_primaryCurrencyId == 60 && cost.m_secondaryCurrencyId == 0) {
@@ -1427,10 +1427,10 @@ public class GachaPageManager : BaseManager {
 			break;
 			// グループ選択画面
 		case enGachaPageStep.enGroupSelect:
-			if(m_groupChangeManager.GetComponent<GroupChangeManager>().GetStep() == GroupChangeManager.GROUP_CHANGE_STEP.eRES_SCENE_WAIT){
+			if(m_groupChangeManager.GetComponent<GroupChangeManager>().GetStep() == GROUP_CHANGE_STEP.eRES_SCENE_WAIT){
 				ReloadGachaList();
 			}
-			if(m_groupChangeManager.GetComponent<GroupChangeManager>().GetStep() == GroupChangeManager.GROUP_CHANGE_STEP.eEND){
+			if(m_groupChangeManager.GetComponent<GroupChangeManager>().GetStep() == GROUP_CHANGE_STEP.eEND){
 				EndGroupChange();
 			}
 			break;

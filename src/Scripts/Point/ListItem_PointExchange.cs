@@ -37,7 +37,7 @@ public class ListItem_PointExchange : ViewBase {
 		string desc = string.Empty;
 		switch( itemData.m_item.ItemType ) {
 
-		case TradeItemType.ITEM:
+		case (int)E_ITEM_TYPE.ITEM:
 			GetScript<BoxCollider>( "item_select" ).gameObject.SetActive( true );
 			GetScript<BoxCollider>( "character_face_select" ).gameObject.SetActive( false );
 
@@ -49,7 +49,7 @@ public class ListItem_PointExchange : ViewBase {
 			desc = DataBase.GetItemNum( m_itemData.m_item );
 			break;
 
-		case TradeItemType.CHARACTER:
+		case (int)E_ITEM_TYPE.CHARACTER:
 			GetScript<BoxCollider>( "item_select" ).gameObject.SetActive( false );
 			GetScript<BoxCollider>( "character_face_select" ).gameObject.SetActive( true );
 

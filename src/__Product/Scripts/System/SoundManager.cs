@@ -441,6 +441,12 @@ public class SoundManager : MonoBehaviour
 		PlaySE(System.Convert.ToInt32(index));
 	}
 
+	// 音量・チャンネル・遅延・ピッチを指定する呼び方( ここでは番号・ループ・音量で鳴らす )
+	public void PlaySE(int index, bool loop, float volume, int channel, ulong delay, float pitch)
+	{
+		PlaySE_Num(index, loop, volume);
+	}
+
 	public void PlaySE(int index)
 	{
 		PlaySE(index, false);

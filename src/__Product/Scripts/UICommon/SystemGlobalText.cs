@@ -28,23 +28,23 @@ public class SystemGlobalText : MonoBehaviour
 	}
 
 	//テキストファイル( シート )の種類: 画面ごとに別の名前で呼ばれるので、名前ごとに同じ番号を持つ
-	//( 番号は header_textData の NAME の順 : 0 システム 1～5 スキル 6 メンバー名 7 衣装名 8 アクセサリ名 9 称号 10 メッセージ )
-	public enum Type { SYSTEM_TEXT = 0, CHARACTER_NAME = 6 }
+	//( 番号は header_textData の NAME の順 : 0 システム 4 メンバー名 5 メンバー名の読み 9 衣装名 10 アクセサリ名 11～15 スキル 16 称号 17 メッセージ )
+	public enum Type { SYSTEM_TEXT = 0, CHARACTER_NAME = 4 }
 	public enum enSheetType { system = 0 }
 	public enum SCENE_INDEX { SCENE_INDEX_NONE = 0 }
-	public enum EType { COMMON = 0, MEMBER = 6 }
+	public enum EType { COMMON = 0, MEMBER = 4 }
 	public enum eSystemTextID { Mypage = 0 }
-	public enum TextType { SmapleText = 0, MEMBER = 6 }
+	public enum TextType { SmapleText = 0, MEMBER = 4 }
 	public enum TEXT_TYPE { SELECT = 0, LESSON = 0 }
 	public enum SYSTEM_TEXT_ID { SYSTEM_TEXT_ID_COMMON_ERR = 0, SYSTEM_TEXT_ID_COMMON_POPUP = 0 }
 	public enum eCategoryId { SGT_Owakare = 0 }
-	public enum eTypeList { Friend = 0, MemberName = 6 }
-	public enum eGMDB { MEMBER = 6, TITLE = 9 }
-	public enum GlobalTextKey { UnitName = 6, UnitKindName = 7, UnitAccName = 8 }
-	public enum ETextType { UnitName = 6, Kind = 7 }
-	public enum TableKind { MEMBER_NAME = 6, CHARACTER_TYPE = 7, ACCESSORY_NAME = 8 }
-	public enum eTable { eTABLE_MEMBER_SUB = 6, eTABLE_MESSAGE = 10 }
-	public enum System { eSKILL_NAME = 1, eSKILL_GENERAL_NAME = 2, eSKILL_EFFECT_TYPE_01 = 3, eSKILL_EFFECT_TYPE_02 = 4, eSKILL_UNIQ_EFFECT_NAME = 5 }
+	public enum eTypeList { Friend = 0, MemberName = 5 }
+	public enum eGMDB { MEMBER = 4, TITLE = 16 }
+	public enum GlobalTextKey { UnitName = 4, UnitKindName = 9, UnitAccName = 10 }
+	public enum ETextType { UnitName = 4, Kind = 9 }
+	public enum TableKind { MEMBER_NAME = 4, CHARACTER_TYPE = 9, ACCESSORY_NAME = 10 }
+	public enum eTable { eTABLE_MEMBER_SUB = 4, eTABLE_MESSAGE = 17 }
+	public enum System { eSKILL_NAME = 11, eSKILL_GENERAL_NAME = 12, eSKILL_EFFECT_TYPE_01 = 13, eSKILL_EFFECT_TYPE_02 = 14, eSKILL_UNIQ_EFFECT_NAME = 15 }
 	//システムシート( 0 )の文字列を名前で引くキー( 番号は番号指定の文字列と重ならない 1000 から )
 	public enum GAME_INFO { MENU_TITLE_GACHA = 1000, MENU_CONFIRM_STATUS = 1001, GACHA_ERR_MESSEAGE_20 = 1002, GACHA_ALERT_MESSAGE_14 = 1003, GACHA_ALERT_MESSAGE_16 = 1004, GACHA_ALERT_MESSAGE_12 = 1005, GACHA_ALERT_MESSAGE_18 = 1006, GACHA_ALERT_MESSAGE_19 = 1007, GACHA_ALERT_MESSAGE_20 = 1008, GACHA_ALERT_MESSAGE_DIAMOND_GACHA = 1009, GACHA_ALERT_MESSAGE_JUREN_TICKET = 1010, GACHA_ALERT_MESSAGE_27 = 1011, GACHA_ALERT_MESSAGE_31 = 1012, GACHA_ALERT_MESSAGE_29 = 1013, GACHA_ALERT_MESSAGE_30 = 1014, GACHA_ALERT_MESSAGE_28 = 1015, GACHA_ALERT_MESSAGE_33 = 1016, GACHA_ALERT_MESSAGE_22 = 1017, GACHA_ERR_MESSEAGE_12 = 1018, GACHA_ERR_MESSEAGE_14 = 1019, COMMUNITY_ALERT_MESSAGE_12 = 1020, GACHA_ERR_MESSEAGE_10 = 1021 }
 	public enum GLOBALTEXT_LABEL { MAIL_TITLE = 1100, HOME_MESSAGE_MAIL = 1101, RESULT_PRESENT_NEW = 1102, RESULT_PRESENT_HEART = 1103, MAIL_GET_POINT_BONUS = 1104, MAIL_CARD_BATTLE_MAIL_END = 1105, RESULT_PRESENT_NEW_ALL = 1106, RESULT_PRESENT_ALL = 1107, IN_GET_MONEY = 1108, IN_GET_CHARA = 1109, IN_GET_HEART = 1110, RESULT_PRESENT_POINT = 1111, RESULT_PRESENT_CTP = 1112, IN_GET_STONE = 1113, NO_PRESENT = 1114, RESULT_DELETE_MAIL = 1115, CHARACTER_EXPANSION_STONE_LACK = 1116, CARD_MAX_EXPANSION_FINISH = 1117, FAILED_PRESENT = 1118, RESULT_DELETE_ALL_MAIL_NON = 1119, RESULT_DELETE_ALL_MAIL = 1120, NO_DELETE_ALL_PRESENT_MAIL = 1121 }
