@@ -235,7 +235,7 @@ public class Download_NonAssetBundle : MonoBehaviour
 		m_bDispPopup = true;
 		PopUpManager.Instance.Create(0, -1, true);
 		PopUpManager.Instance.ChangeLabel(msg);
-		PopUpManager.Instance.ChangeButtonType(PopUpCommonButtonManager.BUTTONTYPE.OK);
+		PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 		while (0 >= PopUpManager.Instance.IsPopUpData())
 		{
 			yield return true;

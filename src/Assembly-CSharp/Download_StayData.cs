@@ -130,6 +130,6 @@ public class Download_StayData : MonoBehaviour
 	{
 		PopUpManager.Instance.Create(0, -1, false);
 		PopUpManager.Instance.ChangeLabel(msg);
-		PopUpManager.Instance.ChangeButtonType(PopUpCommonButtonManager.BUTTONTYPE.OK);
+		PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 	}
 }

@@ -152,7 +152,7 @@ public class FirstDownloadBgControl : MonoBehaviour
 		PopUpManager.Instance.Create(0, -1, false);
 		
 		PopUpManager.Instance.ChangeLabel(Select_NW_Manager.GetInst().GetLoadingBgErrorMsg());
-		PopUpManager.Instance.ChangeButtonType(PopUpCommonButtonManager.BUTTONTYPE.OK);
+		PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 		
 		while(PopUpManager.Instance.m_returnData == -1 )
 		{

@@ -1980,6 +1980,20 @@ public GameObject m_rhythmIcomObject;                                           
         }
     }
 
+    //アイコンの色を取得する(色の種類が無い時は透明:a=0を返す)
+    public void GetRhythmIconColor(EIconColorType colorType, out Color color)
+    {
+        switch (colorType)
+        {
+            case EIconColorType.eCOLOR_TYPE_RED:        color = m_rhythmIconColor_Red;      break;
+            case EIconColorType.eCOLOR_TYPE_BLUE:       color = m_rhythmIconColor_Blue;     break;
+            case EIconColorType.eCOLOR_TYPE_GREEN:      color = m_rhythmIconColor_Green;    break;
+            case EIconColorType.eCOLOR_TYPE_YELLOW:     color = m_rhythmIconColor_Yellow;   break;
+            case EIconColorType.eCOLOR_TYPE_PURPRE:     color = m_rhythmIconColor_Purple;   break;
+            default:                                    color = new Color(0, 0, 0, 0);      break;
+        }
+    }
+
     //アイコンの色を変える(認識するべき肉セット)
     public void ChangeIconColor(EIconColorType colorType)
     {

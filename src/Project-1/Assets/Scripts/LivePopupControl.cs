@@ -9,6 +9,7 @@ public class LivePopupControl : MonoBehaviour
 		e_SHOP,
 		e_SHOP_WAIT,
 		e_CONTINUE_NETWORK,
+		e_RULE,				// ルールポップアップ表示中
 	}
 
 	public GameObject m_shopObject;

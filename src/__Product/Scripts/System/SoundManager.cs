@@ -288,7 +288,7 @@ public class SoundManager : MonoBehaviour
 		return sw;
 	}
 
-	public void PlayMusicSelect(int index, bool loop)
+	public void PlayMusicSelect(int index, bool loop = true)
 	{
 #if (UNITY_IPHONE && !UNITY_EDITOR) || (UNITY_ANDROID && !UNITY_EDITOR)
 		if(Application.HasProLicense())

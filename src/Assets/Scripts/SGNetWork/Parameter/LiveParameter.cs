@@ -353,6 +353,11 @@ public struct PotInfo
 	public bool albetorFlag;
 	public bool telrevioFlag;
 	public bool telnoraFlag;
+	// 旧グループ名での所属フラグ( 中身は上のグループ所属フラグと同じ )
+	public bool akbFlag	{ get { return pridelorFlag; }	set { pridelorFlag = value; } }
+	public bool skeFlag	{ get { return albetorFlag; }	set { albetorFlag = value; } }
+	public bool nmbFlag	{ get { return telrevioFlag; }	set { telrevioFlag = value; } }
+	public bool hktFlag	{ get { return telnoraFlag; }	set { telnoraFlag = value; } }
 };
 
 public struct NewCharacterInfo
@@ -371,6 +376,11 @@ public struct ResultSongData
 	public bool albetorFlag;
 	public bool telrevioFlag;
 	public bool telnoraFlag;
+	// 旧グループ名での所属フラグ( 中身は上のグループ所属フラグと同じ )
+	public bool akbFlag	{ get { return pridelorFlag; }	set { pridelorFlag = value; } }
+	public bool skeFlag	{ get { return albetorFlag; }	set { albetorFlag = value; } }
+	public bool nmbFlag	{ get { return telrevioFlag; }	set { telrevioFlag = value; } }
+	public bool hktFlag	{ get { return telnoraFlag; }	set { telnoraFlag = value; } }
 };
 
 public struct ResultNextSongData
@@ -383,6 +393,11 @@ public struct ResultNextSongData
 	public bool albetorFlag;
 	public bool telrevioFlag;
 	public bool telnoraFlag;
+	// 旧グループ名での所属フラグ( 中身は上のグループ所属フラグと同じ )
+	public bool akbFlag	{ get { return pridelorFlag; }	set { pridelorFlag = value; } }
+	public bool skeFlag	{ get { return albetorFlag; }	set { albetorFlag = value; } }
+	public bool nmbFlag	{ get { return telrevioFlag; }	set { telrevioFlag = value; } }
+	public bool hktFlag	{ get { return telnoraFlag; }	set { telnoraFlag = value; } }
 };
 
 public struct ResultCharacterData
@@ -410,6 +425,11 @@ public struct ResultCharacterData
 	public bool albetorFlag;
 	public bool telrevioFlag;
 	public bool telnoraFlag;
+	// 旧グループ名での所属フラグ( 中身は上のグループ所属フラグと同じ )
+	public bool akbFlag	{ get { return pridelorFlag; }	set { pridelorFlag = value; } }
+	public bool skeFlag	{ get { return albetorFlag; }	set { albetorFlag = value; } }
+	public bool nmbFlag	{ get { return telrevioFlag; }	set { telrevioFlag = value; } }
+	public bool hktFlag	{ get { return telnoraFlag; }	set { telnoraFlag = value; } }
 };
 
 //!	@brief	成長進化

@@ -938,8 +938,8 @@ public class RhythmIconControl : MonoBehaviour
 		SetJudge (RhythmDefine.eJUDGETYPE.e_JUDGE_TYPE_NONE);
 		
 		m_Curve.Progress(0);
-		Vector2 position = m_Curve.GetResult ();
-		transform.localPosition = new Vector3 (position.x, position.y, -2.0f);
+		Vector2 curvePosition = m_Curve.GetResult ();
+		transform.localPosition = new Vector3 (curvePosition.x, curvePosition.y, -2.0f);
 		
 		m_scale += m_scaleSpeed * lateTime;
 		if (m_scale > m_ScaleMax) {
