@@ -34,6 +34,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			SceneLoader = null;
 			Application.loadedLevelName = string.Empty;
+			Animation.Forget();
 			Time.Reset();
 		}
 
@@ -139,7 +140,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -164,6 +165,7 @@ namespace UnityEngine
 
 		private static void EndOfFrame()
 		{
+			Animation.EndOfFrame();
 			foreach (Object o in g_destroyQueue.ToArray()) DestroyNow(o);
 			g_destroyQueue.Clear();
 			if (g_pendingScene != null)

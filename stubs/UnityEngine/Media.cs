@@ -1,38 +1,9 @@
-// Stand-in for the Unity engine's rendering, audio and animation types: plain, holding the state that the code sets.
-// An animation started with Play has ended by the next frame.
+// Stand-in for the Unity engine's assets and media: AudioClip, TextAsset, AssetBundle, AudioSource, ParticleSystem;
+// plain, holding the state that the code sets. A sound or a particle effect started with Play has ended by the next frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AnimationClip : Object
-	{
-		public float length { get; set; }
-	}
-
-	public class Animation : Behaviour
-	{
-		private string m_playing;
-		private int m_playFrame = -1;
-		public AnimationClip clip { get; set; }
-		public bool playAutomatically { get; set; }
-		public bool isPlaying { get { return m_playing != null && m_playFrame == Time.frameCount; } }
-		public bool Play() { return Play(clip != null ? clip.name : string.Empty); }
-		public bool Play(string animation) { m_playing = animation; m_playFrame = Time.frameCount; return true; }
-		public bool IsPlaying(string animation) { return isPlaying && m_playing == animation; }
-		public void Stop() { m_playing = null; }
-	}
-
-	public class Texture : Object
-	{
-		public int width { get; set; }
-		public int height { get; set; }
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
-
 	public class AudioClip : Object
 	{
 		public float length { get; set; }
@@ -74,6 +45,8 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
+		/// <summary>Where in the clip it is, in seconds: held as the code sets it.</summary>
+		public float time { get; set; }
 		/// <summary>A clip has ended by the next frame.</summary>
 		public bool isPlaying { get { return m_playFrame == Time.frameCount; } }
 		public void Play() { m_playFrame = Time.frameCount; }
@@ -87,7 +60,30 @@ namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
+		/// <summary>One particle: plain values, as the code reads and sets them.</summary>
+		public struct Particle
+		{
+			public float lifetime { get; set; }
+			public float startLifetime { get; set; }
+			public Color color { get; set; }
+		}
+
+		private Particle[] m_particles = new Particle[0];
 		private int m_playFrame = -1;
+		/// <summary>No particles are emitted here: those the code has set, until it clears them.</summary>
+		public int particleCount { get { return m_particles.Length; } }
+		public int GetParticles(Particle[] particles)
+		{
+			int n = System.Math.Min(particles.Length, m_particles.Length);
+			System.Array.Copy(m_particles, particles, n);
+			return n;
+		}
+		public void SetParticles(Particle[] particles, int size)
+		{
+			m_particles = new Particle[System.Math.Min(size, particles.Length)];
+			System.Array.Copy(particles, m_particles, m_particles.Length);
+		}
+		public void Clear() { m_particles = new Particle[0]; }
 		/// <summary>A particle effect has ended by the next frame.</summary>
 		public bool isPlaying { get { return m_playFrame == Time.frameCount; } }
 		public bool IsAlive() { return isPlaying; }

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's WWW and WWWForm: real HTTP (GET, form POST, headers) through HttpClient.
+// Stand-in for the Unity engine's WWW, WWWForm and Caching: real HTTP (GET, form POST, headers) through HttpClient.
 // A request runs in the background; isDone waits for it, so that a run takes the same frames each time.
+// The cache remembers, for this run, what LoadFromCacheOrDownload has fetched.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,13 +91,42 @@ namespace UnityEngine
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Dictionary<string, string> responseHeaders { get { return isDone ? m_headers : new Dictionary<string, string>(); } }
 		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
-		public Texture2D texture { get { return new Texture2D(2, 2) { name = url }; } }
+		/// <summary>A texture made from the downloaded image (its size, and its data when it is a PNG).</summary>
+		public Texture2D texture
+		{
+			get
+			{
+				Texture2D t = new Texture2D(2, 2) { name = url };
+				t.Decode(bytes);
+				return t;
+			}
+		}
 		public Texture2D textureNonReadable { get { return texture; } }
 		public AudioClip audioClip { get { return new AudioClip { name = url }; } }
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			WWW www = new WWW(url);
+			Caching.Remember(url, version, www);
+			return www;
+		}
+	}
+
+	public static class Caching
+	{
+		private static readonly Dictionary<string, KeyValuePair<int, WWW>> g_cached = new Dictionary<string, KeyValuePair<int, WWW>>();
+		public static bool ready { get { return true; } }
+		/// <summary>Seconds an unused bundle stays cached: held, nothing here expires within a run.</summary>
+		public static int expirationDelay { get; set; } = 12960000;
+		internal static void Remember(string url, int version, WWW www) { g_cached[url] = new KeyValuePair<int, WWW>(version, www); }
+		/// <summary>True when LoadFromCacheOrDownload has fetched this version of the url without error.</summary>
+		public static bool IsVersionCached(string url, int version)
+		{
+			return g_cached.TryGetValue(url, out KeyValuePair<int, WWW> entry) && entry.Key == version && entry.Value.isDone && string.IsNullOrEmpty(entry.Value.error);
+		}
+		public static bool CleanCache() { g_cached.Clear(); return true; }
 	}
 }

@@ -47,10 +47,16 @@ namespace UnityEngine
 		public static bool HasProLicense() { return false; }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+		/// <summary>There is no screen to capture here: it says so on the console.</summary>
+		public static void CaptureScreenshot(string filename) { Debug.Log("CaptureScreenshot " + filename + ": no screen to capture"); }
 		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
-	public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
 
 	public static class Screen
 	{
@@ -69,6 +75,10 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.Error.WriteLine(e); }
+		/// <summary>Would pause the editor; there is no editor here.</summary>
+		public static void Break() { Console.WriteLine("Debug.Break"); }
+		/// <summary>Would draw a line in the editor's scene view; there is no scene view here.</summary>
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	/// <summary>A real key-value store, kept in a JSON file under PROGRAM_DATA.</summary>
@@ -117,6 +127,10 @@ namespace UnityEngine
 			return asset;
 		}
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		/// <summary>The assets in a folder: no assets are shipped, so there are none.</summary>
+		public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+		/// <summary>Frees an asset's memory; a blank placeholder holds none.</summary>
+		public static void UnloadAsset(Object assetToUnload) { }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 	}
 
