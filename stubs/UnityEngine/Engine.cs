@@ -267,9 +267,21 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly) continue;
 					object v = f.GetValue(target);
 					if (v is Object && map.TryGetValue(v, out object mapped)) f.SetValue(target, mapped);
+					// Lists and arrays are copied too (as Unity's serializer does), their objects pointing at the copies.
+					else if (v is Array array)
+					{
+						Array copy = (Array)array.Clone();
+						for (int i = 0; i < copy.Length; i++) if (copy.GetValue(i) is Object o && map.TryGetValue(o, out object m)) copy.SetValue(m, i);
+						f.SetValue(target, copy);
+					}
+					else if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+					{
+						IList copy = (IList)Activator.CreateInstance(v.GetType());
+						foreach (object item in list) copy.Add(item is Object o && map.TryGetValue(o, out object m) ? m : item);
+						f.SetValue(target, copy);
+					}
 				}
 			}
 		}
