@@ -96,4 +96,27 @@ public class NetworkTests
 			Assert.Single(game.Server.Posts);
 		}
 	}
+
+	[Fact]
+	public void ReconnectFromTheErrorPopupSendsTheFailedApiAgain()
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		using (Game game = new Game(data))
+		{
+			Game.Add<Network_Manager>("Network_Manager");
+			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+			title.RequestLogin();
+			Game.RunUntil(() => Object.FindObjectOfType<ReconnectPopUp>() != null);
+
+			// The server answers now; the player taps the popup's button.
+			Directory.CreateDirectory(Path.Combine(data, "user"));
+			File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", "user", "user_login.json"), Path.Combine(data, "user", "user_login.json"));
+			Object.FindObjectOfType<ReconnectPopUp>().SendMessage("Reconnect");
+			Game.RunUntil(() => StepOf(title) == Network_NW_ManagerBase.eAccessStep.eEnd_Success);
+
+			Assert.Equal(2, game.Server.Posts.Count);
+			Assert.Equal("Guest", GameStateManager.g_userName);
+			Assert.Null(Object.FindObjectOfType<ReconnectPopUp>());
+		}
+	}
 }
