@@ -21,6 +21,28 @@ public sealed class Game : IDisposable
 		Player.PointAt(Server.BaseUrl);
 	}
 
+	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table.</summary>
+	public StringWriter Boot()
+	{
+		StringWriter output = new StringWriter();
+		Player.Boot(output);
+		return output;
+	}
+
+	/// <summary>Loads a scene from the player's table and runs the frame that builds it.</summary>
+	public static void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		RunUntil(() => Application.loadedLevelName == scene, 2);
+	}
+
+	/// <summary>Sends a message to the scene's root objects, as a wired button would (the player's `send`), and runs frames.</summary>
+	public static void Send(string method, string arg = null, int frames = 60)
+	{
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) go.BroadcastMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
 	public static T Add<T>(string name) where T : Component
 	{
 		return Engine.AddSceneComponent<T>(new GameObject(name));
@@ -40,5 +62,6 @@ public sealed class Game : IDisposable
 	public void Dispose()
 	{
 		Server.Dispose();
+		Assert.Empty(Engine.Logged);
 	}
 }

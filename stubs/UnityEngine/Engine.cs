@@ -19,6 +19,9 @@ namespace UnityEngine
 		private static string g_pendingScene;
 		internal static readonly object NextFrame = new object();
 
+		/// <summary>The exceptions that callbacks threw since the last Reset, each printed as Unity logs it (tests fail on one).</summary>
+		public static readonly List<Exception> Logged = new List<Exception>();
+
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
@@ -32,6 +35,7 @@ namespace UnityEngine
 			g_invokes.Clear();
 			g_yieldFrame.Clear();
 			g_pendingScene = null;
+			Logged.Clear();
 			SceneLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
@@ -66,9 +70,16 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
 			object result;
 			try { result = m.Invoke(target, args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Log(e.InnerException); return true; }
 			if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine, name);
 			return true;
+		}
+
+		// As Unity: an exception in a callback is logged and the frame goes on.
+		private static void Log(Exception e)
+		{
+			Logged.Add(e);
+			Debug.LogException(e);
 		}
 
 		private static void Call(MonoBehaviour mb, string name)
@@ -120,7 +131,10 @@ namespace UnityEngine
 		{
 			if (c.m_owner.m_destroyed) { StopCoroutine(c); return; }
 			if (g_yieldFrame.TryGetValue(c, out int frame) && frame == Time.frameCount && c.m_waitFor == NextFrame) return;
-			if (!c.Step()) { StopCoroutine(c); return; }
+			bool running;
+			try { running = c.Step(); }
+			catch (Exception e) { Log(e); running = false; }
+			if (!running) { StopCoroutine(c); return; }
 			g_yieldFrame[c] = Time.frameCount;
 		}
 
@@ -352,7 +366,7 @@ namespace UnityEngine
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
-		private static GameObject Holder(GameObject owner, string name)
+		internal static GameObject Holder(GameObject owner, string name)
 		{
 			GameObject go = new GameObject(name) { m_placeholder = true };
 			go.transform.SetParent(owner.transform);

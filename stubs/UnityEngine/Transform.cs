@@ -52,7 +52,7 @@ namespace UnityEngine
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null); }
 
-		// Finds a child by name, or by a path of names split by '/'.
+		// Finds a child by name, or by a path of names split by '/'; a placeholder gives a blank child of that name.
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -60,6 +60,7 @@ namespace UnityEngine
 			{
 				Transform next = null;
 				foreach (Transform c in t.m_children) if (c.name == part && !c.gameObject.m_destroyed) { next = c; break; }
+				if (next == null && t.gameObject.m_placeholder) next = Engine.Holder(t.gameObject, part).transform;
 				if (next == null) return null;
 				t = next;
 			}
