@@ -66,7 +66,7 @@ public class FhotohenManager : BaseManager {
 			case OshimenStep.enWaitDecideOshimen:	//	推しメン決め待ち.
 				if( m_choiceObj != null)
 				{	//	選択した先程のアイテムを取る.
-					Oshihen_NW_Manager.GetInst().ChangeOshimenAPI(m_choiceObj.GetComponent<OshimenItem>().GetPhotoID());
+					Oshihen_NW_Manager.GetInst().ChangeOshimenAPI(m_choiceObj.GetComponent<OshimenItem>().GetPhotoID(), false);
 					m_step = OshimenStep.enWaitChangeOshimenAPI;
 				}
 			break;

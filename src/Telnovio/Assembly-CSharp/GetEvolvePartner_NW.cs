@@ -41,7 +41,7 @@ public class GetEvolvePartner_NW : Network_NW_Base
 			this.SetMainJsonObj(field[j]);
 			UnitParameter unitParameter = default(UnitParameter);
 			unitParameter.originalId = this.GetInt("CHARACTER_SEQ");
-			unitParameter.name = global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(4, this.GetInt("MEMBER_ID"));
+			unitParameter.name = SystemGlobalText.Instance.GetText(4, this.GetInt("MEMBER_ID"));
 			unitParameter.id = this.GetInt("MEMBER_ID");
 			unitParameter.kind = this.GetInt("VARIATION_ID");
 			unitParameter.accessory = this.GetInt("ACCESSORY_ID");

@@ -617,7 +617,7 @@ public class LessonManager : MonoBehaviour {
                                             {
                                                 bc.enabled = true;
                                                 //チュートリアルのマーク作成
-                                                List<GameObject> objs = bc.gameObject.GetChildren();
+                                                List<GameObject> objs = new List<GameObject>(bc.gameObject.GetChildren());
                                                 foreach (GameObject go in objs)
                                                 {
                                                     if (go.name == "tutorial_mark_in")
@@ -647,7 +647,7 @@ public class LessonManager : MonoBehaviour {
                                             if (bc.name == "other_menu_btn02")
                                             {
                                                 bc.enabled = true;
-                                                List<GameObject> objs = bc.gameObject.GetChildren();
+                                                List<GameObject> objs = new List<GameObject>(bc.gameObject.GetChildren());
                                                 foreach (GameObject go in objs)
                                                 {
                                                     if (go.name == "tutorial_mark_in")
@@ -663,7 +663,7 @@ public class LessonManager : MonoBehaviour {
                                             {
                                                 bc.enabled = false;
                                                 //スキルレッスン以外のマークを外す
-                                                List<GameObject> objs = bc.gameObject.GetChildren();
+                                                List<GameObject> objs = new List<GameObject>(bc.gameObject.GetChildren());
                                                 foreach (GameObject go in objs)
                                                 {
                                                     if (go.name == "tutorial_mark_in")
