@@ -13,6 +13,7 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -131,11 +132,15 @@ public static class Player
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string typeName in obj.components)
+		foreach (string component in obj.components)
 		{
+			// "Type" or "Type m_array=N ...": the length of each serialized array that the scene's code indexes to a fixed count.
+			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string typeName = words[0];
 			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type);
+			else if (words.Length == 1) Engine.AddSceneComponent(go, type);
+			else Engine.AddSceneComponent(go, type, words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1])));
 		}
 		return go;
 	}
