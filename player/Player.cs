@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Player
@@ -14,6 +15,7 @@ public static class Player
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UnitChangeManager m_mainUnit=@UnitInfo1" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager=@UnitChangeManager" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager=@UnitChangeManager" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager=@UnitChangeManager" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager=@UnitChangeManager" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager=@UnitChangeManager" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager=@UnitChangeManager" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -126,21 +128,36 @@ public static class Player
 			output.WriteLine("scene " + scene + " is not in the player's table: it loads empty");
 			return;
 		}
-		foreach (var obj in objects) Create(obj, output);
+		List<Action> links = new List<Action>();
+		foreach (var obj in objects) Create(obj, output, links);
+		foreach (Action link in links) link();
 	}
 
-	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
+	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output, List<Action> links = null)
 	{
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
 		foreach (string component in obj.components)
 		{
-			// "Type" or "Type m_array=N ...": the length of each serialized array that the scene's code indexes to a fixed count.
+			// "Type" or "Type m_field=V ...", as the scene file sets them: the length of a serialized array that the code
+			// indexes to a fixed count, a number, or "@Name" for the scene's object of that name (its component of the field's type).
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
-			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else if (words.Length == 1) Engine.AddSceneComponent(go, type);
-			else Engine.AddSceneComponent(go, type, words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1])));
+			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UIWidget).Assembly.GetType(typeName) ?? typeof(Component).Assembly.GetType("UnityEngine." + typeName);
+			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
+			var values = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => w[1]);
+			Component added = values.Count == 0 ? Engine.AddSceneComponent(go, type)
+				: Engine.AddSceneComponent(go, type, values.ToDictionary(v => v.Key, v => v.Value.StartsWith("@") ? -1 : int.Parse(v.Value)));
+			foreach (var value in values)
+			{
+				FieldInfo field = type.GetField(value.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (field == null || field.FieldType.IsArray) continue;
+				if (!value.Value.StartsWith("@")) field.SetValue(added, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(value.Value)) : Convert.ChangeType(int.Parse(value.Value), field.FieldType));
+				else links?.Add(() =>
+				{
+					GameObject target = GameObject.Find(value.Value.Substring(1));
+					field.SetValue(added, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
+				});
+			}
 		}
 		return go;
 	}

@@ -18,6 +18,13 @@ public class CharaTests
 		lock (game.Server.Posts) return game.Server.Posts.LastOrDefault(p => p.TryGetValue("func", out string f) && f == func);
 	}
 
+	// A tap on one object's button (its message to that object), then frames.
+	internal static void Tap(Component target, string method, object arg = null)
+	{
+		target.SendMessage(method, arg);
+		for (int i = 0; i < 60; i++) Engine.Frame();
+	}
+
 	internal static void Open(Game game, string scene)
 	{
 		game.Boot();
@@ -44,6 +51,54 @@ public class CharaTests
 			Game.Send(tap);
 
 			Game.RunUntil(() => Application.loadedLevelName == scene);
+		}
+	}
+
+	[Fact]
+	public void UnitBuildsTheMemberListPlacesAMemberAndPostsTheMainUnit()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
+			UnitFaceItem[] faces = Object.FindObjectsOfType<UnitFaceItem>();
+			Assert.Equal(6, faces.Length);
+			Assert.Equal(101, manager.GetEditParam(0).originalId);
+
+			// A member dragged onto the third slot, then this unit made the main one.
+			UnitFaceItem face = faces.First(f => f.GetParam().originalId == 104);
+			UnitStageItem slot = Object.FindObjectsOfType<UnitStageItem>().First(s => s.m_placeId == 3);
+			slot.SendMessage("OnDrop", face.gameObject);
+			Assert.Equal(104, manager.GetEditParam(2).originalId);
+			Tap(Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0), "SetMainUnit");
+
+			Game.RunUntil(() => Post(game, "unit_set") != null);
+			var post = Post(game, "unit_set");
+			Assert.Equal("101", post["chseq_1"]);
+			Assert.Equal("104", post["chseq_3"]);
+			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
+		}
+	}
+
+	[Fact]
+	public void UnitRenameIsKeptAndADuplicateNameIsRefused()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
+			UnitNameInput input = Object.FindObjectOfType<UnitNameInput>();
+
+			input.m_input.value = "ユニット2";
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+			Tap(input, "Decide");
+			Assert.Equal("ユニット1", manager.m_unitName[0]);
+			Assert.Equal("ユニット1", input.m_input.value);
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+
+			input.m_input.value = "新ユニット";
+			Tap(input, "Decide");
+			Assert.Equal("新ユニット", manager.m_unitName[0]);
 		}
 	}
 }

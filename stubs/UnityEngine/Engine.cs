@@ -314,7 +314,7 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few).</summary>
+		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few); a field named with -1 gets no placeholder (the scene sets it).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arrayLengths)
 		{
 			g_arrayLengths = arrayLengths;
@@ -342,6 +342,7 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
+					if (g_arrayLengths != null && c.gameObject.transform.parent == null && g_arrayLengths.TryGetValue(f.Name, out int given) && given < 0) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
@@ -353,7 +354,7 @@ namespace UnityEngine
 					}
 					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
 					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
 					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));

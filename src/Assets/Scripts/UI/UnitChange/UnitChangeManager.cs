@@ -19,7 +19,18 @@ public class UnitChangeManager : BaseManager
 	public GameObject			m_onlyMemberObj;	// 1人だけ入れ替える画面
 	public GameObject			m_charaDeteil;		// キャラ詳細ウィンドウ
 
+	public GameObject			m_facePref;			// メンバー一覧の顔アイコン( UnitFaceItem )
+	public GameObject			m_faceGrid;			// メンバー一覧の並び
+
 	private UnitParameter		m_dragParam;		// ドラッグ中のメンバー
+
+	private enum eStep
+	{
+		eWaitUnitList,		// ユニット一覧待ち
+		eWaitCharaList,		// 所属メンバー一覧待ち
+		eWait,				// 編成中
+	}
+	private eStep				m_step;
 
 	void Awake()
 	{
@@ -30,6 +41,58 @@ public class UnitChangeManager : BaseManager
 		{
 			m_unitName[ i ] = GameStateManager.g_unitName[ i ];
 		}
+	}
+
+	void Start()
+	{
+		UnitChange_NW_Manager.GetInst().RequestUnitList();
+		m_step = eStep.eWaitUnitList;
+	}
+
+	void Update()
+	{
+		switch( m_step )
+		{
+		case eStep.eWaitUnitList:
+			if( UnitChange_NW_Manager.GetInst().IsAccessEnd() )
+			{
+				// サーバーの編成を編集用に写し直す
+				Awake();
+				foreach( UnitStageItem item in FindObjectsOfType<UnitStageItem>() )
+				{
+					item.SetNeedRefresh();
+				}
+				UnitChange_NW_Manager.GetInst().RequestCharaList();
+				m_step = eStep.eWaitCharaList;
+			}
+			break;
+		case eStep.eWaitCharaList:
+			if( UnitChange_NW_Manager.GetInst().IsAccessEnd() )
+			{
+				CreateFaceList();
+				m_step = eStep.eWait;
+			}
+			break;
+		}
+	}
+
+	/// <summary>
+	/// 所属メンバーの顔アイコンを並べる
+	/// </summary>
+	private void CreateFaceList()
+	{
+		foreach( UnitParameter param in GameStateManager.g_MyCharaData )
+		{
+			if( param.originalId == 0 )
+			{
+				continue;
+			}
+			GameObject item = (GameObject)Instantiate( m_facePref );
+			item.transform.parent = m_faceGrid.transform;
+			item.transform.localScale = Vector3.one;
+			item.GetComponent<UnitFaceItem>().SetUnitParam( param );
+		}
+		m_faceGrid.GetComponent<UIGrid>().Reposition();
 	}
 
 	/// <summary>
@@ -80,6 +143,9 @@ public class UnitChangeManager : BaseManager
 			return;
 		}
 		GameStateManager.g_mainUnitNum = m_mainUnit.m_unitNo;
+		// 編集した編成とユニット名を送る元( SetUnit_NW が読む )へ戻す
+		GameStateManager.g_UnitData = (UnitParameter[,])m_unitParam.Clone();
+		m_unitName.CopyTo( GameStateManager.g_unitName, 0 );
 		if( UnitChange_NW_Manager.GetInst() != null )
 		{
 			UnitChange_NW_Manager.GetInst().RequestUpdateCharaList( m_mainUnit.m_unitNo );
