@@ -15,6 +15,7 @@ public static class Player
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UnitChangeManager m_mainUnit=@UnitInfo1" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager=@UnitChangeManager m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager=@UnitChangeManager" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager=@UnitChangeManager" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager=@UnitChangeManager" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager=@UnitChangeManager" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager=@UnitChangeManager" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager=@UnitChangeManager" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
 	};
 
@@ -23,11 +24,12 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>

@@ -25,6 +25,17 @@ public class CharaTests
 		for (int i = 0; i < 60; i++) Engine.Frame();
 	}
 
+	// Taps the front pop-up's first button until no pop-up is open.
+	internal static void AnswerPopUps()
+	{
+		for (int i = 0; i < 20 && PopUpManager.Instance.m_openPopUpNum > 0; i++)
+		{
+			Object.FindObjectsOfType<PopUpScript>().Last().ButtonFunction1();
+			for (int f = 0; f < 30; f++) Engine.Frame();
+		}
+		Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);
+	}
+
 	internal static void Open(Game game, string scene)
 	{
 		game.Boot();
@@ -99,6 +110,33 @@ public class CharaTests
 			input.m_input.value = "新ユニット";
 			Tap(input, "Decide");
 			Assert.Equal("新ユニット", manager.m_unitName[0]);
+		}
+	}
+
+	[Fact]
+	public void FarewellPicksConfirmsRemovesAndReloads()
+	{
+		using (Game game = new Game())
+		{
+			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
+			GameStateManager.g_heartNum = 0;
+			GameStateManager.g_heartMaxNum = 1000;
+			Open(game, "byeChara");
+			ByeCharaManager manager = Object.FindObjectOfType<ByeCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 103);
+			Assert.DoesNotContain(Object.FindObjectsOfType<LessonFaceItem>(), f => f.GetParam().isLock);
+
+			face.SendSelectFaceItem();
+			Assert.True(face.check);
+			Tap(manager, "PressDecide");
+			Assert.NotNull(Object.FindObjectOfType<ByeCharaConfirmItem>());
+			Tap(manager, "OwakarePressYes");
+
+			Game.RunUntil(() => Post(game, "character_remove") != null);
+			Assert.Equal("103", Post(game, "character_remove")["chara_seq1"]);
+			int lists = game.Server.Posts.Count(p => p["func"] == "character_list");
+			PopUpManager.Instance.PushCallFunction(1);		// the farewell's done message closed
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "character_list") == lists + 1);
 		}
 	}
 }
