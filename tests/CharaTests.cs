@@ -139,4 +139,40 @@ public class CharaTests
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "character_list") == lists + 1);
 		}
 	}
+
+	[Fact]
+	public void ProtectPicksConfirmsAndLocks()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "protectChara");
+			ProtectCharaManager manager = Object.FindObjectOfType<ProtectCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 104);
+
+			face.SendSelectFaceItem();
+			Tap(manager, "PressDecide");
+			Tap(manager, "OwakarePressYes");
+
+			Game.RunUntil(() => Post(game, "character_lock") != null);
+			Assert.Equal("104", Post(game, "character_lock")["chara_seq1"]);
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "character_list") == 2);
+		}
+	}
+
+	[Fact]
+	public void ANewMemberLongTappedIsMarkedSeenThenDetailed()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "protectChara");
+			ProtectCharaManager manager = Object.FindObjectOfType<ProtectCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().isNew);
+
+			face.SendLongTapFaceItem();
+			Game.RunUntil(() => Post(game, "character_new_off") != null);
+
+			Assert.Equal(face.GetParam().originalId.ToString(), Post(game, "character_new_off")["chara_seq"]);
+			Game.RunUntil(() => manager.m_charaDeteil.activeSelf);
+		}
+	}
 }
