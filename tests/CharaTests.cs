@@ -175,4 +175,22 @@ public class CharaTests
 			Game.RunUntil(() => manager.m_charaDeteil.activeSelf);
 		}
 	}
+
+	[Fact]
+	public void PhotoChangeListsPicksPostsThePictureAndGoesBackToMyPage()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "change_phototab");
+			FhotohenManager manager = Object.FindObjectOfType<FhotohenManager>();
+			OshimenItem[] photos = Object.FindObjectsOfType<OshimenItem>().Where(o => o.transform.parent == manager.m_MemberScrollGrid.transform).ToArray();
+			Assert.Equal(new[] { 1, 2, 3 }, photos.Select(p => p.GetPhotoID()).OrderBy(id => id));
+
+			Tap(manager, "PushOshimenItem", photos.First(p => p.GetPhotoID() == 2).gameObject);
+
+			Game.RunUntil(() => Post(game, "favorite_picture_set") != null);
+			Assert.Equal("2", Post(game, "favorite_picture_set")["picture_id"]);
+			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
+		}
+	}
 }
