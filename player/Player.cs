@@ -15,6 +15,7 @@ public static class Player
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "zukan", new[] { ("ZukanManager", "Untagged", new[] { "ZukanManager" }), ("Zukan_NW_Manager", "Untagged", new[] { "Zukan_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "change_phototab", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 		{ "protectChara", new[] { ("ProtectCharaManager", "Untagged", new[] { "ProtectCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },

@@ -193,4 +193,68 @@ public class CharaTests
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
 		}
 	}
+
+	[Fact]
+	public void PictureBookPicksAMemberAndShowsItsPhotoVoiceAndCharaTabs()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "zukan");
+			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
+			OshimenItem member = Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform);
+
+			Tap(manager, "PushOshimenItem", member.gameObject);
+			Game.RunUntil(() => Post(game, "zukan_chara_list") != null && manager.m_ZukanRoot.activeSelf);
+			Assert.Equal("1", Post(game, "zukan_photo_list")["member_id"]);
+			Assert.Equal("1", Post(game, "zukan_voice_list")["member_id"]);
+
+			// Photo tab: a photo that is had opens large; the photo tapped closes it.
+			ZukanItem photo = Item(manager.m_photoGrid, true);
+			photo.SendMessage("OnClick");
+			Game.RunUntil(() => manager.m_PhotoWindow.activeSelf);
+			Tap(manager, "PressPhoto");
+			Assert.False(manager.m_PhotoWindow.activeSelf);
+
+			// Voice tab: a voice that is had plays.
+			manager.m_toggles[1].SendMessage("OnClick");
+			Game.RunUntil(() => Item(manager.m_voiceGrid, true) != null);
+			ZukanItem voice = Item(manager.m_voiceGrid, true);
+			voice.SendMessage("OnClick");
+			Engine.Frame();
+			Assert.True(voice.m_voiceIcon.activeSelf);
+			Game.RunUntil(() => !voice.m_voiceIcon.activeSelf);		// the voice has ended
+
+			// Chara tab: a member card that is had shows its detail.
+			manager.m_toggles[1].SendMessage("OnClick");
+			manager.m_toggles[2].SendMessage("OnClick");
+			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
+			Item(manager.m_charaGrid, true).SendMessage("OnClick");
+			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void PictureBookLockedItemShowsItsConditionPopUp()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "zukan");
+			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
+			Tap(manager, "PushOshimenItem", Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform).gameObject);
+			Game.RunUntil(() => manager.m_ZukanRoot.activeSelf && Item(manager.m_photoGrid, false) != null);
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+
+			Item(manager.m_photoGrid, false).SendMessage("OnClick");
+			for (int i = 0; i < 5; i++) Engine.Frame();
+
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+			Assert.False(manager.m_PhotoWindow.activeSelf);
+		}
+	}
+
+	// An active picture-book item under a grid that is had (or not).
+	private static ZukanItem Item(GameObject grid, bool had)
+	{
+		return grid.GetComponentsInChildren<ZukanItem>().FirstOrDefault(z => z.gameObject.activeInHierarchy && z.IsGet() == had && z.m_lockObj.activeSelf != had);
+	}
 }
