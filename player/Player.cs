@@ -15,6 +15,12 @@ public static class Player
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
 	};
 
+	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
+	{
+	};
+
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
 	private static readonly (string name, string tag, string[] components)[] g_kept =
 	{
@@ -68,6 +74,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
+		Engine.AssetLoader = path => BuildPrefab(path, output);
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -126,6 +133,25 @@ public static class Player
 			return;
 		}
 		foreach (var obj in objects) Create(obj, output);
+	}
+
+	private static GameObject BuildPrefab(string path, TextWriter output)
+	{
+		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
+		// A blank placeholder: Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		foreach (var obj in objects)
+		{
+			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
+			go.tag = obj.tag;
+			foreach (string typeName in obj.components)
+			{
+				Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+				else Engine.AddSceneComponent(go, type);
+			}
+		}
+		return root;
 	}
 
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)

@@ -25,6 +25,9 @@ namespace UnityEngine
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
+		/// <summary>Called with a path that the game loads from Resources; the player builds its prefabs (null: a blank placeholder).</summary>
+		public static Func<string, Object> AssetLoader;
+
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
@@ -37,6 +40,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
+			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
 			Time.Reset();
@@ -365,6 +369,18 @@ namespace UnityEngine
 			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null) return (Object)Activator.CreateInstance(type, true);
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
+
+		/// <summary>Makes a GameObject a prefab asset, as Resources holds it: outside the scene (no callbacks, not found, kept across
+		/// scene changes); Instantiate makes live copies of it.</summary>
+		public static GameObject MakeAsset(GameObject go)
+		{
+			go.m_asset = true;
+			go.m_keepOnLoad = true;
+			return go;
+		}
+
+		/// <summary>A blank placeholder prefab asset of that name.</summary>
+		public static GameObject NewPrefab(string name) { return MakeAsset(new GameObject(name) { m_placeholder = true }); }
 
 		internal static GameObject Holder(GameObject owner, string name)
 		{

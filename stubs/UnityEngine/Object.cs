@@ -82,6 +82,7 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_keepOnLoad;
 		internal bool m_placeholder;
+		internal bool m_asset;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool isStatic { get; set; }
@@ -99,7 +100,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public bool activeSelf { get { return m_activeSelf; } }
-		public bool activeInHierarchy { get { return m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		// A prefab asset is outside the scene (as in Unity, its activeInHierarchy is false): no callbacks, not found.
+		public bool activeInHierarchy { get { return m_activeSelf && !m_asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }

@@ -118,11 +118,13 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		/// <summary>No assets are shipped: every load gives a blank placeholder of the type asked for.</summary>
+		/// <summary>The player's prefab of that path, else a blank placeholder of the type asked for (a GameObject as a prefab asset).</summary>
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static Object Load(string path, Type type)
 		{
-			Object asset = type == typeof(GameObject) || type == typeof(Object) ? new GameObject(path) { m_placeholder = true, m_keepOnLoad = true } : Engine.NewAsset(type);
+			Object built = Engine.AssetLoader?.Invoke(path);
+			if (built != null && type.IsInstanceOfType(built)) return built;
+			Object asset = type == typeof(GameObject) || type == typeof(Object) ? Engine.NewPrefab(path) : Engine.NewAsset(type);
 			asset.name = path;
 			return asset;
 		}
