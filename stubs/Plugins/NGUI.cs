@@ -301,6 +301,15 @@ public class UIInput : MonoBehaviour
 	public string value { get { return m_value; } set { m_value = value ?? string.Empty; } }
 	/// <summary>The text shown while nothing is typed in.</summary>
 	public string defaultText { get; set; } = string.Empty;
+	/// <summary>Typed text, as UICamera sends it to the selected input: appended; a backspace deletes the last character.</summary>
+	public void OnInput(string input)
+	{
+		foreach (char c in input ?? string.Empty)
+		{
+			if (c == '\b') { if (m_value.Length > 0) m_value = m_value.Substring(0, m_value.Length - 1); }
+			else m_value += c;
+		}
+	}
 }
 
 public class UISlider : MonoBehaviour

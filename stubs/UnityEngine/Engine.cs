@@ -30,9 +30,15 @@ namespace UnityEngine
 
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
-		/// <summary>Forgets every object and restarts the clock (tests).</summary>
+		/// <summary>Forgets every object (as destroyed, without callbacks) and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
+			// The objects of the last run count as destroyed (== null), so that statics still holding them let go.
+			foreach (GameObject go in g_objects)
+			{
+				go.m_destroyed = true;
+				foreach (Component c in go.m_components) c.m_destroyed = true;
+			}
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();

@@ -18,7 +18,8 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		private readonly Dictionary<string, Object> m_assets = new Dictionary<string, Object>();
-		public Object mainAsset { get { return Load(name); } }
+		internal Object m_mainAsset;
+		public Object mainAsset { get { return m_mainAsset ?? Load(name); } }
 		/// <summary>An asset by name: a blank placeholder, the same one each time.</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)

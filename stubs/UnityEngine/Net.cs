@@ -90,7 +90,9 @@ namespace UnityEngine
 		public int size { get { return bytes.Length; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Dictionary<string, string> responseHeaders { get { return isDone ? m_headers : new Dictionary<string, string>(); } }
-		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
+		/// <summary>The downloaded bundle: a PNG's is that image as its main asset (a texture bundle); others hold blank placeholders.</summary>
+		public AssetBundle assetBundle { get { return new AssetBundle { name = url, m_mainAsset = IsPng(bytes) ? texture : null }; } }
+		private static bool IsPng(byte[] b) { return b.Length > 8 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G'; }
 		/// <summary>A texture made from the downloaded image (its size, and its data when it is a PNG).</summary>
 		public Texture2D texture
 		{

@@ -343,7 +343,8 @@ namespace UnityEngine
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+			// As Unity: a method that is no coroutine just runs.
+			return m.Invoke(this, args) is IEnumerator routine ? Engine.StartCoroutine(this, routine, methodName) : null;
 		}
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in m_coroutines.Where(c => c.m_methodName == methodName).ToArray()) Engine.StopCoroutine(c); }
