@@ -13,12 +13,19 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
 	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
 	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
+		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
+		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
+		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -31,6 +38,7 @@ public static class Player
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -135,6 +143,12 @@ public static class Player
 		foreach (var obj in objects) Create(obj, output);
 	}
 
+	// A component type by name: the game's, a plug-in's, or the engine's.
+	private static Type FindType(string typeName)
+	{
+		return typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+	}
+
 	private static GameObject BuildPrefab(string path, TextWriter output)
 	{
 		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
@@ -146,7 +160,7 @@ public static class Player
 			go.tag = obj.tag;
 			foreach (string typeName in obj.components)
 			{
-				Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+				Type type = FindType(typeName);
 				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 				else Engine.AddSceneComponent(go, type);
 			}
@@ -159,7 +173,7 @@ public static class Player
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
 		foreach (string typeName in obj.components)
 		{
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 			else Engine.AddSceneComponent(go, type);
 		}
