@@ -165,6 +165,8 @@ public class ShopTests
 			All<ShopDetailIcon>()[0].SendMessage("PushIcon");
 
 			shop.SendMessage("DidTapDecide");
+			Game.RunUntil(() => Popup() != null);
+			Assert.Equal("交換チケットを使って交換しますか？ 2枚\n「夏の衣装」", Popup().m_labelObject.GetComponent<UILabel>().text);
 			TapPopupOk();
 
 			Game.RunUntil(() => Popup() != null);
@@ -193,6 +195,7 @@ public class ShopTests
 			TapPopupOk();
 
 			Game.RunUntil(() => Popup() != null);
+			Assert.Equal("交換チケットが足りません", Popup().m_labelObject.GetComponent<UILabel>().text);
 			TapPopupOk();
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "shop_item_exchange");
 			Assert.Equal("3", shop.m_ticketLabel.text);
@@ -257,6 +260,7 @@ public class ShopTests
 
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Popup() != null);
+			Assert.Equal("シリアルコードが入力されていません", Popup().m_labelObject.GetComponent<UILabel>().text);
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "serial_code_input");
 			TapPopupOk();
 
@@ -266,7 +270,8 @@ public class ShopTests
 			var post = game.Server.Posts.Single(p => p["func"] == "serial_code_input");
 			Assert.Equal("serial", post["page"]);
 			Assert.Equal("AB12-CD34", post["serial_code"]);
-			Assert.Equal(1, Serial_Code_NW_Manager.GetInst().IsErrorCode());
+			// RESULT 1: accepted.
+			Assert.Equal("シリアルコードを受け付けました\nプレゼントボックスをご確認ください", Popup().m_labelObject.GetComponent<UILabel>().text);
 			TapPopupOk();
 
 			Game.Send("PressReturn");
