@@ -48,20 +48,20 @@ public class JankenPopupControl : MonoBehaviour
 				if (pOPUP_TYPE == JankenPopupControl.POPUP_TYPE.e_SENDMAIL)
 				{
 					PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
-					string label = string.Format(global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(0, commonTextID), useStone);
+					string label = string.Format(SystemGlobalText.Instance.GetText(0, commonTextID), useStone);
 					PopUpManager.Instance.ChangeLabel(label);
 				}
 			}
 			else
 			{
 				PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.SELECT);
-				PopUpManager.Instance.ChangeLabel(global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(0, commonTextID));
+				PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, commonTextID));
 			}
 		}
 		else
 		{
 			PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.SELECT);
-			PopUpManager.Instance.ChangeLabel(global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(0, commonTextID));
+			PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, commonTextID));
 		}
 		JankenPopupControl.m_popUpStep = type;
 		this.m_isContinue = false;
@@ -88,7 +88,7 @@ public class JankenPopupControl : MonoBehaviour
 				{
 					UnityEngine.Object.Destroy(this.m_shopObjectInstance);
 					this.m_shopObjectInstance = null;
-					PopUpManager.Instance.ChangeLabel(global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(0, this.m_continueTextID));
+					PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, this.m_continueTextID));
 				}
 			}
 			else if (PopUpManager.Instance.m_returnData == 1)
@@ -102,7 +102,7 @@ public class JankenPopupControl : MonoBehaviour
 				else
 				{
 					PopUpManager.Instance.Create(0, -1, false);
-					PopUpManager.Instance.ChangeLabel(global::MonoBehaviourSingleton<SystemGlobalText>.Instance.GetText(0, 247));
+					PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 247));
 					JankenPopupControl.m_popUpStep = JankenPopupControl.POPUP_TYPE.e_SHOP;
 				}
 			}
