@@ -91,7 +91,7 @@ public class MailBoxManager : BaseManager {
 		// タイトル
 		string title = SystemGlobalText.Instance.GetText( SystemGlobalText.GLOBALTEXT_LABEL.MAIL_TITLE );
 		GameStateManager.SetPageTitle(title);
-		GameStateManager.SetBottomMessage(SystemGlobalText.Instance.GetText( (int)SystemGlobalText.GLOBALTEXT_LABEL.HOME_MESSAGE_MAIL ));
+		GameStateManager.SetBottomMessage(SystemGlobalText.Instance.GetText( SystemGlobalText.GLOBALTEXT_LABEL.HOME_MESSAGE_MAIL ));
 		
 		m_step = MAIN_STEP.GET_GROUPCHANGE_NW;
 		
@@ -209,7 +209,7 @@ public class MailBoxManager : BaseManager {
 						if ( MailBox_NW_Manager.GetInst().GetPresentData().Result == 3 )
 						{
 							messageText = SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS );
-							PopUpManager.Instance.Create();
+							PopUpManager.Instance.Create(0);
 							PopUpManager.Instance.ChangeLabel( string.Format( messageText, MailBox_NW_Manager.GetInst().GetPresentData().Ext_01 ) );
 							PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.YES_NO);
 							PopUpManager.Instance.SetPointIcon(MailBox_NW_Manager.GetInst().GetPointBonusExpansion());
@@ -226,7 +226,7 @@ public class MailBoxManager : BaseManager {
 					}
 				}
 
-				PopUpManager.Instance.Create();
+				PopUpManager.Instance.Create(0);
 				PopUpManager.Instance.ChangeLabel( messageText );
 				PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 
@@ -291,11 +291,11 @@ public class MailBoxManager : BaseManager {
 				acquitionText += presentItemList;
 
 				if(acquitionText == string.Empty) {
-					PopUpManager.Instance.Create();
+					PopUpManager.Instance.Create(0);
 					PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.NO_PRESENT) );
 					PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				} else {
-					PopUpManager.Instance.Create();
+					PopUpManager.Instance.Create(0);
 					PopUpManager.Instance.ChangeLabel( acquitionText + messageText );
 					PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				}
@@ -311,7 +311,7 @@ public class MailBoxManager : BaseManager {
 		case MAIN_STEP.DELETE_MAIL_WAIT:
 			if (MailBox_NW_Manager.GetInst().IsAccessEnd())
 			{
-				PopUpManager.Instance.Create();
+				PopUpManager.Instance.Create(0);
 				PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL) );
 				PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				m_step = MAIN_STEP.LOAD;
@@ -327,7 +327,7 @@ public class MailBoxManager : BaseManager {
 					}
 					else
 					{
-						PopUpManager.Instance.Create();
+						PopUpManager.Instance.Create(0);
 						PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.CHARACTER_EXPANSION_STONE_LACK ) );
 						PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.YES_NO);
 						m_step = MAIN_STEP.EXPANSION_STONE;
@@ -356,13 +356,13 @@ public class MailBoxManager : BaseManager {
 				if ( MailBox_NW_Manager.GetInst().GetErrorNum() <= 0 )
 				{
 					SoundManager.Instance.PlaySE( EnSE.WinStar );
-					PopUpManager.Instance.Create();
+					PopUpManager.Instance.Create(0);
 					PopUpManager.Instance.ChangeLabel( string.Format(SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), prevCharaMaxNum, GameStateManager.MAX_CHARA_NUM) );
 					PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				}
 				else
 				{
-					PopUpManager.Instance.Create();
+					PopUpManager.Instance.Create(0);
 					PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.FAILED_PRESENT) );
 					PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				}
@@ -440,7 +440,7 @@ public class MailBoxManager : BaseManager {
 				{	//できた場合
 					deleteStr = SystemGlobalText.Instance.GetText( SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL );
 				}
-				PopUpManager.Instance.Create();
+				PopUpManager.Instance.Create(0);
 				PopUpManager.Instance.ChangeLabel( deleteStr );
 				PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.OK);
 				m_pageNum = 1;
@@ -519,7 +519,7 @@ public class MailBoxManager : BaseManager {
 		if ( m_step == MAIN_STEP.LOAD_END )
 		{
 			// 全削除ボタンの処理
-			PopUpManager.Instance.Create();
+			PopUpManager.Instance.Create(0);
 			PopUpManager.Instance.ChangeLabel( SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL) );
 			PopUpManager.Instance.ChangeButtonType(PopUpManager.BUTTON_TYPE.YES_NO);
 
@@ -702,7 +702,7 @@ public class MailBoxManager : BaseManager {
 			m_step = MAIN_STEP.GROUP_CHANGE;
 			m_groupchange_manager.SetActive(true);
 			m_groupchange_UI.SetActive(true);
-			m_groupchange_manager.GetComponent<GroupChangeManager>().SendMessage("Start");
+			m_groupchange_manager.GetComponent<GroupChangeManager>().DispCursor();
 		}
 	}
 

@@ -59,10 +59,10 @@ public class GetMailData_NW : Network_NW_Base
 			setData.remainData					= GetInt("REMAIN_TIME");
 			setData.presentRare					= GetInt( "ITEM_RARITY" );
 			setData.presentAttr					= GetInt( "ITEM_ATTRIBUTE" );
-			setData.AKBFlag						= GetInt( "AKB_FLG" ) == 1 ? true : false;
-			setData.SKEFlag						= GetInt( "SKE_FLG" ) == 1 ? true : false;
-			setData.NMBFlag						= GetInt( "NMB_FLG" ) == 1 ? true : false;
-			setData.HKTFlag						= GetInt( "HKT_FLG" ) == 1 ? true : false;
+			setData.PRIDELORFlag					= GetInt( "AKB_FLG" ) == 1 ? true : false;
+			setData.ALBETORFlag					= GetInt( "SKE_FLG" ) == 1 ? true : false;
+			setData.TELREVIOFlag					= GetInt( "NMB_FLG" ) == 1 ? true : false;
+			setData.TELNORAFlag					= GetInt( "HKT_FLG" ) == 1 ? true : false;
 
 			string		strText					= setData.text;
 			setData.text						= strText.Replace( "<br>" , "\n" );

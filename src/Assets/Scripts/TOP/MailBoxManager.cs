@@ -42,7 +42,7 @@ public class MailBox_NW_Manager : Network_NW_ManagerBase
 	private int m_pageId = 1;
 	private int m_retPageMax = 1;
 	private int m_mailId = 0;
-	private ITEM_DATA m_presentData = null;
+	private ITEM_DATA m_presentData;
 	private int m_recieveCharaNum = 0;
 	private int m_recieveTicketNum = 0;
 	private int m_recieveHeartNum = 0;

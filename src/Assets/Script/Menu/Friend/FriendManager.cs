@@ -117,7 +117,7 @@ public class FriendManager : MonoBehaviour {
 		GameStateManager.SetPageTitle("フレンド");
 
 		GameStateManager.SetBottomMessage( SystemGlobalText.Instance.GetText( 0, 217 ) );
-		m_friendObj = new GameObject[ GameStateManager.g_friendMaxNum ];
+		m_friendObj = new GameObject[ GameStateManager.MAX_FRIEND_NUM ];
 		m_applyObj = new GameObject[APPLY_MAX_NUM];
 		m_pageNum = 1;
 
@@ -237,7 +237,7 @@ public class FriendManager : MonoBehaviour {
 							m_rootObj.SetActive(true);	// バック用ボタン
 							m_friendPage.SetActive(true);	// フレンドページ用ボタン
 
-							m_friendCount.GetComponent<UILabel>().text = m_totalFriendNum.ToString("D3") + "/" + GameStateManager.g_friendMaxNum.ToString("D3");
+							m_friendCount.GetComponent<UILabel>().text = m_totalFriendNum.ToString("D3") + "/" + GameStateManager.MAX_FRIEND_NUM.ToString("D3");
 
 							m_step = MAIN_STEP.MAIN;	// メインへ
 							break;

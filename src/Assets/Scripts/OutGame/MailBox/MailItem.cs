@@ -28,7 +28,7 @@ public class MailItem : MonoBehaviour {
 	/// <summary>
 	/// 取得データ.
 	/// </summary>
-	protected MailItemData m_data           = null;
+	protected MailItemData m_data;
 	private static Vector3 m_standPos       = Vector3.zero;
 	#endregion
 
