@@ -13,6 +13,9 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
