@@ -30,15 +30,11 @@ namespace UnityEngine
 
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
-		/// <summary>Forgets every object (as destroyed, without callbacks) and restarts the clock (tests).</summary>
+		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
-			// The objects of the last run count as destroyed (== null), so that statics still holding them let go.
-			foreach (GameObject go in g_objects)
-			{
-				go.m_destroyed = true;
-				foreach (Component c in go.m_components) c.m_destroyed = true;
-			}
+			// The last run's objects are gone: `== null` holds for them (so singletons that cached one look again).
+			foreach (GameObject go in g_objects) { foreach (Component c in go.m_components) c.m_destroyed = true; go.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -318,6 +314,16 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
+		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arrayLengths)
+		{
+			g_arrayLengths = arrayLengths;
+			try { return AddSceneComponent(go, type, 2); }
+			finally { g_arrayLengths = null; }
+		}
+
+		private static IDictionary<string, int> g_arrayLengths;
+
 		private static Component AddSceneComponent(GameObject go, Type type, int depth)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -339,7 +345,9 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
+						int length;
+						if (g_arrayLengths == null || c.gameObject.transform.parent != null || !g_arrayLengths.TryGetValue(f.Name, out length)) length = 3;
+						Array arr = Array.CreateInstance(ft.GetElementType(), length);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
@@ -395,11 +403,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		// GetComponent on a placeholder adds the component asked for.
+		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 1);
+			return AddSceneComponent(go, type, 2);
 		}
 	}
 }
