@@ -126,6 +126,26 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void StonesOverTheMaximumAreRefusedBeforeTheStore()
+	{
+		using (Game game = new Game())
+		{
+			Boot(game);
+			GameStateManager.g_PayStoneNum = GameDefine.sc_iGOLD_MAX - 5;
+			OpenShop(0);
+			TapMenu("ストーン購入");
+
+			Game.RunUntil(() => All<GoldShopListItem>().Length == 2);
+			All<GoldShopListItem>().Single(i => i.m_sNameText.text == "ストーン10個").SendMessage("OnPressBuyBtn");
+
+			GoldShopPopup popup = All<GoldShopMenu>().Single().m_sPopup;
+			Game.RunUntil(() => popup.gameObject.activeSelf && popup.Text != string.Empty);
+			Assert.Equal("所持最大量(" + GameDefine.sc_iGOLD_MAX + ")を超えるため購入できません", popup.Text);
+			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "purchase_status");
+		}
+	}
+
+	[Fact]
 	public void TheStoneBalanceShowsTheStonesHeld()
 	{
 		using (Game game = new Game())
