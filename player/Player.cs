@@ -13,6 +13,9 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -25,6 +28,7 @@ public static class Player
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>

@@ -30,6 +30,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
+			// The old world's objects are gone: a singleton that holds one finds it null (== null) and looks again.
+			foreach (GameObject go in g_objects) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -373,11 +375,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		// GetComponent on a placeholder adds the component asked for.
+		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 1);
+			return AddSceneComponent(go, type);
 		}
 	}
 }

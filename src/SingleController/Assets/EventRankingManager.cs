@@ -167,7 +167,7 @@ public class EventRankingManager : BaseManager {
 			break;
 		case enSongRankingStep.enWaitOutProfile:
 
-			if (!m_profWindow.GetComponent<ProfileWindowVer2>().GetAnimationController().IsOutAnimationEnd())
+			if (m_profWindow.GetComponent<ProfileWindowVer2>().GetAnimationController().IsOutAnimationEnd())
 			{
 				m_profWindow.SetActive(false);
 				m_rankingUIRoot.SetActive(true);

@@ -162,13 +162,13 @@ public class RequestSongRankingManager : MonoBehaviour
                         {
                             PopUpManager.Instance.Create(0, -1, false);
                             PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 455));
-                            PopUpManager.Instance.ChangeButtonType();
+                            PopUpManager.Instance.ChangeButtonType(2);
                         }
                         else
                         {
                             PopUpManager.Instance.Create(0, -1, false);
                             PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 456));
-                            PopUpManager.Instance.ChangeButtonType();
+                            PopUpManager.Instance.ChangeButtonType(2);
                         }
                         m_openText.text = SystemGlobalText.Instance.GetText(0,508);
                         m_step = enSongRankingStep.enWaitNotEnoughPop;
@@ -220,7 +220,7 @@ public class RequestSongRankingManager : MonoBehaviour
                         //ハートをこれ以上使わない
                         PopUpManager.Instance.Create(0, -1, false);
                         PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 485));
-                        PopUpManager.Instance.ChangeButtonType();
+                        PopUpManager.Instance.ChangeButtonType(2);
                         m_step = enSongRankingStep.enWaitNotEnoughPop;
                     }
                     else

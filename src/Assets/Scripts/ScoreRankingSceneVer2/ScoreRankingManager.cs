@@ -1,4 +1,5 @@
 using UnityEngine;
+using TextType = SystemGlobalText.TextType;	// 曲名・難易度名のシートもテキストの種類で引く
 
 public class ScoreRankingManager : BaseManager {
 

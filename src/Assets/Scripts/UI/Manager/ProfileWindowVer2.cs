@@ -240,8 +240,8 @@ public class ProfileWindowVer2 : MonoBehaviour {
 			}
 		}
 
-		// バッジ
-		if(m_badgeLeftManager != null){
+		// バッジ( ランキングから開いたプロフィールのようにバッジを持たないものは出さない )
+		if(m_badgeLeftManager != null && info.m_badgeInfo.badgeList != null){
 			m_badgeLeftManager.SetManagerObj(m_managerObj);
 			m_badgeLeftManager.SetBadgeInfo(info.m_badgeInfo);
 		}
