@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -23,7 +24,7 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
@@ -135,11 +136,15 @@ public static class Player
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string typeName in obj.components)
+		foreach (string component in obj.components)
 		{
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
+			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string typeName = words[0];
+			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type);
+			else Engine.AddSceneComponent(go, type, counts);
 		}
 		return go;
 	}

@@ -308,19 +308,21 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -331,7 +333,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
+						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
