@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -17,6 +18,9 @@ public static class Player
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -30,11 +34,12 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -163,13 +168,13 @@ public static class Player
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
 		foreach (string component in obj.components)
 		{
-			// "Type" or "Type m_array=N ...": the length of each serialized array that the scene's code indexes to a fixed count.
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
+			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else if (words.Length == 1) Engine.AddSceneComponent(go, type);
-			else Engine.AddSceneComponent(go, type, words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1])));
+			else Engine.AddSceneComponent(go, type, counts);
 		}
 		return go;
 	}
