@@ -312,29 +312,21 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few).</summary>
-		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arrayLengths)
-		{
-			g_arrayLengths = arrayLengths;
-			try { return AddSceneComponent(go, type, 2); }
-			finally { g_arrayLengths = null; }
-		}
-
-		private static IDictionary<string, int> g_arrayLengths;
-
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -345,9 +337,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						int length;
-						if (g_arrayLengths == null || c.gameObject.transform.parent != null || !g_arrayLengths.TryGetValue(f.Name, out length)) length = 3;
-						Array arr = Array.CreateInstance(ft.GetElementType(), length);
+						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
@@ -407,7 +397,7 @@ namespace UnityEngine
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 2);
+			return AddSceneComponent(go, type);
 		}
 	}
 }
