@@ -14,6 +14,15 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
 		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
@@ -120,6 +129,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
@@ -172,7 +186,7 @@ public static class Player
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
 			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 			else Engine.AddSceneComponent(go, type, counts);
 		}

@@ -88,7 +88,8 @@ namespace GameServer
 				} else if (method == "GET" && path.StartsWith("/assets/")) {
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
-					if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					if (!relative.Contains("..") && Directory.Exists(file)) Reply(context, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(Index(file)));
+					else if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 					else Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
 				} else {
 					Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -96,6 +97,15 @@ namespace GameServer
 			} catch (Exception e) {
 				try { Reply(context, 500, "text/plain", Encoding.UTF8.GetBytes(e.Message)); } catch (Exception) { }
 			}
+		}
+
+		// A folder's index page, as a web server lists one: a link a line, folders ending in '/'.
+		static string Index(string folder)
+		{
+			var page = new StringBuilder("<html><body>\n<a href=\"../\">Parent Directory</a>\n");
+			foreach (string dir in Directory.GetDirectories(folder)) page.Append("<a href=\"" + Path.GetFileName(dir) + "/\">" + Path.GetFileName(dir) + "/</a>\n");
+			foreach (string file in Directory.GetFiles(folder)) page.Append("<a href=\"" + Path.GetFileName(file) + "\">" + Path.GetFileName(file) + "</a>\n");
+			return page.Append("</body></html>").ToString();
 		}
 
 		static void Reply(HttpListenerContext context, int status, string contentType, byte[] bytes)

@@ -30,9 +30,13 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
+		/// <summary>The path of the last movie played.</summary>
+		public static string lastMovie { get; private set; }
+
 		/// <summary>Plays a movie full screen, returning when it has ended: there is no screen here, so it ends at once.</summary>
 		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
 		{
+			lastMovie = path;
 			Debug.Log("PlayFullScreenMovie " + path + ": no screen to play on");
 		}
 	}

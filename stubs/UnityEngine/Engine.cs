@@ -160,7 +160,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -180,6 +180,8 @@ namespace UnityEngine
 				if (!s.owner.m_destroyed) Invoke(s.owner, s.method, null);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "OnGUI");
 			EndOfFrame();
 		}
 
@@ -394,10 +396,17 @@ namespace UnityEngine
 		}
 
 		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
+		// It stands for a component that the scene held from its start, so it has started too.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type);
+			Component c = AddSceneComponent(go, type);
+			if (c is MonoBehaviour mb && mb.isActiveAndEnabled && !mb.m_started)
+			{
+				mb.m_started = true;
+				Call(mb, "Start");
+			}
+			return c;
 		}
 	}
 }
