@@ -17,6 +17,15 @@ public static class Player
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
 		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
@@ -128,6 +137,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
