@@ -73,7 +73,7 @@ public class CharaTests
 			Open(game, "Unit");
 			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
 			UnitFaceItem[] faces = Object.FindObjectsOfType<UnitFaceItem>();
-			Assert.Equal(6, faces.Length);
+			Assert.Equal(GameStateManager.g_MyCharaData.Length, faces.Length);
 			Assert.Equal(101, manager.GetEditParam(0).originalId);
 
 			// A member dragged onto the third slot, then this unit made the main one.
@@ -172,7 +172,8 @@ public class CharaTests
 			Game.RunUntil(() => Post(game, "character_new_off") != null);
 
 			Assert.Equal(face.GetParam().originalId.ToString(), Post(game, "character_new_off")["chara_seq"]);
-			Game.RunUntil(() => manager.m_charaDeteil.activeSelf);
+			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
+			Assert.True(manager.m_charaDeteil.activeSelf);
 		}
 	}
 
@@ -256,5 +257,70 @@ public class CharaTests
 	private static ZukanItem Item(GameObject grid, bool had)
 	{
 		return grid.GetComponentsInChildren<ZukanItem>().FirstOrDefault(z => z.gameObject.activeInHierarchy && z.IsGet() == had && z.m_lockObj.activeSelf != had);
+	}
+
+	// The members shown on the character list's page, in order (items are named by their place: item_0000, ...).
+	private static UnitParameter[] Shown(CharacterListManager manager)
+	{
+		return manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().Where(f => f.transform.parent == manager.m_charaGrid.transform).OrderBy(f => f.name).Select(f => f.GetParam()).ToArray();
+	}
+
+	[Fact]
+	public void CharacterListListsSortsPagesAndShowsADetail()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
+			Assert.Equal(20, Shown(manager).Length);
+			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			Tap(manager, "PressNext");
+			Assert.Equal(GameStateManager.g_MyCharaData.Length - 20, Shown(manager).Length);
+			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			// Sorted by performance, highest first.
+			Tap(manager, "PushSortUnder");
+			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();
+			sort.SetChoiceIndex(0, (int)enCharaSortType.enPerfKoJun);
+			Tap(sort, "PushSortOK");
+			int[] perf = Shown(manager).Select(p => p.perf).ToArray();
+			Assert.Equal(1200, perf[0]);
+			Assert.Equal(perf.OrderByDescending(p => p), perf);
+
+			// A long tap shows the member's detail; Return closes it.
+			LessonFaceItem face = manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().First(f => !f.GetParam().isNew);
+			face.SendLongTapFaceItem();
+			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
+			Assert.True(manager.m_charaDeteil.activeSelf);
+			Tap(manager, "PressReturn");
+			Assert.False(manager.m_charaDeteil.activeSelf);
+			Assert.True(manager.m_charaListRoot.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void CharacterListExpansionPostsAndAWalletWithoutStonesIsSentToTheShopQuestion()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
+
+			// No stones: the question is answered with the shop question, nothing is posted.
+			GameStateManager.g_freeStoneNum = 0;
+			GameStateManager.g_PayStoneNum = 0;
+			Tap(manager, "PressExpansion");
+			PopUpManager.Instance.PushCallFunction(1);
+			Game.Send("Nothing", null, 10);
+			Assert.Null(Post(game, "add_character_max_suu"));
+			PopUpManager.Instance.PushCallFunction(0);
+			Game.Send("Nothing", null, 10);
+
+			GameStateManager.g_freeStoneNum = 5;
+			Tap(manager, "PressExpansion");
+			PopUpManager.Instance.PushCallFunction(1);
+			Game.RunUntil(() => Post(game, "add_character_max_suu") != null);
+		}
 	}
 }
