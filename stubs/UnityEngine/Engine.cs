@@ -335,6 +335,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array that the code sized (new GameObject[5]) holds what the scene put in it: a blank in each empty place.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, f.FieldType.GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					if (counts != null && counts.TryGetValue(f.Name, out int given) && given < 0) continue;	// the scene sets it (a link)
 					Type ft = f.FieldType;

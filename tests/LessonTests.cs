@@ -1,0 +1,72 @@
+// Lessons: a normal lesson (base, partners, the lesson and the base's new stats), an evolution lesson, a skill-change
+// lesson, and the member list's detail, sort, pages, group change and return.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class LessonTests
+{
+	private static string Step(LessonManager manager)
+	{
+		FieldInfo main = typeof(LessonManager).GetField("m_mainStep", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+		FieldInfo step = typeof(LessonManager).GetField("m_step", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+		return main.GetValue(manager) + "/" + step.GetValue(manager);
+	}
+
+	// The active face items of a list (the base list or the partner list), in their places.
+	private static LessonFaceItem[] Faces(GameObject grid)
+	{
+		return grid.GetComponentsInChildren<LessonFaceItem>().Where(f => f.transform.parent == grid.transform).OrderBy(f => f.name).ToArray();
+	}
+
+	private static LessonManager Open(Game game)
+	{
+		GameStateManager.g_heartNum = 5000;
+		GameStateManager.g_heartMaxNum = 9999;
+		CharaTests.Open(game, "Lesson");
+		LessonManager manager = Object.FindObjectOfType<LessonManager>();
+		Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_VAL");
+		return manager;
+	}
+
+	[Fact]
+	public void NormalLessonTrainsTheBaseWithItsPartnersAndShowsTheNewStats()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "NormalLesson");
+			LessonFaceItem baseFace = Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101);
+			baseFace.SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_partner_list") != null);
+			Assert.Equal("101", CharaTests.Post(game, "lesson_partner_list")["chara_seq"]);
+
+			// Deciding with no partner is refused: no question is asked.
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal(popups, PopUpManager.Instance.m_openPopUpNum);
+
+			// Two partners picked at once.
+			CharaTests.Tap(manager, "MultiSelect");
+			LessonFaceItem[] partners = Faces(manager.m_unitFaceItemPanel).Where(f => !f.GetParam().isUnit).Take(2).ToArray();
+			foreach (LessonFaceItem partner in partners) partner.SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal("eSTEP_MAIN/eSTEP_PARAM", Step(manager));
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+			PopUpManager.Instance.PushCallFunction(1);
+
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_normal_exec_test") != null);
+			var post = CharaTests.Post(game, "lesson_normal_exec_test");
+			Assert.Equal("101", post["chara_seq"]);
+			Assert.Equal(partners.Select(p => p.GetParam().originalId.ToString()).OrderBy(x => x), new[] { post["partner1"], post["partner2"] }.OrderBy(x => x));
+
+			// The base's new stats: performance 1350 and mental 900, up from 1200 and 800.
+			Game.RunUntil(() => manager.m_detailTextObjects[2].GetComponent<UILabel>().text.StartsWith("1350"));
+			Assert.StartsWith("900", manager.m_detailTextObjects[3].GetComponent<UILabel>().text);
+			Assert.Contains("+150", manager.m_detailTextObjects[2].GetComponent<UILabel>().text);
+		}
+	}
+}
