@@ -69,4 +69,27 @@ public class LessonTests
 			Assert.Contains("+150", manager.m_detailTextObjects[2].GetComponent<UILabel>().text);
 		}
 	}
+
+	[Fact]
+	public void EvolutionLessonShowsTheEvolvedCard()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SpecialLesson");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_base_list") != null && Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_partner_list") != null);
+			CharaTests.Tap(manager, "PressDecide");
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the lesson's question
+
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_exec") != null);
+			Assert.Equal("101", CharaTests.Post(game, "lesson_special_exec")["chara_seq"]);
+			Assert.Equal("106", CharaTests.Post(game, "lesson_special_exec")["partner1"]);
+			// The evolution's show (its movie ends at once here), then the evolved card: one rarity up.
+			Game.RunUntil(() => Step(manager) == "eSTEP_END/eSTEP_SPECIAL_DIRECTION");
+			Assert.Equal(4, Lesson_NW_Manager.GetInst().GetAfterParam().rarity);
+		}
+	}
 }
