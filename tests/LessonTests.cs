@@ -92,4 +92,32 @@ public class LessonTests
 			Assert.Equal(4, Lesson_NW_Manager.GetInst().GetAfterParam().rarity);
 		}
 	}
+
+	// The slot's spin stops on a touch, which this build has none of: the new skill's Yes/No buttons are tapped after the draw.
+	[Theory]
+	[InlineData("ChangeNewSkillYes", "skill_drawinglots_commit")]
+	[InlineData("ChangeNewSkillNo", "skill_drawinglots_rollback")]
+	public void SkillChangeLessonDrawsANewSkillThenCommitsOrRollsBack(string answer, string func)
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_freeStoneNum = 10;
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SkillChangeLesson");
+			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_detail") != null && Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			Assert.Equal("101", CharaTests.Post(game, "skill_drawinglots_detail")["chara_seq"]);
+			CharaTests.Tap(manager, "PressDecide");
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
+
+			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_exec") != null && Step(manager) == "eSTEP_MAIN/eSTEP_SLOT");
+			Assert.Equal(2, Lesson_NW_Manager.GetInst().GetAfterParam().skillEffect);
+			CharaTests.Tap(manager, answer);
+
+			Game.RunUntil(() => CharaTests.Post(game, func) != null);
+		}
+	}
 }
