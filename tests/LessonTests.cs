@@ -120,4 +120,44 @@ public class LessonTests
 			Game.RunUntil(() => CharaTests.Post(game, func) != null);
 		}
 	}
+
+	[Fact]
+	public void MemberListPagesSortsShowsADetailChangesGroupAndReturnsHome()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "NormalLesson");
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+			CharaTests.Tap(manager, "PressNext");
+			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			// Sorted by performance, highest first.
+			CharaTests.Tap(manager, "PushSortBase");
+			Assert.Equal("eSTEP_MAIN/eSTEP_SORT_BASE", Step(manager));
+			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();
+			sort.SetChoiceIndex(0, (int)enCharaSortType.enPerfKoJun);
+			CharaTests.Tap(sort, "PushSortOK");
+			int[] perf = Faces(manager.m_baseFaceItemPanel).Select(f => f.GetParam().perf).ToArray();
+			Assert.Equal(1200, perf[0]);
+			Assert.Equal(perf.OrderByDescending(p => p), perf);
+
+			// A member's detail on a long tap; Return closes it, then goes back to the lesson kinds.
+			Faces(manager.m_baseFaceItemPanel)[0].SendLongTapFaceItem();
+			Assert.True(manager.m_longtapCharaDeteil.activeSelf);
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.False(manager.m_longtapCharaDeteil.activeSelf);
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("eSTEP_MAIN/eSTEP_VAL", Step(manager));
+
+			// The group change opens and Return closes it; Return again goes home.
+			CharaTests.Tap(manager, "OnGroupChange");
+			Assert.Equal("eSTEP_GROUPSELECT/eSTEP_VAL", Step(manager));
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("eSTEP_MAIN/eSTEP_VAL", Step(manager));
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+		}
+	}
 }
