@@ -20,12 +20,12 @@ public class FriendTests
 	}
 
 	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
-	private static FriendItem Item(FriendManager friend)
+	private static FriendItem Item(FriendManager friend, bool request = false)
 	{
-		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => i.m_deleteManager == friend.gameObject || i.m_friendManager == friend.gameObject);
+		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => (request ? i.m_friendManager : i.m_deleteManager) == friend.gameObject);
 		item.m_songManager = null;
-		if (item.m_deleteManager != friend.gameObject) item.m_deleteManager = null;
-		if (item.m_friendManager != friend.gameObject) item.m_friendManager = null;
+		if (request) item.m_deleteManager = null;
+		else item.m_friendManager = null;
 		return item;
 	}
 
@@ -92,6 +92,107 @@ public class FriendTests
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_list", Funcs(game).Last());
+		}
+	}
+
+	[Fact]
+	public void ARequestIsAcceptedOrRefusedFromTheRequesterProfile()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressApplyList");
+			Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+
+			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
+			{
+				Item(friend, true).PressFriendButton();
+				Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_mode == FriendManager.MODE.APPLY_LIST);
+				Game.Send(press);
+				Game.Send("ButtonFunction1");
+				Assert.Equal(func, Funcs(game).Last());
+				Assert.Equal("3001", game.Server.Posts.Last()["target_id"]);
+				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), PopUpText());
+				Game.Send("ButtonFunction1");
+				Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+			}
+		}
+	}
+
+	[Fact]
+	public void AFriendCodeIsSearchedAndAskedForFriendship()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			GameStateManager.g_friendCode = "123456789";
+			Game.Send("PressIDSearch");
+			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
+
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "987654321";
+			Game.Send("SearchFriend");
+			Assert.Equal("987654321", game.Server.Posts.Single(p => p["func"] == "friend_search")["friend_code"]);
+			Assert.Equal(FriendManager.MODE.VIEW, friend.m_mode);
+			Assert.Equal("Sora", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
+
+			friend.m_comment_input_obj.SetActive(false);	// the scene holds the comment input closed
+			Game.Send("PressRequest");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("friend/friend_request", Funcs(game).Last());
+			Assert.Equal("4001", game.Server.Posts.Last()["request_id"]);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AnUnknownFriendCodeShowsItsErrorPopUp()
+	{
+		using (Game game = new Game(DataWith("friend", "friend_search", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}")))
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressIDSearch");
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
+			Game.Send("SearchFriend");
+
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), PopUpText());
+			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
+			Assert.DoesNotContain("friend/friend_request", Funcs(game));
+		}
+	}
+
+	[Fact]
+	public void ACharactersDetailOpensFromTheProfileAndReturnLeadsBackToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Item(friend).PressFriendButton();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_myPageObj.activeSelf);
+
+			friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_unitObjects[0].SendMessage("OnClick");
+			Game.RunUntil(() => friend.m_mode == FriendManager.MODE.CHARA_PAGE);
+			CharacterDeteilWindow detail = friend.m_detailObj.GetComponent<CharacterDeteilWindow>();
+			Assert.Equal("1200", detail.m_performanceLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressReturn");
+			Assert.Equal(FriendManager.MODE.FRIEND_LIST, friend.m_mode);
+			Assert.True(friend.m_myPageObj.activeSelf);
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
 		}
 	}
 }
