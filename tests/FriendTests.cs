@@ -29,6 +29,25 @@ public class FriendTests
 		return item;
 	}
 
+	// The mail box, loaded to its list.
+	private static MailBoxManager OpenMailBox()
+	{
+		Open("MailBox");
+		MailBoxManager mail = Object.FindObjectOfType<MailBoxManager>();
+		Game.RunUntil(() => mail.IsCanOpen());
+		return mail;
+	}
+
+	private static MailItem[] Mails(MailBoxManager mail)
+	{
+		return Object.FindObjectsOfType<MailItem>().Where(i => i.GetType() == typeof(MailItem) && i.transform.parent == mail.m_mailPanel.transform).ToArray();
+	}
+
+	private static string Text(SystemGlobalText.GLOBALTEXT_LABEL key)
+	{
+		return SystemGlobalText.Instance.GetText(key);
+	}
+
 	private static string PopUpText()
 	{
 		PopUpScript popup = Object.FindObjectsOfType<PopUpScript>().Last();
@@ -193,6 +212,72 @@ public class FriendTests
 			Game.Send("PressReturn");
 			Game.Send("PressReturn");
 			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheMailBoxListsItsMailsByPage()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+
+			Assert.Equal(new[] { "group/change_group_check", "mail/mail_admin_receive" }, Funcs(game));
+			Assert.Equal("01/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "ログインボーナス", "お知らせ" }, Mails(mail).Select(i => i.m_titleObj.GetComponent<UILabel>().text));
+
+			Game.Send("PressNext");
+			Assert.Equal("2", game.Server.Posts.Last()["page_id"]);
+			Assert.Equal("02/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void AMailAndThenAllMailsAreDeleted()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Mails(mail)[1].SendMessage("MailOpen");
+			Object.FindObjectOfType<MailPop>().SendMessage("PressDelete");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal("502", game.Server.Posts.Single(p => p["func"] == "mail_admin_delete")["mail_id"]);
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("DeleatAllButton");
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheSortAndFilterAreSavedAndAppliedAndReturnLeadsHome()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Game.Send("PushSortButton");
+			DoubleMailSortWindow window = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>();
+			window.SetChoiceIndex(0, (int)enMailSortType.enOldJun);
+			window.SetChoiceIndex(1, (int)enMailFilterType.enInfo);
+			Game.Send("PushSortOK");
+			Game.RunUntil(() => mail.IsCanOpen());
+
+			var post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "mail_admin_receive", "3", "2" }, new[] { post["func"], post["filter"], post["sort"] });
+			Assert.Equal(new[] { 1, 2 }, new[] { PlayerPrefs.GetInt("SORTTYPE_eMail"), PlayerPrefs.GetInt("FILTERTYPE_eMail") });
+
+			Game.Send("PressReturn");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			mail = OpenMailBox();
+			post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "3", "2" }, new[] { post["filter"], post["sort"] });
 		}
 	}
 }

@@ -327,6 +327,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
@@ -347,11 +353,12 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
+			// A scene object sits in a parent of its own (its panel, its root), blank too.
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(Holder(owner, name + "Parent"), name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract || depth <= 0) return null;
-				GameObject holder = Holder(owner, name);
+				GameObject holder = Holder(Holder(owner, name + "Parent"), name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
