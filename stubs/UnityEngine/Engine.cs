@@ -25,6 +25,9 @@ namespace UnityEngine
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
+		/// <summary>Called with a path that the game loads from Resources; the player builds its prefabs (null: a blank placeholder).</summary>
+		public static Func<string, Object> AssetLoader;
+
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
@@ -39,6 +42,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
+			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
 			Time.Reset();
@@ -156,7 +160,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -176,6 +180,8 @@ namespace UnityEngine
 				if (!s.owner.m_destroyed) Invoke(s.owner, s.method, null);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "OnGUI");
 			EndOfFrame();
 		}
 
@@ -308,19 +314,21 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -337,7 +345,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
+						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
@@ -375,6 +383,18 @@ namespace UnityEngine
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
+		/// <summary>Makes a GameObject a prefab asset, as Resources holds it: outside the scene (no callbacks, not found, kept across
+		/// scene changes); Instantiate makes live copies of it.</summary>
+		public static GameObject MakeAsset(GameObject go)
+		{
+			go.m_asset = true;
+			go.m_keepOnLoad = true;
+			return go;
+		}
+
+		/// <summary>A blank placeholder prefab asset of that name.</summary>
+		public static GameObject NewPrefab(string name) { return MakeAsset(new GameObject(name) { m_placeholder = true }); }
+
 		internal static GameObject Holder(GameObject owner, string name)
 		{
 			GameObject go = new GameObject(name) { m_placeholder = true };
@@ -383,10 +403,17 @@ namespace UnityEngine
 		}
 
 		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
+		// It stands for a component that the scene held from its start, so it has started too.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 2);
+			Component c = AddSceneComponent(go, type);
+			if (c is MonoBehaviour mb && mb.isActiveAndEnabled && !mb.m_started)
+			{
+				mb.m_started = true;
+				Call(mb, "Start");
+			}
+			return c;
 		}
 	}
 }
