@@ -234,6 +234,58 @@ public class FriendTests
 	}
 
 	[Fact]
+	public void ReadingAMailClearsItsNewMarkAndItsPresentsAreTaken()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			MailItem first = Mails(mail)[0];
+			Assert.True(first.m_newObj.activeSelf);
+
+			first.SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Assert.Equal("mail/mail_admin_new_off", Funcs(game).Last());
+			Assert.Equal("501", game.Server.Posts.Last()["mail_id"]);
+			Assert.False(first.m_newObj.activeSelf);
+			MailPop pop = Object.FindObjectOfType<MailPop>();
+			Assert.Equal("いつもありがとう\nプレゼントです", pop.m_textObj.GetComponent<UILabel>().text);
+
+			pop.SendMessage("PressButton");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("RequestGetPresentAll");
+			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
+			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
+				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AFullBoxOffersTheExpansion()
+	{
+		using (Game game = new Game(DataWith("mail", "mail_admin_present", "{\"STATUS\":1,\"DATA\":{\"ITEM_TYPE\":2,\"ITEM_COUNT\":1,\"RESULT\":3,\"EXT_1\":\"10\"}}")))
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			GameStateManager.g_freeStoneNum = 20;
+			Mails(mail)[0].SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
+			Game.Send("Wait");
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), PopUpText());
+
+			Game.Send("ButtonFunction1");
+			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), PopUpText());
+		}
+	}
+
+	[Fact]
 	public void AMailAndThenAllMailsAreDeleted()
 	{
 		using (Game game = new Game())
