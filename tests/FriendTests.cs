@@ -332,4 +332,87 @@ public class FriendTests
 			Assert.Equal(new[] { "3", "2" }, new[] { post["filter"], post["sort"] });
 		}
 	}
+
+	[Fact]
+	public void TheUsersInviteCodeIsShownAndCopiedAndReturnLeadsToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_inviteCode = "ABCD1234";
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("Wait");
+			Assert.Equal("ABCD1234", invite.m_inviteCodeViewLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressCopy");
+			Assert.Equal("コピーしました", PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void AnEnteredInviteCodeIsPostedAndItsAnswerShown()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
+			Game.Send("PressDecide");
+
+			var post = game.Server.Posts.Single();
+			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.True(invite.m_TextInput.GetComponent<UIInput>().enabled);
+		}
+	}
+
+	[Fact]
+	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp()
+	{
+		using (Game game = new Game(DataWith("user", "check_invite_code", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}")))
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("PressDecide");
+			Assert.Empty(game.Server.Posts);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
+			Game.Send("PressDecide");
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheGroupChangeFromTheFriendAndMailScreensPostsTheNewGroup()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			foreach ((string scene, string press) in new[] { ("Friend", "OnGroupChange"), ("MailBox", "OnGroupChangeButton") })
+			{
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+				GameStateManager.g_selectedSKE = 1;	// a member chosen in the group before
+				Open(scene);
+				Game.Send("Wait");
+				Game.Send(press);
+				Game.Send("PressSKEGroup");
+				Game.Send("ButtonFunction1");
+
+				var post = game.Server.Posts.Last(p => p["func"] == "user_change_group");
+				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), post["group_id"]);
+				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
+				lock (game.Server.Posts) game.Server.Posts.Clear();
+			}
+		}
+	}
 }
