@@ -282,6 +282,7 @@ public class FriendTests
 			Game.Send("ButtonFunction1");
 			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
 			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), PopUpText());
+			GameStateManager.g_freeStoneNum = 0;
 		}
 	}
 
@@ -413,6 +414,8 @@ public class FriendTests
 				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
 				lock (game.Server.Posts) game.Server.Posts.Clear();
 			}
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
+			GameStateManager.g_selectedSKE = 0;
 		}
 	}
 }
