@@ -10,9 +10,12 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
+	// a component "Type:m_field=5,..." sizes the arrays that the code indexes to a fixed count (others hold a few placeholders).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager:m_leftMember=5,m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -20,11 +23,12 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager:m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -78,6 +82,7 @@ public static class Player
 		GameDefine.sc_strServerPath_Master = server + "master.txt";
 		GameDefine.sc_strServerPath_API = server;
 		GameDefine.sc_strServerPath_Assets = server + "assets/";
+		GameDefine.sc_strDebugServerListPath = server + "sp_debug_server_list.txt";
 	}
 
 	private static bool Command(string line, TextWriter output)
@@ -130,13 +135,35 @@ public static class Player
 
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string typeName in obj.components)
+		int slash = obj.name.IndexOf('/');
+		GameObject go = slash < 0 ? new GameObject(obj.name) : Child(obj.name.Substring(0, slash), obj.name.Substring(slash + 1));
+		go.tag = obj.tag;
+		foreach (string component in obj.components)
 		{
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
-			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type);
+			string[] parts = component.Split(':');
+			string typeName = parts[0];
+			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
+			Dictionary<string, int> sizes = parts.Length < 2 ? null : parts[1].Split(',').Select(p => p.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			Engine.AddSceneComponent(go, type, sizes);
 		}
 		return go;
+	}
+
+	// A scene object's child along the path: found (a placeholder gives a blank one), else made.
+	private static GameObject Child(string rootName, string path)
+	{
+		Transform t = GameObject.Find(rootName).transform;
+		foreach (string part in path.Split('/'))
+		{
+			Transform next = t.Find(part);
+			if (next == null)
+			{
+				next = new GameObject(part).transform;
+				next.SetParent(t);
+			}
+			t = next;
+		}
+		return t.gameObject;
 	}
 }

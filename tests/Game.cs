@@ -21,11 +21,20 @@ public sealed class Game : IDisposable
 		Player.PointAt(Server.BaseUrl);
 	}
 
-	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table.</summary>
+	/// <summary>The AOL id of the returning user that Boot logs in (the server stand-in's user).</summary>
+	public const int sc_iAolId = 10001;
+
+	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table;
+	/// then Title's own load, behind the date checks (DESIGN.md, "Trying a scene"): version check, log-in of the returning
+	/// user (a saved AOL id), texts, until Title waits for the tap.</summary>
 	public StringWriter Boot()
 	{
 		StringWriter output = new StringWriter();
 		Player.Boot(output);
+		if (!PlayerPrefs.HasKey("aolId")) PlayerPrefs.SetInt("aolId", sc_iAolId);
+		Load("Title");
+		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
+		RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
 		return output;
 	}
 

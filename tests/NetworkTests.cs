@@ -68,10 +68,10 @@ public class NetworkTests
 			Game.RunUntil(title.IsAccessEnd);
 
 			TutorialData step = Assert.Single(title.GetTutorialData());
-			Assert.Equal(ETutorialType.eSimplify, step.type);
+			Assert.Equal(ETutorialType.eSkip, step.type);
 			Assert.Equal(ETutorialSimpliyStep.eEndTutorial, step.simpliyStep);
 			Assert.False(step.isSkip);
-			Assert.Equal(2, title.GetResultType());
+			Assert.Equal(0, title.GetResultType());
 		}
 	}
 

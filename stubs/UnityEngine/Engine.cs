@@ -30,6 +30,8 @@ namespace UnityEngine
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
+			// What was forgotten is gone (== null), as after Unity's teardown: singletons that cached it look it up again.
+			foreach (GameObject go in g_objects) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -307,18 +309,20 @@ namespace UnityEngine
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
+		/// <summary>The same, with the number of placeholders of the arrays that the scene sizes (field name -> count; others hold a few).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arraySizes) { return AddSceneComponent(go, type, 2, arraySizes); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IDictionary<string, int> arraySizes = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, arraySizes);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IDictionary<string, int> arraySizes)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -329,7 +333,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
+						Array arr = Array.CreateInstance(ft.GetElementType(), arraySizes != null && arraySizes.TryGetValue(f.Name, out int size) ? size : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}

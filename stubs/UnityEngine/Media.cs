@@ -18,7 +18,9 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		private readonly Dictionary<string, Object> m_assets = new Dictionary<string, Object>();
-		public Object mainAsset { get { return Load(name); } }
+		internal byte[] m_bytes;
+		/// <summary>The bundle's main asset: a texture when the downloaded file is an image (PNG or JPEG), else a blank placeholder.</summary>
+		public Object mainAsset { get { return Texture2D.IsImage(m_bytes) ? Texture2D.FromImage(m_bytes, name) : Load(name); } }
 		/// <summary>An asset by name: a blank placeholder, the same one each time.</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)

@@ -49,6 +49,9 @@ namespace UnityEngine
 			return (byte[])m_png.Clone();
 		}
 
+		internal static bool IsImage(byte[] d) { return d != null && (IsPng(d) || (d.Length > 3 && d[0] == 0xFF && d[1] == 0xD8)); }
+		internal static Texture2D FromImage(byte[] data, string name) { Texture2D t = new Texture2D(2, 2) { name = name }; t.Decode(data); return t; }
+
 		private static bool IsPng(byte[] d)
 		{
 			return d.Length >= 24 && d[0] == 0x89 && d[1] == (byte)'P' && d[2] == (byte)'N' && d[3] == (byte)'G' && d[12] == (byte)'I' && d[13] == (byte)'H' && d[14] == (byte)'D' && d[15] == (byte)'R';
