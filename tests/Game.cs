@@ -42,7 +42,8 @@ public sealed class Game : IDisposable
 	public static void Load(string scene)
 	{
 		Application.LoadLevel(scene);
-		RunUntil(() => Application.loadedLevelName == scene, 2);
+		Engine.Frame();	// the scene changes at the end of the frame (also when it loads the same scene again)
+		RunUntil(() => Application.loadedLevelName == scene, 1);
 	}
 
 	/// <summary>Sends a message to the scene's root objects, as a wired button would (the player's `send`), and runs frames.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's WWW, WWWForm and Caching: real HTTP (GET, form POST, headers) through HttpClient.
-// A request runs in the background; isDone waits for it, so that a run takes the same frames each time.
+// A request runs in the background; from the frame after it was made, isDone waits for it, so that a run takes the same
+// frames each time.
 // The cache remembers, for this run, what LoadFromCacheOrDownload has fetched.
 using System;
 using System.Collections;
@@ -31,6 +32,7 @@ namespace UnityEngine
 		private byte[] m_bytes;
 		private string m_error;
 		private Dictionary<string, string> m_headers = new Dictionary<string, string>();
+		private readonly int m_frame = Time.frameCount;
 		public string url { get; private set; }
 
 		public WWW(string url) : this(url, null, (Dictionary<string, string>)null) { }
@@ -82,7 +84,8 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return m_task.Wait(TimeSpan.FromSeconds(60)); } }
+		// As in Unity, a request is not done in the frame that made it; from the next frame on, isDone waits for the reply.
+		public bool isDone { get { return Time.frameCount > m_frame && m_task.Wait(TimeSpan.FromSeconds(60)); } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public float uploadProgress { get { return progress; } }
 		public string error { get { return isDone ? m_error : null; } }
