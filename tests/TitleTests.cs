@@ -30,6 +30,21 @@ public class TitleTests
 		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
+	// The shipped server data, with some replies replaced (path under data -> reply).
+	private static string DataWith(params (string path, string reply)[] replies)
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(data, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		foreach (var reply in replies) File.WriteAllText(Path.Combine(data, reply.path), reply.reply);
+		return data;
+	}
+
 	private static string PopUpText()
 	{
 		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
@@ -90,6 +105,48 @@ public class TitleTests
 			Assert.Equal("tutorial_set_step", step["func"]);
 			Assert.Equal(("3", "1", "1"), (step["type"], step["step"], step["skip"]));
 			Assert.Equal("Startup", GameStateManager.g_firstDLNextName);
+		}
+	}
+
+	[Fact]
+	public void AReturningUserWhoEndedTheTutorialGoesOnToTheHomeDownload()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+
+			TapBeforeTheServiceEnded(title);
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+
+			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game).Skip(5));
+			Assert.Equal(new[] { 1, 2, 3, 4, 0 }, GameStateManager.g_KeninMenber.Take(5));
+			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
+			Assert.Equal(2051, GameStateManager.g_firstDownloadBit);
+			Assert.Equal(Game.sc_iAolId, PlayerPrefs.GetInt("aolId"));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, "FirstDownload", "Initial_input")]	// a step to resume: the tutorial's nickname input, after the download
+	[InlineData(1, "FirstDownload", "HomeMenu")]			// an update first (tutorial_update), then the event check
+	[InlineData(2, "Title", null)]						// the save data was deleted: a new user, back to the group choice
+	public void TheTutorialStateDecidesWhereAReturningUserGoes(int type, string scene, string next)
+	{
+		string step = "{\"STATUS\":1,\"DATA\":{\"TYPE\":" + type + ",\"COUNT\":1,\"LIST\":[{\"TYPE\":3,\"STEP\":4,\"SKIP\":0}]}}";
+		using (Game game = new Game(DataWith(("tutorial/tutorial_get_step.json", step))))
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			GameStateManager.g_firstDLNextName = null;
+
+			TapBeforeTheServiceEnded(title);
+			Game.RunUntil(() => Application.loadedLevelName != "Title" || title.m_step == TitleManager.STEP.FirstGroupChange);
+
+			Assert.Equal(scene, Application.loadedLevelName);
+			Assert.Equal(next, GameStateManager.g_firstDLNextName);
+			Assert.Equal(type == 1, Funcs(game).Contains("tutorial/tutorial_update"));
+			Assert.Equal(type != 2, PlayerPrefs.HasKey("aolId"));
 		}
 	}
 }
