@@ -149,4 +149,35 @@ public class TitleTests
 			Assert.Equal(type != 2, PlayerPrefs.HasKey("aolId"));
 		}
 	}
+
+	[Fact]
+	public void TakeOverPublishesACodeAndAnEnteredCodeGivesTheAolIdThatTitleLogsIn()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+
+			Game.Send("PressHikitugi");
+			Game.RunUntil(() => Application.loadedLevelName == "takeover_code");
+			Game.RunUntil(() => Object.FindObjectOfType<TakeOverCodeManager>().m_codeLabel.text == "TK7Q2M9X");
+			Assert.Equal("10001", Object.FindObjectOfType<TakeOverCodeManager>().m_aolIdLabel.text);
+			Game.Send("PushBack");
+			Game.RunUntil(() => Application.loadedLevelName == "Title" && Object.FindObjectOfType<TitleManager>().m_step == TitleManager.STEP.TITLE);
+
+			Game.Send("TakeCodeCheckButton");
+			Game.RunUntil(() => Application.loadedLevelName == "takeover_code_check");
+			TakeOverCodeCheckManager check = Object.FindObjectOfType<TakeOverCodeCheckManager>();
+			Game.Send("PushDecide");
+			Assert.Equal("入力されていません", PopUpText());
+			Game.Send("ButtonFunction1");
+			check.m_codeInput.value = "TK7Q2M9X";
+			Game.Send("PushDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "Title" && Object.FindObjectOfType<TitleManager>().m_step == TitleManager.STEP.TITLE);
+
+			Assert.Equal(10002, PlayerPrefs.GetInt("aolId"));
+			var transfer = game.Server.Posts.Single(p => p["func"] == "user_transfer");
+			Assert.Equal(("TK7Q2M9X", PlayerPrefs.GetString("guid")), (transfer["transfer_code"], transfer["guid"]));
+			Assert.Equal("10002", game.Server.Posts.Last(p => p["func"] == "user_login")["aol_id"]);
+		}
+	}
 }
