@@ -180,4 +180,28 @@ public class TitleTests
 			Assert.Equal("10002", game.Server.Posts.Last(p => p["func"] == "user_login")["aol_id"]);
 		}
 	}
+
+	[Fact]
+	public void TheCacheButtonAsksThenClearsTheCacheAndSaysSo()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
+
+			Game.Send("CacheButton");
+			Assert.Equal("キャッシュをクリアしますか？", PopUpText());
+			Game.Send("ButtonFunction2");
+			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
+			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
+
+			Game.Send("CacheButton");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("キャッシュのクリアが完了しました", PopUpText());
+			Assert.Empty(Directory.GetFileSystemEntries(DirectoryUtil.CachesDirectoryPath));
+			Game.Send("ButtonFunction1");
+			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
+		}
+	}
 }
