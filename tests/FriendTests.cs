@@ -6,17 +6,15 @@ using Xunit;
 
 public class FriendTests
 {
-	// The texts that Title loads, then the scene.
+	// The scene, behind Title's load (Boot): the log-in and the texts.
 	private static void Open(string scene)
 	{
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
 		Game.Load(scene);
 	}
 
 	private static string[] Funcs(Game game)
 	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+		lock (game.Server.Posts) return game.Server.Posts.Skip(game.BootPosts).Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
 	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
@@ -150,7 +148,6 @@ public class FriendTests
 			Open("Friend");
 			FriendManager friend = Object.FindObjectOfType<FriendManager>();
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
-			GameStateManager.g_friendCode = "123456789";
 			Game.Send("PressIDSearch");
 			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
 
@@ -340,7 +337,6 @@ public class FriendTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_inviteCode = "ABCD1234";
 			Open("InviteCode");
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("Wait");
@@ -366,7 +362,7 @@ public class FriendTests
 			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
 			Game.Send("PressDecide");
 
-			var post = game.Server.Posts.Single();
+			var post = game.Server.Posts.Skip(game.BootPosts).Single();
 			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
 			Game.Send("ButtonFunction1");
@@ -383,7 +379,7 @@ public class FriendTests
 			Open("InviteCode");
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("PressDecide");
-			Assert.Empty(game.Server.Posts);
+			Assert.Empty(Funcs(game));
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), PopUpText());
 			Game.Send("ButtonFunction1");
 
@@ -412,7 +408,6 @@ public class FriendTests
 				var post = game.Server.Posts.Last(p => p["func"] == "user_change_group");
 				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), post["group_id"]);
 				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
-				lock (game.Server.Posts) game.Server.Posts.Clear();
 			}
 			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
 			GameStateManager.g_selectedSKE = 0;

@@ -361,12 +361,11 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			// A scene object sits in a parent of its own (its panel, its root), blank too.
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(Holder(owner, name + "Parent"), name).gameObject;
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract || depth <= 0) return null;
-				GameObject holder = Holder(Holder(owner, name + "Parent"), name);
+				GameObject holder = Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
@@ -403,17 +402,10 @@ namespace UnityEngine
 		}
 
 		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
-		// It stands for a component that the scene held from its start, so it has started too.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			Component c = AddSceneComponent(go, type);
-			if (c is MonoBehaviour mb && mb.isActiveAndEnabled && !mb.m_started)
-			{
-				mb.m_started = true;
-				Call(mb, "Start");
-			}
-			return c;
+			return AddSceneComponent(go, type);
 		}
 	}
 }
