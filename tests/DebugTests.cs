@@ -1,4 +1,5 @@
 // The debug and test screens, each loaded by name as a person starts it.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,34 @@ public class DebugTests
 			Game.Load("MovieTest");
 			Engine.Frame();
 			Assert.Equal("op.mp4", Handheld.lastMovie);
+		}
+	}
+
+	[Fact]
+	public void TheAssetBrowserListsTheServersThenAFoldersAssets()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Game.Load("TestLorrovio");
+			Game.RunUntil(() => GUI.drawn.Any(text => text.StartsWith("[stand-in]")));
+			string server = GUI.drawn.Single(text => text.StartsWith("[stand-in]"));
+			Assert.Equal("[stand-in] api=" + game.Server.BaseUrl + ", asset=" + game.Server.BaseUrl + "assets/", server);
+
+			GUI.Press(server);
+			Game.RunUntil(() => GUI.drawn.Contains("Android/"));
+			Assert.Contains("URL: " + game.Server.BaseUrl + "assets/2015092501_yE4HNtZW/aolasset/", GUI.drawn);
+			Assert.Equal(game.Server.BaseUrl + "assets/", GameDefine.sc_strServerPath_Assets);
+
+			// Down the folders to the tutorial images, each bundle fetched and shown in turn; back up by the parent link.
+			foreach (string folder in new[] { "Android/", "UI/", "tutorial/" })
+			{
+				Game.RunUntil(() => GUI.drawn.Contains(folder));
+				GUI.Press(folder);
+			}
+			Game.RunUntil(() => GUI.drawn.Contains("tutorial_img_11_01.Android.unity3d") && GUI.drawn.Contains("tutorial_img_11_02.Android.unity3d"));
+			GUI.Press("Parent Directory");
+			Game.RunUntil(() => GUI.drawn.Contains("tutorial/"));
 		}
 	}
 }
