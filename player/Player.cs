@@ -10,12 +10,12 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
-	// a component "Type:m_field=5,..." sizes the arrays that the code indexes to a fixed count (others hold a few placeholders).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
-		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager:m_leftMember=5,m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
+		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager m_leftMember=5 m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
 		{ "takeover_code", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeManager", "Untagged", new[] { "TakeOverCodeManager" }) } },
 		{ "takeover_code_check", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeCheckManager", "Untagged", new[] { "TakeOverCodeCheckManager" }) } },
 		{ "StartLoad", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("StartLoad", "Untagged", new[] { "StartLoad" }) } },
@@ -25,6 +25,35 @@ public static class Player
 		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
 		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
+		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+	};
+
+	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
+	{
+		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
+		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
+		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -32,12 +61,13 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager:m_popUpPrefabs=12" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
 		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
+		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -81,6 +111,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
+		Engine.AssetLoader = path => BuildPrefab(path, output);
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -118,6 +149,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
@@ -142,6 +178,31 @@ public static class Player
 		foreach (var obj in objects) Create(obj, output);
 	}
 
+	// A component type by name: the game's, a plug-in's, or the engine's.
+	private static Type FindType(string typeName)
+	{
+		return typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+	}
+
+	private static GameObject BuildPrefab(string path, TextWriter output)
+	{
+		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
+		// A blank placeholder: Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		foreach (var obj in objects)
+		{
+			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
+			go.tag = obj.tag;
+			foreach (string typeName in obj.components)
+			{
+				Type type = FindType(typeName);
+				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+				else Engine.AddSceneComponent(go, type);
+			}
+		}
+		return root;
+	}
+
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		int slash = obj.name.IndexOf('/');
@@ -149,12 +210,13 @@ public static class Player
 		go.tag = obj.tag;
 		foreach (string component in obj.components)
 		{
-			string[] parts = component.Split(':');
-			string typeName = parts[0];
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
-			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
-			Dictionary<string, int> sizes = parts.Length < 2 ? null : parts[1].Split(',').Select(p => p.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
-			Engine.AddSceneComponent(go, type, sizes);
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
+			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string typeName = words[0];
+			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			Type type = FindType(typeName);
+			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+			else Engine.AddSceneComponent(go, type, counts);
 		}
 		return go;
 	}

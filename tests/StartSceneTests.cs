@@ -43,12 +43,11 @@ public class StartSceneTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			int posts = Funcs(game).Length;
 
 			Game.Load("StartLoad");
 			Game.RunUntil(() => Application.loadedLevelName == "MovieTitle");
 
-			Assert.Equal(new[] { "version/version_check" }, Funcs(game).Skip(posts));
+			Assert.Equal(new[] { "version/version_check" }, Funcs(game));
 			Assert.Equal(string.Empty, System_GlobalValue.GetNetworkInfo().iSessionID);
 			Assert.True(SystemGlobalText.Instance.IsEnd());
 		}
@@ -60,7 +59,6 @@ public class StartSceneTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			int posts = Funcs(game).Length;
 			GameStateManager.g_errorMessage = "通信に失敗しました";
 			GameStateManager.m_errorCode = EResCode.eFAILED_FUNCTION;
 
@@ -70,7 +68,7 @@ public class StartSceneTests
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
 
-			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Skip(posts).Take(2));
+			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Take(2));
 		}
 	}
 
@@ -127,13 +125,12 @@ public class StartSceneTests
 		{
 			game.Boot();
 			GameStateManager.m_errorCode = EResCode.eFAILED_MAINTENANCE;
-			int posts = Funcs(game).Length;
 
 			Game.Load("Maintenance");
 			Game.Send("PushRetry");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
 
-			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Skip(posts).Take(2));
+			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Take(2));
 		}
 	}
 

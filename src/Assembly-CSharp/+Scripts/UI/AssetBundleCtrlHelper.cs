@@ -29,15 +29,16 @@ public class AssetBundleCtrlHelper
 	private IEnumerator Load(string path, System.Action<Object[]> onLoaded)
 	{
 		AssetBundleCtrl.sInstance.requestAsset(path);
-		while (!AssetBundleCtrl.sInstance.IsLoadedResource(path))
+		//読み込めたアセットは次のフレーム以降に渡す
+		do
 		{
+			yield return null;
 			//シーンが変わって取り消された
 			if (AssetBundleCtrl.sInstance.IsCanceled(path))
 			{
 				yield break;
 			}
-			yield return null;
-		}
+		} while (!AssetBundleCtrl.sInstance.IsLoadedResource(path));
 		onLoaded(AssetBundleCtrl.sInstance.getResource(path));
 	}
 }
