@@ -9,8 +9,6 @@ using Xunit;
 public sealed class Game : IDisposable
 {
 	public readonly GameServer.GameServer Server;
-	/// <summary>The number of API posts that Boot (Title's load) made.</summary>
-	public int BootPosts;
 
 	/// <summary>A fresh engine, PlayerPrefs in a temp folder, and a server stand-in (with the given data folder, else the shipped one).</summary>
 	public Game(string dataFolder = null)
@@ -28,7 +26,7 @@ public sealed class Game : IDisposable
 
 	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table;
 	/// then Title's own load, behind the date checks (DESIGN.md, "Trying a scene"): version check, log-in of the returning
-	/// user (a saved AOL id), texts, until Title waits for the tap.</summary>
+	/// user (a saved AOL id), texts, until Title waits for the tap. Server.Posts then lists what follows.</summary>
 	public StringWriter Boot()
 	{
 		StringWriter output = new StringWriter();
@@ -37,7 +35,7 @@ public sealed class Game : IDisposable
 		Load("Title");
 		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
 		RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
-		lock (Server.Posts) BootPosts = Server.Posts.Count;
+		lock (Server.Posts) Server.Posts.Clear();
 		return output;
 	}
 

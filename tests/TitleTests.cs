@@ -56,7 +56,9 @@ public class TitleTests
 		using (Game game = new Game())
 		{
 			game.Boot();
+			Game.Load("Title");
 			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			Game.RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
 
 			Assert.Equal(new[] { "version/title_member_list", "version/get_url", "version/version_check", "version/get_cache_time", "user/user_login" }, Funcs(game));
 			Assert.Equal("https://www.example/android_store", DataBase.GetUrl(eTEXT_INFO.eANDROID_STORE));
@@ -119,7 +121,7 @@ public class TitleTests
 			TapBeforeTheServiceEnded(title);
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
-			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game).Skip(5));
+			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game));
 			Assert.Equal(new[] { 1, 2, 3, 4, 0 }, GameStateManager.g_KeninMenber.Take(5));
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 			Assert.Equal(2051, GameStateManager.g_firstDownloadBit);
