@@ -14,7 +14,7 @@ public class FriendTests
 
 	private static string[] Funcs(Game game)
 	{
-		lock (game.Server.Posts) return game.Server.Posts.Skip(game.BootPosts).Select(p => p["page"] + "/" + p["func"]).ToArray();
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
 	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
