@@ -362,7 +362,7 @@ public class FriendTests
 			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
 			Game.Send("PressDecide");
 
-			var post = game.Server.Posts.Skip(game.BootPosts).Single();
+			var post = game.Server.Posts.Single();
 			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
 			Game.Send("ButtonFunction1");
