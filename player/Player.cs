@@ -28,6 +28,7 @@ public static class Player
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
 		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },

@@ -1,10 +1,38 @@
 // The debug and test screens, each loaded by name as a person starts it.
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class DebugTests
 {
+	[Fact]
+	public void TestModelAssetDownloadsTheUnitsModelsAndTexturesThenGoesToTheLive()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Game.Load("TestModelAsset");
+			Game.RunUntil(() => Application.loadedLevelName == "Live");
+
+			Assert.All(TestModelAsset.g_charcterGameObjects, model => Assert.NotNull(model));
+			Assert.All(TestModelAsset.g_acTextures, texture => Assert.NotNull(texture));
+		}
+	}
+
+	[Fact]
+	public void AModelBundleThatIsNotThereLeadsToTheErrorScene()
+	{
+		string data = Game.CopyOfData();
+		File.Delete(Path.Combine(data, "assets", "2015092501_yE4HNtZW", "aolasset", "Android", "Prefabs.Android.unity3d"));
+		using (Game game = new Game(data))
+		{
+			game.Boot();
+			Game.Load("TestModelAsset");
+			Game.RunUntil(() => Application.loadedLevelName == "error");
+		}
+	}
+
 	[Fact]
 	public void TheSmallTestScreensDoWhatTheirCodeDoes()
 	{

@@ -54,6 +54,20 @@ public sealed class Game : IDisposable
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
+	/// <summary>A copy of the shipped server data in a temp folder, for a test that changes what the server holds.</summary>
+	public static string CopyOfData()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		string shipped = Path.Combine(AppContext.BaseDirectory, "data");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		return folder;
+	}
+
 	public static T Add<T>(string name) where T : Component
 	{
 		return Engine.AddSceneComponent<T>(new GameObject(name));

@@ -21,10 +21,11 @@ namespace UnityEngine
 		internal byte[] m_bytes;
 		/// <summary>The bundle's main asset: a texture when the downloaded file is an image (PNG or JPEG), else a blank placeholder.</summary>
 		public Object mainAsset { get { return Texture2D.IsImage(m_bytes) ? Texture2D.FromImage(m_bytes, name) : Load(name); } }
-		/// <summary>An asset by name: a blank placeholder, the same one each time.</summary>
+		/// <summary>An asset by name: a blank placeholder, the same one each time; none when the download failed (no data).</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)
 		{
+			if (m_bytes == null) return null;
 			if (!m_assets.TryGetValue(assetName, out Object asset)) m_assets[assetName] = asset = Resources.Load(assetName, type);
 			return asset;
 		}

@@ -90,7 +90,8 @@ namespace UnityEngine
 		public int size { get { return bytes.Length; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Dictionary<string, string> responseHeaders { get { return isDone ? m_headers : new Dictionary<string, string>(); } }
-		public AssetBundle assetBundle { get { return new AssetBundle { name = url, m_bytes = bytes }; } }
+		/// <summary>The downloaded bundle; after a failed download, one that holds nothing.</summary>
+		public AssetBundle assetBundle { get { return new AssetBundle { name = url, m_bytes = error == null ? bytes : null }; } }
 		/// <summary>A texture made from the downloaded image (its size, and its data when it is a PNG).</summary>
 		public Texture2D texture
 		{
