@@ -21,11 +21,21 @@ public sealed class Game : IDisposable
 		Player.PointAt(Server.BaseUrl);
 	}
 
-	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table.</summary>
+	/// <summary>The AOL id of the returning user that Boot logs in (the server stand-in's user).</summary>
+	public const int sc_iAolId = 10001;
+
+	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table;
+	/// then Title's own load, behind the date checks (DESIGN.md, "Trying a scene"): version check, log-in of the returning
+	/// user (a saved AOL id), texts, until Title waits for the tap. Server.Posts then lists what follows.</summary>
 	public StringWriter Boot()
 	{
 		StringWriter output = new StringWriter();
 		Player.Boot(output);
+		if (!PlayerPrefs.HasKey("aolId")) PlayerPrefs.SetInt("aolId", sc_iAolId);
+		Load("Title");
+		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
+		RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
+		lock (Server.Posts) Server.Posts.Clear();
 		return output;
 	}
 
@@ -33,7 +43,8 @@ public sealed class Game : IDisposable
 	public static void Load(string scene)
 	{
 		Application.LoadLevel(scene);
-		RunUntil(() => Application.loadedLevelName == scene, 2);
+		Engine.Frame();	// the scene changes at the end of the frame (also when it loads the same scene again)
+		RunUntil(() => Application.loadedLevelName == scene, 1);
 	}
 
 	/// <summary>Sends a message to the scene's root objects, as a wired button would (the player's `send`), and runs frames.</summary>
@@ -41,6 +52,20 @@ public sealed class Game : IDisposable
 	{
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) go.BroadcastMessage(method, arg, SendMessageOptions.DontRequireReceiver);
 		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
+	/// <summary>A copy of the shipped server data in a temp folder, for a test that changes what the server holds.</summary>
+	public static string CopyOfData()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		string shipped = Path.Combine(AppContext.BaseDirectory, "data");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		return folder;
 	}
 
 	public static T Add<T>(string name) where T : Component

@@ -334,11 +334,11 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
-					// An array that the code sized (new GameObject[5]) holds what the scene put in it: a blank in each empty place.
-					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
 					{
-						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, f.FieldType.GetElementType(), f.Name + i, depth), i);
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
 						continue;
 					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
@@ -413,10 +413,10 @@ namespace UnityEngine
 		}
 
 		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
-		// It stands for a component that the scene held from its start, so it has started too.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
+			// It stands for a component that the scene held from its start, so it has started too.
 			Component c = AddSceneComponent(go, type);
 			if (c is MonoBehaviour mb && mb.isActiveAndEnabled && !mb.m_started)
 			{
