@@ -5,13 +5,6 @@ using Xunit;
 
 public class CharaTests
 {
-	// The texts that Title loads before any menu is opened.
-	internal static void LoadTexts()
-	{
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
-	}
-
 	// The last post of an API (by its func), or null.
 	internal static System.Collections.Generic.Dictionary<string, string> Post(Game game, string func)
 	{
@@ -38,8 +31,7 @@ public class CharaTests
 
 	internal static void Open(Game game, string scene)
 	{
-		game.Boot();
-		LoadTexts();
+		game.Boot();		// Title's own load: the log-in and the texts
 		Game.Load(scene);
 		Game.Send("Nothing", null, 60);
 	}
