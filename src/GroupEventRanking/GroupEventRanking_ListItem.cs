@@ -39,7 +39,7 @@ public class GroupEventRanking_ListItem : MonoBehaviour {
 		groupID = (groupID != 0 ? (int)groupID : (int)GameStateManager.g_selectedGroup);
 
 		switch( groupID ){
-		case (int)SELECTED_GROUP.eGROUP_HKTBINGO:	//! TELNORA BINGO
+		case (int)SELECTED_GROUP.SELECTED_GROUP_PRIDELOR:	//! TELNORA BINGO
 			switch( teamID ){
 			case 1://チーム A
 				name += "A_01";
@@ -61,7 +61,7 @@ public class GroupEventRanking_ListItem : MonoBehaviour {
 				break;
 			}
 			break;
-		case (int)SELECTED_GROUP.eGROUP_LANRITIA:	//! LANRITIA
+		case (int)SELECTED_GROUP.SELECTED_GROUP_ALBETOR:	//! LANRITIA
 			switch( teamID ){
 			case 1://チーム 1
 				name += "S_01";
@@ -77,7 +77,7 @@ public class GroupEventRanking_ListItem : MonoBehaviour {
 				break;
 			}
 			break;
-		case (int)SELECTED_GROUP.eGROUP_DALNETEC:	//! DALNETEC
+		case (int)SELECTED_GROUP.SELECTED_GROUP_TELREVIO:	//! DALNETEC
 			switch( teamID ){
 			case 1://チーム Ｎ
 				name += "N_01";
@@ -93,7 +93,7 @@ public class GroupEventRanking_ListItem : MonoBehaviour {
 				break;
 			}
 			break;
-		case (int)SELECTED_GROUP.eGROUP_NORNELIX:		//! NORNELIX
+		case (int)SELECTED_GROUP.SELECTED_GROUP_TELNORA:		//! NORNELIX
 			switch( teamID ){
 			case 1://チーム Ｓ
 				name += "H_01";
@@ -120,16 +120,16 @@ public class GroupEventRanking_ListItem : MonoBehaviour {
 		groupID = (groupID != 0 ? (int)groupID : (int)GameStateManager.g_selectedGroup);
 
 		switch( groupID ){
-		case (int)SELECTED_GROUP.eGROUP_HKTBINGO:	//! TELNORA BINGO
+		case (int)SELECTED_GROUP.SELECTED_GROUP_PRIDELOR:	//! TELNORA BINGO
 			accessId = 1;
 			break;
-		case (int)SELECTED_GROUP.eGROUP_LANRITIA:	//! LANRITIA
+		case (int)SELECTED_GROUP.SELECTED_GROUP_ALBETOR:	//! LANRITIA
 			accessId = 100001;
 			break;
-		case (int)SELECTED_GROUP.eGROUP_DALNETEC:	//! DALNETEC
+		case (int)SELECTED_GROUP.SELECTED_GROUP_TELREVIO:	//! DALNETEC
 			accessId = 200001;
 			break;
-		case (int)SELECTED_GROUP.eGROUP_NORNELIX:		//! NORNELIX
+		case (int)SELECTED_GROUP.SELECTED_GROUP_TELNORA:		//! NORNELIX
 			accessId = 300001;
 			break;
 		}

@@ -10,6 +10,7 @@ public struct TheaterInfo
 	public int	m_entryMax;		//最大参戦人数 
 	public int	m_entryNum;		//現在参戦人数
 	public int	m_teamId;		//チームID
+	public int	m_rank;			//順位
 }
 
 //劇場詳細受信データ

@@ -79,7 +79,7 @@ public class GotoOshihenManager : MonoBehaviour {
 	void CreateWindow()
 	{
 		m_windowObject.SetActive(true);
-		if (GameStateManager.g_nextGroupEventScene == E_HOME_GROUPEVENT_TYPE.e_NOTSET_ETC)
+		if (GameStateManager.g_nextGroupEventScene == E_HOME_GROUPEVENT_TYPE.e_NONE)
 		{
 			GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_NOTSET_OSHIMEN;
 		}

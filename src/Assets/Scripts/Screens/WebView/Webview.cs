@@ -149,4 +149,15 @@ public class Webview : MonoBehaviour {
     {
         m_bgElement = bgElement;
     }
+
+    // 背景( m_bgObjects の番号 )をボタンの文言で呼ぶ名前: 閉じるボタンは、ほかのお知らせ( 親密度・メンテナンス )が番号で選ぶのと同じ背景
+    public enum e_ButtonTextType
+    {
+        eCLOSE = 1,
+    }
+
+    public void SetBgElement(e_ButtonTextType type)
+    {
+        SetBgElement((int)type);
+    }
 }

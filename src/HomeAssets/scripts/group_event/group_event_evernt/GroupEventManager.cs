@@ -811,7 +811,7 @@ public class GroupEventManager : MonoBehaviour
             // 掲示板からルームに戻る
 
                 // ステップチェック
-                if(m_bbsManager.m_step == GroupEventBBSManager.E_STEP.e_RETURN)
+                if(m_bbsManager.m_step == GroupEventBBSManager.BBS_Step.eNone)
                 {
                     // ルームに戻る
                     m_roomRootParentObject.SetActive(true);

@@ -76,43 +76,43 @@ public class GroupEventKickManager : MonoBehaviour {
 				            m_step = KickStep.eEnd;
 						break;
 						case (int)eRETURN_CODE.RET_E_KICK_DISABLE:
-							PopUpManager.Instance.Create();
+							PopUpManager.Instance.Create(0);
 							PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 							PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,542));
 							m_step = KickStep.ePopup;
 						break;
 						case (int)eRETURN_CODE.RET_A_NODATA_ACCEPT:
-						    PopUpManager.Instance.Create();
+						    PopUpManager.Instance.Create(0);
 						    PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 						    PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,566));
 						    m_step = KickStep.ePopup;
 						break;
 						case (int)eRETURN_CODE.RET_E_KICK_OTHER:
-							PopUpManager.Instance.Create();
+							PopUpManager.Instance.Create(0);
 							PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 							PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,544));
 							m_step = KickStep.ePopup;
 						break;
 						case (int)eRETURN_CODE.RET_EN_TAI_F_TAI:
-							PopUpManager.Instance.Create();
+							PopUpManager.Instance.Create(0);
 							PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 							PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,540));
 							m_step = KickStep.ePopup;
 						break;
 						case (int)eRETURN_CODE.RET_E_NODATA_SSE:
-						   PopUpManager.Instance.Create();
+						   PopUpManager.Instance.Create(0);
 						   PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 						   PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,567));
 						   m_step = KickStep.ePopup;
 						break;
 						case (int)eRETURN_CODE.RET_E_NODATA_E_PASSWORD:
-						   PopUpManager.Instance.Create();
+						   PopUpManager.Instance.Create(0);
 						   PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 						   PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,568));
 						   m_step = KickStep.ePopup;
 						break;
 						default:
-				            PopUpManager.Instance.Create();
+				            PopUpManager.Instance.Create(0);
 							PopUpManager.Instance.ChangeButtonType(eBUTTON_TYPE.CONFIRM);
 							PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(eTEXT_ID.COMPLEX,548));
 							m_step = KickStep.ePopup;
