@@ -69,12 +69,14 @@ public class SocialTests
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "201"));
+			Assert.Equal("フライングゲット", Text(manager.m_ChoiceSongLabel));
 
 			// Its second difficulty.
 			Game.Send("PushSortUnder");
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "203"));
+			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
