@@ -17,6 +17,11 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
+		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).

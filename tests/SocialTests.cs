@@ -13,6 +13,7 @@ public class SocialTests
 		SystemGlobalText.Instance.SetStartText();
 		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
 		TutorialManager.Instance.Init();
+		GameStateManager.SetAolId(10001);	// as the user creation leaves it
 		Game.Load(scene);
 	}
 
@@ -194,6 +195,60 @@ public class SocialTests
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
 			Assert.True(GameStateManager.m_myPageEventStart);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// Group events
+	//------------------------------------------------------------------
+
+	/// <summary>The group event as the home menu's event reply leaves it: open, with the oshimen set.</summary>
+	private static GroupEventManager OpenGroupEvent(Game game)
+	{
+		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
+		GameStateManager.g_oshimenId = 1;
+		GameStateManager.g_searchID = -1;
+		Open(game, "group_event");
+		return Object.FindObjectOfType<GroupEventManager>();
+	}
+
+	private static string Step(GroupEventManager manager) { return typeof(GroupEventManager).GetField("m_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(manager).ToString(); }
+
+	[Fact]
+	public void TheatersListEnterShowsTheRoomAndLeaveReturnsToTheList()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_RECOMMEND).ToString()));
+			GroupEventItem[] items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
+			Assert.Equal(3, items.Length);
+			Assert.Equal("5/8", Text(items[0].m_sankaLabelObject));
+
+			// The other lists from their toggles.
+			foreach (var (button, type) in new[] { ("Top20Button", E_GROUPEVENT_TYPE.e_TOP_20), ("OpenSpeaceButton", E_GROUPEVENT_TYPE.e_OPEN), ("RandomButton", E_GROUPEVENT_TYPE.e_RANDOM) })
+			{
+				Game.Send(button);
+				Game.RunUntil(() => Step(manager) == "e_THEATERE");
+				Assert.True(Posted(game, "theater_list", "type", ((int)type).ToString()));
+			}
+
+			// Enter the first theater: its room with the members; the leader may kick.
+			items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
+			items[0].SendMessage("PushButton");
+			Game.RunUntil(() => Step(manager) == "e_ROOM");
+			Assert.True(Posted(game, "theater_enter", "theater_id", "101"));
+			Assert.True(Posted(game, "theater_detail"));
+			Assert.True(manager.m_roomRootParentObject.activeSelf);
+			Assert.False(manager.m_theaterRootParentObject.activeSelf);
+			Assert.True(manager.m_kickButton.activeSelf);
+			Assert.Equal(new[] { "みなみ", "Guest", "ゆきりん" }, manager.m_roomParentObject.GetComponentsInChildren<GroupEventDetailItem>().Select(i => i.m_handleName.text));
+
+			// Leave it: back to the recommended list.
+			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
+			Game.RunUntil(() => Step(manager) == "e_THEATERE" && Posted(game, "theater_leave", "theater_id", "101"));
+			Assert.True(manager.m_theaterRootParentObject.activeSelf);
 		}
 	}
 }
