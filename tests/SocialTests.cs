@@ -45,6 +45,15 @@ public class SocialTests
 		Assert.Null(Object.FindObjectOfType<PopUpScript>());
 	}
 
+	/// <summary>Waits for a pop-up to open (its buttons answer from the frame after it starts) and gives its text.</summary>
+	private static string PopUpText()
+	{
+		Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+		Engine.Frame();
+		Engine.Frame();
+		return Text(Object.FindObjectOfType<PopUpScript>().m_labelObject);
+	}
+
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
 	//------------------------------------------------------------------
@@ -249,6 +258,41 @@ public class SocialTests
 			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
 			Game.RunUntil(() => Step(manager) == "e_THEATERE" && Posted(game, "theater_leave", "theater_id", "101"));
 			Assert.True(manager.m_theaterRootParentObject.activeSelf);
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 1, "グループイベントは開催していません")]
+	[InlineData((int)E_THEATER_STATUS.e_ENABLE, 999, "推しメンを設定してから参加してください")]
+	public void WithNoEventOrNoOshimenAPopupLeadsBackHome(int status, int oshimen, string message)
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_theaterStatus = status;
+			GameStateManager.g_oshimenId = oshimen;
+			Open(game, "group_event");
+			Assert.Equal(message, PopUpText());
+			Assert.False(Posted(game, "theater_list"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void ASearchedTheaterNumberListsThatTheater()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			Game.Send("SearchButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event_search");
+			GroupEventSearchManager search = Object.FindObjectOfType<GroupEventSearchManager>();
+			search.m_TextInput.GetComponent<UIInput>().value = "102";
+			Game.Send("PressSearch");
+			Game.RunUntil(() => Posted(game, "theater_list", "theater_id", "102"));
+			Assert.Equal("group_event", Application.loadedLevelName);
+			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_SEARCH).ToString()));
 		}
 	}
 }
