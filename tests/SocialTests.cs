@@ -221,6 +221,30 @@ public class SocialTests
 		return Object.FindObjectOfType<GroupEventManager>();
 	}
 
+	/// <summary>Into the first theater's room.</summary>
+	private static GroupEventManager EnterRoom(Game game)
+	{
+		GroupEventManager manager = OpenGroupEvent(game);
+		Game.RunUntil(() => Step(manager) == "e_THEATERE");
+		manager.m_theaterParentObject.GetComponentInChildren<GroupEventItem>().SendMessage("PushButton");
+		Game.RunUntil(() => Step(manager) == "e_ROOM");
+		return manager;
+	}
+
+	/// <summary>A button's message to its own target, then frames.</summary>
+	private static void Press(Component target, string method)
+	{
+		target.SendMessage(method);
+		for (int i = 0; i < 60; i++) Engine.Frame();
+	}
+
+	/// <summary>Yes / OK on the open pop-up.</summary>
+	private static void Yes()
+	{
+		PopUpText();
+		Game.Send("ButtonFunction1");
+	}
+
 	private static string Step(GroupEventManager manager) { return typeof(GroupEventManager).GetField("m_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(manager).ToString(); }
 
 	[Fact]
@@ -293,6 +317,66 @@ public class SocialTests
 			Game.RunUntil(() => Posted(game, "theater_list", "theater_id", "102"));
 			Assert.Equal("group_event", Application.loadedLevelName);
 			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_SEARCH).ToString()));
+		}
+	}
+
+	[Fact]
+	public void BbsPagesPostsDeletesReportsAndShowsAWritersProfile()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = EnterRoom(game);
+			GroupEventBBSManager bbs = manager.m_bbsManager;
+			Press(manager, "BBSButton");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
+			Assert.True(Posted(game, "bbs_list", "bbs_page", "1"));
+			Assert.Equal(new[] { "今日もよろしく！", "がんばろう" }, bbs.m_bbs_item.Take(2).Select(i => i.m_comment_text.text));
+			Assert.Equal("01/02", bbs.m_pageLabel.text);
+			Press(bbs, "NextPage");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && Posted(game, "bbs_list", "bbs_page", "2"));
+
+			// An empty comment is refused; a written one is confirmed and posted.
+			Press(bbs, "OnComment");
+			Press(bbs, "SendComment");
+			Assert.Equal("コメントを入力してください", PopUpText());
+			Game.Send("ButtonFunction1");
+			bbs.m_set_comment.value = "いくぞ";
+			Press(bbs, "SendComment");
+			Assert.Equal("いくぞ を書き込みますか？", PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("書き込みました", PopUpText());
+			Assert.True(Posted(game, "bbs_post", "post", WWW.EscapeURL("いくぞ")));	// posted escaped, as the API sends it
+			Assert.Equal(1, game.Server.Posts.Count(p => p["func"] == "bbs_post"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item[0].m_comment_text.text == "いくぞ");
+
+			// Delete one's own comment, report another's.
+			Press(bbs.m_bbs_item[0], "PushDelete");
+			Assert.Equal("このコメントを削除しますか？", PopUpText());
+			Yes();
+			Assert.Equal("削除しました", PopUpText());
+			Assert.True(Posted(game, "bbs_delete", "hash", "h4"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item.Length == 2);
+			Press(bbs.m_bbs_item[0], "PushTuhou");
+			Yes();
+			Assert.Equal("通報しました", PopUpText());
+			Assert.True(Posted(game, "bbs_report", "hash", "h3"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
+
+			// A writer's profile, closed by return; return again leaves the BBS for the room.
+			Press(bbs.m_bbs_item[0], "CreateProfile");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
+			Assert.True(Posted(game, "friend_profile", "friend_id", "1001"));
+			Assert.Equal("みなみ", bbs.m_Profile.m_userNameLabel.text);
+			bbs.m_comment_input_obj.SetActive(false);	// the profile's comment input and list start hidden
+			bbs.m_comment_list_obj.SetActive(false);
+			Press(manager, "PressReturn");
+			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
+			Press(manager, "PressReturn");
+			Game.RunUntil(() => Step(manager) == "e_ROOM");
+			Assert.True(manager.m_roomRootParentObject.activeSelf);
 		}
 	}
 }

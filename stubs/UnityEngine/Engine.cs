@@ -328,7 +328,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))

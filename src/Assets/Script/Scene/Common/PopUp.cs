@@ -17,7 +17,7 @@ public class PopUpManager : MonoBehaviour {
 	// 画面ごとのボタン種類の呼び名( 値は eBUTTON_TYPE )
 	public enum BUTTON_TYPE { BUTTON_TYPE_OK = eBUTTON_TYPE.CONFIRM, OK = eBUTTON_TYPE.CONFIRM, YES_NO = eBUTTON_TYPE.SELECT }
 	public enum buttonType { OKCANCEL = eBUTTON_TYPE.SELECT, RETURN = eBUTTON_TYPE.CONFIRM }
-	public enum POP_TYPE { POP_TYPE_NOT = eBUTTON_TYPE.NONE, POP_TYPE_NORMAL = eBUTTON_TYPE.CONFIRM, POP_TYPE_OK = eBUTTON_TYPE.CONFIRM }
+	public enum POP_TYPE { POP_TYPE_NOT = eBUTTON_TYPE.NONE, POP_TYPE_NORMAL = eBUTTON_TYPE.CONFIRM, POP_TYPE_OK = 1 }	// POP_TYPE_OK: はい( ポップアップの返り値 )
 	public enum ButtonType { eTwoButton = eBUTTON_TYPE.SELECT }
 	public enum ButtonType_1 { e_OK = eBUTTON_TYPE.CONFIRM }
 	public enum ButtonType_2 { e_YESorNO = eBUTTON_TYPE.SELECT }

@@ -36,7 +36,9 @@ public class ProfileWindowVer2 : MonoBehaviour {
 	public AnimationController	m_AnimationController;
 
 	public int					m_aol_id;				// 表示中のユーザーのAOL_ID
+	[System.NonSerialized]	// 実行中につなぐもの( シーンには持たない )
 	public GameObject			m_next_profile;			// このプロフィールから開いたプロフィール
+	[System.NonSerialized]
 	public GameObject			m_before_profile;		// このプロフィールを開いたプロフィール
 	public GameObject			m_commentListObj;		// コメント一覧
 	public GameObject			m_inputcommentObj;		// コメント入力
