@@ -379,4 +379,33 @@ public class SocialTests
 			Assert.True(manager.m_roomRootParentObject.activeSelf);
 		}
 	}
+
+	[Fact]
+	public void KickMarkedMembersConfirmedShowsTheCompletion()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager room = EnterRoom(game);
+			room.SendMessage("KickButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event_kick");
+			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
+			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
+			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
+			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
+			Game.Send("PressDecide");
+			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
+
+			kick.m_kick_item[1].OnCheaak();
+			Game.Send("PressDecide");
+			Assert.Equal(GroupEventKickManager.KickStep.eCheak, kick.m_step);
+			Assert.Equal("ゆきりん", kick.m_kick_member_name.text);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eEnd);
+			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id1", "1002"));
+			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id2", "-1"));
+			Assert.True(kick.m_completionObj.activeSelf);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event");
+		}
+	}
 }

@@ -352,6 +352,12 @@ namespace UnityEngine
 			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
 				GameObject holder = Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
