@@ -21,7 +21,7 @@ public static class Player
 		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
-		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).

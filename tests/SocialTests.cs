@@ -408,4 +408,62 @@ public class SocialTests
 			Game.RunUntil(() => Application.loadedLevelName == "group_event");
 		}
 	}
+
+	[Fact]
+	public void GotoOshihenTutorialOnceThenTheWindowLeadsToTheEventOrOshihenOrBack()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
+			GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
+			Open(game, "GotoOshihen");
+			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first
+			PageThrough();
+			Game.RunUntil(() => manager.m_windowObject.activeSelf);
+			HomeGroupEventWindow window = manager.m_windowObject.GetComponent<HomeGroupEventWindow>();
+			Assert.True(window.m_challengeButtonObject.activeSelf && window.m_oshihenButtonObject.activeSelf);
+			Game.Send("CloseButton");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+
+			// Again: no tutorial, the window at once.
+			Game.Load("GotoOshihen");
+			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+			Assert.Null(Object.FindObjectOfType<PopUpScript>());
+			for (int i = 0; i < 3; i++) Engine.Frame();	// its opening animation
+			Game.Send("OshihenButton");
+			Game.RunUntil(() => Application.loadedLevelName == "Oshihen");
+			Game.Load("GotoOshihen");
+			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+			for (int i = 0; i < 3; i++) Engine.Frame();
+			Game.Send("ChallengeButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event");
+		}
+	}
+
+	[Fact]
+	public void OshihenListsFiltersAndAPickSetsTheOshimenAndGoesToMyPage()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Oshihen");
+			OshihenManager manager = Object.FindObjectOfType<OshihenManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
+			Assert.True(Posted(game, "favorite_member_list"));
+			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
+			Assert.Equal(new[] { "みなみ", "ゆきりん", "まゆゆ" }, items.Select(i => i.GetName()));
+			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
+
+			// The ま row of the name filter.
+			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
+			filter.m_target = manager.gameObject;	// as the scene wires it
+			filter.OnPressFilterButton(filter.m_filterButtons[7]);
+			Assert.Equal(new[] { "みなみ", "まゆゆ" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
+
+			items[2].SendMessage("OnClick");
+			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
+			Assert.True(Posted(game, "favorite_member_set", "member_id", "3"));
+		}
+	}
 }
