@@ -11,9 +11,36 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager m_leftMember=5 m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
+		{ "takeover_code", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeManager", "Untagged", new[] { "TakeOverCodeManager" }) } },
+		{ "takeover_code_check", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeCheckManager", "Untagged", new[] { "TakeOverCodeCheckManager" }) } },
+		{ "StartLoad", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("StartLoad", "Untagged", new[] { "StartLoad" }) } },
+		{ "error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "Error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "RefundScene", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("RefundManager", "Untagged", new[] { "RefundManager" }) } },
+		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
+		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
+		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
+		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
@@ -22,6 +49,16 @@ public static class Player
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
 		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+	};
+
+	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
+	{
+		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
+		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
+		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -35,6 +72,7 @@ public static class Player
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
 		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
+		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -78,6 +116,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
+		Engine.AssetLoader = path => BuildPrefab(path, output);
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -88,6 +127,7 @@ public static class Player
 		GameDefine.sc_strServerPath_Master = server + "master.txt";
 		GameDefine.sc_strServerPath_API = server;
 		GameDefine.sc_strServerPath_Assets = server + "assets/";
+		GameDefine.sc_strDebugServerListPath = server + "sp_debug_server_list.txt";
 	}
 
 	private static bool Command(string line, TextWriter output)
@@ -114,6 +154,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
@@ -138,19 +183,63 @@ public static class Player
 		foreach (var obj in objects) Create(obj, output);
 	}
 
+	// A component type by name: the game's, a plug-in's, or the engine's.
+	private static Type FindType(string typeName)
+	{
+		return typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+	}
+
+	private static GameObject BuildPrefab(string path, TextWriter output)
+	{
+		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
+		// A blank placeholder: Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		foreach (var obj in objects)
+		{
+			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
+			go.tag = obj.tag;
+			foreach (string typeName in obj.components)
+			{
+				Type type = FindType(typeName);
+				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+				else Engine.AddSceneComponent(go, type);
+			}
+		}
+		return root;
+	}
+
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		GameObject go = new GameObject(obj.name) { tag = obj.tag };
+		int slash = obj.name.IndexOf('/');
+		GameObject go = slash < 0 ? new GameObject(obj.name) : Child(obj.name.Substring(0, slash), obj.name.Substring(slash + 1));
+		go.tag = obj.tag;
 		foreach (string component in obj.components)
 		{
 			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
 			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 			else Engine.AddSceneComponent(go, type, counts);
 		}
 		return go;
+	}
+
+	// A scene object's child along the path: found (a placeholder gives a blank one), else made.
+	private static GameObject Child(string rootName, string path)
+	{
+		Transform t = GameObject.Find(rootName).transform;
+		foreach (string part in path.Split('/'))
+		{
+			Transform next = t.Find(part);
+			if (next == null)
+			{
+				next = new GameObject(part).transform;
+				next.SetParent(t);
+			}
+			t = next;
+		}
+		return t.gameObject;
 	}
 }

@@ -6,14 +6,11 @@ using Xunit;
 
 public class SocialTests
 {
-	/// <summary>The player's start with the texts loaded and the tutorial texts set from them (as Title's load leaves them), then the scene.</summary>
+	/// <summary>The player's start (Title's own load: log-in, texts), the tutorial texts set as Title's tap sets them, then the scene.</summary>
 	private static void Open(Game game, string scene)
 	{
 		game.Boot();
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
 		TutorialManager.Instance.Init();
-		GameStateManager.SetAolId(10001);	// as the user creation leaves it
 		Game.Load(scene);
 	}
 
@@ -95,7 +92,7 @@ public class SocialTests
 
 			// A player's profile, closed by return; then return leaves for the other menu.
 			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
-			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && Posted(game, "user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "みなみ");
+			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && Posted(game, "user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Game.Send("PressReturn");
@@ -197,7 +194,7 @@ public class SocialTests
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
 			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
-			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "みなみ");
+			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Assert.True(manager.m_rankingUIRoot.activeSelf);
@@ -369,7 +366,7 @@ public class SocialTests
 			Press(bbs.m_bbs_item[0], "CreateProfile");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
 			Assert.True(Posted(game, "friend_profile", "friend_id", "1001"));
-			Assert.Equal("みなみ", bbs.m_Profile.m_userNameLabel.text);
+			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
 			bbs.m_comment_input_obj.SetActive(false);	// the profile's comment input and list start hidden
 			bbs.m_comment_list_obj.SetActive(false);
 			Press(manager, "PressReturn");
@@ -452,14 +449,14 @@ public class SocialTests
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
 			Assert.True(Posted(game, "favorite_member_list"));
 			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
-			Assert.Equal(new[] { "みなみ", "ゆきりん", "まゆゆ" }, items.Select(i => i.GetName()));
+			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
 
-			// The ま row of the name filter.
+			// The は row of the name filter (by the names' readings).
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
 			filter.m_target = manager.gameObject;	// as the scene wires it
-			filter.OnPressFilterButton(filter.m_filterButtons[7]);
-			Assert.Equal(new[] { "みなみ", "まゆゆ" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
+			filter.OnPressFilterButton(filter.m_filterButtons[6]);
+			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
 			items[2].SendMessage("OnClick");
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");

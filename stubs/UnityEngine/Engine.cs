@@ -25,13 +25,16 @@ namespace UnityEngine
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
+		/// <summary>Called with a path that the game loads from Resources; the player builds its prefabs (null: a blank placeholder).</summary>
+		public static Func<string, Object> AssetLoader;
+
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
-			// The old world's objects are gone: a singleton that holds one finds it null (== null) and looks again.
-			foreach (GameObject go in g_objects) { go.m_destroyed = true; foreach (Component c in go.m_components) c.m_destroyed = true; }
+			// The last run's objects are gone: `== null` holds for them (so singletons that cached one look again).
+			foreach (GameObject go in g_objects) { foreach (Component c in go.m_components) c.m_destroyed = true; go.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -39,6 +42,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
+			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
 			Time.Reset();
@@ -156,7 +160,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -176,6 +180,8 @@ namespace UnityEngine
 				if (!s.owner.m_destroyed) Invoke(s.owner, s.method, null);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "OnGUI");
 			EndOfFrame();
 		}
 
@@ -329,6 +335,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
@@ -375,6 +387,18 @@ namespace UnityEngine
 			if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null) return (Object)Activator.CreateInstance(type, true);
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
+
+		/// <summary>Makes a GameObject a prefab asset, as Resources holds it: outside the scene (no callbacks, not found, kept across
+		/// scene changes); Instantiate makes live copies of it.</summary>
+		public static GameObject MakeAsset(GameObject go)
+		{
+			go.m_asset = true;
+			go.m_keepOnLoad = true;
+			return go;
+		}
+
+		/// <summary>A blank placeholder prefab asset of that name.</summary>
+		public static GameObject NewPrefab(string name) { return MakeAsset(new GameObject(name) { m_placeholder = true }); }
 
 		internal static GameObject Holder(GameObject owner, string name)
 		{

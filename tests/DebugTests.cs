@@ -1,0 +1,77 @@
+// The debug and test screens, each loaded by name as a person starts it.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DebugTests
+{
+	[Fact]
+	public void TheSmallTestScreensDoWhatTheirCodeDoes()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+
+			// The button test cycles its objects: each tap plays the next one's animation.
+			Game.Load("TestButtonMessage");
+			Engine.Frame();
+			TestButtonMessage buttons = Object.FindObjectOfType<TestButtonMessage>();
+			GameObject[] objects = buttons.testGameObject;
+			buttons.SendMessage("TestButton");
+			Assert.True(objects[1].GetComponent<Animation>().isPlaying);
+			Assert.False(objects[2].GetComponent<Animation>().isPlaying);
+
+			// The debug string on its label.
+			Game.Load("testtxtt");
+			UserOperation.debugStr = "tap 3";
+			Engine.Frame();
+			Assert.Equal("tap 3", Object.FindObjectOfType<testtxtt>().GetComponent<UILabel>().text);
+
+			// Small meshes hidden, others shown.
+			Game.Load("LightCheckTest");
+			Transform light = Object.FindObjectOfType<LightCheckTest>().transform;
+			MeshRenderer small = new GameObject("small").AddComponent<MeshRenderer>();
+			MeshRenderer large = new GameObject("large").AddComponent<MeshRenderer>();
+			small.transform.parent = light;
+			large.transform.parent = light;
+			small.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			large.enabled = false;
+			Engine.Frame();
+			Assert.False(small.enabled);
+			Assert.True(large.enabled);
+
+			// The movie starts.
+			Game.Load("MovieTest");
+			Engine.Frame();
+			Assert.Equal("op.mp4", Handheld.lastMovie);
+		}
+	}
+
+	[Fact]
+	public void TheAssetBrowserListsTheServersThenAFoldersAssets()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Game.Load("TestLorrovio");
+			Game.RunUntil(() => GUI.drawn.Any(text => text.StartsWith("[stand-in]")));
+			string server = GUI.drawn.Single(text => text.StartsWith("[stand-in]"));
+			Assert.Equal("[stand-in] api=" + game.Server.BaseUrl + ", asset=" + game.Server.BaseUrl + "assets/", server);
+
+			GUI.Press(server);
+			Game.RunUntil(() => GUI.drawn.Contains("Android/"));
+			Assert.Contains("URL: " + game.Server.BaseUrl + "assets/2015092501_yE4HNtZW/aolasset/", GUI.drawn);
+			Assert.Equal(game.Server.BaseUrl + "assets/", GameDefine.sc_strServerPath_Assets);
+
+			// Down the folders to the tutorial images, each bundle fetched and shown in turn; back up by the parent link.
+			foreach (string folder in new[] { "Android/", "UI/", "tutorial/" })
+			{
+				Game.RunUntil(() => GUI.drawn.Contains(folder));
+				GUI.Press(folder);
+			}
+			Game.RunUntil(() => GUI.drawn.Contains("tutorial_img_11_01.Android.unity3d") && GUI.drawn.Contains("tutorial_img_11_02.Android.unity3d"));
+			GUI.Press("Parent Directory");
+			Game.RunUntil(() => GUI.drawn.Contains("tutorial/"));
+		}
+	}
+}
