@@ -6,12 +6,10 @@ using Xunit;
 
 public class SocialTests
 {
-	/// <summary>The player's start with the texts loaded and the tutorial texts set from them (as Title's load leaves them), then the scene.</summary>
+	/// <summary>The player's start (Title's own load: log-in, texts), the tutorial texts set as Title's tap sets them, then the scene.</summary>
 	private static void Open(Game game, string scene)
 	{
 		game.Boot();
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
 		TutorialManager.Instance.Init();
 		Game.Load(scene);
 	}
@@ -44,6 +42,15 @@ public class SocialTests
 		Assert.Null(Object.FindObjectOfType<PopUpScript>());
 	}
 
+	/// <summary>Waits for a pop-up to open (its buttons answer from the frame after it starts) and gives its text.</summary>
+	private static string PopUpText()
+	{
+		Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+		Engine.Frame();
+		Engine.Frame();
+		return Text(Object.FindObjectOfType<PopUpScript>().m_labelObject);
+	}
+
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
 	//------------------------------------------------------------------
@@ -69,12 +76,14 @@ public class SocialTests
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "201"));
+			Assert.Equal("フライングゲット", Text(manager.m_ChoiceSongLabel));
 
 			// Its second difficulty.
 			Game.Send("PushSortUnder");
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "203"));
+			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
@@ -192,6 +201,266 @@ public class SocialTests
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
 			Assert.True(GameStateManager.m_myPageEventStart);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// Group events
+	//------------------------------------------------------------------
+
+	/// <summary>The group event as the home menu's event reply leaves it: open, with the oshimen set.</summary>
+	private static GroupEventManager OpenGroupEvent(Game game)
+	{
+		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
+		GameStateManager.g_oshimenId = 1;
+		GameStateManager.g_searchID = -1;
+		Open(game, "group_event");
+		return Object.FindObjectOfType<GroupEventManager>();
+	}
+
+	/// <summary>Into the first theater's room.</summary>
+	private static GroupEventManager EnterRoom(Game game)
+	{
+		GroupEventManager manager = OpenGroupEvent(game);
+		Game.RunUntil(() => Step(manager) == "e_THEATERE");
+		manager.m_theaterParentObject.GetComponentInChildren<GroupEventItem>().SendMessage("PushButton");
+		Game.RunUntil(() => Step(manager) == "e_ROOM");
+		return manager;
+	}
+
+	/// <summary>A button's message to its own target, then frames.</summary>
+	private static void Press(Component target, string method)
+	{
+		target.SendMessage(method);
+		for (int i = 0; i < 60; i++) Engine.Frame();
+	}
+
+	/// <summary>Yes / OK on the open pop-up.</summary>
+	private static void Yes()
+	{
+		PopUpText();
+		Game.Send("ButtonFunction1");
+	}
+
+	private static string Step(GroupEventManager manager) { return typeof(GroupEventManager).GetField("m_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(manager).ToString(); }
+
+	[Fact]
+	public void TheatersListEnterShowsTheRoomAndLeaveReturnsToTheList()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_RECOMMEND).ToString()));
+			GroupEventItem[] items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
+			Assert.Equal(3, items.Length);
+			Assert.Equal("5/8", Text(items[0].m_sankaLabelObject));
+
+			// The other lists from their toggles.
+			foreach (var (button, type) in new[] { ("Top20Button", E_GROUPEVENT_TYPE.e_TOP_20), ("OpenSpeaceButton", E_GROUPEVENT_TYPE.e_OPEN), ("RandomButton", E_GROUPEVENT_TYPE.e_RANDOM) })
+			{
+				Game.Send(button);
+				Game.RunUntil(() => Step(manager) == "e_THEATERE");
+				Assert.True(Posted(game, "theater_list", "type", ((int)type).ToString()));
+			}
+
+			// Enter the first theater: its room with the members; the leader may kick.
+			items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
+			items[0].SendMessage("PushButton");
+			Game.RunUntil(() => Step(manager) == "e_ROOM");
+			Assert.True(Posted(game, "theater_enter", "theater_id", "101"));
+			Assert.True(Posted(game, "theater_detail"));
+			Assert.True(manager.m_roomRootParentObject.activeSelf);
+			Assert.False(manager.m_theaterRootParentObject.activeSelf);
+			Assert.True(manager.m_kickButton.activeSelf);
+			Assert.Equal(new[] { "みなみ", "Guest", "ゆきりん" }, manager.m_roomParentObject.GetComponentsInChildren<GroupEventDetailItem>().Select(i => i.m_handleName.text));
+
+			// Leave it: back to the recommended list.
+			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
+			Game.RunUntil(() => Step(manager) == "e_THEATERE" && Posted(game, "theater_leave", "theater_id", "101"));
+			Assert.True(manager.m_theaterRootParentObject.activeSelf);
+		}
+	}
+
+	[Theory]
+	[InlineData(0, 1, "グループイベントは開催していません")]
+	[InlineData((int)E_THEATER_STATUS.e_ENABLE, 999, "推しメンを設定してから参加してください")]
+	public void WithNoEventOrNoOshimenAPopupLeadsBackHome(int status, int oshimen, string message)
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_theaterStatus = status;
+			GameStateManager.g_oshimenId = oshimen;
+			Open(game, "group_event");
+			Assert.Equal(message, PopUpText());
+			Assert.False(Posted(game, "theater_list"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void ASearchedTheaterNumberListsThatTheater()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			Game.Send("SearchButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event_search");
+			GroupEventSearchManager search = Object.FindObjectOfType<GroupEventSearchManager>();
+			search.m_TextInput.GetComponent<UIInput>().value = "102";
+			Game.Send("PressSearch");
+			Game.RunUntil(() => Posted(game, "theater_list", "theater_id", "102"));
+			Assert.Equal("group_event", Application.loadedLevelName);
+			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_SEARCH).ToString()));
+		}
+	}
+
+	[Fact]
+	public void BbsPagesPostsDeletesReportsAndShowsAWritersProfile()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = EnterRoom(game);
+			GroupEventBBSManager bbs = manager.m_bbsManager;
+			Press(manager, "BBSButton");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
+			Assert.True(Posted(game, "bbs_list", "bbs_page", "1"));
+			Assert.Equal(new[] { "今日もよろしく！", "がんばろう" }, bbs.m_bbs_item.Take(2).Select(i => i.m_comment_text.text));
+			Assert.Equal("01/02", bbs.m_pageLabel.text);
+			Press(bbs, "NextPage");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && Posted(game, "bbs_list", "bbs_page", "2"));
+
+			// An empty comment is refused; a written one is confirmed and posted.
+			Press(bbs, "OnComment");
+			Press(bbs, "SendComment");
+			Assert.Equal("コメントを入力してください", PopUpText());
+			Game.Send("ButtonFunction1");
+			bbs.m_set_comment.value = "いくぞ";
+			Press(bbs, "SendComment");
+			Assert.Equal("いくぞ を書き込みますか？", PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("書き込みました", PopUpText());
+			Assert.True(Posted(game, "bbs_post", "post", WWW.EscapeURL("いくぞ")));	// posted escaped, as the API sends it
+			Assert.Equal(1, game.Server.Posts.Count(p => p["func"] == "bbs_post"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item[0].m_comment_text.text == "いくぞ");
+
+			// Delete one's own comment, report another's.
+			Press(bbs.m_bbs_item[0], "PushDelete");
+			Assert.Equal("このコメントを削除しますか？", PopUpText());
+			Yes();
+			Assert.Equal("削除しました", PopUpText());
+			Assert.True(Posted(game, "bbs_delete", "hash", "h4"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item.Length == 2);
+			Press(bbs.m_bbs_item[0], "PushTuhou");
+			Yes();
+			Assert.Equal("通報しました", PopUpText());
+			Assert.True(Posted(game, "bbs_report", "hash", "h3"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
+
+			// A writer's profile, closed by return; return again leaves the BBS for the room.
+			Press(bbs.m_bbs_item[0], "CreateProfile");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
+			Assert.True(Posted(game, "friend_profile", "friend_id", "1001"));
+			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
+			bbs.m_comment_input_obj.SetActive(false);	// the profile's comment input and list start hidden
+			bbs.m_comment_list_obj.SetActive(false);
+			Press(manager, "PressReturn");
+			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
+			Press(manager, "PressReturn");
+			Game.RunUntil(() => Step(manager) == "e_ROOM");
+			Assert.True(manager.m_roomRootParentObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void KickMarkedMembersConfirmedShowsTheCompletion()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager room = EnterRoom(game);
+			room.SendMessage("KickButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event_kick");
+			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
+			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
+			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
+			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
+			Game.Send("PressDecide");
+			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
+
+			kick.m_kick_item[1].OnCheaak();
+			Game.Send("PressDecide");
+			Assert.Equal(GroupEventKickManager.KickStep.eCheak, kick.m_step);
+			Assert.Equal("ゆきりん", kick.m_kick_member_name.text);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eEnd);
+			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id1", "1002"));
+			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id2", "-1"));
+			Assert.True(kick.m_completionObj.activeSelf);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event");
+		}
+	}
+
+	[Fact]
+	public void GotoOshihenTutorialOnceThenTheWindowLeadsToTheEventOrOshihenOrBack()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
+			GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
+			Open(game, "GotoOshihen");
+			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first
+			PageThrough();
+			Game.RunUntil(() => manager.m_windowObject.activeSelf);
+			HomeGroupEventWindow window = manager.m_windowObject.GetComponent<HomeGroupEventWindow>();
+			Assert.True(window.m_challengeButtonObject.activeSelf && window.m_oshihenButtonObject.activeSelf);
+			Game.Send("CloseButton");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+
+			// Again: no tutorial, the window at once.
+			Game.Load("GotoOshihen");
+			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+			Assert.Null(Object.FindObjectOfType<PopUpScript>());
+			for (int i = 0; i < 3; i++) Engine.Frame();	// its opening animation
+			Game.Send("OshihenButton");
+			Game.RunUntil(() => Application.loadedLevelName == "Oshihen");
+			Game.Load("GotoOshihen");
+			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+			for (int i = 0; i < 3; i++) Engine.Frame();
+			Game.Send("ChallengeButton");
+			Game.RunUntil(() => Application.loadedLevelName == "group_event");
+		}
+	}
+
+	[Fact]
+	public void OshihenListsFiltersAndAPickSetsTheOshimenAndGoesToMyPage()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Oshihen");
+			OshihenManager manager = Object.FindObjectOfType<OshihenManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
+			Assert.True(Posted(game, "favorite_member_list"));
+			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
+			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
+			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
+
+			// The は row of the name filter (by the names' readings).
+			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
+			filter.m_target = manager.gameObject;	// as the scene wires it
+			filter.OnPressFilterButton(filter.m_filterButtons[6]);
+			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
+
+			items[2].SendMessage("OnClick");
+			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
+			Assert.True(Posted(game, "favorite_member_set", "member_id", "3"));
 		}
 	}
 }
