@@ -81,6 +81,13 @@ namespace GameServer
 				string method = context.Request.HttpMethod;
 				if (method == "GET" && path == "/master.txt") {
 					Reply(context, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(EncryptMaster()));
+				} else if (method == "GET" && path == "/sp_debug_server_list.txt") {
+					// The debug server list (ServerSelectManager): one server a line, encrypted as the master file.
+					Reply(context, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(Encrypt("alias=stand-in,api=" + BaseUrl + ",asset=" + BaseUrl + "assets/")));
+				} else if (method == "POST" && path == "/aol/info.php") {
+					string body;
+					using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+					Reply(context, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(LastModified(body)));
 				} else if (method == "POST" && path == "/aol/aol.php") {
 					string body;
 					using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
@@ -88,7 +95,8 @@ namespace GameServer
 				} else if (method == "GET" && path.StartsWith("/assets/")) {
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
-					if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					if (!relative.Contains("..") && Directory.Exists(file)) Reply(context, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(Index(file)));
+					else if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 					else Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
 				} else {
 					Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -96,6 +104,15 @@ namespace GameServer
 			} catch (Exception e) {
 				try { Reply(context, 500, "text/plain", Encoding.UTF8.GetBytes(e.Message)); } catch (Exception) { }
 			}
+		}
+
+		// A folder's index page, as a web server lists one: a link a line, folders ending in '/'.
+		static string Index(string folder)
+		{
+			var page = new StringBuilder("<html><body>\n<a href=\"../\">Parent Directory</a>\n");
+			foreach (string dir in Directory.GetDirectories(folder)) page.Append("<a href=\"" + Path.GetFileName(dir) + "/\">" + Path.GetFileName(dir) + "/</a>\n");
+			foreach (string file in Directory.GetFiles(folder)) page.Append("<a href=\"" + Path.GetFileName(file) + "\">" + Path.GetFileName(file) + "</a>\n");
+			return page.Append("</body></html>").ToString();
 		}
 
 		static void Reply(HttpListenerContext context, int status, string contentType, byte[] bytes)
@@ -110,7 +127,11 @@ namespace GameServer
 		// The master file's text, encrypted the way the client decrypts it (SplashManager.afterUFO), as Base64.
 		string EncryptMaster()
 		{
-			string text = "api=" + BaseUrl + "\nasset=" + BaseUrl + "assets/";
+			return Encrypt("api=" + BaseUrl + "\nasset=" + BaseUrl + "assets/");
+		}
+
+		string Encrypt(string text)
+		{
 			// The client's Rfc2898DeriveBytes (SHA1, 1000 iterations) gives the key, then the IV, from one PBKDF2 stream.
 			byte[] derived = Rfc2898DeriveBytes.Pbkdf2(CipherPassword, Encoding.UTF8.GetBytes(CipherSalt), 1000, HashAlgorithmName.SHA1, 256 / 8 + 128 / 8);
 			using (var aes = Aes.Create()) {
@@ -148,6 +169,25 @@ namespace GameServer
 				if (File.Exists(file)) return File.ReadAllText(file, Encoding.UTF8);
 			}
 			return JsonSerializer.Serialize(new Dictionary<string, object> { { "STATUS", -4 }, { "MESSAGE", "no data for " + page + "/" + func } });
+		}
+
+		// The asset time stamp (LastModifiedVersion.CallLastModifiedAPI): the form field "D" names the asset's path under the
+		// asset folder; the answer is its file's last write time in Unix seconds, or 0 when there is none (a malformed post answers 500).
+		string LastModified(string body)
+		{
+			foreach (string pair in body.Split('&')) {
+				int equals = pair.IndexOf('=');
+				if (equals < 0 || Unescape(pair.Substring(0, equals)) != "D") continue;
+				using (var document = JsonDocument.Parse(Unescape(pair.Substring(equals + 1)))) {
+					string asset = document.RootElement.GetProperty("path").GetString();
+					string folder = Path.Combine(dataFolder, "assets");
+					if (asset.Contains("..") || !Directory.Exists(folder)) return "0";
+					foreach (string file in Directory.EnumerateFiles(folder, Path.GetFileName(asset), SearchOption.AllDirectories)) {
+						if (file.Replace('\\', '/').EndsWith("/" + asset)) return new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds().ToString();
+					}
+				}
+			}
+			return "0";
 		}
 
 		static string Unescape(string text)
