@@ -86,12 +86,12 @@ public class TitleTests
 			Game.RunUntil(() => groups.m_step == FirstGroupChangeManager.eFirstGroupChangeStep.eWaitSelect);
 			for (int i = 0; i < 2; i++) Engine.Frame();	// the tutorial's pop-up comes in (its in-animation)
 			Assert.True(groups.m_GroupSelectOBj.activeSelf);
-			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("SKE_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
+			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("AKB_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
 
 			Assert.Equal("所属するグループを選んでください", PopUpText());
 			Game.Send("ButtonFunction1");
-			Game.Send("OnPressSKE");
-			Assert.Equal("SKEで始めますか？", PopUpText());
+			Game.Send("OnPressAKB");
+			Assert.Equal("AKBで始めますか？", PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("チュートリアルをスキップしますか？", PopUpText());
 			Game.Send("ButtonFunction1");
@@ -102,7 +102,7 @@ public class TitleTests
 			Assert.Equal("f6e5d4c3b2", System_GlobalValue.GetNetworkInfo().iSessionID);
 			var create = game.Server.Posts.Single(p => p["func"] == "user_create");
 			Assert.Equal(PlayerPrefs.GetString("guid"), create["guid"]);
-			Assert.Equal("2", create["group_id"]);
+			Assert.Equal("1", create["group_id"]);
 			var step = game.Server.Posts.Last();
 			Assert.Equal("tutorial_set_step", step["func"]);
 			Assert.Equal(("3", "1", "1"), (step["type"], step["step"], step["skip"]));
