@@ -26,4 +26,26 @@ public class FirstTests
 			Game.RunUntil(() => Application.loadedLevelName == "StartLoad", 120);
 		}
 	}
+
+	[Fact]
+	public void ATutorialPopUpOpensAndItsButtonClosesItForTheHelperThatWaits()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			bool ended = false;
+
+			TutorialHelper.Instance.Start(eTUTORIAL_STEP.GROUP_SELECT, () => ended = true);
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			PopUpScript popup = Object.FindObjectOfType<PopUpScript>();
+			Assert.Equal("所属するグループを選んでください", popup.m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("Nothing", null, 2);	// its in-animation
+			Assert.False(ended);
+
+			Game.Send("ButtonFunction1");
+
+			Assert.True(popup == null);
+			Assert.True(ended);
+		}
+	}
 }
