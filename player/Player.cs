@@ -27,6 +27,7 @@ public static class Player
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
 		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },

@@ -11,6 +11,19 @@ public class FirstTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
+	private static string PopUpText()
+	{
+		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
+	}
+
+	// Taps the front pop-up's first button once it is shown (after its in-animation).
+	private static void TapPopUp()
+	{
+		Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
+		Game.Send("Nothing", null, 2);
+		Game.Send("ButtonFunction1");
+	}
+
 	[Fact]
 	public void TheMovieIsSkippedWithoutAProLicenceAndTheOpeningGoesToStartLoad()
 	{
@@ -46,6 +59,38 @@ public class FirstTests
 
 			Assert.True(popup == null);
 			Assert.True(ended);
+		}
+	}
+
+	[Fact]
+	public void ANicknameIsSetAfterAnEmptyOneIsRefusedAndTheTutorialGoesOnToTheDownload()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_isSkipTutorial = false;
+			Game.Load("Initial_input");
+			InitialInputManager input = Object.FindObjectOfType<InitialInputManager>();
+			Game.Send("OpenPolicy");
+			Assert.True(input.m_webViewRoot.activeSelf);
+			Assert.Equal("https://www.example/other_menu_term_of_use", input.m_webViewRoot.GetComponent<Webview>().m_Url);
+
+			Game.Send("PressDecide");
+			Assert.Equal("入力されていません", PopUpText());
+			TapPopUp();
+
+			input.m_TextInput.GetComponent<UIInput>().value = "さくら";
+			input.m_douiPolicyBox.GetComponent<UIToggle>().value = true;
+			input.m_TwentyBox.GetComponent<UIToggle>().value = true;
+			Game.Send("PressDecide");
+			Assert.Equal("さくらでよろしいですか？", PopUpText());
+			TapPopUp();
+			TapPopUp();
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+
+			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game));
+			Assert.Equal(("さくら", "1"), (System.Uri.UnescapeDataString(game.Server.Posts[0]["name"]), game.Server.Posts[0]["adult"]));
+			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 		}
 	}
 }
