@@ -11,7 +11,8 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
-	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
+	// "Root/" is that object itself. A field whose name a child under its component's object bears links to that child.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -27,6 +28,8 @@ public static class Player
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
 		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
 		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
@@ -229,7 +232,7 @@ public static class Player
 	private static GameObject Child(string rootName, string path)
 	{
 		Transform t = GameObject.Find(rootName).transform;
-		foreach (string part in path.Split('/'))
+		foreach (string part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
 		{
 			Transform next = t.Find(part);
 			if (next == null)

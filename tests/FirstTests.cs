@@ -93,4 +93,29 @@ public class FirstTests
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 		}
 	}
+
+	[Fact]
+	public void TheMainTutorialsFavouriteIsPickedFromTheServersListAndSet()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_tutorial = 67;
+			GameStateManager.g_isSkipTutorial = false;
+			Game.Load("StartUp");
+			StartUpManager startUp = Object.FindObjectOfType<StartUpManager>();
+			Game.RunUntil(() => startUp.m_step == StartUpStep.WaitChoice);
+			StartupItem[] items = Object.FindObjectsOfType<StartupItem>();
+			Assert.Equal(new[] { 1, 2 }, items.Select(i => i.GetParam().id));
+
+			startUp.PushStartupItem(items[1].gameObject);
+			Game.Send("PressDecide");
+			TapPopUp();
+			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
+
+			Assert.Equal(new[] { "favorite/favorite_member_list", "favorite/favorite_member_set", "tutorial/tutorial_set_step" }, Funcs(game));
+			Assert.Equal("2", game.Server.Posts[1]["member_id"]);
+			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
+		}
+	}
 }

@@ -361,11 +361,14 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
+			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it).
+			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name);
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract || depth <= 0) return null;
-				GameObject holder = Holder(owner, name);
+				if (held != null && held.GetComponent(type) != null) return held.GetComponent(type);
+				GameObject holder = held ?? Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
