@@ -106,7 +106,7 @@ public class FirstTests
 			StartUpManager startUp = Object.FindObjectOfType<StartUpManager>();
 			Game.RunUntil(() => startUp.m_step == StartUpStep.WaitChoice);
 			StartupItem[] items = Object.FindObjectsOfType<StartupItem>();
-			Assert.Equal(new[] { 1, 2 }, items.Select(i => i.GetParam().id));
+			Assert.Equal(new[] { 1, 2, 3 }, items.Select(i => i.GetParam().id));
 
 			startUp.PushStartupItem(items[1].gameObject);
 			Game.Send("PressDecide");

@@ -366,6 +366,12 @@ namespace UnityEngine
 			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
 				if (held != null && held.GetComponent(type) != null) return held.GetComponent(type);
 				GameObject holder = held ?? Holder(owner, name);
