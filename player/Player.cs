@@ -12,7 +12,8 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
-	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
+	// "Root/" is that object itself. A field whose name a child under its component's object bears links to that child.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -26,6 +27,11 @@ public static class Player
 		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
 		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
+		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
@@ -53,6 +59,11 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
+		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -249,7 +260,7 @@ public static class Player
 	private static GameObject Child(string rootName, string path)
 	{
 		Transform t = GameObject.Find(rootName).transform;
-		foreach (string part in path.Split('/'))
+		foreach (string part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
 		{
 			Transform next = t.Find(part);
 			if (next == null)

@@ -362,13 +362,20 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
+			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it).
+			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name);
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
-				// A script whose own component fields would stay empty (the last depth) is left out rather than run half-made.
-				if (depth == 1 && typeof(MonoBehaviour).IsAssignableFrom(type) && HasComponentFields(type)) return null;
-				GameObject holder = Holder(owner, name);
+				if (held != null && held.GetComponent(type) != null) return held.GetComponent(type);
+				GameObject holder = held ?? Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
@@ -376,14 +383,6 @@ namespace UnityEngine
 			Object asset = NewAsset(type);
 			asset.name = name;
 			return asset;
-		}
-
-		private static bool HasComponentFields(Type type)
-		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && typeof(Component).IsAssignableFrom(f.FieldType)) return true;
-			return false;
 		}
 
 		// A blank asset: by its parameterless constructor, else with all its fields at their defaults.
