@@ -5,12 +5,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
+	// and the component that a prefab field's prefab holds: "Type m_field=PrefabComponent".
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
@@ -44,7 +46,7 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
@@ -215,13 +217,21 @@ public static class Player
 		go.tag = obj.tag;
 		foreach (string component in obj.components)
 		{
-			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count;
+			// "field=Type": a prefab field, whose prefab holds that component (an asset: its copies run).
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			var settings = words.Skip(1).Select(w => w.Split('='));
+			Dictionary<string, int> counts = settings.Where(w => int.TryParse(w[1], out _)).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = FindType(typeName);
-			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type, counts);
+			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
+			Component c = Engine.AddSceneComponent(go, type, counts);
+			foreach (string[] prefab in settings.Where(w => !int.TryParse(w[1], out _)))
+			{
+				GameObject asset = (GameObject)type.GetField(prefab[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+				asset.transform.SetParent(null);
+				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab[1]));
+			}
 		}
 		return go;
 	}

@@ -463,4 +463,28 @@ public class SocialTests
 			Assert.True(Posted(game, "favorite_member_set", "member_id", "3"));
 		}
 	}
+
+	[Fact]
+	public void TheInterimRankingWindowPagesAndCloses()
+	{
+		using (Game game = new Game())
+		{
+			GroupEventManager manager = EnterRoom(game);	// the room's reply tells of an interim report
+			Game.Send("InterimButton");
+			Assert.Equal("e_INTERIM", Step(manager));
+			GroupEventRanking window = Object.FindObjectOfType<GroupEventRanking>();
+			Game.RunUntil(() => window.m_sPageText.text == "01/02");
+			Assert.True(Posted(game, "interim_report", "page_no", "1"));
+			Assert.Equal("中間ランキング", window.m_sTitleText.text);
+			Assert.Equal(2, window.m_sGrid.GetComponentsInChildren<GroupEventRanking_ListItem>().Length);
+			Assert.False(window.m_sPrevButton.isEnabled);
+			Assert.True(window.m_sNextButton.isEnabled);
+
+			Press(window, "OnNextButton");
+			Assert.True(Posted(game, "interim_report", "page_no", "2"));
+			Press(window, "OnClose");
+			Game.RunUntil(() => Step(manager) == "e_ROOM");
+			Assert.Null(Object.FindObjectOfType<GroupEventRanking>());
+		}
+	}
 }
