@@ -13,6 +13,25 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+	};
+
+	// Serialized arrays that the code indexes to a fixed count ("Type.field"): the scene holds that many.
+	private static readonly (string field, int count)[] g_arrayCounts =
+	{
+		("SongSelectManager.m_stageObjects", 5), ("SongSelectManager.m_subStageObjects", 5),
+		("SongSelectManager.m_bonusIconObjects_01", 5),
+		("SongSelectManager.m_bonusIconObjects_02", 5),
+		("SongSelectManager.m_bonusIconObjects_03", 5),
+		("SongSelectManager.m_bonusIconObjects_04", 5),
+		("SongSelectManager.m_bonusIconObjects_05", 5),
+		("SongSelectManager.m_eventBonusIconObjects_01", 5),
+		("SongSelectManager.m_eventBonusIconObjects_02", 5),
+		("SongSelectManager.m_eventBonusIconObjects_03", 5),
+		("SongSelectManager.m_eventBonusIconObjects_04", 5),
+		("SongSelectManager.m_eventBonusIconObjects_05", 5),
+		("PopUpManager.m_popUpPrefabs", 12),
+		("SelectGridItem.m_rewardGetObj", 5), ("SelectGridItem.m_rewardNotGetObj", 5), ("SelectGridItem.m_rewardRankObj", 5),
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -25,6 +44,7 @@ public static class Player
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -68,6 +88,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
+		foreach (var array in g_arrayCounts) Engine.ArrayCounts[array.field] = array.count;
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -102,11 +123,16 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "key":
+				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
+				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				RunFrames(held);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -133,7 +159,7 @@ public static class Player
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
 		foreach (string typeName in obj.components)
 		{
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UIWidget).Assembly.GetType(typeName) ?? typeof(Component).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 			else Engine.AddSceneComponent(go, type);
 		}

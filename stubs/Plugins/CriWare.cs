@@ -1,5 +1,6 @@
 // Stand-in for the CriWare plug-in (CRI ADX2 sound, CRI Mana movies): plain components holding what the code sets.
-// Sounds and movies do not play: a started one has ended by the next frame.
+// Nothing is heard. A cue sheet's .acb stand-in file is a plain list of its cues, one a line: "id name length-in-ms";
+// a cue of known length plays that long on the simulated clock; any other sound or movie has ended by the next frame.
 using UnityEngine;
 
 public class CriAtomSource : MonoBehaviour
@@ -7,20 +8,44 @@ public class CriAtomSource : MonoBehaviour
 	public enum Status { Stop, Prep, Playing, PlayEnd, Error }
 	private int m_playFrame = -1;
 	private bool m_paused;
+	private float m_played;		// seconds played before the last pause
+	private float m_resumed;	// Time.time when it last started or resumed
+	private long m_length;		// the cue's length in ms (0: unknown)
 	public bool use3dPositioning { get; set; }
 	public bool androidUseLowLatencyVoicePool { get; set; }
-	/// <summary>Milliseconds played: nothing plays here.</summary>
-	public long time { get { return 0; } }
+	/// <summary>Milliseconds played, on the simulated clock.</summary>
+	public long time { get { return m_playFrame < 0 ? 0 : (long)((m_played + (m_paused ? 0f : Time.time - m_resumed)) * 1000f); } }
 	public string cueName { get; set; } = string.Empty;
 	public string cueSheet { get; set; } = string.Empty;
 	public float volume { get; set; } = 1f;
 	public bool loop { get; set; }
-	public Status status { get { return m_playFrame < 0 ? Status.Stop : m_playFrame == Time.frameCount ? Status.Playing : Status.PlayEnd; } }
-	public void Play() { m_playFrame = Time.frameCount; }
-	public void Play(int cueId) { m_playFrame = Time.frameCount; }
-	public void Play(string cueName) { this.cueName = cueName; m_playFrame = Time.frameCount; }
+	public Status status
+	{
+		get
+		{
+			if (m_playFrame < 0) return Status.Stop;
+			if (m_length <= 0) return m_playFrame == Time.frameCount ? Status.Playing : Status.PlayEnd;
+			return loop || time < m_length ? Status.Playing : Status.PlayEnd;
+		}
+	}
+	public void Play() { Play(cueName); }
+	public void Play(int cueId) { Start(CriAtom.GetAcb(cueSheet)?.Find(cueId, null)); }
+	public void Play(string cueName) { this.cueName = cueName; Start(CriAtom.GetAcb(cueSheet)?.Find(-1, cueName)); }
+	private void Start(CriAtomEx.CueInfo? cue)
+	{
+		m_length = cue?.length ?? 0;
+		m_playFrame = Time.frameCount;
+		m_played = 0f;
+		m_resumed = Time.time;
+		m_paused = false;
+	}
 	public void Stop() { m_playFrame = -1; }
-	public void Pause(bool sw) { m_paused = sw; }
+	public void Pause(bool sw)
+	{
+		if (sw == m_paused) return;
+		if (sw) m_played += Time.time - m_resumed; else m_resumed = Time.time;
+		m_paused = sw;
+	}
 	public bool IsPaused() { return m_paused; }
 }
 
@@ -28,7 +53,7 @@ public class CriAtomSource : MonoBehaviour
 public static class CriAtom
 {
 	private static readonly System.Collections.Generic.Dictionary<string, CriAtomExAcb> g_sheets = new System.Collections.Generic.Dictionary<string, CriAtomExAcb>();
-	public static void AddCueSheet(string name, string acbFile, string awbFile) { g_sheets[name] = new CriAtomExAcb(); }
+	public static void AddCueSheet(string name, string acbFile, string awbFile) { g_sheets[name] = new CriAtomExAcb(acbFile); }
 	public static void RemoveCueSheet(string name) { g_sheets.Remove(name); }
 	public static CriAtomExAcb GetAcb(string name) { CriAtomExAcb acb; return g_sheets.TryGetValue(name, out acb) ? acb : null; }
 }
@@ -44,11 +69,31 @@ public static class CriAtomEx
 	public static void AttachDspBusSetting(string settingName) { }
 }
 
-/// <summary>A cue sheet: no sound files are read here, so it holds no cues.</summary>
+/// <summary>A cue sheet: the cues listed in its .acb stand-in file (none when there is no such file).</summary>
 public class CriAtomExAcb
 {
-	public CriAtomEx.CueInfo[] GetCueInfoList() { return new CriAtomEx.CueInfo[0]; }
-	public bool GetCueInfo(int cueId, out CriAtomEx.CueInfo info) { info = new CriAtomEx.CueInfo { id = cueId }; return false; }
+	private readonly System.Collections.Generic.List<CriAtomEx.CueInfo> m_cues = new System.Collections.Generic.List<CriAtomEx.CueInfo>();
+	public CriAtomExAcb(string acbFile)
+	{
+		if (string.IsNullOrEmpty(acbFile) || !System.IO.File.Exists(acbFile)) return;
+		foreach (string line in System.IO.File.ReadAllLines(acbFile))
+		{
+			string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 3) m_cues.Add(new CriAtomEx.CueInfo { id = int.Parse(words[0]), name = words[1], length = long.Parse(words[2]) });
+		}
+	}
+	internal CriAtomEx.CueInfo? Find(int cueId, string cueName)
+	{
+		foreach (CriAtomEx.CueInfo cue in m_cues) if (cue.id == cueId || (cueName != null && cue.name == cueName)) return cue;
+		return null;
+	}
+	public CriAtomEx.CueInfo[] GetCueInfoList() { return m_cues.ToArray(); }
+	public bool GetCueInfo(int cueId, out CriAtomEx.CueInfo info)
+	{
+		CriAtomEx.CueInfo? cue = Find(cueId, null);
+		info = cue ?? new CriAtomEx.CueInfo { id = cueId };
+		return cue != null;
+	}
 }
 
 namespace CriMana

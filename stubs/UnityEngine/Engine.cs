@@ -27,9 +27,14 @@ namespace UnityEngine
 
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
-		/// <summary>Forgets every object and restarts the clock (tests).</summary>
+		/// <summary>Forgets every object (destroyed, as for the game's static references to them) and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in g_objects)
+			{
+				go.m_destroyed = true;
+				foreach (Component c in go.m_components) c.m_destroyed = true;
+			}
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -37,8 +42,10 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
+			ArrayCounts.Clear();
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
+			Input.Reset();
 			Time.Reset();
 		}
 
@@ -52,14 +59,16 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(child.gameObject)) yield return mb;
 		}
 
+		private static readonly Dictionary<(Type, string), MethodInfo> g_methods = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			for (Type t = type; t != null; t = t.BaseType)
+			if (g_methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				if (m != null) return m;
+				found = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 			}
-			return null;
+			return g_methods[(type, name)] = found;
 		}
 
 		// Calls a method by name, as SendMessage does (private ones too); false when there is none.
@@ -180,6 +189,7 @@ namespace UnityEngine
 		private static void EndOfFrame()
 		{
 			Animation.EndOfFrame();
+			Input.EndOfFrame();
 			foreach (Object o in g_destroyQueue.ToArray()) DestroyNow(o);
 			g_destroyQueue.Clear();
 			if (g_pendingScene != null)
@@ -308,6 +318,10 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
+		/// <summary>The count of placeholders in an array field ("Type.field", its declaring type) that the code indexes to a fixed
+		/// count, as the scene holds it (the player gives them); other arrays hold a few.</summary>
+		public static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>();
+
 		private static Component AddSceneComponent(GameObject go, Type type, int depth)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -329,7 +343,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
+						Array arr = Array.CreateInstance(ft.GetElementType(), ArrayCounts.TryGetValue(t.Name + "." + f.Name, out int count) ? count : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}

@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine's Input (Touch, TouchPhase, KeyCode): no touch screen, mouse or keyboard here;
-// the player's commands stand for taps. Plain: no touches, no keys or buttons down; it holds what the code sets.
+// Stand-in for the Unity engine's Input (Touch, TouchPhase, KeyCode): no touch screen or mouse here; the player's commands
+// stand for taps, and its `key` command holds a key down for some frames (Hold). It holds what the code sets.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
@@ -27,8 +29,31 @@ namespace UnityEngine
 		/// <summary>A touch of this frame by index; there are none here, so any index is out of range.</summary>
 		public static Touch GetTouch(int index) { return g_touches[index]; }
 
-		public static bool anyKeyDown { get { return false; } }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		// Keys held down: frames left; keys pressed in this frame.
+		private static readonly Dictionary<KeyCode, int> g_held = new Dictionary<KeyCode, int>();
+		private static readonly HashSet<KeyCode> g_down = new HashSet<KeyCode>();
+
+		public static bool anyKeyDown { get { return g_down.Count > 0; } }
+		public static bool GetKey(KeyCode key) { return g_held.ContainsKey(key); }
+		public static bool GetKeyDown(KeyCode key) { return g_down.Contains(key); }
+
+		/// <summary>Not a Unity API (the player's `key` command): holds the key down for the next frames, pressed in the first.</summary>
+		public static void Hold(KeyCode key, int frames)
+		{
+			g_held[key] = System.Math.Max(1, frames);
+			g_down.Add(key);
+		}
+
+		internal static void EndOfFrame()
+		{
+			g_down.Clear();
+			foreach (KeyCode key in new List<KeyCode>(g_held.Keys)) if (--g_held[key] <= 0) g_held.Remove(key);
+		}
+
+		internal static void Reset()
+		{
+			g_down.Clear();
+			g_held.Clear();
+		}
 	}
 }

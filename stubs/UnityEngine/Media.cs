@@ -15,10 +15,28 @@ namespace UnityEngine
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
+	// A downloaded bundle stand-in file: its main asset is the image (a PNG) as a texture, or its text as a TextAsset; an empty
+	// file holds a blank prefab. Assets loaded by name are blank placeholders of the type asked for.
 	public class AssetBundle : Object
 	{
 		private readonly Dictionary<string, Object> m_assets = new Dictionary<string, Object>();
-		public Object mainAsset { get { return Load(name); } }
+		internal byte[] m_bytes = new byte[0];
+		private Object m_mainAsset;
+		public Object mainAsset
+		{
+			get
+			{
+				if (m_mainAsset != null) return m_mainAsset;
+				if (Texture2D.IsPng(m_bytes))
+				{
+					Texture2D texture = new Texture2D(2, 2) { name = name };
+					texture.Decode(m_bytes);
+					return m_mainAsset = texture;
+				}
+				if (m_bytes.Length > 0) return m_mainAsset = new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(m_bytes) };
+				return m_mainAsset = Load(name);
+			}
+		}
 		/// <summary>An asset by name: a blank placeholder, the same one each time.</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)

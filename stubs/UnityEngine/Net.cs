@@ -90,7 +90,7 @@ namespace UnityEngine
 		public int size { get { return bytes.Length; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Dictionary<string, string> responseHeaders { get { return isDone ? m_headers : new Dictionary<string, string>(); } }
-		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
+		public AssetBundle assetBundle { get { return new AssetBundle { name = url, m_bytes = bytes }; } }
 		/// <summary>A texture made from the downloaded image (its size, and its data when it is a PNG).</summary>
 		public Texture2D texture
 		{

@@ -49,7 +49,7 @@ namespace UnityEngine
 			return (byte[])m_png.Clone();
 		}
 
-		private static bool IsPng(byte[] d)
+		internal static bool IsPng(byte[] d)
 		{
 			return d.Length >= 24 && d[0] == 0x89 && d[1] == (byte)'P' && d[2] == (byte)'N' && d[3] == (byte)'G' && d[12] == (byte)'I' && d[13] == (byte)'H' && d[14] == (byte)'D' && d[15] == (byte)'R';
 		}

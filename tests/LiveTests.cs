@@ -1,0 +1,109 @@
+// Song select (issue 8): the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LiveTests
+{
+	// The texts that the screens show (as Title loads them), and a user with LP and stones (as the home screen's user data gives).
+	private static SongSelectManager OpenSelect()
+	{
+		SystemGlobalText.Instance.SetStartText();
+		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd(), 100000);
+		GameStateManager.g_lifePointNum = 50;
+		GameStateManager.g_lifePointMaxNum = 50;
+		Game.Load("Select");
+		return Object.FindObjectOfType<SongSelectManager>();
+	}
+
+	// Runs frames until the select screen reaches the step, tapping OK on each pop-up on the way (tutorials, confirmations).
+	private static void RunTo(SongSelectManager select, SELECT_STEP step)
+	{
+		Game.RunUntil(() =>
+		{
+			if (PopUpManager.Instance.m_openPopUpNum > 0 && select.m_selectStep != step) Game.Send("ButtonFunction1", null, 2);
+			return select.m_selectStep == step || Application.loadedLevelName != "Select";
+		}, 1500);
+	}
+
+	private static string[] Posted(Game game)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	[Fact]
+	public void SongSelectPicksASongAUnitAndAHelperAndStartsTheLive()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			SongSelectManager select = OpenSelect();
+			RunTo(select, SELECT_STEP.SongSelect);
+			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
+			RunTo(select, SELECT_STEP.SongSelect);
+
+			Assert.Equal(1, select.m_setSongMusic);
+			GameObject stage = select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0];
+			stage.GetComponent<SelectGridItem>().PressButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+			Assert.Equal("ユニット1", select.m_unitNameObj.GetComponent<UILabel>().text);
+			Assert.Equal(101, GameStateManager.g_LiveData.GameId);
+
+			select.FriendSelect();
+			RunTo(select, SELECT_STEP.FriendSelect);
+			Assert.Equal(2, select.m_helperObj.Length);
+			select.PressNextPage();
+			RunTo(select, SELECT_STEP.FriendSelect);
+			Assert.True(select.m_prevPageButton.GetComponent<UIButton>().enabled);
+			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+
+			select.RequestLive();
+			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
+
+			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
+			Assert.Contains("kouen/kouen_start", Posted(game));
+			Assert.Contains("client/get_loading_bg", Posted(game));
+			Assert.Equal(2001, GameStateManager.g_LiveData.HelperAOLId);
+			Assert.Equal(1, GameStateManager.g_LiveData.SongNo);
+		}
+	}
+
+	[Fact]
+	public void TooLittleLpAtTheStartAsksToRecoverItWithStones()
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(data, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "data"), file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		File.WriteAllText(Path.Combine(data, "kouen", "kouen_start.json"), "{\"STATUS\":1,\"DATA\":{\"RESULT\":2}}");
+		using (Game game = new Game(data))
+		{
+			game.Boot();
+			SongSelectManager select = OpenSelect();
+			GameStateManager.g_freeStoneNum = 5;
+			RunTo(select, SELECT_STEP.SongSelect);
+			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
+			RunTo(select, SELECT_STEP.SongSelect);
+			(select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>().PressButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+			select.FriendSelect();
+			RunTo(select, SELECT_STEP.FriendSelect);
+			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+
+			select.RequestLive();
+			RunTo(select, SELECT_STEP.Recovery);
+			Game.Send("ButtonFunction1", null, 2);
+			RunTo(select, SELECT_STEP.RecoveryReturnMessage);
+
+			Assert.Contains("user/user_lp_recovery", Posted(game));
+			Assert.Equal("Select", Application.loadedLevelName);
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "回復しました。");
+		}
+	}
+}
