@@ -10,28 +10,52 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
-		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager m_leftMember=5 m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
+		{ "takeover_code", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeManager", "Untagged", new[] { "TakeOverCodeManager" }) } },
+		{ "takeover_code_check", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeCheckManager", "Untagged", new[] { "TakeOverCodeCheckManager" }) } },
+		{ "StartLoad", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("StartLoad", "Untagged", new[] { "StartLoad" }) } },
+		{ "error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "Error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "RefundScene", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("RefundManager", "Untagged", new[] { "RefundManager" }) } },
+		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
+		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
+		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
+		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 	};
 
-	// Serialized arrays that the code indexes to a fixed count ("Type.field"): the scene holds that many.
-	private static readonly (string field, int count)[] g_arrayCounts =
+	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
-		("SongSelectManager.m_stageObjects", 5), ("SongSelectManager.m_subStageObjects", 5),
-		("SongSelectManager.m_bonusIconObjects_01", 5),
-		("SongSelectManager.m_bonusIconObjects_02", 5),
-		("SongSelectManager.m_bonusIconObjects_03", 5),
-		("SongSelectManager.m_bonusIconObjects_04", 5),
-		("SongSelectManager.m_bonusIconObjects_05", 5),
-		("SongSelectManager.m_eventBonusIconObjects_01", 5),
-		("SongSelectManager.m_eventBonusIconObjects_02", 5),
-		("SongSelectManager.m_eventBonusIconObjects_03", 5),
-		("SongSelectManager.m_eventBonusIconObjects_04", 5),
-		("SongSelectManager.m_eventBonusIconObjects_05", 5),
-		("PopUpManager.m_popUpPrefabs", 12),
-		("SelectGridItem.m_rewardGetObj", 5), ("SelectGridItem.m_rewardNotGetObj", 5), ("SelectGridItem.m_rewardRankObj", 5),
+		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
+		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
+		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -39,12 +63,13 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
 		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
+		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -88,7 +113,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
-		foreach (var array in g_arrayCounts) Engine.ArrayCounts[array.field] = array.count;
+		Engine.AssetLoader = path => BuildPrefab(path, output);
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -99,6 +124,7 @@ public static class Player
 		GameDefine.sc_strServerPath_Master = server + "master.txt";
 		GameDefine.sc_strServerPath_API = server;
 		GameDefine.sc_strServerPath_Assets = server + "assets/";
+		GameDefine.sc_strDebugServerListPath = server + "sp_debug_server_list.txt";
 	}
 
 	private static bool Command(string line, TextWriter output)
@@ -130,6 +156,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
@@ -154,15 +185,63 @@ public static class Player
 		foreach (var obj in objects) Create(obj, output);
 	}
 
+	// A component type by name: the game's, a plug-in's, or the engine's.
+	private static Type FindType(string typeName)
+	{
+		return typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+	}
+
+	private static GameObject BuildPrefab(string path, TextWriter output)
+	{
+		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
+		// A blank placeholder: Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		foreach (var obj in objects)
+		{
+			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
+			go.tag = obj.tag;
+			foreach (string typeName in obj.components)
+			{
+				Type type = FindType(typeName);
+				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+				else Engine.AddSceneComponent(go, type);
+			}
+		}
+		return root;
+	}
+
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string typeName in obj.components)
+		int slash = obj.name.IndexOf('/');
+		GameObject go = slash < 0 ? new GameObject(obj.name) : Child(obj.name.Substring(0, slash), obj.name.Substring(slash + 1));
+		go.tag = obj.tag;
+		foreach (string component in obj.components)
 		{
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UIWidget).Assembly.GetType(typeName) ?? typeof(Component).Assembly.GetType(typeName);
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
+			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string typeName = words[0];
+			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type);
+			else Engine.AddSceneComponent(go, type, counts);
 		}
 		return go;
+	}
+
+	// A scene object's child along the path: found (a placeholder gives a blank one), else made.
+	private static GameObject Child(string rootName, string path)
+	{
+		Transform t = GameObject.Find(rootName).transform;
+		foreach (string part in path.Split('/'))
+		{
+			Transform next = t.Find(part);
+			if (next == null)
+			{
+				next = new GameObject(part).transform;
+				next.SetParent(t);
+			}
+			t = next;
+		}
+		return t.gameObject;
 	}
 }

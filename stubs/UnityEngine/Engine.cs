@@ -25,16 +25,16 @@ namespace UnityEngine
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
+		/// <summary>Called with a path that the game loads from Resources; the player builds its prefabs (null: a blank placeholder).</summary>
+		public static Func<string, Object> AssetLoader;
+
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
-		/// <summary>Forgets every object (destroyed, as for the game's static references to them) and restarts the clock (tests).</summary>
+		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in g_objects)
-			{
-				go.m_destroyed = true;
-				foreach (Component c in go.m_components) c.m_destroyed = true;
-			}
+			// The last run's objects are gone: `== null` holds for them (so singletons that cached one look again).
+			foreach (GameObject go in g_objects) { foreach (Component c in go.m_components) c.m_destroyed = true; go.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -42,7 +42,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
-			ArrayCounts.Clear();
+			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
 			Input.Reset();
@@ -163,7 +163,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -183,6 +183,8 @@ namespace UnityEngine
 				if (!s.owner.m_destroyed) Invoke(s.owner, s.method, null);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "OnGUI");
 			EndOfFrame();
 		}
 
@@ -316,34 +318,38 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		/// <summary>The count of placeholders in an array field ("Type.field", its declaring type) that the code indexes to a fixed
-		/// count, as the scene holds it (the player gives them); other arrays hold a few.</summary>
-		public static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>();
-
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), ArrayCounts.TryGetValue(t.Name + "." + f.Name, out int count) ? count : 3);
+						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
@@ -380,6 +386,18 @@ namespace UnityEngine
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
+		/// <summary>Makes a GameObject a prefab asset, as Resources holds it: outside the scene (no callbacks, not found, kept across
+		/// scene changes); Instantiate makes live copies of it.</summary>
+		public static GameObject MakeAsset(GameObject go)
+		{
+			go.m_asset = true;
+			go.m_keepOnLoad = true;
+			return go;
+		}
+
+		/// <summary>A blank placeholder prefab asset of that name.</summary>
+		public static GameObject NewPrefab(string name) { return MakeAsset(new GameObject(name) { m_placeholder = true }); }
+
 		internal static GameObject Holder(GameObject owner, string name)
 		{
 			GameObject go = new GameObject(name) { m_placeholder = true };
@@ -387,11 +405,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		// GetComponent on a placeholder adds the component asked for.
+		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 1);
+			return AddSceneComponent(go, type);
 		}
 	}
 }

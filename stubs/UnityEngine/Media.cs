@@ -15,32 +15,27 @@ namespace UnityEngine
 		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
-	// A downloaded bundle stand-in file: its main asset is the image (a PNG) as a texture, or its text as a TextAsset; an empty
-	// file holds a blank prefab. Assets loaded by name are blank placeholders of the type asked for.
 	public class AssetBundle : Object
 	{
 		private readonly Dictionary<string, Object> m_assets = new Dictionary<string, Object>();
-		internal byte[] m_bytes = new byte[0];
-		private Object m_mainAsset;
+		internal byte[] m_bytes;
+		private TextAsset m_text;
+		/// <summary>The bundle's main asset: a texture when the downloaded file is an image (PNG or JPEG), its text as a TextAsset when
+		/// it is other data (a chart, a setting), else (empty) a blank placeholder.</summary>
 		public Object mainAsset
 		{
 			get
 			{
-				if (m_mainAsset != null) return m_mainAsset;
-				if (Texture2D.IsPng(m_bytes))
-				{
-					Texture2D texture = new Texture2D(2, 2) { name = name };
-					texture.Decode(m_bytes);
-					return m_mainAsset = texture;
-				}
-				if (m_bytes.Length > 0) return m_mainAsset = new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(m_bytes) };
-				return m_mainAsset = Load(name);
+				if (Texture2D.IsImage(m_bytes)) return Texture2D.FromImage(m_bytes, name);
+				if (m_bytes != null && m_bytes.Length > 0) return m_text ?? (m_text = new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(m_bytes) });
+				return Load(name);
 			}
 		}
-		/// <summary>An asset by name: a blank placeholder, the same one each time.</summary>
+		/// <summary>An asset by name: a blank placeholder, the same one each time; none when the download failed (no data).</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)
 		{
+			if (m_bytes == null) return null;
 			if (!m_assets.TryGetValue(assetName, out Object asset)) m_assets[assetName] = asset = Resources.Load(assetName, type);
 			return asset;
 		}

@@ -82,6 +82,7 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_keepOnLoad;
 		internal bool m_placeholder;
+		internal bool m_asset;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool isStatic { get; set; }
@@ -99,7 +100,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public bool activeSelf { get { return m_activeSelf; } }
-		public bool activeInHierarchy { get { return m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		// A prefab asset is outside the scene (as in Unity, its activeInHierarchy is false): no callbacks, not found.
+		public bool activeInHierarchy { get { return m_activeSelf && !m_asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -142,9 +144,14 @@ namespace UnityEngine
 		}
 		public Component[] GetComponents(Type type) { return m_components.Where(c => type.IsInstanceOfType(c) && !c.m_destroyed).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		// None found on a placeholder (blank scene data, whose children the scene would hold): the placeholder gets one, as GetComponent.
+		private Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (includeInactive || activeInHierarchy ? Engine.Placeholder(this, type) : null);
+		}
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			List<Component> found = new List<Component>();
@@ -166,6 +173,8 @@ namespace UnityEngine
 				Component c = t.gameObject.m_components.FirstOrDefault(x => x is T && !x.m_destroyed);
 				if (c != null) return (T)(object)c;
 			}
+			// None above: the nearest placeholder in the chain stands for the scene's holder and adds one, as GetComponent does.
+			for (Transform t = transform; t != null; t = t.parent) if (t.gameObject.m_placeholder) return (T)(object)Engine.Placeholder(t.gameObject, typeof(T));
 			return default(T);
 		}
 
@@ -341,7 +350,8 @@ namespace UnityEngine
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+			// As Unity: a method that is no coroutine just runs.
+			return m.Invoke(this, args) is IEnumerator routine ? Engine.StartCoroutine(this, routine, methodName) : null;
 		}
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in m_coroutines.Where(c => c.m_methodName == methodName).ToArray()) Engine.StopCoroutine(c); }

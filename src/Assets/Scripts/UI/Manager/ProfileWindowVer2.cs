@@ -36,7 +36,9 @@ public class ProfileWindowVer2 : MonoBehaviour {
 	public AnimationController	m_AnimationController;
 
 	public int					m_aol_id;				// 表示中のユーザーのAOL_ID
+	[System.NonSerialized]
 	public GameObject			m_next_profile;			// このプロフィールから開いたプロフィール
+	[System.NonSerialized]
 	public GameObject			m_before_profile;		// このプロフィールを開いたプロフィール
 	public GameObject			m_commentListObj;		// コメント一覧
 	public GameObject			m_inputcommentObj;		// コメント入力
@@ -240,8 +242,8 @@ public class ProfileWindowVer2 : MonoBehaviour {
 			}
 		}
 
-		// バッジ
-		if(m_badgeLeftManager != null){
+		// バッジ( ランキングから開いたプロフィールのようにバッジを持たないものは出さない )
+		if(m_badgeLeftManager != null && info.m_badgeInfo.badgeList != null){
 			m_badgeLeftManager.SetManagerObj(m_managerObj);
 			m_badgeLeftManager.SetBadgeInfo(info.m_badgeInfo);
 		}

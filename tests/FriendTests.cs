@@ -1,0 +1,416 @@
+// Friends, the mail box and its presents, invite codes: the scenes Friend, MailBox and InviteCode driven by their buttons.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FriendTests
+{
+	// The scene, behind Title's load (Boot): the log-in and the texts.
+	private static void Open(string scene)
+	{
+		Game.Load(scene);
+	}
+
+	private static string[] Funcs(Game game)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
+	private static FriendItem Item(FriendManager friend, bool request = false)
+	{
+		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => (request ? i.m_friendManager : i.m_deleteManager) == friend.gameObject);
+		item.m_songManager = null;
+		if (request) item.m_deleteManager = null;
+		else item.m_friendManager = null;
+		return item;
+	}
+
+	// The mail box, loaded to its list.
+	private static MailBoxManager OpenMailBox()
+	{
+		Open("MailBox");
+		MailBoxManager mail = Object.FindObjectOfType<MailBoxManager>();
+		Game.RunUntil(() => mail.IsCanOpen());
+		return mail;
+	}
+
+	private static MailItem[] Mails(MailBoxManager mail)
+	{
+		return Object.FindObjectsOfType<MailItem>().Where(i => i.GetType() == typeof(MailItem) && i.transform.parent == mail.m_mailPanel.transform).ToArray();
+	}
+
+	private static string Text(SystemGlobalText.GLOBALTEXT_LABEL key)
+	{
+		return SystemGlobalText.Instance.GetText(key);
+	}
+
+	private static string PopUpText()
+	{
+		PopUpScript popup = Object.FindObjectsOfType<PopUpScript>().Last();
+		return popup.m_labelObject.GetComponent<UILabel>().text;
+	}
+
+	// The shipped server data with one reply replaced.
+	private static string DataWith(string page, string func, string json)
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
+		{
+			string target = Path.Combine(data, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "data"), file));
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			File.Copy(file, target);
+		}
+		File.WriteAllText(Path.Combine(data, page, func + ".json"), json);
+		return data;
+	}
+
+	[Fact]
+	public void TheFriendListShowsItsCountAndPages()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+
+			Assert.Equal(new[] { "group/change_group_check", "friend/friend_list" }, Funcs(game));
+			Assert.Equal("007/030", friend.m_friendCount.GetComponent<UILabel>().text);
+			Assert.Equal("01/02", friend.m_pageLabel.text);
+			Assert.Equal(2, Object.FindObjectsOfType<FriendItem>().Count(item => item.m_deleteManager == friend.gameObject));
+
+			Game.Send("PressNextPage");
+			Assert.Equal("2", game.Server.Posts.Last()["page_id"]);
+			Assert.Equal("02/02", friend.m_pageLabel.text);
+		}
+	}
+
+	[Fact]
+	public void AFriendsProfileOpensAndTheFriendIsRemoved()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+
+			Item(friend).PressFriendButton();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, Funcs(game).Skip(2));
+			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
+
+			Game.Send("PressDelete");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("friend/friend_remove", Funcs(game).Last());
+			Assert.Equal("2001", game.Server.Posts.Last()["target_id"]);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("friend/friend_list", Funcs(game).Last());
+		}
+	}
+
+	[Fact]
+	public void ARequestIsAcceptedOrRefusedFromTheRequesterProfile()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressApplyList");
+			Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+
+			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
+			{
+				Item(friend, true).PressFriendButton();
+				Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_mode == FriendManager.MODE.APPLY_LIST);
+				Game.Send(press);
+				Game.Send("ButtonFunction1");
+				Assert.Equal(func, Funcs(game).Last());
+				Assert.Equal("3001", game.Server.Posts.Last()["target_id"]);
+				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), PopUpText());
+				Game.Send("ButtonFunction1");
+				Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+			}
+		}
+	}
+
+	[Fact]
+	public void AFriendCodeIsSearchedAndAskedForFriendship()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressIDSearch");
+			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
+
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "987654321";
+			Game.Send("SearchFriend");
+			Assert.Equal("987654321", game.Server.Posts.Single(p => p["func"] == "friend_search")["friend_code"]);
+			Assert.Equal(FriendManager.MODE.VIEW, friend.m_mode);
+			Assert.Equal("Sora", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
+
+			friend.m_comment_input_obj.SetActive(false);	// the scene holds the comment input closed
+			Game.Send("PressRequest");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("friend/friend_request", Funcs(game).Last());
+			Assert.Equal("4001", game.Server.Posts.Last()["request_id"]);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AnUnknownFriendCodeShowsItsErrorPopUp()
+	{
+		using (Game game = new Game(DataWith("friend", "friend_search", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}")))
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressIDSearch");
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
+			Game.Send("SearchFriend");
+
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), PopUpText());
+			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
+			Assert.DoesNotContain("friend/friend_request", Funcs(game));
+		}
+	}
+
+	[Fact]
+	public void ACharactersDetailOpensFromTheProfileAndReturnLeadsBackToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Item(friend).PressFriendButton();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_myPageObj.activeSelf);
+
+			friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_unitObjects[0].SendMessage("OnClick");
+			Game.RunUntil(() => friend.m_mode == FriendManager.MODE.CHARA_PAGE);
+			CharacterDeteilWindow detail = friend.m_detailObj.GetComponent<CharacterDeteilWindow>();
+			Assert.Equal("1200", detail.m_performanceLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressReturn");
+			Assert.Equal(FriendManager.MODE.FRIEND_LIST, friend.m_mode);
+			Assert.True(friend.m_myPageObj.activeSelf);
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheMailBoxListsItsMailsByPage()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+
+			Assert.Equal(new[] { "group/change_group_check", "mail/mail_admin_receive" }, Funcs(game));
+			Assert.Equal("01/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "ログインボーナス", "お知らせ" }, Mails(mail).Select(i => i.m_titleObj.GetComponent<UILabel>().text));
+
+			Game.Send("PressNext");
+			Assert.Equal("2", game.Server.Posts.Last()["page_id"]);
+			Assert.Equal("02/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void ReadingAMailClearsItsNewMarkAndItsPresentsAreTaken()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			MailItem first = Mails(mail)[0];
+			Assert.True(first.m_newObj.activeSelf);
+
+			first.SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Assert.Equal("mail/mail_admin_new_off", Funcs(game).Last());
+			Assert.Equal("501", game.Server.Posts.Last()["mail_id"]);
+			Assert.False(first.m_newObj.activeSelf);
+			MailPop pop = Object.FindObjectOfType<MailPop>();
+			Assert.Equal("いつもありがとう\nプレゼントです", pop.m_textObj.GetComponent<UILabel>().text);
+
+			pop.SendMessage("PressButton");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("RequestGetPresentAll");
+			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
+			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
+				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AFullBoxOffersTheExpansion()
+	{
+		using (Game game = new Game(DataWith("mail", "mail_admin_present", "{\"STATUS\":1,\"DATA\":{\"ITEM_TYPE\":2,\"ITEM_COUNT\":1,\"RESULT\":3,\"EXT_1\":\"10\"}}")))
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			GameStateManager.g_freeStoneNum = 20;
+			Mails(mail)[0].SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
+			Game.Send("Wait");
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), PopUpText());
+
+			Game.Send("ButtonFunction1");
+			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), PopUpText());
+			GameStateManager.g_freeStoneNum = 0;
+		}
+	}
+
+	[Fact]
+	public void AMailAndThenAllMailsAreDeleted()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Mails(mail)[1].SendMessage("MailOpen");
+			Object.FindObjectOfType<MailPop>().SendMessage("PressDelete");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal("502", game.Server.Posts.Single(p => p["func"] == "mail_admin_delete")["mail_id"]);
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("DeleatAllButton");
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheSortAndFilterAreSavedAndAppliedAndReturnLeadsHome()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Game.Send("PushSortButton");
+			DoubleMailSortWindow window = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>();
+			window.SetChoiceIndex(0, (int)enMailSortType.enOldJun);
+			window.SetChoiceIndex(1, (int)enMailFilterType.enInfo);
+			Game.Send("PushSortOK");
+			Game.RunUntil(() => mail.IsCanOpen());
+
+			var post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "mail_admin_receive", "3", "2" }, new[] { post["func"], post["filter"], post["sort"] });
+			Assert.Equal(new[] { 1, 2 }, new[] { PlayerPrefs.GetInt("SORTTYPE_eMail"), PlayerPrefs.GetInt("FILTERTYPE_eMail") });
+
+			Game.Send("PressReturn");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			mail = OpenMailBox();
+			post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "3", "2" }, new[] { post["filter"], post["sort"] });
+		}
+	}
+
+	[Fact]
+	public void TheUsersInviteCodeIsShownAndCopiedAndReturnLeadsToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("Wait");
+			Assert.Equal("ABCD1234", invite.m_inviteCodeViewLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressCopy");
+			Assert.Equal("コピーしました", PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void AnEnteredInviteCodeIsPostedAndItsAnswerShown()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
+			Game.Send("PressDecide");
+
+			var post = game.Server.Posts.Single();
+			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.True(invite.m_TextInput.GetComponent<UIInput>().enabled);
+		}
+	}
+
+	[Fact]
+	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp()
+	{
+		using (Game game = new Game(DataWith("user", "check_invite_code", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}")))
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("PressDecide");
+			Assert.Empty(Funcs(game));
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
+			Game.Send("PressDecide");
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheGroupChangeFromTheFriendAndMailScreensPostsTheNewGroup()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			foreach ((string scene, string press) in new[] { ("Friend", "OnGroupChange"), ("MailBox", "OnGroupChangeButton") })
+			{
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+				GameStateManager.g_selectedSKE = 1;	// a member chosen in the group before
+				Open(scene);
+				Game.Send("Wait");
+				Game.Send(press);
+				Game.Send("PressSKEGroup");
+				Game.Send("ButtonFunction1");
+
+				var post = game.Server.Posts.Last(p => p["func"] == "user_change_group");
+				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), post["group_id"]);
+				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
+			}
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
+			GameStateManager.g_selectedSKE = 0;
+		}
+	}
+}
