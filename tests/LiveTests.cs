@@ -6,11 +6,9 @@ using Xunit;
 
 public class LiveTests
 {
-	// The texts that the screens show (as Title loads them), and a user with LP and stones (as the home screen's user data gives).
+	// A user with LP (as the home screen's user data gives).
 	private static SongSelectManager OpenSelect()
 	{
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd(), 100000);
 		GameStateManager.g_lifePointNum = 50;
 		GameStateManager.g_lifePointMaxNum = 50;
 		Game.Load("Select");
@@ -73,13 +71,7 @@ public class LiveTests
 	[Fact]
 	public void TooLittleLpAtTheStartAsksToRecoverItWithStones()
 	{
-		string data = Directory.CreateTempSubdirectory().FullName;
-		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(data, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "data"), file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
+		string data = Game.CopyOfData();
 		File.WriteAllText(Path.Combine(data, "kouen", "kouen_start.json"), "{\"STATUS\":1,\"DATA\":{\"RESULT\":2}}");
 		using (Game game = new Game(data))
 		{

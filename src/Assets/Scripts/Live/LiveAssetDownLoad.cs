@@ -490,7 +490,7 @@ public class LiveAssetDownLoad : MonoBehaviour
 			}
 			break;
 		case E_STEP.e_LPDEC_WAIT:
-			if(!LivePrepare_NW_Manager.GetInst().IsAccessEnd()){
+			if(LivePrepare_NW_Manager.GetInst().IsAccessEnd()){
 				//通信エラーも含めて終了したら次へ
 				m_step = E_STEP.e_END;
 			}

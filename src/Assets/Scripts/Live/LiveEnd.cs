@@ -101,7 +101,7 @@ public class LiveEnd : MonoBehaviour
 				m_liveEndObject.SetActive(false);
 				m_loseFlag = false;
 				m_loseTime = 3.0f;
-				if (LivePopupControl.m_popUpStep == LivePopupControl.POPUP_TYPE.e_RULE)
+				if (LivePopupControl.m_popUpStep == LivePopupControl.POPUP_TYPE.e_NONE)
 				{// ルールポップアップを表示していた場合は、
 				 // コンティニューポップアップに更新
 					PopUpManager.Instance.Create(GlobalDefine.PopUpType.NORMAL,GlobalDefine.PopUpSet.OK_ONLY,false);
