@@ -23,6 +23,7 @@ public class LiveTests
 			if (PopUpManager.Instance.m_openPopUpNum > 0 && select.m_selectStep != step) Game.Send("ButtonFunction1", null, 2);
 			return select.m_selectStep == step || Application.loadedLevelName != "Select";
 		}, 1500);
+		Engine.Frame();	// the step's own frame
 	}
 
 	private static string[] Posted(Game game)
