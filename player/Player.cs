@@ -36,6 +36,7 @@ public static class Player
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
@@ -161,6 +162,11 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "key":
+				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
+				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				RunFrames(held);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
@@ -170,7 +176,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;

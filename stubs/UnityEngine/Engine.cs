@@ -45,6 +45,7 @@ namespace UnityEngine
 			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
+			Input.Reset();
 			Time.Reset();
 		}
 
@@ -58,14 +59,16 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(child.gameObject)) yield return mb;
 		}
 
+		private static readonly Dictionary<(Type, string), MethodInfo> g_methods = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			for (Type t = type; t != null; t = t.BaseType)
+			if (g_methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				if (m != null) return m;
+				found = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 			}
-			return null;
+			return g_methods[(type, name)] = found;
 		}
 
 		// Calls a method by name, as SendMessage does (private ones too); false when there is none.
@@ -188,6 +191,7 @@ namespace UnityEngine
 		private static void EndOfFrame()
 		{
 			Animation.EndOfFrame();
+			Input.EndOfFrame();
 			foreach (Object o in g_destroyQueue.ToArray()) DestroyNow(o);
 			g_destroyQueue.Clear();
 			if (g_pendingScene != null)
