@@ -11,7 +11,8 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
+	// and the component that a prefab field's prefab holds: "Type m_field=PrefabComponent".
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
 	// "Root/" is that object itself. A field whose name a child under its component's object bears links to that child.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
@@ -35,6 +36,7 @@ public static class Player
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
@@ -49,7 +51,7 @@ public static class Player
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot", "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot" }), ("LessonManager/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/m_longtapCharaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_longtapCharaDeteil", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/", "Untagged", new[] { "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "CharacterList", new[] { ("CharacterListManager", "Untagged", new[] { "UIRoot", "CharacterListManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "zukan", new[] { ("ZukanManager", "Untagged", new[] { "UIRoot", "ZukanManager" }), ("Zukan_NW_Manager", "Untagged", new[] { "Zukan_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "change_phototab", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
@@ -59,7 +61,7 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
@@ -167,6 +169,11 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "key":
+				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
+				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				RunFrames(held);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
@@ -176,7 +183,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -232,25 +239,37 @@ public static class Player
 		go.tag = obj.tag;
 		foreach (string component in obj.components)
 		{
-			// "Type" or "Type m_field=V ...", as the scene file sets them: the length of a serialized array that the code
-			// indexes to a fixed count, a number, or "@Name" for the scene's object of that name (its component of the field's type).
+			// "Type" or "Type m_field=V ...", as the scene file sets them: a number (the length of a serialized array that the
+			// code indexes to a fixed count, else the field's value); "@Name", the scene's object of that name (its component
+			// of the field's type); or a type, for a prefab field whose prefab holds that component (an asset: its copies run).
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
+			var settings = words.Skip(1).Select(w => w.Split('=')).ToArray();
+			Dictionary<string, int> counts = settings.Where(w => int.TryParse(w[1], out _) || w[1].StartsWith("@")).ToDictionary(w => w[0], w => w[1].StartsWith("@") ? -1 : int.Parse(w[1]));
 			Type type = FindType(typeName);
 			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
-			var values = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => w[1]);
-			Component added = values.Count == 0 ? Engine.AddSceneComponent(go, type)
-				: Engine.AddSceneComponent(go, type, values.ToDictionary(v => v.Key, v => v.Value.StartsWith("@") ? -1 : int.Parse(v.Value)));
-			foreach (var value in values)
+			Component c = Engine.AddSceneComponent(go, type, counts);
+			foreach (string[] setting in settings)
 			{
-				FieldInfo field = type.GetField(value.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (field == null || field.FieldType.IsArray) continue;
-				if (!value.Value.StartsWith("@")) field.SetValue(added, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(value.Value)) : Convert.ChangeType(int.Parse(value.Value), field.FieldType));
-				else links?.Add(() =>
+				FieldInfo field = type.GetField(setting[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (setting[1].StartsWith("@"))
 				{
-					GameObject target = GameObject.Find(value.Value.Substring(1));
-					field.SetValue(added, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
-				});
+					links?.Add(() =>
+					{
+						GameObject target = GameObject.Find(setting[1].Substring(1));
+						field.SetValue(c, field.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(field.FieldType));
+					});
+				}
+				else if (int.TryParse(setting[1], out int number))
+				{
+					if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, number) : Convert.ChangeType(number, field.FieldType));
+				}
+				else
+				{
+					GameObject asset = (GameObject)field.GetValue(c);
+					asset.transform.SetParent(null);
+					Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(setting[1]));
+				}
 			}
 		}
 		return go;

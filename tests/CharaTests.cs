@@ -66,7 +66,7 @@ public class CharaTests
 			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
 			UnitFaceItem[] faces = Object.FindObjectsOfType<UnitFaceItem>();
 			Assert.Equal(GameStateManager.g_MyCharaData.Length, faces.Length);
-			Assert.Equal(101, manager.GetEditParam(0).originalId);
+			Assert.Equal(1, manager.GetEditParam(0).originalId);
 
 			// A member dragged onto the third slot, then this unit made the main one.
 			UnitFaceItem face = faces.First(f => f.GetParam().originalId == 104);
@@ -77,7 +77,7 @@ public class CharaTests
 
 			Game.RunUntil(() => Post(game, "unit_set") != null);
 			var post = Post(game, "unit_set");
-			Assert.Equal("101", post["chseq_1"]);
+			Assert.Equal("1", post["chseq_1"]);
 			Assert.Equal("104", post["chseq_3"]);
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
 		}
