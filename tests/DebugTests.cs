@@ -23,7 +23,7 @@ public class DebugTests
 	[Fact]
 	public void AModelBundleThatIsNotThereLeadsToTheErrorScene()
 	{
-		string data = Game.CopyOfData();
+		string data = Game.DataWith();
 		File.Delete(Path.Combine(data, "assets", "2015092501_yE4HNtZW", "aolasset", "Android", "Prefabs.Android.unity3d"));
 		using (Game game = new Game(data))
 		{

@@ -52,20 +52,6 @@ public class FriendTests
 		return popup.m_labelObject.GetComponent<UILabel>().text;
 	}
 
-	// The shipped server data with one reply replaced.
-	private static string DataWith(string page, string func, string json)
-	{
-		string data = Directory.CreateTempSubdirectory().FullName;
-		foreach (string file in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
-		{
-			string target = Path.Combine(data, Path.GetRelativePath(Path.Combine(System.AppContext.BaseDirectory, "data"), file));
-			Directory.CreateDirectory(Path.GetDirectoryName(target));
-			File.Copy(file, target);
-		}
-		File.WriteAllText(Path.Combine(data, page, func + ".json"), json);
-		return data;
-	}
-
 	[Fact]
 	public void TheFriendListShowsItsCountAndPages()
 	{
@@ -169,7 +155,7 @@ public class FriendTests
 	[Fact]
 	public void AnUnknownFriendCodeShowsItsErrorPopUp()
 	{
-		using (Game game = new Game(DataWith("friend", "friend_search", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}")))
+		using (Game game = new Game(Game.DataWith(("friend/friend_search.json", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}"))))
 		{
 			game.Boot();
 			Open("Friend");
@@ -265,7 +251,7 @@ public class FriendTests
 	[Fact]
 	public void AFullBoxOffersTheExpansion()
 	{
-		using (Game game = new Game(DataWith("mail", "mail_admin_present", "{\"STATUS\":1,\"DATA\":{\"ITEM_TYPE\":2,\"ITEM_COUNT\":1,\"RESULT\":3,\"EXT_1\":\"10\"}}")))
+		using (Game game = new Game(Game.DataWith(("mail/mail_admin_present.json", "{\"STATUS\":1,\"DATA\":{\"ITEM_TYPE\":2,\"ITEM_COUNT\":1,\"RESULT\":3,\"EXT_1\":\"10\"}}"))))
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
@@ -373,7 +359,7 @@ public class FriendTests
 	[Fact]
 	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp()
 	{
-		using (Game game = new Game(DataWith("user", "check_invite_code", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}")))
+		using (Game game = new Game(Game.DataWith(("user/check_invite_code.json", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}"))))
 		{
 			game.Boot();
 			Open("InviteCode");

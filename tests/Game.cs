@@ -54,8 +54,9 @@ public sealed class Game : IDisposable
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
-	/// <summary>A copy of the shipped server data in a temp folder, for a test that changes what the server holds.</summary>
-	public static string CopyOfData()
+	/// <summary>A copy of the shipped server data in a temp folder, some files replaced (path under data/ -> text), for a test
+	/// that changes what the server holds.</summary>
+	public static string DataWith(params (string path, string text)[] files)
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
 		string shipped = Path.Combine(AppContext.BaseDirectory, "data");
@@ -65,6 +66,7 @@ public sealed class Game : IDisposable
 			Directory.CreateDirectory(Path.GetDirectoryName(copy));
 			File.Copy(file, copy);
 		}
+		foreach (var f in files) File.WriteAllText(Path.Combine(folder, f.path), f.text);
 		return folder;
 	}
 

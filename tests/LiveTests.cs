@@ -72,7 +72,7 @@ public class LiveTests
 	[Fact]
 	public void TooLittleLpAtTheStartAsksToRecoverItWithStones()
 	{
-		string data = Game.CopyOfData();
+		string data = Game.DataWith();
 		File.WriteAllText(Path.Combine(data, "kouen", "kouen_start.json"), "{\"STATUS\":1,\"DATA\":{\"RESULT\":2}}");
 		using (Game game = new Game(data))
 		{

@@ -8,21 +8,6 @@ using Xunit;
 
 public class ShopTests
 {
-	// The shipped server data with some files replaced (path under data/ -> text).
-	private static string DataWith(params (string path, string text)[] files)
-	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string target = Path.Combine(folder, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(target));
-			File.Copy(file, target);
-		}
-		foreach (var f in files) File.WriteAllText(Path.Combine(folder, f.path), f.text);
-		return folder;
-	}
-
 	// The player's start, with the texts loaded (Title's load asks SystemGlobalText for them).
 	private static void Boot(Game game)
 	{
@@ -82,7 +67,7 @@ public class ShopTests
 	[InlineData("")]
 	public void AFailedMenuListShowsItsMessageAndGoesBack(string resume)
 	{
-		string data = DataWith(("shop/shop_menu_list.json", "{\"STATUS\":1,\"DATA\":{\"ERROR\":1,\"ERROR_MSG\":\"メンテナンス中<br>です\",\"RESUME\":\"" + resume + "\"}}"));
+		string data = Game.DataWith(("shop/shop_menu_list.json", "{\"STATUS\":1,\"DATA\":{\"ERROR\":1,\"ERROR_MSG\":\"メンテナンス中<br>です\",\"RESUME\":\"" + resume + "\"}}"));
 		using (Game game = new Game(data))
 		{
 			Boot(game);

@@ -14,21 +14,6 @@ public class SocialTests
 		Game.Load(scene);
 	}
 
-	/// <summary>The shipped server data with one API's reply replaced.</summary>
-	private static string DataWith(string page, string func, string reply)
-	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
-		File.WriteAllText(Path.Combine(folder, page, func + ".json"), reply);
-		return folder;
-	}
-
 	private static bool Posted(Game game, string func, string field = null, string value = null)
 	{
 		lock (game.Server.Posts) return game.Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
@@ -105,7 +90,7 @@ public class SocialTests
 	[InlineData(1, "ランキングは集計中です")]
 	public void AnEmptyScoreRankingShowsWhyInAPopup(int state, string message)
 	{
-		using (Game game = new Game(DataWith("ranking", "rhythm_game_ranking_data", "{\"STATUS\":1,\"DATA\":{\"STATE\":" + state + ",\"COUNT\":0,\"LIST\":[]}}")))
+		using (Game game = new Game(Game.DataWith(("ranking/rhythm_game_ranking_data.json", "{\"STATUS\":1,\"DATA\":{\"STATE\":" + state + ",\"COUNT\":0,\"LIST\":[]}}"))))
 		{
 			Open(game, "ScoreRanking");
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
@@ -158,7 +143,7 @@ public class SocialTests
 	[InlineData("3", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}", "これ以上ハートを使えません")]
 	public void AHeartVoteBeyondTheHeartsIsRefused(string hearts, string reply, string message)
 	{
-		using (Game game = new Game(DataWith("reqhour", "reqhour_music_vote", reply)))
+		using (Game game = new Game(Game.DataWith(("reqhour/reqhour_music_vote.json", reply))))
 		{
 			PlayerPrefs.SetInt("SONG_RANKING_TUTORIAL", 1);
 			Open(game, "RequestSongRanking");

@@ -30,21 +30,6 @@ public class TitleTests
 		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
-	// The shipped server data, with some replies replaced (path under data -> reply).
-	private static string DataWith(params (string path, string reply)[] replies)
-	{
-		string data = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(data, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
-		foreach (var reply in replies) File.WriteAllText(Path.Combine(data, reply.path), reply.reply);
-		return data;
-	}
-
 	private static string PopUpText()
 	{
 		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
@@ -136,7 +121,7 @@ public class TitleTests
 	public void TheTutorialStateDecidesWhereAReturningUserGoes(int type, string scene, string next)
 	{
 		string step = "{\"STATUS\":1,\"DATA\":{\"TYPE\":" + type + ",\"COUNT\":1,\"LIST\":[{\"TYPE\":3,\"STEP\":4,\"SKIP\":0}]}}";
-		using (Game game = new Game(DataWith(("tutorial/tutorial_get_step.json", step))))
+		using (Game game = new Game(Game.DataWith(("tutorial/tutorial_get_step.json", step))))
 		{
 			game.Boot();
 			TitleManager title = Object.FindObjectOfType<TitleManager>();
