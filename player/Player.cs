@@ -10,7 +10,9 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N", and a
+	// reference to another object of the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type).
+	// An object's name "A/B/C" puts it under B under A; the component "inactive" holds the object switched off.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -24,6 +26,7 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "HomeMenu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_01_home", "Untagged", new[] { "UIRoot" }), ("UI Root (2D)_01_home/model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("HomeMenuManager", "Untagged", new[] { "HomeMenuManager m_commonObj='UI Root (2D)_common' m_modelObject='UI Root (2D)_01_home/model' m_bigSpeakObj='UI Root (2D)_01_home/speak' m_cdObj='UI Root (2D)_01_home/cd' m_bannerManager='UI Root (2D)_01_home/banner' m_announce='UI Root (2D)_01_home/announce'" }), ("UI Root (2D)_01_home/announce", "Untagged", new[] { "inactive", "Webview" }), ("UI Root (2D)_01_home/banner", "Untagged", new[] { "BannerManager m_homeManager='HomeMenuManager'" }), ("UI Root (2D)_01_home/cd", "Untagged", new[] { "CDHomeMenuItem m_photoObj=5 m_nameObj=5" }), ("UI Root (2D)_01_home/speak", "Untagged", new[] { "CharaSpeakItem m_homeManager='HomeMenuManager' m_modelObj='UI Root (2D)_01_home/model'" }), ("HomeMenu_NW_Manager", "Untagged", new[] { "HomeMenu_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Scroll View/Grid/member001/item", "Untagged", new[] { "HomeMenuItem" }), ("Scroll View/Grid/member001/item/photo", "Untagged", new[] { "UITexture" }), ("member001_name_00", "Untagged", new[] { "UITexture" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -149,8 +152,15 @@ public static class Player
 			output.WriteLine("scene " + scene + " is not in the player's table: it loads empty");
 			return;
 		}
-		foreach (var obj in objects) Create(obj, output);
+		// All the scene's objects first, then their components in order: a reference may name an object further down.
+		g_built.Clear();
+		GameObject[] made = objects.Select(MakeObject).ToArray();
+		for (int i = 0; i < objects.Length; i++) AddComponents(made[i], objects[i].components, output);
+		g_built.Clear();
 	}
+
+	// The objects of the scene being built, by path (inactive ones too, which Find does not see).
+	private static readonly Dictionary<string, GameObject> g_built = new Dictionary<string, GameObject>();
 
 	// A component type by name: the game's, a plug-in's, or the engine's.
 	private static Type FindType(string typeName)
@@ -179,17 +189,64 @@ public static class Player
 
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string component in obj.components)
+		return AddComponents(MakeObject(obj), obj.components, output);
+	}
+
+	// A name "A/B/C" is C under B under A (parents that the scene does not name yet are made blank).
+	private static GameObject MakeObject((string name, string tag, string[] components) obj)
+	{
+		string[] path = obj.name.Split('/');
+		Transform parent = null;
+		for (int i = 0; i < path.Length - 1; i++)
 		{
-			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
-			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			Transform found = parent != null ? parent.Find(path[i]) : FindObject(path[i])?.transform;
+			if (found == null) { found = new GameObject(path[i]).transform; found.SetParent(parent); }
+			parent = found;
+		}
+		GameObject go = new GameObject(path[path.Length - 1]) { tag = obj.tag };
+		go.transform.SetParent(parent);
+		// "inactive": the scene holds it switched off (its components wake when the code shows it).
+		if (obj.components.Contains("inactive")) go.SetActive(false);
+		g_built[obj.name] = go;
+		return go;
+	}
+
+	private static GameObject AddComponents(GameObject go, string[] components, TextWriter output)
+	{
+		foreach (string component in components.Where(c => c != "inactive"))
+		{
+			// "Type field=N field='A/B' ...": the type, the length of each serialized array that its code indexes to a fixed
+			// count, and each reference that the scene sets to another of its objects (the object, or its component of the
+			// field's type), by its name or path.
+			string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
 			string typeName = words[0];
-			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1)));
+			Dictionary<string, int> counts = fields.Where(f => !f.value.StartsWith("'")).ToDictionary(f => f.name, f => int.Parse(f.value));
+			var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
 			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type, counts);
+			else Engine.AddSceneComponent(go, type, counts, c => SetReferences(c, references, output));
 		}
 		return go;
+	}
+
+	private static void SetReferences(Component c, (string name, string path)[] references, TextWriter output)
+	{
+		foreach (var (name, path) in references)
+		{
+			System.Reflection.FieldInfo f = c.GetType().GetField(name);
+			GameObject target = FindObject(path);
+			if (f == null || target == null) { output.WriteLine("reference " + c.GetType().Name + "." + name + " = " + path + ": not found"); continue; }
+			f.SetValue(c, f.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(f.FieldType));
+		}
+	}
+
+	// A scene object by its name or path ("A/B/C").
+	private static GameObject FindObject(string path)
+	{
+		if (g_built.TryGetValue(path, out GameObject built)) return built;
+		string[] names = path.Split('/');
+		GameObject root = UnityEngine.Object.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.transform.parent == null && g.name == names[0]);
+		return names.Length == 1 || root == null ? root : root.transform.Find(string.Join("/", names.Skip(1)))?.gameObject;
 	}
 }

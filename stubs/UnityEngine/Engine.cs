@@ -314,13 +314,16 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
+		/// <summary>The same, with the references that the scene sets (to its other objects) set first, before Awake.</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Action<Component> references) { return AddSceneComponent(go, type, 2, counts, references); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Action<Component> references = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
+			references?.Invoke(c);
 			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;

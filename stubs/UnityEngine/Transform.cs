@@ -21,6 +21,8 @@ namespace UnityEngine
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			if (m_parent == newParent) return;
+			// As Unity, a transform is never put under itself or its own children.
+			if (newParent != null && newParent.IsChildOf(this)) return;
 			bool was = gameObject.activeInHierarchy;
 			m_parent?.m_children.Remove(this);
 			m_parent = newParent;

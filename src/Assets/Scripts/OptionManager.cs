@@ -126,7 +126,7 @@ public class OptionManager : MonoBehaviour {
 		//タイミングは初期化時のみ設定
 		if ( PlayerPrefs.HasKey(PLAYERPREF_NAME.TIMING_STR) )
 		{
-			GameStateManager.g_optionData.rhythmTimingLata = PlayerPrefs.GetFloat("rhythmTimingLata");
+			GameStateManager.g_optionData.rhythmTimingLata = PlayerPrefs.GetFloat(PLAYERPREF_NAME.TIMING_STR);
 		}
 		else
 		{

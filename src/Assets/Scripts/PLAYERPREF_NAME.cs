@@ -15,8 +15,8 @@ public class PLAYERPREF_NAME
 	public const string OVERTURE_TOGGLE	= "OVERTURE_TOGGLE";	//	オープニングムービー( Overture )
 	public const string PUSH_TOGGLE		= "PUSH_TOGGLE";		//	プッシュ通知
 
-	// リズムマッチ度( OptionManager.Initは"rhythmTimingLata"で読む )
-	public const string TIMING_STR		= "rhythmTimingLata";
+	// リズムマッチ度( GameStateManager.Init・TimingPopupManagerと同じキー )
+	public const string TIMING_STR		= "RhthmTiming";
 
 	// ローカル通知( ライフ回復 )
 	public const string LOCAL_NOTIFICATION_FIRE	= "LOCAL_NOTIFICATION_FIRE";	//	通知までの秒数
