@@ -25,12 +25,13 @@ public class HomeTests
 	}
 
 	// The player's start with the texts that Title loads, then the scene.
-	private static void Open(Game game, string scene)
+	private static StringWriter Open(Game game, string scene)
 	{
-		game.Boot();
+		StringWriter output = game.Boot();
 		SystemGlobalText.Instance.SetStartText();
 		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
 		Game.Load(scene);
+		return output;
 	}
 
 	private static string[] Funcs(Game game)
@@ -38,11 +39,13 @@ public class HomeTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	private static HomeMenuManager OpenHome(Game game)
+	// The home, run until its main step (no pop-up stops it with the shipped data).
+	private static HomeMenuManager OpenHome(Game game, StringWriter[] output = null)
 	{
-		Open(game, "HomeMenu");
+		StringWriter scenes = Open(game, "HomeMenu");
+		if (output != null) output[0] = scenes;
 		HomeMenuManager home = Object.FindObjectOfType<HomeMenuManager>();
-		Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN || Object.FindObjectOfType<PopUpScript>() != null);
+		Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
 		return home;
 	}
 
@@ -65,6 +68,73 @@ public class HomeTests
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
 			Assert.Equal(1, GameStateManager.g_3DMember);
 			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
+		}
+	}
+
+	// Runs until the player has loaded the scene once more (its "scene: X" lines).
+	private static void RunUntilLoaded(StringWriter output, string scene)
+	{
+		int before = Loads(output, scene);
+		Game.RunUntil(() => Loads(output, scene) > before);
+	}
+
+	private static int Loads(StringWriter output, string scene)
+	{
+		return output.ToString().Split('\n').Count(l => l.Trim() == "scene: " + scene);
+	}
+
+	[Fact]
+	public void HomeMenuButtonsAndTheCommonBarLeaveToTheirScenes()
+	{
+		foreach (var (tap, scene) in new[] { ("Change2Theme", "theme"), ("Change2Event", "Event"), ("Change2Mail", "MailBox"), ("Change2Lesson", "Lesson"), ("DidTapShop", "NewShop"), ("HomeButtonMessage", "HomeMenu"), ("LiveButtonMeesage", "Select"), ("EtcButtonMessage", "other_menu") })
+		{
+			using (Game game = new Game())
+			{
+				StringWriter[] output = new StringWriter[1];
+				OpenHome(game, output);
+				int before = Loads(output[0], scene);
+				if (tap.EndsWith("Message") || tap.EndsWith("Meesage")) Game.Send("MenuOpenButton");	// the common bar opens first
+				Game.Send(tap, null, 1);
+				for (int i = 0; i < 600 && Loads(output[0], scene) <= before; i++) Engine.Frame();
+				Assert.True(Loads(output[0], scene) > before, tap + " leads to " + scene);
+			}
+		}
+	}
+
+	[Fact]
+	public void HomePopUpsComeUpFromTheReply()
+	{
+		string home = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "event", "home_all_information.json"));
+		string withBonus = home.Replace("\"MAIL_COUNT\":0", "\"MAIL_COUNT\":1").Replace("\"NOTICE\":{\"IS_SHOPMENU\":0}", "\"NOTICE\":{\"IS_SHOPMENU\":0},\"DIALOG\":[{\"TYPE\":3,\"MESSAGE\":\"ミッションクリア！\"}]");
+		using (Game game = new Game(DataWith(("event/home_all_information.json", withBonus))))
+		{
+			Open(game, "HomeMenu");
+			HomeMenuManager menu = Object.FindObjectOfType<HomeMenuManager>();
+			// The login bonus first, then the server's mission message, then the home.
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
+			Assert.Equal("ミッションクリア！", PopUpText());
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+		}
+	}
+
+	[Fact]
+	public void GroupChangeFromHomePostsTheChange()
+	{
+		using (Game game = new Game())
+		{
+			HomeMenuManager home = OpenHome(game);
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+			GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
+			Game.Send("OnGroupChangeButton");
+			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
+			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+			Game.Send("OnPressSKEGroup");
+			Game.Send("ButtonFunction1");	// yes
+			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
+			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
 		}
 	}
 }
