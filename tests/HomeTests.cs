@@ -49,6 +49,13 @@ public class HomeTests
 		return home;
 	}
 
+	// Taps the pop-up's first button (once its opening has ended) while the condition holds.
+	private static void Tap(Func<bool> open)
+	{
+		for (int tap = 0; tap < 20 && open(); tap++) Game.Send("ButtonFunction1", null, 5);
+		Assert.False(open());
+	}
+
 	private static string PopUpText()
 	{
 		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
@@ -112,10 +119,10 @@ public class HomeTests
 			HomeMenuManager menu = Object.FindObjectOfType<HomeMenuManager>();
 			// The login bonus first, then the server's mission message, then the home.
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
-			Game.Send("ButtonFunction1");
+			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
 			Assert.Equal("ミッションクリア！", PopUpText());
-			Game.Send("ButtonFunction1");
+			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
 		}
 	}
@@ -126,15 +133,19 @@ public class HomeTests
 		using (Game game = new Game())
 		{
 			HomeMenuManager home = OpenHome(game);
+			SELECTED_GROUP group = GameStateManager.g_selectedGroup;
+			int ske = GameStateManager.g_selectedSKE;
 			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
 			GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
 			Game.Send("OnGroupChangeButton");
 			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
 			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
 			Game.Send("OnPressSKEGroup");
-			Game.Send("ButtonFunction1");	// yes
+			Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
 			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
 			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
+			GameStateManager.g_selectedGroup = group;
+			GameStateManager.g_selectedSKE = ske;
 		}
 	}
 }

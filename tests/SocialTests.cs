@@ -191,7 +191,8 @@ public class SocialTests
 			Assert.True(manager.m_rankingUIRoot.activeSelf);
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
-			Assert.True(GameStateManager.m_myPageEventStart);
+			// My page opens on its event tab (it takes the flag in its Start).
+			Assert.True(GameStateManager.m_myPageEventStart || Object.FindObjectOfType<MyPageManager>().m_friendShipTab.value);
 		}
 	}
 }
