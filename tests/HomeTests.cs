@@ -148,4 +148,238 @@ public class HomeTests
 			GameStateManager.g_selectedSKE = ske;
 		}
 	}
+
+	private static int Count(Game game, string func)
+	{
+		return Funcs(game).Count(f => f.EndsWith("/" + func));
+	}
+
+	private static string LastPost(Game game, string func, string field)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Last(p => p["func"] == func)[field];
+	}
+
+	[Fact]
+	public void MyPageShowsTheProfileAndBadgesPagesTheCommentsAndLeaves()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			Assert.Equal(new[] { "group/change_group_check", "user/user_profile", "user/user_myprofile" }, Funcs(game));
+			Assert.Equal("よろしくお願いします", page.m_profil.m_profileCommentLabel.text);
+			Assert.Equal("2", page.m_badgeLeftManager.m_badgeGetLabel.text);
+
+			Game.Send("MoreCommentButton");
+			Game.RunUntil(() => page.m_commentListObj.activeSelf);
+			Assert.Equal("1", LastPost(game, "user_profilecomment_list", "page_no"));
+			Game.Send("PushCommentPageNext");
+			Game.RunUntil(() => LastPost(game, "user_profilecomment_list", "page_no") == "2");
+
+			Game.Send("PressReturn");	// back to the profile
+			Assert.False(page.m_commentListObj.activeSelf);
+			int before = Loads(output, "Rename");
+			Game.Send("PressRename");
+			Game.RunUntil(() => Loads(output, "Rename") > before);
+		}
+	}
+
+	[Fact]
+	public void OtherMenuPlatesCallTheirEntriesAndHelpOpensItsUrl()
+	{
+		using (Game game = new Game())
+		{
+			DataBase.g_urlTable = Enumerable.Range(0, (int)eTEXT_INFO.eEnumMax).Select(i => "https://help.example/" + i).ToArray();	// version/get_url's table
+			StringWriter output = Open(game, "other_menu");
+			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
+			Engine.Frame();	// its Start makes the plates
+			MenuPlate[] plates = Object.FindObjectsOfType<MenuPlate>();
+			Assert.Contains(plates, p => p.GetComponent<UIButtonMessage>().functionName == "PushBadge");
+			Game.RunUntil(() => menu.m_panel.enabled);	// the opening has ended
+
+			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushHelp").SendMessage("OnClick");
+			Assert.True(menu.m_webViewRoot.activeSelf);
+			Assert.Equal("https://help.example/" + (int)eTEXT_INFO.eSETTING_HELP, menu.m_webViewRoot.GetComponent<Webview>().m_Url);
+
+			int before = Loads(output, "Option");
+			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushOption").SendMessage("OnClick");
+			Game.RunUntil(() => Loads(output, "Option") > before);
+			DataBase.g_urlTable = null;
+		}
+	}
+
+	[Fact]
+	public void OptionSavesOnReturnOnlyAndItsTimingResetIsKeptForTheNextStart()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "Option");
+			OptionManager option = Object.FindObjectOfType<OptionManager>();
+			Engine.Frame();
+			option.m_bgmObj.GetComponent<UISlider>().value = 0.7f;
+			option.m_skillToggleObj.GetComponent<MyTggle>().m_value = false;
+			Engine.Frame();
+			Assert.Equal(0.1f, SoundManager.Instance.volume.BGM, 3);
+			Assert.False(GameStateManager.g_dispSkill);
+
+			Game.Send("PressDecide");	// leaves without saving
+			Assert.False(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+
+			Game.Load("Option");
+			option = Object.FindObjectOfType<OptionManager>();
+			Engine.Frame();
+			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
+			Game.Send("ResetTimingButton");
+			Game.Send("PressReturn");
+			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
+			// The next start reads the timing that Option saved.
+			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
+			OptionManager.Init();
+			Assert.Equal(0f, GameStateManager.g_optionData.rhythmTimingLata);
+			Assert.Equal(0f, PlayerPrefs.GetFloat("RhthmTiming", 1f));
+
+			Game.Load("Option");
+			int before = Loads(output, "Timing");
+			Game.Send("ChangeTimingScene");
+			Game.RunUntil(() => Loads(output, "Timing") > before);
+		}
+	}
+
+	[Fact]
+	public void BadgesListByTabAndPageAndABadgeIsEquipped()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "badgelist");
+			BadgeListManager badges = Object.FindObjectOfType<BadgeListManager>();
+			Game.RunUntil(() => badges.IsCanOpen());
+			Assert.Equal(2, Object.FindObjectsOfType<BadgeItem>().Length);
+			Assert.Equal("01/02", badges.m_pageLabel.text);
+
+			Game.Send("PressNext");
+			Game.RunUntil(() => Count(game, "badge_list") == 2 && badges.IsCanOpen());
+			Assert.Equal("2", LastPost(game, "badge_list", "page_no"));
+			Game.Send("PressGrowth");
+			Game.RunUntil(() => Count(game, "badge_list") == 3 && badges.IsCanOpen());
+			Assert.Equal(((int)EBadgeType.eGrowth).ToString(), LastPost(game, "badge_list", "type"));
+			Assert.Equal("1", LastPost(game, "badge_list", "page_no"));
+
+			// The badge pop-up's slot button equips the badge in the second place.
+			badges.SetBadge(1, badges.m_BadgeItemList[1]);
+			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
+			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
+		}
+	}
+
+	[Fact]
+	public void ThemesListTheMissionsAndOpenAThemesPopUp()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "theme");
+			ThemeManager theme = Object.FindObjectOfType<ThemeManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<ThemeItem>().Count(i => !(i is ThemePop)) == 3);
+			Assert.Contains("mission/mission_list", Funcs(game));
+
+			ThemeItem first = Object.FindObjectsOfType<ThemeItem>().First(i => !(i is ThemePop));
+			first.SendMessage("ThemeOpen");
+			Assert.True(theme.m_themePopObj.activeSelf);
+			Assert.True(theme.m_themeBgObj.activeSelf);
+			Game.Send("PressCloseButton");
+			Assert.False(theme.m_themePopObj.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void RenamePostsTheNameAndRefusesAnEmptyOne()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Rename");
+			ReNameManager rename = Object.FindObjectOfType<ReNameManager>();
+			UIInput input = rename.m_TextInput.GetComponent<UIInput>();
+			Engine.Frame();
+			input.value = "";
+			Game.Send("PressDecide");
+			Assert.Equal(1, PopUpManager.Instance.m_openPopUpNum);	// refused: no post
+			Assert.DoesNotContain("user/user_set_name", Funcs(game));
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+
+			input.value = "ミオ";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_name") == 0);	// yes
+			Game.RunUntil(() => GameStateManager.g_userName == "ミオ");
+			Assert.Equal(WWW.EscapeURL("ミオ"), LastPost(game, "user_set_name", "name"));	// sent escaped
+		}
+	}
+
+	[Fact]
+	public void OneWordIsPosted()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "oneword");
+			OneWordManager word = Object.FindObjectOfType<OneWordManager>();
+			Engine.Frame();
+			word.m_TextInput.GetComponent<UIInput>().value = "がんばります";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_info") == 0);
+			Game.RunUntil(() => Count(game, "user_set_info") == 1);
+		}
+	}
+
+	[Fact]
+	public void IconsListAndThePickedOneIsSet()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "Mypage_icon_list");
+			MyPageIconListManager icons = Object.FindObjectOfType<MyPageIconListManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<IconItem>().Length == 2);
+			IconItem second = Object.FindObjectsOfType<IconItem>().First(i => i.m_id == 2);
+			icons.SendMessage("SelectAvatar", second.gameObject);	// the icon's tap
+			int before = Loads(output, "MyPage");
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Loads(output, "MyPage") > before);
+			Assert.Equal("2", LastPost(game, "user_avatar_set", "avatar_id"));
+		}
+	}
+
+	[Fact]
+	public void TheProfileCommentIsSet()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_profCommentMode = 0;
+			Open(game, "Mypage_comment");
+			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
+			Engine.Frame();
+			comment.m_TextInput[0].GetComponent<UIInput>().value = "ライブが好きです";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_profcomment") == 0);
+			Game.RunUntil(() => Count(game, "user_set_profcomment") == 1);
+		}
+	}
+
+	[Fact]
+	public void TheEventPageShowsItsUrlAndLeaves()
+	{
+		foreach (var (tap, scene) in new[] { ("PressRanking", "EventRanking"), ("PressReturn", "MyPage") })
+		{
+			using (Game game = new Game())
+			{
+				DataBase.g_urlTable = Enumerable.Range(0, (int)eTEXT_INFO.eEnumMax).Select(i => "https://event.example/" + i).ToArray();
+				StringWriter output = Open(game, "Event");
+				EventPageManager page = Object.FindObjectOfType<EventPageManager>();
+				Assert.Equal("https://event.example/" + (int)eTEXT_INFO.eEVENT_ANAI, page.m_webView.GetComponent<Webview>().m_Url);
+				int before = Loads(output, scene);
+				Game.Send(tap);
+				Game.RunUntil(() => Loads(output, scene) > before);
+				DataBase.g_urlTable = null;
+			}
+		}
+	}
 }

@@ -314,28 +314,30 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
-		/// <summary>The same, with the references that the scene sets (to its other objects) set first, before Awake.</summary>
-		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Action<Component> references) { return AddSceneComponent(go, type, 2, counts, references); }
+		/// <summary>The same, with the references that the scene sets (to its other objects, or none) set first, before Awake:
+		/// the callback gives the names of the fields that it set, which get no placeholder.</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Func<Component, ICollection<string>> references) { return AddSceneComponent(go, type, 2, counts, references); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Action<Component> references = null)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Func<Component, ICollection<string>> references = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			references?.Invoke(c);
-			FillPlaceholders(c, depth, counts);
+			ICollection<string> set = references?.Invoke(c);
+			FillPlaceholders(c, depth, counts, set);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts, ICollection<string> set = null)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (set != null && set.Contains(f.Name)) continue;
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
