@@ -12,16 +12,37 @@ public static class Player
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N", and a
 	// reference to another object of the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type;
-	// '' leaves it empty).
-	// An object's name "A/B/C" puts it under B under A; the component "inactive" holds the object switched off.
+	// '' leaves it empty; an object named further down is made then).
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
+	// else made; the component "inactive" holds the object switched off.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "Title", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TitleManager", "Untagged", new[] { "TitleManager m_leftMember=5 m_rightMember=5" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/AKB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/SKE_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/NMB_panel/texture_phot", "Untagged", new[] { "UITexture" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel", "Untagged", new[] { "UIButton" }), ("TitleManager/m_FirstGroupChangeManager/m_GroupSelectOBj/HKT_panel/texture_phot", "Untagged", new[] { "UITexture" }) } },
+		{ "takeover_code", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeManager", "Untagged", new[] { "TakeOverCodeManager" }) } },
+		{ "takeover_code_check", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("TakeOverCodeCheckManager", "Untagged", new[] { "TakeOverCodeCheckManager" }) } },
+		{ "StartLoad", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("StartLoad", "Untagged", new[] { "StartLoad" }) } },
+		{ "error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "Error", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("NetworkError", "Untagged", new[] { "NetworkError" }) } },
+		{ "RefundScene", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("RefundManager", "Untagged", new[] { "RefundManager" }) } },
+		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
+		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
+		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
+		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
+		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
+		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
+		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
+		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
 		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
@@ -38,6 +59,11 @@ public static class Player
 		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
 		{ "Mypage_icon_list", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("MyPageIconListManager", "Untagged", new[] { "MyPageIconListManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
+		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -116,6 +142,7 @@ public static class Player
 		GameDefine.sc_strServerPath_Master = server + "master.txt";
 		GameDefine.sc_strServerPath_API = server;
 		GameDefine.sc_strServerPath_Assets = server + "assets/";
+		GameDefine.sc_strDebugServerListPath = server + "sp_debug_server_list.txt";
 	}
 
 	private static bool Command(string line, TextWriter output)
@@ -142,6 +169,11 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
+				break;
+			case "gui":
+				GUI.Press(line.Substring(4));
+				RunFrames(sc_iSettleFrames);
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
@@ -163,14 +195,12 @@ public static class Player
 			output.WriteLine("scene " + scene + " is not in the player's table: it loads empty");
 			return;
 		}
-		// All the scene's objects first, then their components in order: a reference may name an object further down.
 		g_built.Clear();
-		GameObject[] made = objects.Select(MakeObject).ToArray();
-		for (int i = 0; i < objects.Length; i++) AddComponents(made[i], objects[i].components, output);
+		foreach (var obj in objects) Create(obj, output);
 		g_built.Clear();
 	}
 
-	// The objects of the scene being built, by path (inactive ones too, which Find does not see).
+	// The objects of the scene being built, by name or path (inactive ones too, which Find does not see).
 	private static readonly Dictionary<string, GameObject> g_built = new Dictionary<string, GameObject>();
 
 	// A component type by name: the game's, a plug-in's, or the engine's.
@@ -200,35 +230,14 @@ public static class Player
 
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		return AddComponents(MakeObject(obj), obj.components, output);
-	}
-
-	// A name "A/B/C" is C under B under A (parents that the scene does not name yet are made blank).
-	private static GameObject MakeObject((string name, string tag, string[] components) obj)
-	{
-		string[] path = obj.name.Split('/');
-		Transform parent = null;
-		for (int i = 0; i < path.Length - 1; i++)
-		{
-			Transform found = parent != null ? parent.Find(path[i]) : FindObject(path[i])?.transform;
-			if (found == null) { found = new GameObject(path[i]).transform; found.SetParent(parent); }
-			parent = found;
-		}
-		GameObject go = new GameObject(path[path.Length - 1]) { tag = obj.tag };
-		go.transform.SetParent(parent);
+		GameObject go = SceneObject(obj.name);
+		go.tag = obj.tag;
 		// "inactive": the scene holds it switched off (its components wake when the code shows it).
 		if (obj.components.Contains("inactive")) go.SetActive(false);
-		g_built[obj.name] = go;
-		return go;
-	}
-
-	private static GameObject AddComponents(GameObject go, string[] components, TextWriter output)
-	{
-		foreach (string component in components.Where(c => c != "inactive"))
+		foreach (string component in obj.components.Where(c => c != "inactive"))
 		{
 			// "Type field=N field='A/B' ...": the type, the length of each serialized array that its code indexes to a fixed
-			// count, and each reference that the scene sets to another of its objects (the object, or its component of the
-			// field's type), by its name or path.
+			// count, and each reference that the scene sets to another of its objects.
 			string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
 			string typeName = words[0];
 			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1)));
@@ -247,19 +256,27 @@ public static class Player
 		foreach (var (name, path) in references)
 		{
 			System.Reflection.FieldInfo f = c.GetType().GetField(name);
-			GameObject target = path == "" ? null : FindObject(path);
-			if (f == null || (target == null && path != "")) { output.WriteLine("reference " + c.GetType().Name + "." + name + " = " + path + ": not found"); continue; }
+			if (f == null) { output.WriteLine("reference " + c.GetType().Name + "." + name + ": no such field"); continue; }
+			GameObject target = path == "" ? null : SceneObject(path);
 			f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(f.FieldType));
 		}
 		return references.Select(r => r.name).ToArray();
 	}
 
-	// A scene object by its name or path ("A/B/C").
-	private static GameObject FindObject(string path)
+	// The scene's object by name or path: made before (a placeholder gives a blank child of that name), else made now.
+	private static GameObject SceneObject(string path)
 	{
 		if (g_built.TryGetValue(path, out GameObject built)) return built;
-		string[] names = path.Split('/');
-		GameObject root = UnityEngine.Object.FindObjectsOfType<GameObject>().FirstOrDefault(g => g.transform.parent == null && g.name == names[0]);
-		return names.Length == 1 || root == null ? root : root.transform.Find(string.Join("/", names.Skip(1)))?.gameObject;
+		int slash = path.LastIndexOf('/');
+		GameObject go;
+		if (slash < 0) go = new GameObject(path);
+		else
+		{
+			Transform parent = SceneObject(path.Substring(0, slash)).transform;
+			go = parent.Find(path.Substring(slash + 1))?.gameObject;
+			if (go == null) { go = new GameObject(path.Substring(slash + 1)); go.transform.SetParent(parent); }
+		}
+		g_built[path] = go;
+		return go;
 	}
 }

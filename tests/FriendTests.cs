@@ -6,11 +6,9 @@ using Xunit;
 
 public class FriendTests
 {
-	// The texts that Title loads, then the scene.
+	// The scene, behind Title's load (Boot): the log-in and the texts.
 	private static void Open(string scene)
 	{
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
 		Game.Load(scene);
 	}
 
@@ -20,13 +18,32 @@ public class FriendTests
 	}
 
 	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
-	private static FriendItem Item(FriendManager friend)
+	private static FriendItem Item(FriendManager friend, bool request = false)
 	{
-		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => i.m_deleteManager == friend.gameObject || i.m_friendManager == friend.gameObject);
+		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => (request ? i.m_friendManager : i.m_deleteManager) == friend.gameObject);
 		item.m_songManager = null;
-		if (item.m_deleteManager != friend.gameObject) item.m_deleteManager = null;
-		if (item.m_friendManager != friend.gameObject) item.m_friendManager = null;
+		if (request) item.m_deleteManager = null;
+		else item.m_friendManager = null;
 		return item;
+	}
+
+	// The mail box, loaded to its list.
+	private static MailBoxManager OpenMailBox()
+	{
+		Open("MailBox");
+		MailBoxManager mail = Object.FindObjectOfType<MailBoxManager>();
+		Game.RunUntil(() => mail.IsCanOpen());
+		return mail;
+	}
+
+	private static MailItem[] Mails(MailBoxManager mail)
+	{
+		return Object.FindObjectsOfType<MailItem>().Where(i => i.GetType() == typeof(MailItem) && i.transform.parent == mail.m_mailPanel.transform).ToArray();
+	}
+
+	private static string Text(SystemGlobalText.GLOBALTEXT_LABEL key)
+	{
+		return SystemGlobalText.Instance.GetText(key);
 	}
 
 	private static string PopUpText()
@@ -92,6 +109,308 @@ public class FriendTests
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_list", Funcs(game).Last());
+		}
+	}
+
+	[Fact]
+	public void ARequestIsAcceptedOrRefusedFromTheRequesterProfile()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressApplyList");
+			Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+
+			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
+			{
+				Item(friend, true).PressFriendButton();
+				Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_mode == FriendManager.MODE.APPLY_LIST);
+				Game.Send(press);
+				Game.Send("ButtonFunction1");
+				Assert.Equal(func, Funcs(game).Last());
+				Assert.Equal("3001", game.Server.Posts.Last()["target_id"]);
+				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), PopUpText());
+				Game.Send("ButtonFunction1");
+				Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+			}
+		}
+	}
+
+	[Fact]
+	public void AFriendCodeIsSearchedAndAskedForFriendship()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressIDSearch");
+			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
+
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "987654321";
+			Game.Send("SearchFriend");
+			Assert.Equal("987654321", game.Server.Posts.Single(p => p["func"] == "friend_search")["friend_code"]);
+			Assert.Equal(FriendManager.MODE.VIEW, friend.m_mode);
+			Assert.Equal("Sora", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
+
+			friend.m_comment_input_obj.SetActive(false);	// the scene holds the comment input closed
+			Game.Send("PressRequest");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("friend/friend_request", Funcs(game).Last());
+			Assert.Equal("4001", game.Server.Posts.Last()["request_id"]);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AnUnknownFriendCodeShowsItsErrorPopUp()
+	{
+		using (Game game = new Game(DataWith("friend", "friend_search", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}")))
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Game.Send("PressIDSearch");
+			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
+			Game.Send("SearchFriend");
+
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), PopUpText());
+			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
+			Assert.DoesNotContain("friend/friend_request", Funcs(game));
+		}
+	}
+
+	[Fact]
+	public void ACharactersDetailOpensFromTheProfileAndReturnLeadsBackToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("Friend");
+			FriendManager friend = Object.FindObjectOfType<FriendManager>();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Item(friend).PressFriendButton();
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_myPageObj.activeSelf);
+
+			friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_unitObjects[0].SendMessage("OnClick");
+			Game.RunUntil(() => friend.m_mode == FriendManager.MODE.CHARA_PAGE);
+			CharacterDeteilWindow detail = friend.m_detailObj.GetComponent<CharacterDeteilWindow>();
+			Assert.Equal("1200", detail.m_performanceLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressReturn");
+			Assert.Equal(FriendManager.MODE.FRIEND_LIST, friend.m_mode);
+			Assert.True(friend.m_myPageObj.activeSelf);
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheMailBoxListsItsMailsByPage()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+
+			Assert.Equal(new[] { "group/change_group_check", "mail/mail_admin_receive" }, Funcs(game));
+			Assert.Equal("01/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+			Assert.Equal(new[] { "ログインボーナス", "お知らせ" }, Mails(mail).Select(i => i.m_titleObj.GetComponent<UILabel>().text));
+
+			Game.Send("PressNext");
+			Assert.Equal("2", game.Server.Posts.Last()["page_id"]);
+			Assert.Equal("02/02", mail.m_PageLabel.GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void ReadingAMailClearsItsNewMarkAndItsPresentsAreTaken()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			MailItem first = Mails(mail)[0];
+			Assert.True(first.m_newObj.activeSelf);
+
+			first.SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Assert.Equal("mail/mail_admin_new_off", Funcs(game).Last());
+			Assert.Equal("501", game.Server.Posts.Last()["mail_id"]);
+			Assert.False(first.m_newObj.activeSelf);
+			MailPop pop = Object.FindObjectOfType<MailPop>();
+			Assert.Equal("いつもありがとう\nプレゼントです", pop.m_textObj.GetComponent<UILabel>().text);
+
+			pop.SendMessage("PressButton");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("RequestGetPresentAll");
+			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
+			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
+				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void AFullBoxOffersTheExpansion()
+	{
+		using (Game game = new Game(DataWith("mail", "mail_admin_present", "{\"STATUS\":1,\"DATA\":{\"ITEM_TYPE\":2,\"ITEM_COUNT\":1,\"RESULT\":3,\"EXT_1\":\"10\"}}")))
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			GameStateManager.g_freeStoneNum = 20;
+			Mails(mail)[0].SendMessage("MailOpen");
+			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
+			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
+			Game.Send("Wait");
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), PopUpText());
+
+			Game.Send("ButtonFunction1");
+			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), PopUpText());
+			GameStateManager.g_freeStoneNum = 0;
+		}
+	}
+
+	[Fact]
+	public void AMailAndThenAllMailsAreDeleted()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Mails(mail)[1].SendMessage("MailOpen");
+			Object.FindObjectOfType<MailPop>().SendMessage("PressDelete");
+			Game.RunUntil(() => mail.IsCanOpen());
+			Assert.Equal("502", game.Server.Posts.Single(p => p["func"] == "mail_admin_delete")["mail_id"]);
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("DeleatAllButton");
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheSortAndFilterAreSavedAndAppliedAndReturnLeadsHome()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			MailBoxManager mail = OpenMailBox();
+			Game.Send("PushSortButton");
+			DoubleMailSortWindow window = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>();
+			window.SetChoiceIndex(0, (int)enMailSortType.enOldJun);
+			window.SetChoiceIndex(1, (int)enMailFilterType.enInfo);
+			Game.Send("PushSortOK");
+			Game.RunUntil(() => mail.IsCanOpen());
+
+			var post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "mail_admin_receive", "3", "2" }, new[] { post["func"], post["filter"], post["sort"] });
+			Assert.Equal(new[] { 1, 2 }, new[] { PlayerPrefs.GetInt("SORTTYPE_eMail"), PlayerPrefs.GetInt("FILTERTYPE_eMail") });
+
+			Game.Send("PressReturn");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			mail = OpenMailBox();
+			post = game.Server.Posts.Last();
+			Assert.Equal(new[] { "3", "2" }, new[] { post["filter"], post["sort"] });
+		}
+	}
+
+	[Fact]
+	public void TheUsersInviteCodeIsShownAndCopiedAndReturnLeadsToOtherMenu()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("Wait");
+			Assert.Equal("ABCD1234", invite.m_inviteCodeViewLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressCopy");
+			Assert.Equal("コピーしました", PopUpText());
+			Game.Send("ButtonFunction1");
+
+			Game.Send("PressReturn");
+			Assert.Equal("other_menu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void AnEnteredInviteCodeIsPostedAndItsAnswerShown()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
+			Game.Send("PressDecide");
+
+			var post = game.Server.Posts.Single();
+			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.True(invite.m_TextInput.GetComponent<UIInput>().enabled);
+		}
+	}
+
+	[Fact]
+	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp()
+	{
+		using (Game game = new Game(DataWith("user", "check_invite_code", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}")))
+		{
+			game.Boot();
+			Open("InviteCode");
+			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
+			Game.Send("PressDecide");
+			Assert.Empty(Funcs(game));
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), PopUpText());
+			Game.Send("ButtonFunction1");
+
+			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
+			Game.Send("PressDecide");
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), PopUpText());
+		}
+	}
+
+	[Fact]
+	public void TheGroupChangeFromTheFriendAndMailScreensPostsTheNewGroup()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			foreach ((string scene, string press) in new[] { ("Friend", "OnGroupChange"), ("MailBox", "OnGroupChangeButton") })
+			{
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+				GameStateManager.g_selectedSKE = 1;	// a member chosen in the group before
+				Open(scene);
+				Game.Send("Wait");
+				Game.Send(press);
+				Game.Send("PressSKEGroup");
+				Game.Send("ButtonFunction1");
+
+				var post = game.Server.Posts.Last(p => p["func"] == "user_change_group");
+				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), post["group_id"]);
+				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
+			}
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
+			GameStateManager.g_selectedSKE = 0;
 		}
 	}
 }

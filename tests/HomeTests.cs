@@ -24,12 +24,12 @@ public class HomeTests
 		return folder;
 	}
 
-	// The player's start with the texts that Title loads, then the scene.
+	// The player's start (Title's load: log-in, texts, URL table), then the scene.
 	private static StringWriter Open(Game game, string scene)
 	{
 		StringWriter output = game.Boot();
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
+		GameStateManager.g_tutorial = 0;	// the returning user is past the tutorial (the step is static: another test's stays)
+		GameStateManager.g_PrevSceneName = "Title";
 		Game.Load(scene);
 		return output;
 	}
@@ -45,7 +45,8 @@ public class HomeTests
 		StringWriter scenes = Open(game, "HomeMenu");
 		if (output != null) output[0] = scenes;
 		HomeMenuManager home = Object.FindObjectOfType<HomeMenuManager>();
-		Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+		for (int i = 0; i < 600 && home.m_step != (int)HomeMenuManager.eMAIN_STEP.MAIN; i++) Engine.Frame();
+		Assert.True(home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, "step " + (HomeMenuManager.eMAIN_STEP)home.m_step + " tutorial " + GameStateManager.g_tutorial + " " + string.Join(",", Funcs(game)));
 		return home;
 	}
 
@@ -69,7 +70,7 @@ public class HomeTests
 			HomeMenuManager home = OpenHome(game);
 
 			Assert.Equal((int)HomeMenuManager.eMAIN_STEP.MAIN, home.m_step);
-			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "zukan/zukan_voice_list" }, Funcs(game));
+			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, Funcs(game));
 			Assert.Equal("今日もレッスンがんばろう！", home.m_commonObj.GetComponent<Common>().m_botLabelObj.GetComponent<UILabel>().text);
 			Assert.Equal(2, Object.FindObjectsOfType<BannerItem>().Length);
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
@@ -191,7 +192,6 @@ public class HomeTests
 	{
 		using (Game game = new Game())
 		{
-			DataBase.g_urlTable = Enumerable.Range(0, (int)eTEXT_INFO.eEnumMax).Select(i => "https://help.example/" + i).ToArray();	// version/get_url's table
 			StringWriter output = Open(game, "other_menu");
 			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
 			Engine.Frame();	// its Start makes the plates
@@ -201,12 +201,12 @@ public class HomeTests
 
 			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushHelp").SendMessage("OnClick");
 			Assert.True(menu.m_webViewRoot.activeSelf);
-			Assert.Equal("https://help.example/" + (int)eTEXT_INFO.eSETTING_HELP, menu.m_webViewRoot.GetComponent<Webview>().m_Url);
+			Assert.False(string.IsNullOrEmpty(DataBase.GetUrl(eTEXT_INFO.eSETTING_HELP)));	// Title's URL table (version/get_url)
+			Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eSETTING_HELP), menu.m_webViewRoot.GetComponent<Webview>().m_Url);
 
 			int before = Loads(output, "Option");
 			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushOption").SendMessage("OnClick");
 			Game.RunUntil(() => Loads(output, "Option") > before);
-			DataBase.g_urlTable = null;
 		}
 	}
 
@@ -371,14 +371,13 @@ public class HomeTests
 		{
 			using (Game game = new Game())
 			{
-				DataBase.g_urlTable = Enumerable.Range(0, (int)eTEXT_INFO.eEnumMax).Select(i => "https://event.example/" + i).ToArray();
 				StringWriter output = Open(game, "Event");
 				EventPageManager page = Object.FindObjectOfType<EventPageManager>();
-				Assert.Equal("https://event.example/" + (int)eTEXT_INFO.eEVENT_ANAI, page.m_webView.GetComponent<Webview>().m_Url);
+				Assert.False(string.IsNullOrEmpty(DataBase.GetUrl(eTEXT_INFO.eEVENT_ANAI)));
+				Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eEVENT_ANAI), page.m_webView.GetComponent<Webview>().m_Url);
 				int before = Loads(output, scene);
 				Game.Send(tap);
 				Game.RunUntil(() => Loads(output, scene) > before);
-				DataBase.g_urlTable = null;
 			}
 		}
 	}

@@ -160,7 +160,7 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { g_invokes.RemoveAll(s => s.owner == (object)owner && (method == null || s.method == method)); }
 		internal static bool IsInvoking(MonoBehaviour owner, string method) { return g_invokes.Any(s => s.owner == (object)owner && s.method == method); }
 
-		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, then animations end, destroys and scene changes.</summary>
+		/// <summary>Runs one frame: Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then animations end, destroys and scene changes.</summary>
 		public static void Frame()
 		{
 			MonoBehaviour[] live = g_objects.Where(go => !go.m_destroyed && go.activeInHierarchy)
@@ -180,6 +180,8 @@ namespace UnityEngine
 				if (!s.owner.m_destroyed) Invoke(s.owner, s.method, null);
 			}
 			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "LateUpdate");
+			GUI.BeginPass();
+			foreach (MonoBehaviour mb in live) if (mb.isActiveAndEnabled && !mb.m_destroyed) Call(mb, "OnGUI");
 			EndOfFrame();
 		}
 
@@ -336,8 +338,14 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
 					if (set != null && set.Contains(f.Name)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
@@ -361,6 +369,12 @@ namespace UnityEngine
 			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
 				GameObject holder = Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
