@@ -5,16 +5,19 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N", and a
-	// reference to another object of the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type;
-	// '' leaves it empty; an object named further down is made then).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
+	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", and a reference to another object of
+	// the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type; '' leaves it empty; an object
+	// named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
-	// else made; the component "inactive" holds the object switched off.
+	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
+	// child. The component "inactive" holds the object switched off.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -28,9 +31,15 @@ public static class Player
 		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
 		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
+		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
@@ -59,7 +68,7 @@ public static class Player
 		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
 		{ "Mypage_icon_list", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("MyPageIconListManager", "Untagged", new[] { "MyPageIconListManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
@@ -167,6 +176,11 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "key":
+				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
+				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				RunFrames(held);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
@@ -176,7 +190,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -236,16 +250,23 @@ public static class Player
 		if (obj.components.Contains("inactive")) go.SetActive(false);
 		foreach (string component in obj.components.Where(c => c != "inactive"))
 		{
-			// "Type field=N field='A/B' ...": the type, the length of each serialized array that its code indexes to a fixed
-			// count, and each reference that the scene sets to another of its objects.
+			// "Type field=N field=Type field='A/B' ...": the type, the length of each serialized array that its code indexes
+			// to a fixed count, each prefab field's component (an asset: its copies run), and each reference that the scene
+			// sets to another of its objects.
 			string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
 			string typeName = words[0];
-			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1)));
-			Dictionary<string, int> counts = fields.Where(f => !f.value.StartsWith("'")).ToDictionary(f => f.name, f => int.Parse(f.value));
+			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1))).ToArray();
+			Dictionary<string, int> counts = fields.Where(f => int.TryParse(f.value, out _)).ToDictionary(f => f.name, f => int.Parse(f.value));
 			var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
 			Type type = FindType(typeName);
-			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type, counts, c => SetReferences(c, references, output));
+			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
+			Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
+			foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
+			{
+				GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+				asset.transform.SetParent(null);
+				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab.value));
+			}
 		}
 		return go;
 	}
@@ -267,9 +288,10 @@ public static class Player
 	private static GameObject SceneObject(string path)
 	{
 		if (g_built.TryGetValue(path, out GameObject built)) return built;
+		if (path.EndsWith("/")) return SceneObject(path.TrimEnd('/'));
 		int slash = path.LastIndexOf('/');
 		GameObject go;
-		if (slash < 0) go = new GameObject(path);
+		if (slash < 0) go = GameObject.Find(path) ?? new GameObject(path);
 		else
 		{
 			Transform parent = SceneObject(path.Substring(0, slash)).transform;

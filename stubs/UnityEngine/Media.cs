@@ -19,8 +19,18 @@ namespace UnityEngine
 	{
 		private readonly Dictionary<string, Object> m_assets = new Dictionary<string, Object>();
 		internal byte[] m_bytes;
-		/// <summary>The bundle's main asset: a texture when the downloaded file is an image (PNG or JPEG), else a blank placeholder.</summary>
-		public Object mainAsset { get { return Texture2D.IsImage(m_bytes) ? Texture2D.FromImage(m_bytes, name) : Load(name); } }
+		private TextAsset m_text;
+		/// <summary>The bundle's main asset: a texture when the downloaded file is an image (PNG or JPEG), its text as a TextAsset when
+		/// it is other data (a chart, a setting), else (empty) a blank placeholder.</summary>
+		public Object mainAsset
+		{
+			get
+			{
+				if (Texture2D.IsImage(m_bytes)) return Texture2D.FromImage(m_bytes, name);
+				if (m_bytes != null && m_bytes.Length > 0) return m_text ?? (m_text = new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(m_bytes) });
+				return Load(name);
+			}
+		}
 		/// <summary>An asset by name: a blank placeholder, the same one each time; none when the download failed (no data).</summary>
 		public Object Load(string assetName) { return Load(assetName, typeof(Object)); }
 		public Object Load(string assetName, System.Type type)
