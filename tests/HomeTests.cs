@@ -9,21 +9,6 @@ using Xunit;
 
 public class HomeTests
 {
-	// The shipped server data with some files replaced (path under data/ -> text).
-	private static string DataWith(params (string path, string text)[] files)
-	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string target = Path.Combine(folder, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(target));
-			File.Copy(file, target);
-		}
-		foreach (var f in files) File.WriteAllText(Path.Combine(folder, f.path), f.text);
-		return folder;
-	}
-
 	// The player's start (Title's load: log-in, texts, URL table), then the scene.
 	private static StringWriter Open(Game game, string scene)
 	{
@@ -114,7 +99,7 @@ public class HomeTests
 	{
 		string home = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "event", "home_all_information.json"));
 		string withBonus = home.Replace("\"MAIL_COUNT\":0", "\"MAIL_COUNT\":1").Replace("\"NOTICE\":{\"IS_SHOPMENU\":0}", "\"NOTICE\":{\"IS_SHOPMENU\":0},\"DIALOG\":[{\"TYPE\":3,\"MESSAGE\":\"ミッションクリア！\"}]");
-		using (Game game = new Game(DataWith(("event/home_all_information.json", withBonus))))
+		using (Game game = new Game(Game.DataWith(("event/home_all_information.json", withBonus))))
 		{
 			Open(game, "HomeMenu");
 			HomeMenuManager menu = Object.FindObjectOfType<HomeMenuManager>();
