@@ -318,27 +318,32 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
-		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3); a field named with -1 gets no placeholder (the scene sets it).</summary>
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
+		/// <summary>The same, with the references that the scene sets (to its other objects, or none) set first, before Awake:
+		/// the callback gives the names of the fields that it set, which get no placeholder.</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Func<Component, ICollection<string>> references) { return AddSceneComponent(go, type, 2, counts, references); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Func<Component, ICollection<string>> references = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth, counts);
+			ICollection<string> set = references?.Invoke(c);
+			FillPlaceholders(c, depth, counts, set);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts, ICollection<string> set = null)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (set != null && set.Contains(f.Name)) continue;
 					// An array of scene objects sized by its initializer holds that many.
 					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
 					{
@@ -346,7 +351,6 @@ namespace UnityEngine
 						continue;
 					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
-					if (counts != null && counts.TryGetValue(f.Name, out int given) && given < 0) continue;	// the scene sets it (a link)
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{

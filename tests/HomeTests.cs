@@ -1,0 +1,369 @@
+// Home and my page: the home menu (its load, pop-ups, buttons, group change), my page, the other menu, options, badges,
+// themes, rename, one word, icons, comments and the event page, driven by their buttons.
+using System;
+using Object = UnityEngine.Object;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class HomeTests
+{
+	// The player's start (Title's load: log-in, texts, URL table), then the scene.
+	private static StringWriter Open(Game game, string scene)
+	{
+		StringWriter output = game.Boot();
+		GameStateManager.g_tutorial = 0;	// the returning user is past the tutorial (the step is static: another test's stays)
+		GameStateManager.g_PrevSceneName = "Title";
+		Game.Load(scene);
+		return output;
+	}
+
+	private static string[] Funcs(Game game)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	// The home, run until its main step (no pop-up stops it with the shipped data).
+	private static HomeMenuManager OpenHome(Game game, StringWriter[] output = null)
+	{
+		StringWriter scenes = Open(game, "HomeMenu");
+		if (output != null) output[0] = scenes;
+		HomeMenuManager home = Object.FindObjectOfType<HomeMenuManager>();
+		for (int i = 0; i < 600 && home.m_step != (int)HomeMenuManager.eMAIN_STEP.MAIN; i++) Engine.Frame();
+		Assert.True(home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, "step " + (HomeMenuManager.eMAIN_STEP)home.m_step + " tutorial " + GameStateManager.g_tutorial + " " + string.Join(",", Funcs(game)));
+		return home;
+	}
+
+	// Taps the pop-up's first button (once its opening has ended) while the condition holds.
+	private static void Tap(Func<bool> open)
+	{
+		for (int tap = 0; tap < 20 && open(); tap++) Game.Send("ButtonFunction1", null, 5);
+		Assert.False(open());
+	}
+
+	private static string PopUpText()
+	{
+		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void HomeLoadsInOrderAndShowsTheMarqueeBannersAndOshimen()
+	{
+		using (Game game = new Game())
+		{
+			HomeMenuManager home = OpenHome(game);
+
+			Assert.Equal((int)HomeMenuManager.eMAIN_STEP.MAIN, home.m_step);
+			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, Funcs(game));
+			Assert.Equal("今日もレッスンがんばろう！", home.m_commonObj.GetComponent<Common>().m_botLabelObj.GetComponent<UILabel>().text);
+			Assert.Equal(2, Object.FindObjectsOfType<BannerItem>().Length);
+			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
+			Assert.Equal(1, GameStateManager.g_3DMember);
+			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
+		}
+	}
+
+	// Runs until the player has loaded the scene once more (its "scene: X" lines).
+	private static void RunUntilLoaded(StringWriter output, string scene)
+	{
+		int before = Loads(output, scene);
+		Game.RunUntil(() => Loads(output, scene) > before);
+	}
+
+	private static int Loads(StringWriter output, string scene)
+	{
+		return output.ToString().Split('\n').Count(l => l.Trim() == "scene: " + scene);
+	}
+
+	[Fact]
+	public void HomeMenuButtonsAndTheCommonBarLeaveToTheirScenes()
+	{
+		foreach (var (tap, scene) in new[] { ("Change2Theme", "theme"), ("Change2Event", "Event"), ("Change2Mail", "MailBox"), ("Change2Lesson", "Lesson"), ("DidTapShop", "NewShop"), ("HomeButtonMessage", "HomeMenu"), ("LiveButtonMeesage", "Select"), ("EtcButtonMessage", "other_menu") })
+		{
+			using (Game game = new Game())
+			{
+				StringWriter[] output = new StringWriter[1];
+				OpenHome(game, output);
+				int before = Loads(output[0], scene);
+				if (tap.EndsWith("Message") || tap.EndsWith("Meesage")) Game.Send("MenuOpenButton");	// the common bar opens first
+				Game.Send(tap, null, 1);
+				for (int i = 0; i < 600 && Loads(output[0], scene) <= before; i++) Engine.Frame();
+				Assert.True(Loads(output[0], scene) > before, tap + " leads to " + scene);
+			}
+		}
+	}
+
+	[Fact]
+	public void HomePopUpsComeUpFromTheReply()
+	{
+		string home = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "event", "home_all_information.json"));
+		string withBonus = home.Replace("\"MAIL_COUNT\":0", "\"MAIL_COUNT\":1").Replace("\"NOTICE\":{\"IS_SHOPMENU\":0}", "\"NOTICE\":{\"IS_SHOPMENU\":0},\"DIALOG\":[{\"TYPE\":3,\"MESSAGE\":\"ミッションクリア！\"}]");
+		using (Game game = new Game(Game.DataWith(("event/home_all_information.json", withBonus))))
+		{
+			Open(game, "HomeMenu");
+			HomeMenuManager menu = Object.FindObjectOfType<HomeMenuManager>();
+			// The login bonus first, then the server's mission message, then the home.
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
+			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
+			Assert.Equal("ミッションクリア！", PopUpText());
+			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+		}
+	}
+
+	[Fact]
+	public void GroupChangeFromHomePostsTheChange()
+	{
+		using (Game game = new Game())
+		{
+			HomeMenuManager home = OpenHome(game);
+			SELECTED_GROUP group = GameStateManager.g_selectedGroup;
+			int ske = GameStateManager.g_selectedSKE;
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+			GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
+			Game.Send("OnGroupChangeButton");
+			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
+			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+			Game.Send("OnPressSKEGroup");
+			Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
+			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
+			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
+			GameStateManager.g_selectedGroup = group;
+			GameStateManager.g_selectedSKE = ske;
+		}
+	}
+
+	private static int Count(Game game, string func)
+	{
+		return Funcs(game).Count(f => f.EndsWith("/" + func));
+	}
+
+	private static string LastPost(Game game, string func, string field)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Last(p => p["func"] == func)[field];
+	}
+
+	[Fact]
+	public void MyPageShowsTheProfileAndBadgesPagesTheCommentsAndLeaves()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			Assert.Equal(new[] { "group/change_group_check", "user/user_profile", "user/user_myprofile" }, Funcs(game));
+			Assert.Equal("よろしくお願いします", page.m_profil.m_profileCommentLabel.text);
+			Assert.Equal("2", page.m_badgeLeftManager.m_badgeGetLabel.text);
+
+			Game.Send("MoreCommentButton");
+			Game.RunUntil(() => page.m_commentListObj.activeSelf);
+			Assert.Equal("1", LastPost(game, "user_profilecomment_list", "page_no"));
+			Game.Send("PushCommentPageNext");
+			Game.RunUntil(() => LastPost(game, "user_profilecomment_list", "page_no") == "2");
+
+			Game.Send("PressReturn");	// back to the profile
+			Assert.False(page.m_commentListObj.activeSelf);
+			int before = Loads(output, "Rename");
+			Game.Send("PressRename");
+			Game.RunUntil(() => Loads(output, "Rename") > before);
+		}
+	}
+
+	[Fact]
+	public void OtherMenuPlatesCallTheirEntriesAndHelpOpensItsUrl()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "other_menu");
+			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
+			Engine.Frame();	// its Start makes the plates
+			MenuPlate[] plates = Object.FindObjectsOfType<MenuPlate>();
+			Assert.Contains(plates, p => p.GetComponent<UIButtonMessage>().functionName == "PushBadge");
+			Game.RunUntil(() => menu.m_panel.enabled);	// the opening has ended
+
+			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushHelp").SendMessage("OnClick");
+			Assert.True(menu.m_webViewRoot.activeSelf);
+			Assert.False(string.IsNullOrEmpty(DataBase.GetUrl(eTEXT_INFO.eSETTING_HELP)));	// Title's URL table (version/get_url)
+			Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eSETTING_HELP), menu.m_webViewRoot.GetComponent<Webview>().m_Url);
+
+			int before = Loads(output, "Option");
+			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushOption").SendMessage("OnClick");
+			Game.RunUntil(() => Loads(output, "Option") > before);
+		}
+	}
+
+	[Fact]
+	public void OptionSavesOnReturnOnlyAndItsTimingResetIsKeptForTheNextStart()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "Option");
+			OptionManager option = Object.FindObjectOfType<OptionManager>();
+			Engine.Frame();
+			option.m_bgmObj.GetComponent<UISlider>().value = 0.7f;
+			option.m_skillToggleObj.GetComponent<MyTggle>().m_value = false;
+			Engine.Frame();
+			Assert.Equal(0.1f, SoundManager.Instance.volume.BGM, 3);
+			Assert.False(GameStateManager.g_dispSkill);
+
+			Game.Send("PressDecide");	// leaves without saving
+			Assert.False(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+
+			Game.Load("Option");
+			option = Object.FindObjectOfType<OptionManager>();
+			Engine.Frame();
+			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
+			Game.Send("ResetTimingButton");
+			Game.Send("PressReturn");
+			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
+			// The next start reads the timing that Option saved.
+			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
+			OptionManager.Init();
+			Assert.Equal(0f, GameStateManager.g_optionData.rhythmTimingLata);
+			Assert.Equal(0f, PlayerPrefs.GetFloat("RhthmTiming", 1f));
+
+			Game.Load("Option");
+			int before = Loads(output, "Timing");
+			Game.Send("ChangeTimingScene");
+			Game.RunUntil(() => Loads(output, "Timing") > before);
+		}
+	}
+
+	[Fact]
+	public void BadgesListByTabAndPageAndABadgeIsEquipped()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "badgelist");
+			BadgeListManager badges = Object.FindObjectOfType<BadgeListManager>();
+			Game.RunUntil(() => badges.IsCanOpen());
+			Assert.Equal(2, Object.FindObjectsOfType<BadgeItem>().Length);
+			Assert.Equal("01/02", badges.m_pageLabel.text);
+
+			Game.Send("PressNext");
+			Game.RunUntil(() => Count(game, "badge_list") == 2 && badges.IsCanOpen());
+			Assert.Equal("2", LastPost(game, "badge_list", "page_no"));
+			Game.Send("PressGrowth");
+			Game.RunUntil(() => Count(game, "badge_list") == 3 && badges.IsCanOpen());
+			Assert.Equal(((int)EBadgeType.eGrowth).ToString(), LastPost(game, "badge_list", "type"));
+			Assert.Equal("1", LastPost(game, "badge_list", "page_no"));
+
+			// The badge pop-up's slot button equips the badge in the second place.
+			badges.SetBadge(1, badges.m_BadgeItemList[1]);
+			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
+			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
+		}
+	}
+
+	[Fact]
+	public void ThemesListTheMissionsAndOpenAThemesPopUp()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "theme");
+			ThemeManager theme = Object.FindObjectOfType<ThemeManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<ThemeItem>().Count(i => !(i is ThemePop)) == 3);
+			Assert.Contains("mission/mission_list", Funcs(game));
+
+			ThemeItem first = Object.FindObjectsOfType<ThemeItem>().First(i => !(i is ThemePop));
+			first.SendMessage("ThemeOpen");
+			Assert.True(theme.m_themePopObj.activeSelf);
+			Assert.True(theme.m_themeBgObj.activeSelf);
+			Game.Send("PressCloseButton");
+			Assert.False(theme.m_themePopObj.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void RenamePostsTheNameAndRefusesAnEmptyOne()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Rename");
+			ReNameManager rename = Object.FindObjectOfType<ReNameManager>();
+			UIInput input = rename.m_TextInput.GetComponent<UIInput>();
+			Engine.Frame();
+			input.value = "";
+			Game.Send("PressDecide");
+			Assert.Equal(1, PopUpManager.Instance.m_openPopUpNum);	// refused: no post
+			Assert.DoesNotContain("user/user_set_name", Funcs(game));
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+
+			input.value = "ミオ";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_name") == 0);	// yes
+			Game.RunUntil(() => GameStateManager.g_userName == "ミオ");
+			Assert.Equal(WWW.EscapeURL("ミオ"), LastPost(game, "user_set_name", "name"));	// sent escaped
+		}
+	}
+
+	[Fact]
+	public void OneWordIsPosted()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "oneword");
+			OneWordManager word = Object.FindObjectOfType<OneWordManager>();
+			Engine.Frame();
+			word.m_TextInput.GetComponent<UIInput>().value = "がんばります";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_info") == 0);
+			Game.RunUntil(() => Count(game, "user_set_info") == 1);
+		}
+	}
+
+	[Fact]
+	public void IconsListAndThePickedOneIsSet()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "Mypage_icon_list");
+			MyPageIconListManager icons = Object.FindObjectOfType<MyPageIconListManager>();
+			Game.RunUntil(() => Object.FindObjectsOfType<IconItem>().Length == 2);
+			IconItem second = Object.FindObjectsOfType<IconItem>().First(i => i.m_id == 2);
+			icons.SendMessage("SelectAvatar", second.gameObject);	// the icon's tap
+			int before = Loads(output, "MyPage");
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Loads(output, "MyPage") > before);
+			Assert.Equal("2", LastPost(game, "user_avatar_set", "avatar_id"));
+		}
+	}
+
+	[Fact]
+	public void TheProfileCommentIsSet()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_profCommentMode = 0;
+			Open(game, "Mypage_comment");
+			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
+			Engine.Frame();
+			comment.m_TextInput[0].GetComponent<UIInput>().value = "ライブが好きです";
+			Game.Send("PressDecide");
+			Tap(() => Count(game, "user_set_profcomment") == 0);
+			Game.RunUntil(() => Count(game, "user_set_profcomment") == 1);
+		}
+	}
+
+	[Fact]
+	public void TheEventPageShowsItsUrlAndLeaves()
+	{
+		foreach (var (tap, scene) in new[] { ("PressRanking", "EventRanking"), ("PressReturn", "MyPage") })
+		{
+			using (Game game = new Game())
+			{
+				StringWriter output = Open(game, "Event");
+				EventPageManager page = Object.FindObjectOfType<EventPageManager>();
+				Assert.False(string.IsNullOrEmpty(DataBase.GetUrl(eTEXT_INFO.eEVENT_ANAI)));
+				Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eEVENT_ANAI), page.m_webView.GetComponent<Webview>().m_Url);
+				int before = Loads(output, scene);
+				Game.Send(tap);
+				Game.RunUntil(() => Loads(output, scene) > before);
+			}
+		}
+	}
+}
