@@ -13,6 +13,8 @@ public static class Player
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -131,11 +133,25 @@ public static class Player
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
-		foreach (string typeName in obj.components)
+		foreach (string component in obj.components)
 		{
+			// "Type" or "Type m_array=N ...": the length of each serialized array that the scene's code indexes to a fixed count;
+			// "m_field=off": the scene holds that field's object inactive.
+			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string typeName = words[0];
 			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type);
+			else if (words.Length == 1) Engine.AddSceneComponent(go, type);
+			else
+			{
+				var settings = words.Skip(1).Select(w => w.Split('=')).ToArray();
+				Component added = Engine.AddSceneComponent(go, type, settings.Where(w => w[1] != "off").ToDictionary(w => w[0], w => int.Parse(w[1])));
+				foreach (var w in settings.Where(w => w[1] == "off"))
+				{
+					object held = type.GetField(w[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(added);
+					(held as GameObject ?? ((Component)held).gameObject).SetActive(false);
+				}
+			}
 		}
 		return go;
 	}

@@ -88,13 +88,23 @@ namespace GameServer
 				} else if (method == "GET" && path.StartsWith("/assets/")) {
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
-					if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
-					else Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
+					string plain = file.EndsWith(".gz") ? file.Substring(0, file.Length - 3) + ".json" : null;	// a .gz asset may be kept as its plain .json
+					if (relative.Contains("..") || !File.Exists(file) && (plain == null || !File.Exists(plain))) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					else if (File.Exists(file)) Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
+					else Reply(context, 200, "application/octet-stream", Gzip(File.ReadAllBytes(plain)));
 				} else {
 					Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 				}
 			} catch (Exception e) {
 				try { Reply(context, 500, "text/plain", Encoding.UTF8.GetBytes(e.Message)); } catch (Exception) { }
+			}
+		}
+
+		static byte[] Gzip(byte[] bytes)
+		{
+			using (var output = new MemoryStream()) {
+				using (var gzip = new System.IO.Compression.GZipStream(output, System.IO.Compression.CompressionLevel.Optimal)) gzip.Write(bytes, 0, bytes.Length);
+				return output.ToArray();
 			}
 		}
 

@@ -30,6 +30,12 @@ namespace UnityEngine
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
+			// The last run's objects are gone, as in a new player: a singleton that kept one finds it null.
+			foreach (GameObject go in g_objects)
+			{
+				go.m_destroyed = true;
+				foreach (Component c in go.m_components) c.m_destroyed = true;
+			}
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -308,6 +314,16 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
+		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arrayLengths)
+		{
+			g_arrayLengths = arrayLengths;
+			try { return AddSceneComponent(go, type, 2); }
+			finally { g_arrayLengths = null; }
+		}
+
+		private static IDictionary<string, int> g_arrayLengths;
+
 		private static Component AddSceneComponent(GameObject go, Type type, int depth)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -329,8 +345,12 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						Array arr = Array.CreateInstance(ft.GetElementType(), 3);
-						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
+						int length;
+						if (g_arrayLengths == null || c.gameObject.transform.parent != null || !g_arrayLengths.TryGetValue(f.Name, out length)) length = 3;
+						Array arr = Array.CreateInstance(ft.GetElementType(), length);
+						// The elements share a blank parent of the array's name, as a scene groups them (not the owner itself).
+						GameObject group = Holder(c.gameObject, f.Name);
+						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
 					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
@@ -377,7 +397,10 @@ namespace UnityEngine
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type, 1);
+			Component c = AddSceneComponent(go, type, 1);
+			// A placeholder from an earlier frame stands for an object that the scene held since then: its Start has run.
+			if (c is MonoBehaviour mb && go.m_frameBorn < Time.frameCount && mb.isActiveAndEnabled) { mb.m_started = true; Call(mb, "Start"); }
+			return c;
 		}
 	}
 }

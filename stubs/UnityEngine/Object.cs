@@ -82,6 +82,7 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_keepOnLoad;
 		internal bool m_placeholder;
+		internal readonly int m_frameBorn = Time.frameCount;	// the frame that made it
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool isStatic { get; set; }
@@ -166,6 +167,8 @@ namespace UnityEngine
 				Component c = t.gameObject.m_components.FirstOrDefault(x => x is T && !x.m_destroyed);
 				if (c != null) return (T)(object)c;
 			}
+			// None above: the nearest placeholder in the chain stands for the scene's holder and adds one, as GetComponent does.
+			for (Transform t = transform; t != null; t = t.parent) if (t.gameObject.m_placeholder) return (T)(object)Engine.Placeholder(t.gameObject, typeof(T));
 			return default(T);
 		}
 
