@@ -10,11 +10,32 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
+		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+	};
+
+	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
+	{
+		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
+		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
+		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -22,11 +43,13 @@ public static class Player
 	{
 		("CRIManager", "Untagged", new[] { "CriManager" }),
 		("SoundManager", "SoundManager", new[] { "SoundManager" }),
-		("PopUpManager", "PopUpManager", new[] { "PopUpManager" }),
+		("PopUpManager", "PopUpManager", new[] { "PopUpManager m_popUpPrefabs=12" }),
 		("TouchEffectManager", "Untagged", new[] { "TouchEffectManager" }),
 		("AssetBundleCtrl", "Untagged", new[] { "AssetBundleCtrl" }),
 		("Network_Manager", "Untagged", new[] { "Network_Manager" }),
 		("SystemGlobalText", "SystemGlobalText", new[] { "SystemGlobalText" }),
+		("TutorialManager", "TutorialManager", new[] { "TutorialManager" }),
+		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
 	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
@@ -70,6 +93,7 @@ public static class Player
 	{
 		Engine.Reset();
 		Engine.SceneLoader = name => Build(name, output);
+		Engine.AssetLoader = path => BuildPrefab(path, output);
 		foreach (var kept in g_kept) UnityEngine.Object.DontDestroyOnLoad(Create(kept, output));
 	}
 
@@ -130,23 +154,48 @@ public static class Player
 		foreach (var obj in objects) Create(obj, output);
 	}
 
+	// A component type by name: the game's, a plug-in's, or the engine's.
+	private static Type FindType(string typeName)
+	{
+		return typeof(Network_Manager).Assembly.GetType(typeName) ?? typeof(UILabel).Assembly.GetType(typeName) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + typeName);
+	}
+
+	private static GameObject BuildPrefab(string path, TextWriter output)
+	{
+		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
+		// A blank placeholder: Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		foreach (var obj in objects)
+		{
+			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
+			go.tag = obj.tag;
+			foreach (string typeName in obj.components)
+			{
+				Type type = FindType(typeName);
+				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
+				else Engine.AddSceneComponent(go, type);
+			}
+		}
+		return root;
+	}
+
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		GameObject go = new GameObject(obj.name) { tag = obj.tag };
 		foreach (string component in obj.components)
 		{
-			// "Type" or "Type m_array=N ...": the length of each serialized array that the scene's code indexes to a fixed count;
-			// "m_field=off": the scene holds that field's object inactive.
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count;
+			// "field=off": the scene holds that field's object inactive.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			Type type = typeof(Network_Manager).Assembly.GetType(typeName);
+			string[][] settings = words.Skip(1).Select(w => w.Split('=')).ToArray();
+			Dictionary<string, int> counts = settings.Where(w => w[1] != "off").ToDictionary(w => w[0], w => int.Parse(w[1]));
+			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else if (words.Length == 1) Engine.AddSceneComponent(go, type);
 			else
 			{
-				var settings = words.Skip(1).Select(w => w.Split('=')).ToArray();
-				Component added = Engine.AddSceneComponent(go, type, settings.Where(w => w[1] != "off").ToDictionary(w => w[0], w => int.Parse(w[1])));
-				foreach (var w in settings.Where(w => w[1] == "off"))
+				Component added = Engine.AddSceneComponent(go, type, counts);
+				foreach (string[] w in settings.Where(w => w[1] == "off"))
 				{
 					object held = type.GetField(w[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(added);
 					(held as GameObject ?? ((Component)held).gameObject).SetActive(false);

@@ -55,7 +55,7 @@ public class GachaTests
 			Assert.Equal(6, page.m_pageObj.Count);
 			Assert.Equal(1, page.m_pageNum);
 			Assert.True(page.m_pageObj[1].activeSelf);
-			Assert.Equal("板野友美", page.m_ticketGrid.GetComponentsInChildren<TicketKoukanItem>(true)[0].m_NameLabel.GetComponent<UILabel>().text);
+			Assert.Equal("桜井あおい", page.m_ticketGrid.GetComponentsInChildren<TicketKoukanItem>(true)[0].m_NameLabel.GetComponent<UILabel>().text);
 
 			Game.Send("PressRightCursol");
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
@@ -82,7 +82,7 @@ public class GachaTests
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
 			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
-			Game.RunUntil(() => draw.m_centerCharaName.text == "渡辺麻友");
+			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
 			var post = game.Server.Posts.Last();
 			Assert.Equal("gacha_normal", post["func"]);
 			Assert.Equal("101", post["gacha_id"]);

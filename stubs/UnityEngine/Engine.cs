@@ -25,17 +25,16 @@ namespace UnityEngine
 		/// <summary>Called with the scene's name when the game loads a level; the player builds the scene.</summary>
 		public static Action<string> SceneLoader;
 
+		/// <summary>Called with a path that the game loads from Resources; the player builds its prefabs (null: a blank placeholder).</summary>
+		public static Func<string, Object> AssetLoader;
+
 		private class Scheduled { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
-			// The last run's objects are gone, as in a new player: a singleton that kept one finds it null.
-			foreach (GameObject go in g_objects)
-			{
-				go.m_destroyed = true;
-				foreach (Component c in go.m_components) c.m_destroyed = true;
-			}
+			// The last run's objects are gone: `== null` holds for them (so singletons that cached one look again).
+			foreach (GameObject go in g_objects) { foreach (Component c in go.m_components) c.m_destroyed = true; go.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
 			g_invokes.Clear();
@@ -43,6 +42,7 @@ namespace UnityEngine
 			g_pendingScene = null;
 			Logged.Clear();
 			SceneLoader = null;
+			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
 			Time.Reset();
@@ -312,29 +312,21 @@ namespace UnityEngine
 
 		/// <summary>Adds a component as a scene would hold it: its null engine-object fields get blank placeholders first.</summary>
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
+		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		/// <summary>As above, with the length of each named serialized array that the scene holds (else a few).</summary>
-		public static Component AddSceneComponent(GameObject go, Type type, IDictionary<string, int> arrayLengths)
-		{
-			g_arrayLengths = arrayLengths;
-			try { return AddSceneComponent(go, type, 2); }
-			finally { g_arrayLengths = null; }
-		}
-
-		private static IDictionary<string, int> g_arrayLengths;
-
-		private static Component AddSceneComponent(GameObject go, Type type, int depth)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth);
+			FillPlaceholders(c, depth, counts);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -345,9 +337,7 @@ namespace UnityEngine
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
-						int length;
-						if (g_arrayLengths == null || c.gameObject.transform.parent != null || !g_arrayLengths.TryGetValue(f.Name, out length)) length = 3;
-						Array arr = Array.CreateInstance(ft.GetElementType(), length);
+						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
 						// The elements share a blank parent of the array's name, as a scene groups them (not the owner itself).
 						GameObject group = Holder(c.gameObject, f.Name);
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
@@ -386,6 +376,18 @@ namespace UnityEngine
 			return (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 		}
 
+		/// <summary>Makes a GameObject a prefab asset, as Resources holds it: outside the scene (no callbacks, not found, kept across
+		/// scene changes); Instantiate makes live copies of it.</summary>
+		public static GameObject MakeAsset(GameObject go)
+		{
+			go.m_asset = true;
+			go.m_keepOnLoad = true;
+			return go;
+		}
+
+		/// <summary>A blank placeholder prefab asset of that name.</summary>
+		public static GameObject NewPrefab(string name) { return MakeAsset(new GameObject(name) { m_placeholder = true }); }
+
 		internal static GameObject Holder(GameObject owner, string name)
 		{
 			GameObject go = new GameObject(name) { m_placeholder = true };
@@ -393,11 +395,11 @@ namespace UnityEngine
 			return go;
 		}
 
-		// GetComponent on a placeholder adds the component asked for.
+		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			Component c = AddSceneComponent(go, type, 1);
+			Component c = AddSceneComponent(go, type);
 			// A placeholder from an earlier frame stands for an object that the scene held since then: its Start has run.
 			if (c is MonoBehaviour mb && go.m_frameBorn < Time.frameCount && mb.isActiveAndEnabled) { mb.m_started = true; Call(mb, "Start"); }
 			return c;

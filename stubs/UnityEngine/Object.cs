@@ -83,6 +83,7 @@ namespace UnityEngine
 		internal bool m_keepOnLoad;
 		internal bool m_placeholder;
 		internal readonly int m_frameBorn = Time.frameCount;	// the frame that made it
+		internal bool m_asset;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public bool isStatic { get; set; }
@@ -100,7 +101,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public bool activeSelf { get { return m_activeSelf; } }
-		public bool activeInHierarchy { get { return m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		// A prefab asset is outside the scene (as in Unity, its activeInHierarchy is false): no callbacks, not found.
+		public bool activeInHierarchy { get { return m_activeSelf && !m_asset && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -143,9 +145,14 @@ namespace UnityEngine
 		}
 		public Component[] GetComponents(Type type) { return m_components.Where(c => type.IsInstanceOfType(c) && !c.m_destroyed).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		// None found on a placeholder (blank scene data, whose children the scene would hold): the placeholder gets one, as GetComponent.
+		private Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			return GetComponentsInChildren(type, includeInactive).FirstOrDefault() ?? (includeInactive || activeInHierarchy ? Engine.Placeholder(this, type) : null);
+		}
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			List<Component> found = new List<Component>();
@@ -344,7 +351,8 @@ namespace UnityEngine
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+			// As Unity: a method that is no coroutine just runs.
+			return m.Invoke(this, args) is IEnumerator routine ? Engine.StartCoroutine(this, routine, methodName) : null;
 		}
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in m_coroutines.Where(c => c.m_methodName == methodName).ToArray()) Engine.StopCoroutine(c); }
