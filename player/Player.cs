@@ -26,6 +26,7 @@ public static class Player
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -128,11 +129,15 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "tap":
+				Input.Tap();
+				RunFrames(sc_iSettleFrames);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;

@@ -89,4 +89,48 @@ public class GachaTests
 			Assert.Equal("1", post["gacha_type"]);
 		}
 	}
+
+	private static string Refs()
+	{
+		object cache = typeof(AssetBundleCtrl).GetField("m_aObjectRefs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AssetBundleCtrl.sInstance);
+		return string.Join(",", (string[])cache.GetType().GetProperty("Keys").GetValue(cache));
+	}
+
+	private static string JankenStep(JankenMain janken)
+	{
+		return typeof(JankenMain).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(janken).ToString();
+	}
+
+	[Fact]
+	public void JankenGachaPlaysAHandToItsReward()
+	{
+		using (Game game = Start(stones: 10))
+		{
+			LoadPage();
+			Game.Send("PressLeftCursol");
+			Game.Send("PushGacha");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "janken");
+			JankenMain janken = Object.FindObjectOfType<JankenMain>();
+			Game.RunUntil(() => JankenStep(janken) != "enScore" && JankenStep(janken) != "enInit");
+			// The first janken explains itself in pop-ups.
+			for (int i = 0; i < 10 && JankenStep(janken) == "enWait_Tutorial"; i++) Game.Send("ButtonFunction1");
+			// The match card waits for a tap on the screen.
+			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo");
+			Input.Tap();
+			Game.RunUntil(() => JankenStep(janken) == "enWait_PushHand");
+			janken.SendMessage("PushJanken", janken.m_JankenHandButtons[0]);
+			Game.RunUntil(() => JankenStep(janken) == "enWait_KoubouWait");
+			janken.SendMessage("PushKoubou", janken.m_KoubouButtons.First(b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
+			Game.RunUntil(() => JankenStep(janken) == "enWait_WinLose");
+			Game.Send("Push_OK");
+
+			// The battle won is rewarded with its member, shown under the star pod.
+			Assert.Equal("白石ことね", janken.m_centerCharaName.text);
+			string[] posts = Funcs(game).SkipWhile(f => f != "janken/janken_start").ToArray();
+			Assert.Equal(new[] { "janken/janken_start", "janken/janken_judge", "janken/janken_battle" }, posts);
+			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_judge")["hand_id"]);
+			Assert.Equal(((int)KoubouInput.Success).ToString(), game.Server.Posts.Last()["result"]);
+		}
+	}
 }

@@ -19,7 +19,11 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && g_tapFrame == Time.frameCount; }
+
+		private static int g_tapFrame = -1;
+		/// <summary>A tap on the screen (the player's `tap`): the button is released in the next frame.</summary>
+		public static void Tap() { g_tapFrame = Time.frameCount; }
 
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Touch[] touches { get { return (Touch[])g_touches.Clone(); } }
