@@ -24,7 +24,7 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off m_ticketConfirmWindow=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
 		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 	};

@@ -133,4 +133,50 @@ public class GachaTests
 			Assert.Equal(((int)KoubouInput.Success).ToString(), game.Server.Posts.Last()["result"]);
 		}
 	}
+
+	// Pages right until the page that holds the type.
+	private static void ShowPage<T>(GachaPageManager page) where T : Component
+	{
+		for (int i = 0; i < page.m_pageObj.Count && page.m_pageObj[page.m_pageNum].GetComponentsInChildren<T>(true).Length == 0; i++)
+		{
+			Game.Send("PressRightCursol");
+			// The ticket page explains itself in pop-ups the first time.
+			for (int j = 0; j < 10 && page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketTutorial; j++) Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+		}
+	}
+
+	[Fact]
+	public void TicketsAreExchangedForANewMember()
+	{
+		using (Game game = Start())
+		{
+			GameStateManager.g_ticketNum = 10;
+			GachaPageManager page = LoadPage();
+			ShowPage<TicketKoukanItem>(page);
+
+			// A tap on the item's own button.
+			Object.FindObjectOfType<TicketKoukanItem>().SendMessage("PushButton");
+			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
+
+			Assert.Equal("ticket_trade", game.Server.Posts.Last()["func"]);
+			Assert.Equal("桜井あおい", page.m_getDirection.m_charaName.text);
+
+			// The special ticket page's member, for its own tickets.
+			Input.Tap();
+			Game.Send("PressDecide");
+			Game.RunUntil(() => page.m_getDirection.IsEnd());
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			ShowPage<SpecialTicketKoukanItem>(page);
+			Object.FindObjectOfType<SpecialTicketKoukanItem>().SendMessage("PushButton");
+			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
+			Assert.Equal("special_ticket_trade", game.Server.Posts.Last()["func"]);
+			Assert.Equal("30", game.Server.Posts.Last()["currency_id"]);
+			Assert.Equal("朝倉ひかり", page.m_getDirection.m_charaName.text);
+		}
+	}
 }

@@ -17,12 +17,12 @@ namespace UnityEngine
 		private static readonly Touch[] g_touches = new Touch[0];
 
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && g_tapFrame == Time.frameCount; }
+		public static bool GetMouseButton(int button) { return button == 0 && g_tapFrame == Time.frameCount; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && g_tapFrame == Time.frameCount; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && g_tapFrame + 1 == Time.frameCount; }
 
 		private static int g_tapFrame = -1;
-		/// <summary>A tap on the screen (the player's `tap`): the button is released in the next frame.</summary>
+		/// <summary>A tap on the screen (the player's `tap`): the button goes down in the next frame and up in the one after.</summary>
 		public static void Tap() { g_tapFrame = Time.frameCount; }
 
 		public static bool multiTouchEnabled { get; set; } = true;
