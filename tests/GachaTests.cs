@@ -5,13 +5,14 @@ using Xunit;
 
 public class GachaTests
 {
-	// The texts that the title screen loads before any menu, and the stones that the home screen's user data gave.
+	// The texts and tutorial pages that the title screen loads before any menu, and the stones that the home screen's user data gave.
 	private static Game Start(int stones = 0)
 	{
 		Game game = new Game();
 		game.Boot();
 		SystemGlobalText.Instance.SetStartText();
 		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
+		TutorialManager.Instance.Init();
 		GameStateManager.g_freeStoneNum = stones;
 		GameStateManager.g_PayStoneNum = 0;
 		return game;
@@ -177,6 +178,35 @@ public class GachaTests
 			Assert.Equal("special_ticket_trade", game.Server.Posts.Last()["func"]);
 			Assert.Equal("30", game.Server.Posts.Last()["currency_id"]);
 			Assert.Equal("朝倉ひかり", page.m_getDirection.m_charaName.text);
+		}
+	}
+
+	// A tap on a button under the view, by its name (its onClick runs).
+	private static void Click(Component view, string name)
+	{
+		view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject.SendMessage("OnClick");
+	}
+
+	[Fact]
+	public void PointsAreExchangedForAnItem()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			ShowPage<View_PointExchangeTop>(page);
+			View_PointExchangeTop points = Object.FindObjectOfType<View_PointExchangeTop>();
+			Assert.Equal("120", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
+
+			Click(Object.FindObjectsOfType<ListItem_PointExchange>()[0], "point_exchange_btn");
+			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
+			Click(Object.FindObjectOfType<PointExchangeConfirmationPopup>(), "common_pop_btn_yes");
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+
+			var post = game.Server.Posts.Last();
+			Assert.Equal("point_trade_exchange", post["func"]);
+			Assert.Equal("11", post["trade_item_id"]);
+			Assert.Equal("アイテムを交換しました。メールボックスをご確認ください", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
 		}
 	}
 }
