@@ -27,9 +27,10 @@ public static class Player
 		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce=off m_assetAnnounce=off m_ticketConfirmWindow=off" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
 		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
+		{ "BoxSelneza_member_choice", new[] { ("BoxSelnezaSelectManager", "Untagged", new[] { "BoxSelnezaSelectManager" }), ("BoxSelneza_NW_Manager", "Untagged", new[] { "BoxSelneza_NW_Manager" }) } },
 	};
 
-	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// Prefab path (as the game loads it from Resources, or "Type.field" for a scene's prefab field) -> its objects: "" is the prefab's root, else a child's path under it,
 	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
 	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
@@ -37,6 +38,7 @@ public static class Player
 		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
 		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).

@@ -209,4 +209,39 @@ public class GachaTests
 			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
 		}
 	}
+
+	private static string BoxStep(BoxSelnezaSelectManager box)
+	{
+		return typeof(BoxSelnezaSelectManager).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box).ToString();
+	}
+
+	[Fact]
+	public void ABoxGachaLineupIsSetFromMembersAndVariations()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Game.Send("BoxSelnezaSet");
+			Game.RunUntil(() => Application.loadedLevelName == "BoxSelneza_member_choice");
+			BoxSelnezaSelectManager box = Object.FindObjectOfType<BoxSelnezaSelectManager>();
+			Game.RunUntil(() => BoxStep(box) == "eMemberSelect");
+
+			foreach (OshimenItem member in box.m_memberSelect.GetComponentsInChildren<OshimenItem>().Take(2)) member.SendMessage("OnClick");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => BoxStep(box) == "eVariationSelect");
+			Game.Send("OnRandomVariation");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => BoxStep(box) == "eConfirmation");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "gacha");
+
+			var post = game.Server.Posts.Single(p => p["func"] == "gacha_box_lineup_set");
+			Assert.Equal("201", post["gacha_id"]);
+			Assert.Equal("3", post["member_id_1"]);
+			Assert.Equal("4", post["member_id_2"]);
+			Assert.Matches("^3_[12]_1$", post["variation_set_1"]);
+		}
+	}
 }

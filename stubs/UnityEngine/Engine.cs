@@ -343,7 +343,8 @@ namespace UnityEngine
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
-					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
+					// A prefab field holds the player's prefab named "Type.field" when it has one (as the scene referred to it).
+					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, (ft == typeof(GameObject) ? AssetLoader?.Invoke(t.Name + "." + f.Name) : null) ?? MakePlaceholder(c.gameObject, ft, f.Name, depth));
 					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
 					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
