@@ -28,6 +28,8 @@ public static class Player
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
 		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 		{ "BoxSelneza_member_choice", new[] { ("BoxSelnezaSelectManager", "Untagged", new[] { "BoxSelnezaSelectManager" }), ("BoxSelneza_NW_Manager", "Untagged", new[] { "BoxSelneza_NW_Manager" }) } },
+		{ "GachaTest", new[] { ("GachaTestManager", "Untagged", new[] { "GachaTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "JankenTest", new[] { ("JankenTestManager", "Untagged", new[] { "JankenTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources, or "Type.field" for a scene's prefab field) -> its objects: "" is the prefab's root, else a child's path under it,

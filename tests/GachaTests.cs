@@ -244,4 +244,35 @@ public class GachaTests
 			Assert.Matches("^3_[12]_1$", post["variation_set_1"]);
 		}
 	}
+
+	[Fact]
+	public void TheTestManagersDrawUntilTheStonesRunOutAndReport()
+	{
+		using (Game game = Start(stones: 50))
+		{
+			Game.Load("GachaTest");
+			GachaTestManager gacha = Object.FindObjectOfType<GachaTestManager>();
+			Game.RunUntil(() => gacha.m_goAOLPrefab.activeSelf);
+			Game.Send("OnLogin");
+			Game.RunUntil(() => Object.FindObjectOfType<GachaTestPlate>() != null);
+			Object.FindObjectOfType<GachaTestPlate>().SendMessage("OnOneLottery");
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "gacha_normal") >= 2);
+			GameStateManager.g_freeStoneNum = 0;
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("ButtonFunction1");
+
+			GameStateManager.g_freeStoneNum = 50;
+			Game.Load("JankenTest");
+			JankenTestManager janken = Object.FindObjectOfType<JankenTestManager>();
+			Game.RunUntil(() => janken.m_goAOLPrefab.activeSelf);
+			Game.Send("OnLogin");
+			Game.RunUntil(() => Object.FindObjectOfType<JankenTestPlate>() != null);
+			Object.FindObjectOfType<JankenTestPlate>().SendMessage("OnExecButton");
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "janken_stop") >= 2);
+			GameStateManager.g_freeStoneNum = 0;
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+		}
+	}
 }
