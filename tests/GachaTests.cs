@@ -5,13 +5,11 @@ using Xunit;
 
 public class GachaTests
 {
-	// The texts and tutorial pages that the title screen loads before any menu, and the stones that the home screen's user data gave.
+	// Behind Title's load, with the tutorial pages that the title's tap sets and the stones that the home screen's user data gave.
 	private static Game Start(int stones = 0)
 	{
 		Game game = new Game();
 		game.Boot();
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
 		TutorialManager.Instance.Init();
 		GameStateManager.g_freeStoneNum = stones;
 		GameStateManager.g_PayStoneNum = 0;
@@ -49,6 +47,7 @@ public class GachaTests
 		using (Game game = Start())
 		{
 			GachaPageManager page = LoadPage();
+			Game.RunUntil(() => Funcs(game).Contains("event/home_all_information"));
 
 			Assert.Equal(new[] { "group/change_group_check", "janken/janken_score", "janken/janken_list", "gacha/gacha_list", "trade/ticket_trade_list",
 				"trade/special_ticket_trade_list", "trade/point_trade_class_list", "trade/point_trade_item_list", "announce/announce_list", "event/home_all_information" }, Funcs(game));
