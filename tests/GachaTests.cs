@@ -13,6 +13,7 @@ public class GachaTests
 		TutorialManager.Instance.Init();
 		GameStateManager.g_freeStoneNum = stones;
 		GameStateManager.g_PayStoneNum = 0;
+		GameStateManager.g_tutorial = 0;	// a user past the tutorial (other tests' scenes change it)
 		return game;
 	}
 
@@ -114,7 +115,7 @@ public class GachaTests
 			JankenMain janken = Object.FindObjectOfType<JankenMain>();
 			Game.RunUntil(() => JankenStep(janken) != "enScore" && JankenStep(janken) != "enInit");
 			// The first janken explains itself in pop-ups.
-			for (int i = 0; i < 10 && JankenStep(janken) == "enWait_Tutorial"; i++) Game.Send("ButtonFunction1");
+			for (int i = 0; i < 10 && (JankenStep(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
 			// The match card waits for a tap on the screen.
 			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo");
 			Input.Tap();
@@ -141,7 +142,7 @@ public class GachaTests
 		{
 			Game.Send("PressRightCursol");
 			// The ticket page explains itself in pop-ups the first time.
-			for (int j = 0; j < 10 && page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketTutorial; j++) Game.Send("ButtonFunction1");
+			for (int j = 0; j < 10 && (page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketTutorial || Object.FindObjectOfType<PopUpScript>() != null); j++) Game.Send("ButtonFunction1");
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
 		}
 	}
