@@ -275,4 +275,36 @@ public class GachaTests
 			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
 		}
 	}
+
+	[Fact]
+	public void ABoxGachaLineupIsRemovedItsBonusesListedAndViewed()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+
+			Game.Send("BoxSelnezaBounsList");
+			Game.RunUntil(() => Object.FindObjectOfType<BoxSelnezaBonusList>() != null);
+			Assert.Equal("201", game.Server.Posts.Last(p => p["func"] == "gacha_bonus_list")["gacha_id"]);
+			Object.FindObjectOfType<BoxSelnezaBonusList>().Close();
+			Game.RunUntil(() => page.IsCanPush());
+
+			Game.Send("OnBoxSelnezaRemove");
+			Assert.Equal("BOXガチャのラインナップが設定されていません", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Funcs(game).Contains("gacha/gacha_box_remove"));
+			Assert.Equal("201", game.Server.Posts.Last()["gacha_id"]);
+
+			// View only: the lineup set shows, without the member choice.
+			Game.Send("BoxSelnezaConfirmation");
+			Game.RunUntil(() => Application.loadedLevelName == "BoxSelneza_member_choice");
+			BoxSelnezaSelectManager box = Object.FindObjectOfType<BoxSelnezaSelectManager>();
+			Game.RunUntil(() => BoxStep(box) == "eOnlyConfirmation");
+			Assert.False(box.m_memberSelect.gameObject.activeSelf);
+			Game.Send("OnBack");
+			Game.RunUntil(() => Application.loadedLevelName == "gacha");
+		}
+	}
 }
