@@ -13,7 +13,8 @@ public class GachaTests
 		TutorialManager.Instance.Init();
 		GameStateManager.g_freeStoneNum = stones;
 		GameStateManager.g_PayStoneNum = 0;
-		GameStateManager.g_tutorial = 0;	// a user past the tutorial (other tests' scenes change it)
+		GameStateManager.g_tutorial = 0;	// a user past the tutorial, in the first group (other tests' scenes change them)
+		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
 		return game;
 	}
 
@@ -117,7 +118,7 @@ public class GachaTests
 			// The first janken explains itself in pop-ups.
 			for (int i = 0; i < 10 && (JankenStep(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
 			// The match card waits for a tap on the screen.
-			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo");
+			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
 			Input.Tap();
 			Game.RunUntil(() => JankenStep(janken) == "enWait_PushHand");
 			janken.SendMessage("PushJanken", janken.m_JankenHandButtons[0]);
@@ -200,12 +201,10 @@ public class GachaTests
 			Click(Object.FindObjectsOfType<ListItem_PointExchange>()[0], "point_exchange_btn");
 			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
 			Click(Object.FindObjectOfType<PointExchangeConfirmationPopup>(), "common_pop_btn_yes");
-			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Game.RunUntil(() => Funcs(game).Contains("trade/point_trade_exchange"));
+			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any(p => p.m_labelObject.GetComponent<UILabel>().text == "アイテムを交換しました。メールボックスをご確認ください"));
 
-			var post = game.Server.Posts.Last();
-			Assert.Equal("point_trade_exchange", post["func"]);
-			Assert.Equal("11", post["trade_item_id"]);
-			Assert.Equal("アイテムを交換しました。メールボックスをご確認ください", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Assert.Equal("11", game.Server.Posts.Single(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
 			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
 		}
 	}
