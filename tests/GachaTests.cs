@@ -31,18 +31,6 @@ public class GachaTests
 		return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	private static void Dump(Game game)
-	{
-		foreach (var e in Engine.Logged) System.IO.File.AppendAllText("/tmp/gdbg.txt", "\nLOGGED " + e);
-		foreach (string f in Funcs(game)) System.IO.File.AppendAllText("/tmp/gdbg.txt", "\nPOST " + f);
-	}
-
-	private static void Tree(Transform t, string indent)
-	{
-		System.IO.File.AppendAllText("/tmp/gdbg.txt", "\n" + indent + t.name + " " + t.gameObject.activeSelf + " [" + string.Join(",", t.gameObject.GetComponents<Component>().Select(c => c.GetType().Name)) + "]");
-		foreach (Transform c in t) Tree(c, indent + "  ");
-	}
-
 	[Fact]
 	public void ThePageLoadsItsListsInOrderPagesAndReturnsHome()
 	{
@@ -90,12 +78,6 @@ public class GachaTests
 			Assert.Equal("101", post["gacha_id"]);
 			Assert.Equal("1", post["gacha_type"]);
 		}
-	}
-
-	private static string Refs()
-	{
-		object cache = typeof(AssetBundleCtrl).GetField("m_aObjectRefs", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AssetBundleCtrl.sInstance);
-		return string.Join(",", (string[])cache.GetType().GetProperty("Keys").GetValue(cache));
 	}
 
 	private static string JankenStep(JankenMain janken)

@@ -30,21 +30,6 @@ public class TitleTests
 		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
-	// The shipped server data, with some replies replaced (path under data -> reply).
-	private static string DataWith(params (string path, string reply)[] replies)
-	{
-		string data = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(data, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
-		foreach (var reply in replies) File.WriteAllText(Path.Combine(data, reply.path), reply.reply);
-		return data;
-	}
-
 	private static string PopUpText()
 	{
 		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
@@ -86,12 +71,12 @@ public class TitleTests
 			Game.RunUntil(() => groups.m_step == FirstGroupChangeManager.eFirstGroupChangeStep.eWaitSelect);
 			for (int i = 0; i < 2; i++) Engine.Frame();	// the tutorial's pop-up comes in (its in-animation)
 			Assert.True(groups.m_GroupSelectOBj.activeSelf);
-			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("SKE_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
+			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("AKB_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
 
 			Assert.Equal("所属するグループを選んでください", PopUpText());
 			Game.Send("ButtonFunction1");
-			Game.Send("OnPressSKE");
-			Assert.Equal("SKEで始めますか？", PopUpText());
+			Game.Send("OnPressAKB");
+			Assert.Equal("AKBで始めますか？", PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("チュートリアルをスキップしますか？", PopUpText());
 			Game.Send("ButtonFunction1");
@@ -102,7 +87,7 @@ public class TitleTests
 			Assert.Equal("f6e5d4c3b2", System_GlobalValue.GetNetworkInfo().iSessionID);
 			var create = game.Server.Posts.Single(p => p["func"] == "user_create");
 			Assert.Equal(PlayerPrefs.GetString("guid"), create["guid"]);
-			Assert.Equal("2", create["group_id"]);
+			Assert.Equal("1", create["group_id"]);
 			var step = game.Server.Posts.Last();
 			Assert.Equal("tutorial_set_step", step["func"]);
 			Assert.Equal(("3", "1", "1"), (step["type"], step["step"], step["skip"]));
@@ -136,7 +121,7 @@ public class TitleTests
 	public void TheTutorialStateDecidesWhereAReturningUserGoes(int type, string scene, string next)
 	{
 		string step = "{\"STATUS\":1,\"DATA\":{\"TYPE\":" + type + ",\"COUNT\":1,\"LIST\":[{\"TYPE\":3,\"STEP\":4,\"SKIP\":0}]}}";
-		using (Game game = new Game(DataWith(("tutorial/tutorial_get_step.json", step))))
+		using (Game game = new Game(Game.DataWith(("tutorial/tutorial_get_step.json", step))))
 		{
 			game.Boot();
 			TitleManager title = Object.FindObjectOfType<TitleManager>();

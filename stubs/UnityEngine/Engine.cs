@@ -45,6 +45,7 @@ namespace UnityEngine
 			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
+			Input.Reset();
 			Time.Reset();
 		}
 
@@ -58,14 +59,16 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(child.gameObject)) yield return mb;
 		}
 
+		private static readonly Dictionary<(Type, string), MethodInfo> g_methods = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			for (Type t = type; t != null; t = t.BaseType)
+			if (g_methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				if (m != null) return m;
+				found = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 			}
-			return null;
+			return g_methods[(type, name)] = found;
 		}
 
 		// Calls a method by name, as SendMessage does (private ones too); false when there is none.
@@ -188,6 +191,7 @@ namespace UnityEngine
 		private static void EndOfFrame()
 		{
 			Animation.EndOfFrame();
+			Input.EndOfFrame();
 			foreach (Object o in g_destroyQueue.ToArray()) DestroyNow(o);
 			g_destroyQueue.Clear();
 			if (g_pendingScene != null)
@@ -316,25 +320,30 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
+		/// <summary>The same, with the references that the scene sets (to its other objects, or none) set first, before Awake:
+		/// the callback gives the names of the fields that it set, which get no placeholder.</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Func<Component, ICollection<string>> references) { return AddSceneComponent(go, type, 2, counts, references); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Func<Component, ICollection<string>> references = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth, counts);
+			ICollection<string> set = references?.Invoke(c);
+			FillPlaceholders(c, depth, counts, set);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts, ICollection<string> set = null)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (set != null && set.Contains(f.Name)) continue;
 					// An array of scene objects sized by its initializer holds that many.
 					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
 					{
@@ -346,8 +355,8 @@ namespace UnityEngine
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
 						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
-						// The elements share a blank parent of the array's name, as a scene groups them (not the owner itself).
-						GameObject group = Holder(c.gameObject, f.Name);
+						// Components in an array share a blank parent of the array's name, as a scene groups them (not the owner itself).
+						GameObject group = typeof(Component).IsAssignableFrom(ft.GetElementType()) ? Holder(c.gameObject, f.Name) : c.gameObject;
 						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
@@ -364,11 +373,20 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
+			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it).
+			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name);
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
-				GameObject holder = Holder(owner, name);
+				if (held != null && held.GetComponent(type) != null) return held.GetComponent(type);
+				GameObject holder = held ?? Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
