@@ -80,9 +80,15 @@ public static class Player
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
 		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce='GachaPageManager/announce' m_assetAnnounce='GachaPageManager/assetAnnounce' m_ticketConfirmWindow='GachaPageManager/ticketConfirm'" }), ("GachaPageManager/announce", "Untagged", new[] { "inactive", "Webview" }), ("GachaPageManager/assetAnnounce", "Untagged", new[] { "inactive" }), ("GachaPageManager/ticketConfirm", "Untagged", new[] { "inactive", "TicketKoukanConfirmWindow" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
+		{ "BoxSelneza_member_choice", new[] { ("BoxSelnezaSelectManager", "Untagged", new[] { "BoxSelnezaSelectManager" }), ("BoxSelneza_NW_Manager", "Untagged", new[] { "BoxSelneza_NW_Manager" }) } },
+		{ "GachaTest", new[] { ("GachaTestManager", "Untagged", new[] { "GachaTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "JankenTest", new[] { ("JankenTestManager", "Untagged", new[] { "JankenTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 	};
 
-	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// Prefab path (as the game loads it from Resources, or "Type.field" for a scene's prefab field) -> its objects: "" is the prefab's root, else a child's path under it,
 	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
 	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
@@ -90,6 +96,7 @@ public static class Player
 		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
 		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -183,6 +190,10 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "tap":
+				Input.Tap();
+				RunFrames(sc_iSettleFrames);
+				break;
 			case "key":
 				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
 				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
@@ -197,7 +208,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
