@@ -34,6 +34,36 @@ public class DebugTests
 	}
 
 	[Fact]
+	public void TheModelViewPagesThroughTheMembersDecidesACostumeAndGoesHome()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Game.Load("DebugModelView");
+			Engine.Frame();
+			DebugModelViewManager view = Object.FindObjectOfType<DebugModelViewManager>();
+			string[] Names() { return Object.FindObjectsOfType<UILabel>().Where(l => l.name == "m_labelParentObject(Clone)").Select(l => l.text).ToArray(); }
+			Assert.Equal(new[] { "1:" + SystemGlobalText.Instance.GetText(4, 1), "2:" + SystemGlobalText.Instance.GetText(4, 2), "3:" + SystemGlobalText.Instance.GetText(4, 3) }, Names());
+			Assert.False(view.m_prevButton.activeSelf);
+
+			Game.Send("NextButton");
+			Assert.Equal("4:" + SystemGlobalText.Instance.GetText(4, 4), Names()[0]);
+			Assert.True(view.m_prevButton.activeSelf);
+			Game.Send("PrevButton");
+			Assert.Equal("1:" + SystemGlobalText.Instance.GetText(4, 1), Names()[0]);
+
+			// A body and accessory decided: their names shown, back on the first page.
+			view.m_inputBodyId.text = "2";
+			view.m_inputAcId.text = "0";
+			Game.Send("PressDecide");
+			Assert.Equal(SystemGlobalText.Instance.GetText(9, 2), view.m_bodyAcNameLabel.text);
+
+			Game.Send("BackButton");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void TheSmallTestScreensDoWhatTheirCodeDoes()
 	{
 		using (Game game = new Game())
