@@ -164,7 +164,7 @@ public class FirstMemberChoiceManager : MonoBehaviour
 				GameStateManager.g_LiveData.HelperData.m_centerMemberParam.skeFlag = false;
 				GameStateManager.g_LiveData.HelperData.m_centerMemberParam.nmbFlag = false;
 				GameStateManager.g_LiveData.HelperData.m_centerMemberParam.hktFlag = false;
-				GameStateManager.g_LiveData.HelperAOLId = 1L;
+				GameStateManager.g_LiveData.HelperAOLId = 1;
 				GameStateManager.g_LiveData.isFriend = true;
 				GameStateManager.g_UnitData[0, 5] = GameStateManager.g_LiveData.HelperData.m_centerMemberParam;
 				GameStateManager.g_tutorial = 18;
@@ -196,7 +196,7 @@ public class FirstMemberChoiceManager : MonoBehaviour
 		int num = 0;
 		if (obj.GetComponent<LessonFaceItem>().check)
 		{
-			obj.GetComponent<LessonFaceItem>().ChangeState(isActive: false);
+			obj.GetComponent<LessonFaceItem>().ChangeState(isSelect: false);
 			for (int i = 0; i < m_selectObjects.Length; i++)
 			{
 				if (m_selectObjects[i] == obj)
@@ -228,7 +228,7 @@ public class FirstMemberChoiceManager : MonoBehaviour
 				if (!flag)
 				{
 					m_selectObjects[j] = obj;
-					obj.GetComponent<LessonFaceItem>().ChangeState(isActive: true);
+					obj.GetComponent<LessonFaceItem>().ChangeState(isSelect: true);
 					num++;
 					flag = true;
 				}

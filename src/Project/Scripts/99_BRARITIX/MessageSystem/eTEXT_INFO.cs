@@ -36,4 +36,6 @@ public enum eTEXT_INFO {
 	eOPEN_REC_WEBVIEW_URL,
 
 	eEnumMax,
+
+	eKIYAKU = eOTHER_MENU_TERM_OF_USE,	//	利用規約( ニックネーム入力画面から開く: その他メニューと同じURL )
 }
