@@ -33,6 +33,8 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -197,12 +199,18 @@ public static class Player
 		foreach (string component in obj.components)
 		{
 			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
+			// "field='text'": a serialized string that the scene held.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			Dictionary<string, int> counts = words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			string[][] pairs = words.Skip(1).Select(w => w.Split('=', 2)).ToArray();
+			Dictionary<string, int> counts = pairs.Where(w => !w[1].StartsWith("'")).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else Engine.AddSceneComponent(go, type, counts);
+			else
+			{
+				Component added = Engine.AddSceneComponent(go, type, counts);
+				foreach (string[] w in pairs.Where(w => w[1].StartsWith("'"))) type.GetField(w[0]).SetValue(added, w[1].Trim('\''));
+			}
 		}
 		return go;
 	}

@@ -1,0 +1,156 @@
+// A new user's first steps: the first download, the favourite members (StartUp), the nickname (Initial_input), the
+// tutorial's pop-ups, the first oshimen pick and member choice, the movie and the opening.
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+public class FirstTests
+{
+	/// <summary>The player's start with the texts that Title loads, as Title leaves the state for the scene, then the scene.</summary>
+	private static void Open(Game game, string scene)
+	{
+		game.Boot();
+		SystemGlobalText.Instance.SetStartText();
+		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
+		TutorialManager.Instance.Init();
+		Game.Load(scene);
+	}
+
+	private static bool Posted(Game game, string func, string field = null, string value = null)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
+	}
+
+	private static PopUpScript PopUp() { return Object.FindObjectOfType<PopUpScript>(); }
+
+	private static string PopUpText() { return PopUp().m_labelObject.GetComponent<UILabel>().text; }
+
+	/// <summary>Waits for a pop-up and, once it has opened, taps one of its buttons.</summary>
+	private static void Answer(string button = "ButtonFunction1")
+	{
+		Game.RunUntil(() => PopUp() != null);
+		Game.Send("Nothing", null, 5);
+		Game.Send(button);
+	}
+
+	/// <summary>The shipped server data with some files replaced (by their path under data/).</summary>
+	private static string DataWith(Dictionary<string, byte[]> files)
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		foreach (var file in files) File.WriteAllBytes(Path.Combine(folder, file.Key), file.Value);
+		return folder;
+	}
+
+	private static byte[] Gzip(string text)
+	{
+		using (MemoryStream memory = new MemoryStream())
+		{
+			using (GZipStream gzip = new GZipStream(memory, CompressionMode.Compress)) gzip.Write(Encoding.UTF8.GetBytes(text));
+			return memory.ToArray();
+		}
+	}
+
+	private const string sc_assets = "assets/2015092501_yE4HNtZW/aolasset/Android/";
+
+	//------------------------------------------------------------------
+	// First download
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void FirstDownloadFetchesTheListedTutorialFilesSetsTheStepAndGoesOnThroughDummy()
+	{
+		using (Game game = new Game())
+		{
+			// As Title leaves it after the user is created.
+			GameStateManager.g_tutorial = 67;
+			GameStateManager.g_isSkipTutorial = false;
+			GameStateManager.g_firstDLNextName = "Startup";
+			GameStateManager.g_firstDLTutorialMode = 1;
+			GameStateManager.g_firstDownloadBit = 2048;
+			GameStateManager.g_firstDownloadGroupBit = 4;
+			Open(game, "FirstDownload");
+			FirstDownloadManager manager = Object.FindObjectOfType<FirstDownloadManager>();
+
+			// The loading background first (the priority one), which the buttons change.
+			Game.RunUntil(() => Posted(game, "get_loading_bg", "get_type", "4"));
+			UITexture bg = manager.GetComponent<FirstDownloadBgControl>().m_bgObj.GetComponent<UITexture>();
+			Game.RunUntil(() => bg.mainTexture != null && bg.mainTexture.name.Contains("loading_bg_002"));
+			Game.Send("NextBG");
+			Assert.Contains("loading_bg_001", bg.mainTexture.name);
+			Game.Send("BuckBG");
+			Assert.Contains("loading_bg_002", bg.mainTexture.name);
+
+			// It asks before downloading what the list names.
+			Game.RunUntil(() => PopUp() != null);
+			Assert.StartsWith("必要なファイルをダウンロードします。", PopUpText());
+			Assert.Equal(3, manager.m_vAssetListPathList.Count);
+			Answer();
+
+			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
+			Game.RunUntil(() => Application.loadedLevelName == "Dummy");
+			Game.RunUntil(() => Application.loadedLevelName == "Startup");
+
+			// The tutorial's files are in the cache (the combined movie joined from its parts); the others wait for the second download.
+			string cache = DirectoryUtil.CachesDirectoryPath;
+			Assert.Equal("ACB tutorial voice\n", File.ReadAllText(Path.Combine(cache, "tutorial_voice.acb")));
+			Assert.Equal("USM opening movie, part 1\nUSM opening movie, part 2\n", File.ReadAllText(Path.Combine(cache, "op_movie.usm")));
+			Assert.False(File.Exists(Path.Combine(cache, "op_movie.001.usm.start")));
+			string assets = GameDefine.GetServerPath_Asset();
+			Assert.True(Caching.IsVersionCached(assets + "UI/loading_bg/loading_bg_001" + GameDefine.sc_strAssetFileNameSuffix, 1));
+			Assert.False(Caching.IsVersionCached(assets + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
+			Assert.Equal(74, GameStateManager.g_tutorial);
+			Assert.Equal(new System.DateTime(2015, 9, 25, 12, 0, 0).ToString(), PlayerPrefs.GetString("ASSET_LIST_HEADER"));
+		}
+	}
+
+	[Fact]
+	public void TheSecondDownloadFetchesTheRestWithoutAskingAgain()
+	{
+		using (Game game = new Game())
+		{
+			PlayerPrefs.SetString("ASSET_LIST_HEADER", new System.DateTime(2015, 9, 25, 12, 0, 0).ToString());
+			GameStateManager.g_tutorial = 68;
+			GameStateManager.g_isSkipTutorial = false;
+			GameStateManager.g_firstDLNextName = "HomeMenu";
+			GameStateManager.g_firstDLTutorialMode = 2;
+			GameStateManager.g_firstDownloadBit = 2051;
+			GameStateManager.g_firstDownloadGroupBit = 4;
+			Open(game, "FirstDownload");
+
+			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
+			Assert.True(Posted(game, "get_loading_bg", "get_type", "5"));
+			Assert.True(Caching.IsVersionCached(GameDefine.GetServerPath_Asset() + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
+			Assert.Equal(75, GameStateManager.g_tutorial);
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void ACombinedFileMissingAPartSendsTheDownloadToTheErrorScene()
+	{
+		string list = "{\"version\":\"2015-09-25 12:00:00\",\"data\":[{\"FILE_NAME\":\"op_movie.002.usm.end\",\"VERSION\":1,\"DOWNLOAD\":2048}]}";
+		using (Game game = new Game(DataWith(new Dictionary<string, byte[]> { { sc_assets + "AssetList/assetlist_comb.gz", Gzip(list) } })))
+		{
+			GameStateManager.g_tutorial = 67;
+			GameStateManager.g_firstDLNextName = "Startup";
+			GameStateManager.g_firstDownloadBit = 2048;
+			Open(game, "FirstDownload");
+			Answer();
+
+			Game.RunUntil(() => Application.loadedLevelName == "Error");
+			Assert.False(Posted(game, "tutorial_set_step"));
+			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
+		}
+	}
+}
