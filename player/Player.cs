@@ -35,6 +35,8 @@ public static class Player
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "StartUp", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "Startup", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -199,10 +201,11 @@ public static class Player
 		foreach (string component in obj.components)
 		{
 			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
-			// "field='text'": a serialized string that the scene held.
+			// "field='text'": a serialized string that the scene held. "field>Parent/Child": where the field's objects sit in the scene.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			string[][] pairs = words.Skip(1).Select(w => w.Split('=', 2)).ToArray();
+			string[][] pairs = words.Skip(1).Where(w => w.Contains('=')).Select(w => w.Split('=', 2)).ToArray();
+			string[][] places = words.Skip(1).Where(w => w.Contains('>')).Select(w => w.Split('>', 2)).ToArray();
 			Dictionary<string, int> counts = pairs.Where(w => !w[1].StartsWith("'")).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = FindType(typeName);
 			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
@@ -210,8 +213,30 @@ public static class Player
 			{
 				Component added = Engine.AddSceneComponent(go, type, counts);
 				foreach (string[] w in pairs.Where(w => w[1].StartsWith("'"))) type.GetField(w[0]).SetValue(added, w[1].Trim('\''));
+				foreach (string[] w in places) Place(type.GetField(w[0]).GetValue(added), w[1]);
 			}
 		}
 		return go;
+	}
+
+	// Puts a field's object (or each of an array's) under a path of the scene's objects, made as needed.
+	private static void Place(object value, string path)
+	{
+		string[] names = path.Split('/');
+		GameObject parent = GameObject.Find(names[0]) ?? new GameObject(names[0]);
+		foreach (string name in names.Skip(1))
+		{
+			Transform child = parent.transform.Find(name);
+			if (child == null)
+			{
+				child = new GameObject(name).transform;
+				child.SetParent(parent.transform);
+			}
+			parent = child.gameObject;
+		}
+		foreach (object o in value is Array array ? array.Cast<object>() : new[] { value })
+		{
+			(o is GameObject g ? g.transform : ((Component)o).transform).SetParent(parent.transform);
+		}
 	}
 }

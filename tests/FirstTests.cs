@@ -153,4 +153,118 @@ public class FirstTests
 			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
 		}
 	}
+
+	//------------------------------------------------------------------
+	// Favourite members (StartUp)
+	//------------------------------------------------------------------
+
+	private static StartupItem[] Items() { return Object.FindObjectsOfType<StartupItem>().OrderBy(i => i.name).ToArray(); }
+
+	private static string Label(GameObject label) { return label.GetComponent<UILabel>().text; }
+
+	[Fact]
+	public void AtTheTutorialsStartFiveMembersArePickedRemovedFilledAtRandomAndSetThenHome()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			GameStateManager.g_userName = "みく";
+			Open(game, "StartUp");
+			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
+
+			// The group's welcome, then the list from the server.
+			Game.RunUntil(() => Posted(game, "user_select_member_list", "group_id", "SELECTED_GROUP_PRIDELOR"));
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("みくさん、ようこそ！", PopUpText());
+			for (int page = 0; page < 3; page++) Answer();
+			Game.RunUntil(() => Items().Length == 6);
+			Assert.Equal("春野さくら", Label(Items()[0].m_nameLabel));
+
+			// Five picks: the first as chosen, the others by their second variation; the decide button once five are in.
+			for (int i = 0; i < 5; i++) Items()[i].SendMessage("OnClick");
+			Game.Send("Nothing", null, 5);
+			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山かえで", "冬木ゆき", "石田あおい" }, manager.m_choicedMemberName.Select(Label));
+			Assert.Equal((110 + 80 + 90 + 100 + 110).ToString(), Label(manager.m_perfLabel));
+			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			Items()[5].SendMessage("OnClick");
+			Assert.False(Items()[5].IsChoiced());
+
+			// Removing one frees its place (and the decide button), removing all frees the rest.
+			Game.Send("PushRemoveMember2");
+			Assert.False(Items()[1].IsChoiced());
+			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			Game.Send("PushRemoveMemberAll");
+			Assert.DoesNotContain(Items(), i => i.IsChoiced());
+			Assert.Equal("0", Label(manager.m_perfLabel));
+
+			// The filter by the name's reading, then five at random.
+			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
+			filter.m_target = manager.gameObject;
+			filter.OnPressFilterButton(filter.m_filterButtons[1]);
+			Assert.Equal(new[] { "秋山かえで", "石田あおい" }, Items().Where(i => i.gameObject.activeSelf).Select(i => Label(i.m_nameLabel)));
+			filter.OnPressFilterButton(filter.m_filterButtons[0]);
+			Assert.Equal(6, Items().Length);
+			Game.Send("PressRandom");
+			Assert.Equal(5, Items().Count(i => i.IsChoiced()));
+
+			// Decided and confirmed: the five are set and the tutorial's last word leads home.
+			Game.Send("PressDecide");
+			Game.RunUntil(() => PopUp() != null);
+			Assert.StartsWith("以下のメンバーを推しメンバーに設定します。", PopUpText());
+			Answer();
+			Game.RunUntil(() => Posted(game, "user_select_member_set", "tutorial", "2"));
+			Assert.Equal(5, game.Server.Posts.Last(p => p["func"] == "user_select_member_set").Keys.Count(k => k.StartsWith("member_id_")));
+			Answer();
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Assert.Equal((int)Defines.eTutorial.NONE, GameStateManager.g_tutorial);
+		}
+	}
+
+	[Fact]
+	public void InTheMainTutorialTheAppIsExplainedFirstThenOneFavouriteIsSetAndTheNicknameFollows()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_tutorial = (int)Defines.eTutorial.PRIDELOR_DESCRIPTION;
+			GameStateManager.g_isSkipTutorial = false;
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			Open(game, "Startup");
+			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
+			manager.m_CharaDeteil.SetActive(false);	// the scene holds the detail window hidden
+
+			// The app's explanation, paged through; its end is sent before the list is asked for.
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("ようこそ！アプリの遊び方を説明します", PopUpText());
+			for (int page = 0; page < 4; page++) Answer();
+			Game.RunUntil(() => Posted(game, "favorite_member_list"));
+			Assert.True(Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndDescription).ToString()));
+			Game.RunUntil(() => Items().Length == 6);
+
+			// A long push shows the member's detail until return; one pick, which another replaces after its removal.
+			Items()[2].SendMessage("OnPress", true);
+			Game.RunUntil(() => manager.m_CharaDeteil.activeSelf);
+			Items()[2].SendMessage("OnPress", false);
+			Items()[2].SendMessage("OnClick");	// the release after a long push picks nothing
+			Game.Send("PressReturn");
+			Assert.False(manager.m_CharaDeteil.activeSelf);
+			Assert.False(Items()[2].IsChoiced());
+			Items()[2].SendMessage("OnClick");
+			Assert.Equal("秋山かえで", Label(manager.m_choicedMemberNameTutorial));
+			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			Game.Send("PushRemoveMember1");
+			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			Items()[3].SendMessage("OnClick");
+
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Posted(game, "favorite_member_set", "member_id", "4"));
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("推しメンが決まりました！", PopUpText());
+			Answer();
+			Answer();
+			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFavorite).ToString()));
+			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
+			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
+		}
+	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for the game's HTTP server: the encrypted master file, the API (aol/aol.php) and the assets, served from data/.
+// Stand-in for the game's HTTP server: the encrypted master file, the API (aol/aol.php), the assets' times (aol/info.php)
+// and the assets, served from data/.
 // Each API post is answered with data/<page>/<func>.json, or with the game's "failed function" reply when there is none.
 using System;
 using System.Collections.Generic;
@@ -85,6 +86,10 @@ namespace GameServer
 					string body;
 					using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
 					Reply(context, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(Api(body)));
+				} else if (method == "POST" && path == "/aol/info.php") {
+					string body;
+					using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
+					Reply(context, 200, "text/plain", Encoding.UTF8.GetBytes(LastModified(body)));
 				} else if (method == "GET" && path.StartsWith("/assets/")) {
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
@@ -158,6 +163,24 @@ namespace GameServer
 				if (File.Exists(file)) return File.ReadAllText(file, Encoding.UTF8);
 			}
 			return JsonSerializer.Serialize(new Dictionary<string, object> { { "STATUS", -4 }, { "MESSAGE", "no data for " + page + "/" + func } });
+		}
+
+		// An asset's last-modified time (Unix seconds) as the client asks it (LastModifiedVersion): the form field "D" holds
+		// {"path": the file's path under its platform's asset folder, ...}; "0" when no asset has that path.
+		string LastModified(string body)
+		{
+			foreach (string pair in body.Split('&')) {
+				int equals = pair.IndexOf('=');
+				if (equals < 0 || Unescape(pair.Substring(0, equals)) != "D") continue;
+				string asset;
+				using (var document = JsonDocument.Parse(Unescape(pair.Substring(equals + 1)))) asset = document.RootElement.GetProperty("path").GetString();
+				string assets = Path.Combine(dataFolder, "assets");
+				if (string.IsNullOrEmpty(asset) || asset.Contains("..") || !Directory.Exists(assets)) return "0";
+				foreach (string file in Directory.EnumerateFiles(assets, Path.GetFileName(asset), SearchOption.AllDirectories)) {
+					if (file.Replace('\\', '/').EndsWith("/aolasset/Android/" + asset)) return new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds().ToString();
+				}
+			}
+			return "0";
 		}
 
 		static string Unescape(string text)
