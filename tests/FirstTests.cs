@@ -10,15 +10,23 @@ using Xunit;
 
 public class FirstTests
 {
-	/// <summary>The player's start with the texts that Title loads, as Title leaves the state for the scene, then the scene.</summary>
-	private static void Open(Game game, string scene)
+	/// <summary>The player's start behind Title's load, the state that Title's path leaves for the scene, then the scene.</summary>
+	private static void Open(Game game, string scene, System.Action state)
 	{
 		game.Boot();
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(SystemGlobalText.Instance.IsEnd);
+		state();
 		TutorialManager.Instance.Init();
 		Game.Load(scene);
 	}
+
+	/// <summary>A tap on a member item (NGUI's press and release).</summary>
+	private static void Tap(StartupItem item)
+	{
+		item.SendMessage("OnPress", true);
+		item.SendMessage("OnPress", false);
+	}
+
+	private static string Name(StartupItem item) { return SystemGlobalText.Instance.GetText(4, item.GetParam().id); }
 
 	private static bool Posted(Game game, string func, string field = null, string value = null)
 	{
@@ -72,14 +80,16 @@ public class FirstTests
 	{
 		using (Game game = new Game())
 		{
-			// As Title leaves it after the user is created.
-			GameStateManager.g_tutorial = 67;
-			GameStateManager.g_isSkipTutorial = false;
-			GameStateManager.g_firstDLNextName = "Startup";
-			GameStateManager.g_firstDLTutorialMode = 1;
-			GameStateManager.g_firstDownloadBit = 2048;
-			GameStateManager.g_firstDownloadGroupBit = 4;
-			Open(game, "FirstDownload");
+			Open(game, "FirstDownload", () =>
+			{
+				// As Title leaves it after the user is created.
+				GameStateManager.g_tutorial = 67;
+				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_firstDLNextName = "Startup";
+				GameStateManager.g_firstDLTutorialMode = 1;
+				GameStateManager.g_firstDownloadBit = 2048;
+				GameStateManager.g_firstDownloadGroupBit = 4;
+			});
 			FirstDownloadManager manager = Object.FindObjectOfType<FirstDownloadManager>();
 
 			// The loading background first (the priority one), which the buttons change.
@@ -120,13 +130,15 @@ public class FirstTests
 		using (Game game = new Game())
 		{
 			PlayerPrefs.SetString("ASSET_LIST_HEADER", new System.DateTime(2015, 9, 25, 12, 0, 0).ToString());
-			GameStateManager.g_tutorial = 68;
-			GameStateManager.g_isSkipTutorial = false;
-			GameStateManager.g_firstDLNextName = "HomeMenu";
-			GameStateManager.g_firstDLTutorialMode = 2;
-			GameStateManager.g_firstDownloadBit = 2051;
-			GameStateManager.g_firstDownloadGroupBit = 4;
-			Open(game, "FirstDownload");
+			Open(game, "FirstDownload", () =>
+			{
+				GameStateManager.g_tutorial = 68;
+				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_firstDLNextName = "HomeMenu";
+				GameStateManager.g_firstDLTutorialMode = 2;
+				GameStateManager.g_firstDownloadBit = 2051;
+				GameStateManager.g_firstDownloadGroupBit = 4;
+			});
 
 			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
 			Assert.True(Posted(game, "get_loading_bg", "get_type", "5"));
@@ -142,10 +154,12 @@ public class FirstTests
 		string list = "{\"version\":\"2015-09-25 12:00:00\",\"data\":[{\"FILE_NAME\":\"op_movie.002.usm.end\",\"VERSION\":1,\"DOWNLOAD\":2048}]}";
 		using (Game game = new Game(DataWith(new Dictionary<string, byte[]> { { sc_assets + "AssetList/assetlist_comb.gz", Gzip(list) } })))
 		{
-			GameStateManager.g_tutorial = 67;
-			GameStateManager.g_firstDLNextName = "Startup";
-			GameStateManager.g_firstDownloadBit = 2048;
-			Open(game, "FirstDownload");
+			Open(game, "FirstDownload", () =>
+			{
+				GameStateManager.g_tutorial = 67;
+				GameStateManager.g_firstDLNextName = "Startup";
+				GameStateManager.g_firstDownloadBit = 2048;
+			});
 			Answer();
 
 			Game.RunUntil(() => Application.loadedLevelName == "Error");
@@ -167,10 +181,12 @@ public class FirstTests
 	{
 		using (Game game = new Game())
 		{
-			GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			GameStateManager.g_userName = "みく";
-			Open(game, "StartUp");
+			Open(game, "StartUp", () =>
+			{
+				GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+				GameStateManager.g_userName = "みく";
+			});
 			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
 
 			// The group's welcome, then the list from the server.
@@ -179,15 +195,15 @@ public class FirstTests
 			Assert.Equal("みくさん、ようこそ！", PopUpText());
 			for (int page = 0; page < 3; page++) Answer();
 			Game.RunUntil(() => Items().Length == 6);
-			Assert.Equal("春野さくら", Label(Items()[0].m_nameLabel));
+			Assert.Equal("春野さくら", Name(Items()[0]));
 
 			// Five picks: the first as chosen, the others by their second variation; the decide button once five are in.
-			for (int i = 0; i < 5; i++) Items()[i].SendMessage("OnClick");
+			for (int i = 0; i < 5; i++) Tap(Items()[i]);
 			Game.Send("Nothing", null, 5);
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山かえで", "冬木ゆき", "石田あおい" }, manager.m_choicedMemberName.Select(Label));
 			Assert.Equal((110 + 80 + 90 + 100 + 110).ToString(), Label(manager.m_perfLabel));
 			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Items()[5].SendMessage("OnClick");
+			Tap(Items()[5]);
 			Assert.False(Items()[5].IsChoiced());
 
 			// Removing one frees its place (and the decide button), removing all frees the rest.
@@ -202,7 +218,7 @@ public class FirstTests
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
 			filter.m_target = manager.gameObject;
 			filter.OnPressFilterButton(filter.m_filterButtons[1]);
-			Assert.Equal(new[] { "秋山かえで", "石田あおい" }, Items().Where(i => i.gameObject.activeSelf).Select(i => Label(i.m_nameLabel)));
+			Assert.Equal(new[] { "秋山かえで", "石田あおい" }, Items().Where(i => i.gameObject.activeSelf).Select(Name));
 			filter.OnPressFilterButton(filter.m_filterButtons[0]);
 			Assert.Equal(6, Items().Length);
 			Game.Send("PressRandom");
@@ -226,10 +242,12 @@ public class FirstTests
 	{
 		using (Game game = new Game())
 		{
-			GameStateManager.g_tutorial = (int)Defines.eTutorial.PRIDELOR_DESCRIPTION;
-			GameStateManager.g_isSkipTutorial = false;
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			Open(game, "Startup");
+			Open(game, "Startup", () =>
+			{
+				GameStateManager.g_tutorial = (int)Defines.eTutorial.PRIDELOR_DESCRIPTION;
+				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			});
 			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
 			manager.m_CharaDeteil.SetActive(false);	// the scene holds the detail window hidden
 
@@ -244,17 +262,16 @@ public class FirstTests
 			// A long push shows the member's detail until return; one pick, which another replaces after its removal.
 			Items()[2].SendMessage("OnPress", true);
 			Game.RunUntil(() => manager.m_CharaDeteil.activeSelf);
-			Items()[2].SendMessage("OnPress", false);
-			Items()[2].SendMessage("OnClick");	// the release after a long push picks nothing
+			Items()[2].SendMessage("OnPress", false);	// the release after a long push picks nothing
 			Game.Send("PressReturn");
 			Assert.False(manager.m_CharaDeteil.activeSelf);
 			Assert.False(Items()[2].IsChoiced());
-			Items()[2].SendMessage("OnClick");
+			Tap(Items()[2]);
 			Assert.Equal("秋山かえで", Label(manager.m_choicedMemberNameTutorial));
 			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
 			Game.Send("PushRemoveMember1");
 			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Items()[3].SendMessage("OnClick");
+			Tap(Items()[3]);
 
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Posted(game, "favorite_member_set", "member_id", "4"));

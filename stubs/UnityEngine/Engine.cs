@@ -396,17 +396,10 @@ namespace UnityEngine
 		}
 
 		// GetComponent on a placeholder adds the component asked for, filled as a scene component is.
-		// It stands for a component that the scene held from its start, so it has started too.
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			Component c = AddSceneComponent(go, type);
-			if (c is MonoBehaviour mb && mb.isActiveAndEnabled && !mb.m_started)
-			{
-				mb.m_started = true;
-				Call(mb, "Start");
-			}
-			return c;
+			return AddSceneComponent(go, type);
 		}
 	}
 }

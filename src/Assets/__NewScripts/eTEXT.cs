@@ -1,8 +1,8 @@
 /// <summary>
-/// SystemGlobalText のシート番号( ニックネーム入力画面の呼び名 )
+/// テキストファイル( シート )の呼び名( 番号は SystemGlobalText のシート番号 )
 /// </summary>
 public enum eTEXT
 {
-	eSYSTEM		= 0,	// システム文言
-	eMESSAGE	= 3,	// 初回起動・チュートリアルのメッセージ( 推しメン選択のポップアップと同じシート )
+	eSYSTEM = 0,	// システム
+	eMESSAGE = 3,	// メッセージ( 入力画面などの確認・エラー )
 }

@@ -1,17 +1,15 @@
 /// <summary>
-/// 初回起動( 推しメン選択 )まわりの定義
+/// 画面をまたいで使う定義
 /// </summary>
 public class Defines
 {
-	/// <summary>
-	/// チュートリアルの進行( GameStateManager.g_tutorial の番号: TitleManager・FirstDownloadManager が入れる値 )
-	/// </summary>
+	// チュートリアルの進み具合( GameStateManager.g_tutorial の値 )
 	public enum eTutorial
 	{
-		NONE					= 0,	// チュートリアルなし( 本番 )
-		BEGIN_IDOL				= 1,	// チュートリアル最初から( ユーザー作成時: メンバー5人を選ぶ )
-		APP_PLAY				= 69,	// ホームから遊ぶ( スキップ・ライブ終了後 )
-		PRIDELOR_DESCRIPTION	= 74,	// 初回ダウンロード後: アプリ説明から
-		INITIAL_INPUT			= 74,	// 推しメン決定後: ニックネーム入力へ( タイトルも同じ値で Initial_input へ進める )
+		NONE = 0,													// チュートリアルなし( 本番 )
+		INITIAL_INPUT = (int)eTUTORIAL_STEP.INIT_INPUT,				// ニックネーム入力へ
+		BEGIN_IDOL = (int)eTUTORIAL_STEP.GROUP_CHANGE,				// グループを変えて始めるメンバー選び( 終わったらホームへ )
+		APP_PLAY = 69,												// チュートリアルを飛ばして本編を遊ぶ( TitleManager・FirstDownloadManager の 69 )
+		PRIDELOR_DESCRIPTION = 74,									// 初回ダウンロード後のアプリの説明( FirstDownloadManager の 74 )
 	}
 }

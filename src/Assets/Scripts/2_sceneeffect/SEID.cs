@@ -1,8 +1,8 @@
 /// <summary>
-/// 推しメン選択( StartUp )画面で鳴らすSEの呼び名( 番号は EnSE と同じ音 )
+/// SEの番号の呼び名( 値は EnSE と同じ音 )
 /// </summary>
-public enum SEID
+public static class SEID
 {
-	SE_MENU	= EnSE.Select,	// メニュー選択・決定
-	SE_BACK	= EnSE.Cancel,	// もどる
+	public const int SE_MENU = (int)EnSE.Select;	// メニューの決定
+	public const int SE_BACK = (int)EnSE.Cancel;	// 戻る
 }

@@ -1,39 +1,59 @@
 using UnityEngine;
 
 /// <summary>
-/// 推しメン選択( StartUp )画面のメンバープレート
-/// タップで管理オブジェクトへ PushStartupItem、長押しで LongPushStartupItem( メンバー詳細 )を送る
+/// お気に入りメンバー選び( StartUp )のメンバーのアイテム: タップで PushStartupItem、長押しで LongPushStartupItem を画面に送る
 /// </summary>
 public class StartupItem : MonoBehaviour
 {
-	public GameObject	m_faceTexture;		// 顔画像( UITexture )
-	public GameObject	m_nameLabel;		// メンバー名( UILabel )
+	public GameObject m_choiceObj;			// 選択中の表示
 
-	private GameObject		m_manager;		// PushStartupItem を受け取るマネージャー
-	private UnitParameter	m_param;		// メンバー
-	private UnitParameter	m_subParam;		// 2人目以降に選ばれた時のメンバー
-	private bool			m_choiced;		// 選択中か
+	private GameObject m_manager = null;
+	private UnitParameter m_param;
+	private UnitParameter m_subParam;
+	private bool m_isChoiced = false;
+	private bool m_tapFlag = false;
+	private float m_lastTap = 0.0f;
+	private float m_longTapDuration = 1.0f;
 
-	private bool	m_pressFlag;			// 押している間
-	private float	m_pressTime;			// 押している時間
-	private bool	m_longPushed;			// 長押しを送った( 離した時のタップは送らない )
-	private float	m_longPushTime = 1.0f;	// 長押しと見なす時間
-
-	/// <summary>
-	/// メンバーをセットする
-	/// </summary>
-	public void SetParam( GameObject manager, UnitParameter param, UnitParameter subParam, UIDraggablePanel panel )
+	void Update ()
 	{
-		m_manager	= manager;
-		m_param		= param;
-		m_subParam	= subParam;
-		m_choiced	= false;
+		if (m_tapFlag && Time.realtimeSinceStartup - m_lastTap > m_longTapDuration)
+		{
+			m_tapFlag = false;
+			m_manager.SendMessage("LongPushStartupItem", gameObject);
+		}
+	}
 
-		// リストのスクロールに乗せる
-		gameObject.GetComponent<UIDragPanelContents>().draggablePanel = panel;
+	//タップを検出
+	public void OnPress(bool isDown)
+	{
+		if (isDown)
+		{
+			m_tapFlag = true;
+			m_lastTap = Time.realtimeSinceStartup;
+		}
+		else if (m_tapFlag)
+		{
+			m_tapFlag = false;
+			m_manager.SendMessage("PushStartupItem", gameObject);
+		}
+	}
 
-		m_nameLabel.GetComponent<UILabel>().text = SystemGlobalText.Instance.GetText( 4, m_param.id );
-		gameObject.AddComponent<AttachAssetBundleTexture>().SetInfo( m_faceTexture.GetComponent<UITexture>(), DataBase.GetCharacterFace( m_param ), true );
+	//ドラッグを検出( 長押し取消距離以上指が移動したら長押しを解除する。スクロールはリスト( panel )が受ける )
+	public void OnDrag(Vector2 delta)
+	{
+		if (m_tapFlag && delta.sqrMagnitude > GameStateManager.g_longTapCancelDistance)
+		{
+			m_lastTap = Time.realtimeSinceStartup;
+			m_tapFlag = false;
+		}
+	}
+
+	public void SetParam(GameObject manager, UnitParameter param, UnitParameter subParam, UIDraggablePanel panel)
+	{
+		m_manager = manager;
+		m_param = param;
+		m_subParam = subParam;
 	}
 
 	public UnitParameter GetParam()
@@ -48,63 +68,12 @@ public class StartupItem : MonoBehaviour
 
 	public bool IsChoiced()
 	{
-		return m_choiced;
+		return m_isChoiced;
 	}
 
-	public void SetChoice( bool choice )
+	public void SetChoice(bool isChoice)
 	{
-		m_choiced = choice;
-	}
-
-	void Update()
-	{
-		if( !m_pressFlag )
-		{
-			return;
-		}
-		m_pressTime += Time.deltaTime;
-		if( m_pressTime >= m_longPushTime )
-		{
-			m_pressFlag		= false;
-			m_longPushed	= true;
-			if( m_manager != null )
-			{
-				m_manager.SendMessage( "LongPushStartupItem", gameObject );
-			}
-		}
-	}
-
-	//押した・離した
-	void OnPress( bool isDown )
-	{
-		m_pressFlag = isDown;
-		m_pressTime = 0.0f;
-		if( isDown )
-		{
-			m_longPushed = false;
-		}
-	}
-
-	//ドラッグしたら長押しを取り消す
-	void OnDrag( Vector2 delta )
-	{
-		if( m_pressFlag && delta.sqrMagnitude > GameStateManager.g_longTapCancelDistance )
-		{
-			m_pressFlag = false;
-		}
-	}
-
-	//タップ
-	void OnClick()
-	{
-		if( m_longPushed )
-		{
-			m_longPushed = false;
-			return;
-		}
-		if( m_manager != null )
-		{
-			m_manager.SendMessage( "PushStartupItem", gameObject );
-		}
+		m_isChoiced = isChoice;
+		m_choiceObj.SetActive(isChoice);
 	}
 }

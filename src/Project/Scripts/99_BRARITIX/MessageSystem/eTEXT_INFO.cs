@@ -37,5 +37,5 @@ public enum eTEXT_INFO {
 
 	eEnumMax,
 
-	eKIYAKU = eOTHER_MENU_TERM_OF_USE,	//	利用規約( ニックネーム入力画面から開く: その他メニューと同じURL )
+	eKIYAKU = eOTHER_MENU_TERM_OF_USE,	//	規約( 利用規約 )
 }

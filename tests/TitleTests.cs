@@ -1,0 +1,209 @@
+// The title screen and the start behind the date check: Title's own load, a new user's group choice and creation, a
+// returning user's tutorial state, take-over, cache clear, and the scenes around it (StartLoad, error, refund,
+// maintenance, server select, Dummy).
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TitleTests
+{
+	private static string[] Funcs(Game game)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	// Title's own load again, for a user without a saved AOL id.
+	private static TitleManager LoadTitleAsANewUser()
+	{
+		PlayerPrefs.DeleteKey("aolId");
+		Game.Load("Title");
+		TitleManager title = Object.FindObjectOfType<TitleManager>();
+		Game.RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
+		return title;
+	}
+
+	// The step that Title's tap led to while the game ran (today its date check leads to the end scene): out, after the
+	// one-time cache clear.
+	private static void TapBeforeTheServiceEnded(TitleManager title)
+	{
+		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
+	}
+
+	// The shipped server data, with some replies replaced (path under data -> reply).
+	private static string DataWith(params (string path, string reply)[] replies)
+	{
+		string data = Directory.CreateTempSubdirectory().FullName;
+		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(data, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+		}
+		foreach (var reply in replies) File.WriteAllText(Path.Combine(data, reply.path), reply.reply);
+		return data;
+	}
+
+	private static string PopUpText()
+	{
+		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void TitleLoadsByItselfAndItsTapKeepsTheDateCheck()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			Game.Load("Title");
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			Game.RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
+
+			Assert.Equal(new[] { "version/title_member_list", "version/get_url", "version/version_check", "version/get_cache_time", "user/user_login" }, Funcs(game));
+			Assert.Equal("https://www.example/android_store", DataBase.GetUrl(eTEXT_INFO.eANDROID_STORE));
+			Assert.True(title.m_TapStartText.activeSelf);
+			Assert.False(title.m_loadingBarObject.activeSelf);
+			Assert.Equal("チュートリアルをスキップしますか？", SystemGlobalText.Instance.GetText(24, 379));
+			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
+			Assert.Equal(16, title.m_BgTexture.mainTexture.width);
+
+			Game.Send("OnClick");
+			Game.RunUntil(() => Application.loadedLevelName == "GameEndScene");
+		}
+	}
+
+	[Fact]
+	public void ANewUserChoosesAGroupSkipsTheTutorialAndIsCreated()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			TitleManager title = LoadTitleAsANewUser();
+			FirstGroupChangeManager groups = title.m_FirstGroupChangeManager;
+
+			TapBeforeTheServiceEnded(title);
+			Game.RunUntil(() => groups.m_step == FirstGroupChangeManager.eFirstGroupChangeStep.eWaitSelect);
+			for (int i = 0; i < 2; i++) Engine.Frame();	// the tutorial's pop-up comes in (its in-animation)
+			Assert.True(groups.m_GroupSelectOBj.activeSelf);
+			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("SKE_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
+
+			Assert.Equal("所属するグループを選んでください", PopUpText());
+			Game.Send("ButtonFunction1");
+			Game.Send("OnPressSKE");
+			Assert.Equal("SKEで始めますか？", PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("チュートリアルをスキップしますか？", PopUpText());
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+
+			Assert.Equal(10001, PlayerPrefs.GetInt("aolId"));
+			Assert.NotEmpty(PlayerPrefs.GetString("guid"));
+			Assert.Equal("f6e5d4c3b2", System_GlobalValue.GetNetworkInfo().iSessionID);
+			var create = game.Server.Posts.Single(p => p["func"] == "user_create");
+			Assert.Equal(PlayerPrefs.GetString("guid"), create["guid"]);
+			Assert.Equal("2", create["group_id"]);
+			var step = game.Server.Posts.Last(p => p["func"] != "get_loading_bg");	// the last before FirstDownload's own
+			Assert.Equal("tutorial_set_step", step["func"]);
+			Assert.Equal(("3", "1", "1"), (step["type"], step["step"], step["skip"]));
+			Assert.Equal("Startup", GameStateManager.g_firstDLNextName);
+		}
+	}
+
+	[Fact]
+	public void AReturningUserWhoEndedTheTutorialGoesOnToTheHomeDownload()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+
+			TapBeforeTheServiceEnded(title);
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+
+			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game));
+			Assert.Equal(new[] { 1, 2, 3, 4, 0 }, GameStateManager.g_KeninMenber.Take(5));
+			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
+			Assert.Equal(2051, GameStateManager.g_firstDownloadBit);
+			Assert.Equal(Game.sc_iAolId, PlayerPrefs.GetInt("aolId"));
+		}
+	}
+
+	[Theory]
+	[InlineData(0, "FirstDownload", "Initial_input")]	// a step to resume: the tutorial's nickname input, after the download
+	[InlineData(1, "FirstDownload", "HomeMenu")]			// an update first (tutorial_update), then the event check
+	[InlineData(2, "Title", null)]						// the save data was deleted: a new user, back to the group choice
+	public void TheTutorialStateDecidesWhereAReturningUserGoes(int type, string scene, string next)
+	{
+		string step = "{\"STATUS\":1,\"DATA\":{\"TYPE\":" + type + ",\"COUNT\":1,\"LIST\":[{\"TYPE\":3,\"STEP\":4,\"SKIP\":0}]}}";
+		using (Game game = new Game(DataWith(("tutorial/tutorial_get_step.json", step))))
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			GameStateManager.g_firstDLNextName = null;
+
+			TapBeforeTheServiceEnded(title);
+			Game.RunUntil(() => Application.loadedLevelName != "Title" || title.m_step == TitleManager.STEP.FirstGroupChange);
+
+			Assert.Equal(scene, Application.loadedLevelName);
+			Assert.Equal(next, GameStateManager.g_firstDLNextName);
+			Assert.Equal(type == 1, Funcs(game).Contains("tutorial/tutorial_update"));
+			Assert.Equal(type != 2, PlayerPrefs.HasKey("aolId"));
+		}
+	}
+
+	[Fact]
+	public void TakeOverPublishesACodeAndAnEnteredCodeGivesTheAolIdThatTitleLogsIn()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+
+			Game.Send("PressHikitugi");
+			Game.RunUntil(() => Application.loadedLevelName == "takeover_code");
+			Game.RunUntil(() => Object.FindObjectOfType<TakeOverCodeManager>().m_codeLabel.text == "TK7Q2M9X");
+			Assert.Equal("10001", Object.FindObjectOfType<TakeOverCodeManager>().m_aolIdLabel.text);
+			Game.Send("PushBack");
+			Game.RunUntil(() => Application.loadedLevelName == "Title" && Object.FindObjectOfType<TitleManager>().m_step == TitleManager.STEP.TITLE);
+
+			Game.Send("TakeCodeCheckButton");
+			Game.RunUntil(() => Application.loadedLevelName == "takeover_code_check");
+			TakeOverCodeCheckManager check = Object.FindObjectOfType<TakeOverCodeCheckManager>();
+			Game.Send("PushDecide");
+			Assert.Equal("入力されていません", PopUpText());
+			Game.Send("ButtonFunction1");
+			check.m_codeInput.value = "TK7Q2M9X";
+			Game.Send("PushDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "Title" && Object.FindObjectOfType<TitleManager>().m_step == TitleManager.STEP.TITLE);
+
+			Assert.Equal(10002, PlayerPrefs.GetInt("aolId"));
+			var transfer = game.Server.Posts.Single(p => p["func"] == "user_transfer");
+			Assert.Equal(("TK7Q2M9X", PlayerPrefs.GetString("guid")), (transfer["transfer_code"], transfer["guid"]));
+			Assert.Equal("10002", game.Server.Posts.Last(p => p["func"] == "user_login")["aol_id"]);
+		}
+	}
+
+	[Fact]
+	public void TheCacheButtonAsksThenClearsTheCacheAndSaysSo()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
+			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
+
+			Game.Send("CacheButton");
+			Assert.Equal("キャッシュをクリアしますか？", PopUpText());
+			Game.Send("ButtonFunction2");
+			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
+			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
+
+			Game.Send("CacheButton");
+			Game.Send("ButtonFunction1");
+			Assert.Equal("キャッシュのクリアが完了しました", PopUpText());
+			Assert.Empty(Directory.GetFileSystemEntries(DirectoryUtil.CachesDirectoryPath));
+			Game.Send("ButtonFunction1");
+			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
+		}
+	}
+}
