@@ -47,6 +47,9 @@ public static class Player
 		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "StartUp", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "Startup", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "Initial_input", new[] { ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }) } },
+		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
+		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,

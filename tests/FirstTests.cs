@@ -85,6 +85,7 @@ public class FirstTests
 				// As Title leaves it after the user is created.
 				GameStateManager.g_tutorial = 67;
 				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_firstDLNextName = "Startup";
 				GameStateManager.g_firstDLTutorialMode = 1;
 				GameStateManager.g_firstDownloadBit = 2048;
@@ -134,6 +135,7 @@ public class FirstTests
 			{
 				GameStateManager.g_tutorial = 68;
 				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_firstDLNextName = "HomeMenu";
 				GameStateManager.g_firstDLTutorialMode = 2;
 				GameStateManager.g_firstDownloadBit = 2051;
@@ -282,6 +284,207 @@ public class FirstTests
 			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFavorite).ToString()));
 			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
 			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
+		}
+	}
+
+	//------------------------------------------------------------------
+	// Nickname (Initial_input)
+	//------------------------------------------------------------------
+
+	private static void Nickname(InitialInputManager manager, string name)
+	{
+		manager.m_TextInput.GetComponent<UIInput>().value = name;
+		manager.m_douiPolicyBox.GetComponent<UIToggle>().value = true;
+		manager.m_TwentyBox.GetComponent<UIToggle>().value = true;
+		Game.Send("PressDecide");
+	}
+
+	[Fact]
+	public void AnEmptyNicknameIsRefusedThenTheNameIsSetTheUserLogsInAndTheHomeDownloadFollows()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Initial_input", () =>
+			{
+				GameStateManager.g_isSkipTutorial = false;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			});
+			InitialInputManager manager = Object.FindObjectOfType<InitialInputManager>();
+			Game.RunUntil(() => Label(manager.m_InputLabel) == "ニックネームを入力してください（10文字まで）");
+
+			// The terms page from the start load's URLs.
+			Game.Send("OpenPolicy");
+			Assert.True(manager.m_webViewRoot.activeSelf);
+			Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eOTHER_MENU_TERM_OF_USE), manager.m_webViewRoot.GetComponent<Webview>().m_Url);
+			Assert.NotNull(manager.m_webViewRoot.GetComponent<Webview>().m_Url);
+
+			Nickname(manager, "");
+			Assert.Equal("入力されていません", PopUpText());
+			Answer();
+			Assert.False(Posted(game, "user_set_name"));
+
+			Nickname(manager, "みく");
+			Assert.Equal("みくさんでよろしいですか？", PopUpText());
+			Answer();
+			Game.RunUntil(() => Posted(game, "user_set_name", "name", WWW.EscapeURL("みく")));
+			Assert.True(Posted(game, "user_set_name", "adult", "1"));
+			Game.RunUntil(() => PopUp() != null && PopUpText() == "よろしくね！");
+			Answer();
+			Game.RunUntil(() => Posted(game, "user_login"));
+			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
+			Assert.False(Posted(game, "unit_set"));
+		}
+	}
+
+	[Fact]
+	public void ASkippedTutorialSetsTheFirstUnitBeforeTheStep()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Initial_input", () =>
+			{
+				GameStateManager.g_isSkipTutorial = true;
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			});
+			Nickname(Object.FindObjectOfType<InitialInputManager>(), "みく");
+			Answer();
+			Game.RunUntil(() => PopUp() != null && PopUpText() == "よろしくね！チュートリアルはここまでです");
+			Answer();
+			Game.RunUntil(() => Posted(game, "unit_set", "unit_name", WWW.EscapeURL("ユニット1")));
+			Assert.True(Posted(game, "unit_set", "chseq_5", "5"));
+			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+		}
+	}
+
+	//------------------------------------------------------------------
+	// The tutorial
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TutorialHelperOpensTheStepsPagesAndCallsBackOnceTheyAreClosed()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			bool ended = false;
+			TutorialHelper.Instance.Start(eTUTORIAL_STEP.FAVORITE, () => ended = true);
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("推しメンが決まりました！", PopUpText());
+			Answer();
+			Assert.Equal("次はニックネームを決めましょう", PopUpText());
+			Assert.False(ended);
+			Answer();
+			Game.RunUntil(() => ended);
+			Assert.Null(PopUp());
+		}
+	}
+
+	//------------------------------------------------------------------
+	// First oshimen pick and first member choice (no scene loads them: added as their scenes held them)
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheFirstOshimenPickCreatesTheUserShowsTheListAndGoesToStartUpWithThePick()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			PlayerPrefs.DeleteKey("aolId");
+			Game.Add<InitialInput_NW_Manager>("InitialInput_NW_Manager");
+			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
+			GameObject root = new GameObject("FirstOshihenManager");
+			Engine.AddSceneComponent<UIRoot>(root);	// the screen's UI root, which the detail window's model looks for
+			FirstOshihenManager manager = Engine.AddSceneComponent<FirstOshihenManager>(root);
+			manager.m_characterDeteil.SetActive(false);	// the scene holds the detail window hidden
+
+			Game.RunUntil(() => Posted(game, "user_create") && Posted(game, "user_select_member_list"));
+			Assert.Equal(PlayerPrefs.GetString("guid"), game.Server.Posts.Single(p => p["func"] == "user_create")["guid"]);
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("ようこそ！", PopUpText());
+			for (int page = 0; page < 3; page++) Answer();
+			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 6);
+			Assert.True(PlayerPrefs.HasKey("aolId"));
+
+			Object.FindObjectsOfType<OshimenItem>().Single(i => i.GetID() == 3).SendMessage("OnClick");
+			Game.RunUntil(() => manager.m_characterDeteil.activeSelf);
+			Game.Send("PressDecide");
+			Assert.Equal("この推しメンでよろしいですか？", PopUpText());
+			Answer();
+			Game.RunUntil(() => Application.loadedLevelName == "StartUp");
+			Assert.Equal(3, GameStateManager.g_InitialInputChoiceChara);
+		}
+	}
+
+	[Fact]
+	public void TheFirstMemberChoiceTakesFourMembersBesideThePickAndSetsThem()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			GameStateManager.g_InitialInputChoiceChara = 3;
+			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
+			FirstMemberChoiceManager manager = Game.Add<FirstMemberChoiceManager>("FirstMemberChoiceManager");
+			Game.RunUntil(() => Posted(game, "user_select_member_list"));
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("あなたと一緒にライブをするメンバーを選びましょう", PopUpText());
+			Answer();
+			Answer();
+			Game.RunUntil(() => manager.m_charaListRoot.activeSelf);
+
+			// Its list items, as the scene's prefab would make them for the members 1, 2, 4, 5.
+			UnitParameter[] list = FirstUserSelectMember_NW_Manager.GetInst().GetMemberList();
+			LessonFaceItem[] items = new[] { 0, 1, 3, 4 }.Select(i =>
+			{
+				LessonFaceItem item = Game.Add<LessonFaceItem>("face_" + i);
+				item.CreateFaceItem(manager.gameObject, list[i], null);
+				return item;
+			}).ToArray();
+			foreach (LessonFaceItem item in items) item.SendSelectFaceItem();
+			Assert.Equal("0004/0004", Label(manager.m_SortPoint.GetComponent<CharaSortPoint>().m_choiceLabel));
+			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			items[1].SendSelectFaceItem();
+			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
+			items[1].SendSelectFaceItem();
+
+			Game.Send("PressDecide");
+			Assert.Equal("このメンバーでよろしいですか？", PopUpText());
+			Answer();
+			Game.RunUntil(() => Posted(game, "user_select_member_set", "member_id_1", "3"));
+			var set = game.Server.Posts.Last(p => p["func"] == "user_select_member_set");
+			Assert.Equal(new[] { "1", "2", "4", "5" }, new[] { set["member_id_2"], set["member_id_3"], set["member_id_4"], set["member_id_5"] });
+			Game.RunUntil(() => PopUp() != null && PopUpText() == "メンバーが決まりました！");
+		}
+	}
+
+	//------------------------------------------------------------------
+	// Movie and opening
+	//------------------------------------------------------------------
+
+	[Fact]
+	public void TheMovieSceneWithoutAProLicenceGoesStraightToTheNextScene()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "MovieScene", () => GameStateManager.g_nextSceneName = "Dummy");
+			Game.RunUntil(() => Application.loadedLevelName == "Dummy", 5);
+		}
+	}
+
+	[Fact]
+	public void TheOpeningGoesToTheStartLoadAfterThreeSeconds()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Op", () => { });
+			for (int i = 0; i < 80; i++) Engine.Frame();
+			Assert.Equal("Op", Application.loadedLevelName);
+			Game.RunUntil(() => Application.loadedLevelName == "StartLoad", 30);
 		}
 	}
 }
