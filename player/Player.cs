@@ -10,7 +10,8 @@ using UnityEngine;
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
-	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N".
+	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
+	// a serialized string's value: "m_field='text'", and where a field's objects sit among the scene's objects: "m_field>Parent/Child".
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
