@@ -5,14 +5,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
-	// a serialized string's value: "m_field='text'", and where a field's objects sit among the scene's objects: "m_field>Parent/Child".
-	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name).
+	// and the component that a prefab field's prefab holds: "Type m_field=PrefabComponent".
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
+	// "Root/" is that object itself. A field whose name a child under its component's object bears links to that child.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -26,9 +28,17 @@ public static class Player
 		{ "Maintenance", new[] { ("StartLoad_NW_Manager", "Untagged", new[] { "StartLoad_NW_Manager" }), ("MaintenanceManager", "Untagged", new[] { "MaintenanceManager" }) } },
 		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
+		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
+		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
+		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
+		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
 		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
@@ -39,18 +49,17 @@ public static class Player
 		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
 		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
 		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "StartUp", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "Startup", new[] { ("StartUpManager", "Untagged", new[] { "UIRoot", "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5 m_choicedMemberBody>StartUpChoiced/startup_charactor", "NameFilterMenu m_filterButtons=11" }), ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "Initial_input", new[] { ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }) } },
-		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
-		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
+		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
+		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 	};
 
 	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
@@ -154,6 +163,11 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "key":
+				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
+				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				RunFrames(held);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
@@ -163,7 +177,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -217,51 +231,31 @@ public static class Player
 		go.tag = obj.tag;
 		foreach (string component in obj.components)
 		{
-			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count.
-			// "field='text'": a serialized string that the scene held. "field>Parent/Child": where the field's objects sit in the scene.
+			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count;
+			// "field=Type": a prefab field, whose prefab holds that component (an asset: its copies run); "field='text'": a serialized string.
 			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			string typeName = words[0];
-			string[][] pairs = words.Skip(1).Where(w => w.Contains('=')).Select(w => w.Split('=', 2)).ToArray();
-			string[][] places = words.Skip(1).Where(w => w.Contains('>')).Select(w => w.Split('>', 2)).ToArray();
-			Dictionary<string, int> counts = pairs.Where(w => !w[1].StartsWith("'")).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			var settings = words.Skip(1).Select(w => w.Split('='));
+			Dictionary<string, int> counts = settings.Where(w => int.TryParse(w[1], out _)).ToDictionary(w => w[0], w => int.Parse(w[1]));
 			Type type = FindType(typeName);
-			if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-			else
+			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
+			Component c = Engine.AddSceneComponent(go, type, counts);
+			foreach (string[] text in settings.Where(w => w[1].StartsWith("'"))) type.GetField(text[0]).SetValue(c, text[1].Trim('\''));
+			foreach (string[] prefab in settings.Where(w => !int.TryParse(w[1], out _) && !w[1].StartsWith("'")))
 			{
-				Component added = Engine.AddSceneComponent(go, type, counts);
-				foreach (string[] w in pairs.Where(w => w[1].StartsWith("'"))) type.GetField(w[0]).SetValue(added, w[1].Trim('\''));
-				foreach (string[] w in places) Place(type.GetField(w[0]).GetValue(added), w[1]);
+				GameObject asset = (GameObject)type.GetField(prefab[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+				asset.transform.SetParent(null);
+				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab[1]));
 			}
 		}
 		return go;
-	}
-
-	// Puts a field's object (or each of an array's) under a path of the scene's objects, made as needed.
-	private static void Place(object value, string path)
-	{
-		string[] names = path.Split('/');
-		GameObject parent = GameObject.Find(names[0]) ?? new GameObject(names[0]);
-		foreach (string name in names.Skip(1))
-		{
-			Transform child = parent.transform.Find(name);
-			if (child == null)
-			{
-				child = new GameObject(name).transform;
-				child.SetParent(parent.transform);
-			}
-			parent = child.gameObject;
-		}
-		foreach (object o in value is Array array ? array.Cast<object>() : new[] { value })
-		{
-			(o is GameObject g ? g.transform : ((Component)o).transform).SetParent(parent.transform);
-		}
 	}
 
 	// A scene object's child along the path: found (a placeholder gives a blank one), else made.
 	private static GameObject Child(string rootName, string path)
 	{
 		Transform t = GameObject.Find(rootName).transform;
-		foreach (string part in path.Split('/'))
+		foreach (string part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
 		{
 			Transform next = t.Find(part);
 			if (next == null)

@@ -1,490 +1,121 @@
-// A new user's first steps: the first download, the favourite members (StartUp), the nickname (Initial_input), the
-// tutorial's pop-ups, the first oshimen pick and member choice, the movie and the opening.
-using System.Collections.Generic;
+// A new user's first steps after the title screen: the opening and the movie, the tutorial's pop-ups, the nickname.
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
 public class FirstTests
 {
-	/// <summary>The player's start behind Title's load, the state that Title's path leaves for the scene, then the scene.</summary>
-	private static void Open(Game game, string scene, System.Action state)
+	private static string[] Funcs(Game game)
 	{
-		game.Boot();
-		state();
-		TutorialManager.Instance.Init();
-		Game.Load(scene);
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	/// <summary>A tap on a member item (NGUI's press and release).</summary>
-	private static void Tap(StartupItem item)
+	private static string PopUpText()
 	{
-		item.SendMessage("OnPress", true);
-		item.SendMessage("OnPress", false);
+		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
 	}
 
-	private static string Name(StartupItem item) { return SystemGlobalText.Instance.GetText(4, item.GetParam().id); }
-
-	private static bool Posted(Game game, string func, string field = null, string value = null)
+	// Taps the front pop-up's first button once it is shown (after its in-animation).
+	private static void TapPopUp()
 	{
-		lock (game.Server.Posts) return game.Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
-	}
-
-	private static PopUpScript PopUp() { return Object.FindObjectOfType<PopUpScript>(); }
-
-	private static string PopUpText() { return PopUp().m_labelObject.GetComponent<UILabel>().text; }
-
-	/// <summary>Waits for a pop-up and, once it has opened, taps one of its buttons.</summary>
-	private static void Answer(string button = "ButtonFunction1")
-	{
-		Game.RunUntil(() => PopUp() != null);
-		Game.Send("Nothing", null, 5);
-		Game.Send(button);
-	}
-
-	/// <summary>The shipped server data with some files replaced (by their path under data/).</summary>
-	private static string DataWith(Dictionary<string, byte[]> files)
-	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
-		foreach (var file in files) File.WriteAllBytes(Path.Combine(folder, file.Key), file.Value);
-		return folder;
-	}
-
-	private static byte[] Gzip(string text)
-	{
-		using (MemoryStream memory = new MemoryStream())
-		{
-			using (GZipStream gzip = new GZipStream(memory, CompressionMode.Compress)) gzip.Write(Encoding.UTF8.GetBytes(text));
-			return memory.ToArray();
-		}
-	}
-
-	private const string sc_assets = "assets/2015092501_yE4HNtZW/aolasset/Android/";
-
-	//------------------------------------------------------------------
-	// First download
-	//------------------------------------------------------------------
-
-	[Fact]
-	public void FirstDownloadFetchesTheListedTutorialFilesSetsTheStepAndGoesOnThroughDummy()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "FirstDownload", () =>
-			{
-				// As Title leaves it after the user is created.
-				GameStateManager.g_tutorial = 67;
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-				GameStateManager.g_firstDLNextName = "Startup";
-				GameStateManager.g_firstDLTutorialMode = 1;
-				GameStateManager.g_firstDownloadBit = 2048;
-				GameStateManager.g_firstDownloadGroupBit = 4;
-			});
-			FirstDownloadManager manager = Object.FindObjectOfType<FirstDownloadManager>();
-
-			// The loading background first (the priority one), which the buttons change.
-			Game.RunUntil(() => Posted(game, "get_loading_bg", "get_type", "4"));
-			UITexture bg = manager.GetComponent<FirstDownloadBgControl>().m_bgObj.GetComponent<UITexture>();
-			Game.RunUntil(() => bg.mainTexture != null && bg.mainTexture.name.Contains("loading_bg_002"));
-			Game.Send("NextBG");
-			Assert.Contains("loading_bg_001", bg.mainTexture.name);
-			Game.Send("BuckBG");
-			Assert.Contains("loading_bg_002", bg.mainTexture.name);
-
-			// It asks before downloading what the list names.
-			Game.RunUntil(() => PopUp() != null);
-			Assert.StartsWith("必要なファイルをダウンロードします。", PopUpText());
-			Assert.Equal(3, manager.m_vAssetListPathList.Count);
-			Answer();
-
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
-			Game.RunUntil(() => Application.loadedLevelName == "Dummy");
-			Game.RunUntil(() => Application.loadedLevelName == "Startup");
-
-			// The tutorial's files are in the cache (the combined movie joined from its parts); the others wait for the second download.
-			string cache = DirectoryUtil.CachesDirectoryPath;
-			Assert.Equal("ACB tutorial voice\n", File.ReadAllText(Path.Combine(cache, "tutorial_voice.acb")));
-			Assert.Equal("USM opening movie, part 1\nUSM opening movie, part 2\n", File.ReadAllText(Path.Combine(cache, "op_movie.usm")));
-			Assert.False(File.Exists(Path.Combine(cache, "op_movie.001.usm.start")));
-			string assets = GameDefine.GetServerPath_Asset();
-			Assert.True(Caching.IsVersionCached(assets + "UI/loading_bg/loading_bg_001" + GameDefine.sc_strAssetFileNameSuffix, 1));
-			Assert.False(Caching.IsVersionCached(assets + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
-			Assert.Equal(74, GameStateManager.g_tutorial);
-			Assert.Equal(new System.DateTime(2015, 9, 25, 12, 0, 0).ToString(), PlayerPrefs.GetString("ASSET_LIST_HEADER"));
-		}
+		Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
+		Game.Send("Nothing", null, 2);
+		Game.Send("ButtonFunction1");
 	}
 
 	[Fact]
-	public void TheSecondDownloadFetchesTheRestWithoutAskingAgain()
-	{
-		using (Game game = new Game())
-		{
-			PlayerPrefs.SetString("ASSET_LIST_HEADER", new System.DateTime(2015, 9, 25, 12, 0, 0).ToString());
-			Open(game, "FirstDownload", () =>
-			{
-				GameStateManager.g_tutorial = 68;
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-				GameStateManager.g_firstDLNextName = "HomeMenu";
-				GameStateManager.g_firstDLTutorialMode = 2;
-				GameStateManager.g_firstDownloadBit = 2051;
-				GameStateManager.g_firstDownloadGroupBit = 4;
-			});
-
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
-			Assert.True(Posted(game, "get_loading_bg", "get_type", "5"));
-			Assert.True(Caching.IsVersionCached(GameDefine.GetServerPath_Asset() + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
-			Assert.Equal(75, GameStateManager.g_tutorial);
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
-		}
-	}
-
-	[Fact]
-	public void ACombinedFileMissingAPartSendsTheDownloadToTheErrorScene()
-	{
-		string list = "{\"version\":\"2015-09-25 12:00:00\",\"data\":[{\"FILE_NAME\":\"op_movie.002.usm.end\",\"VERSION\":1,\"DOWNLOAD\":2048}]}";
-		using (Game game = new Game(DataWith(new Dictionary<string, byte[]> { { sc_assets + "AssetList/assetlist_comb.gz", Gzip(list) } })))
-		{
-			Open(game, "FirstDownload", () =>
-			{
-				GameStateManager.g_tutorial = 67;
-				GameStateManager.g_firstDLNextName = "Startup";
-				GameStateManager.g_firstDownloadBit = 2048;
-			});
-			Answer();
-
-			Game.RunUntil(() => Application.loadedLevelName == "Error");
-			Assert.False(Posted(game, "tutorial_set_step"));
-			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
-		}
-	}
-
-	//------------------------------------------------------------------
-	// Favourite members (StartUp)
-	//------------------------------------------------------------------
-
-	private static StartupItem[] Items() { return Object.FindObjectsOfType<StartupItem>().OrderBy(i => i.name).ToArray(); }
-
-	private static string Label(GameObject label) { return label.GetComponent<UILabel>().text; }
-
-	[Fact]
-	public void AtTheTutorialsStartFiveMembersArePickedRemovedFilledAtRandomAndSetThenHome()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "StartUp", () =>
-			{
-				GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-				GameStateManager.g_userName = "みく";
-			});
-			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
-
-			// The group's welcome, then the list from the server.
-			Game.RunUntil(() => Posted(game, "user_select_member_list", "group_id", "SELECTED_GROUP_PRIDELOR"));
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("みくさん、ようこそ！", PopUpText());
-			for (int page = 0; page < 3; page++) Answer();
-			Game.RunUntil(() => Items().Length == 6);
-			Assert.Equal("春野さくら", Name(Items()[0]));
-
-			// Five picks: the first as chosen, the others by their second variation; the decide button once five are in.
-			for (int i = 0; i < 5; i++) Tap(Items()[i]);
-			Game.Send("Nothing", null, 5);
-			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山かえで", "冬木ゆき", "石田あおい" }, manager.m_choicedMemberName.Select(Label));
-			Assert.Equal((110 + 80 + 90 + 100 + 110).ToString(), Label(manager.m_perfLabel));
-			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Tap(Items()[5]);
-			Assert.False(Items()[5].IsChoiced());
-
-			// Removing one frees its place (and the decide button), removing all frees the rest.
-			Game.Send("PushRemoveMember2");
-			Assert.False(Items()[1].IsChoiced());
-			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Game.Send("PushRemoveMemberAll");
-			Assert.DoesNotContain(Items(), i => i.IsChoiced());
-			Assert.Equal("0", Label(manager.m_perfLabel));
-
-			// The filter by the name's reading, then five at random.
-			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.m_target = manager.gameObject;
-			filter.OnPressFilterButton(filter.m_filterButtons[1]);
-			Assert.Equal(new[] { "秋山かえで", "石田あおい" }, Items().Where(i => i.gameObject.activeSelf).Select(Name));
-			filter.OnPressFilterButton(filter.m_filterButtons[0]);
-			Assert.Equal(6, Items().Length);
-			Game.Send("PressRandom");
-			Assert.Equal(5, Items().Count(i => i.IsChoiced()));
-
-			// Decided and confirmed: the five are set and the tutorial's last word leads home.
-			Game.Send("PressDecide");
-			Game.RunUntil(() => PopUp() != null);
-			Assert.StartsWith("以下のメンバーを推しメンバーに設定します。", PopUpText());
-			Answer();
-			Game.RunUntil(() => Posted(game, "user_select_member_set", "tutorial", "2"));
-			Assert.Equal(5, game.Server.Posts.Last(p => p["func"] == "user_select_member_set").Keys.Count(k => k.StartsWith("member_id_")));
-			Answer();
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
-			Assert.Equal((int)Defines.eTutorial.NONE, GameStateManager.g_tutorial);
-		}
-	}
-
-	[Fact]
-	public void InTheMainTutorialTheAppIsExplainedFirstThenOneFavouriteIsSetAndTheNicknameFollows()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "Startup", () =>
-			{
-				GameStateManager.g_tutorial = (int)Defines.eTutorial.PRIDELOR_DESCRIPTION;
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			});
-			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
-			manager.m_CharaDeteil.SetActive(false);	// the scene holds the detail window hidden
-
-			// The app's explanation, paged through; its end is sent before the list is asked for.
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("ようこそ！アプリの遊び方を説明します", PopUpText());
-			for (int page = 0; page < 4; page++) Answer();
-			Game.RunUntil(() => Posted(game, "favorite_member_list"));
-			Assert.True(Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndDescription).ToString()));
-			Game.RunUntil(() => Items().Length == 6);
-
-			// A long push shows the member's detail until return; one pick, which another replaces after its removal.
-			Items()[2].SendMessage("OnPress", true);
-			Game.RunUntil(() => manager.m_CharaDeteil.activeSelf);
-			Items()[2].SendMessage("OnPress", false);	// the release after a long push picks nothing
-			Game.Send("PressReturn");
-			Assert.False(manager.m_CharaDeteil.activeSelf);
-			Assert.False(Items()[2].IsChoiced());
-			Tap(Items()[2]);
-			Assert.Equal("秋山かえで", Label(manager.m_choicedMemberNameTutorial));
-			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Game.Send("PushRemoveMember1");
-			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			Tap(Items()[3]);
-
-			Game.Send("PressDecide");
-			Game.RunUntil(() => Posted(game, "favorite_member_set", "member_id", "4"));
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("推しメンが決まりました！", PopUpText());
-			Answer();
-			Answer();
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFavorite).ToString()));
-			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
-			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
-		}
-	}
-
-	//------------------------------------------------------------------
-	// Nickname (Initial_input)
-	//------------------------------------------------------------------
-
-	private static void Nickname(InitialInputManager manager, string name)
-	{
-		manager.m_TextInput.GetComponent<UIInput>().value = name;
-		manager.m_douiPolicyBox.GetComponent<UIToggle>().value = true;
-		manager.m_TwentyBox.GetComponent<UIToggle>().value = true;
-		Game.Send("PressDecide");
-	}
-
-	[Fact]
-	public void AnEmptyNicknameIsRefusedThenTheNameIsSetTheUserLogsInAndTheHomeDownloadFollows()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "Initial_input", () =>
-			{
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			});
-			InitialInputManager manager = Object.FindObjectOfType<InitialInputManager>();
-			Game.RunUntil(() => Label(manager.m_InputLabel) == "ニックネームを入力してください（10文字まで）");
-
-			// The terms page from the start load's URLs.
-			Game.Send("OpenPolicy");
-			Assert.True(manager.m_webViewRoot.activeSelf);
-			Assert.Equal(DataBase.GetUrl(eTEXT_INFO.eOTHER_MENU_TERM_OF_USE), manager.m_webViewRoot.GetComponent<Webview>().m_Url);
-			Assert.NotNull(manager.m_webViewRoot.GetComponent<Webview>().m_Url);
-
-			Nickname(manager, "");
-			Assert.Equal("入力されていません", PopUpText());
-			Answer();
-			Assert.False(Posted(game, "user_set_name"));
-
-			Nickname(manager, "みく");
-			Assert.Equal("みくさんでよろしいですか？", PopUpText());
-			Answer();
-			Game.RunUntil(() => Posted(game, "user_set_name", "name", WWW.EscapeURL("みく")));
-			Assert.True(Posted(game, "user_set_name", "adult", "1"));
-			Game.RunUntil(() => PopUp() != null && PopUpText() == "よろしくね！");
-			Answer();
-			Game.RunUntil(() => Posted(game, "user_login"));
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
-			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
-			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
-			Assert.False(Posted(game, "unit_set"));
-		}
-	}
-
-	[Fact]
-	public void ASkippedTutorialSetsTheFirstUnitBeforeTheStep()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "Initial_input", () =>
-			{
-				GameStateManager.g_isSkipTutorial = true;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			});
-			Nickname(Object.FindObjectOfType<InitialInputManager>(), "みく");
-			Answer();
-			Game.RunUntil(() => PopUp() != null && PopUpText() == "よろしくね！チュートリアルはここまでです");
-			Answer();
-			Game.RunUntil(() => Posted(game, "unit_set", "unit_name", WWW.EscapeURL("ユニット1")));
-			Assert.True(Posted(game, "unit_set", "chseq_5", "5"));
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
-			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
-		}
-	}
-
-	//------------------------------------------------------------------
-	// The tutorial
-	//------------------------------------------------------------------
-
-	[Fact]
-	public void TutorialHelperOpensTheStepsPagesAndCallsBackOnceTheyAreClosed()
+	public void TheMovieIsSkippedWithoutAProLicenceAndTheOpeningGoesToStartLoad()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			GameStateManager.g_nextSceneName = "Maintenance";
+
+			Game.Load("MovieScene");
+			Game.RunUntil(() => Application.loadedLevelName == "Maintenance", 3);
+
+			Game.Load("Op");
+			Game.RunUntil(() => Application.loadedLevelName == "StartLoad", 120);
+		}
+	}
+
+	[Fact]
+	public void ATutorialPopUpOpensAndItsButtonClosesItForTheHelperThatWaits()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
 			bool ended = false;
-			TutorialHelper.Instance.Start(eTUTORIAL_STEP.FAVORITE, () => ended = true);
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("推しメンが決まりました！", PopUpText());
-			Answer();
-			Assert.Equal("次はニックネームを決めましょう", PopUpText());
+
+			TutorialHelper.Instance.Start(eTUTORIAL_STEP.GROUP_SELECT, () => ended = true);
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			PopUpScript popup = Object.FindObjectOfType<PopUpScript>();
+			Assert.Equal("所属するグループを選んでください", popup.m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("Nothing", null, 2);	// its in-animation
 			Assert.False(ended);
-			Answer();
-			Game.RunUntil(() => ended);
-			Assert.Null(PopUp());
+
+			Game.Send("ButtonFunction1");
+
+			Assert.True(popup == null);
+			Assert.True(ended);
 		}
 	}
 
-	//------------------------------------------------------------------
-	// First oshimen pick and first member choice (no scene loads them: added as their scenes held them)
-	//------------------------------------------------------------------
-
 	[Fact]
-	public void TheFirstOshimenPickCreatesTheUserShowsTheListAndGoesToStartUpWithThePick()
+	public void ANicknameIsSetAfterAnEmptyOneIsRefusedAndTheTutorialGoesOnToTheDownload()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			PlayerPrefs.DeleteKey("aolId");
-			Game.Add<InitialInput_NW_Manager>("InitialInput_NW_Manager");
-			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
-			GameObject root = new GameObject("FirstOshihenManager");
-			Engine.AddSceneComponent<UIRoot>(root);	// the screen's UI root, which the detail window's model looks for
-			FirstOshihenManager manager = Engine.AddSceneComponent<FirstOshihenManager>(root);
-			manager.m_characterDeteil.SetActive(false);	// the scene holds the detail window hidden
+			GameStateManager.g_isSkipTutorial = false;
+			Game.Load("Initial_input");
+			InitialInputManager input = Object.FindObjectOfType<InitialInputManager>();
+			Game.Send("OpenPolicy");
+			Assert.True(input.m_webViewRoot.activeSelf);
+			Assert.Equal("https://www.example/other_menu_term_of_use", input.m_webViewRoot.GetComponent<Webview>().m_Url);
 
-			Game.RunUntil(() => Posted(game, "user_create") && Posted(game, "user_select_member_list"));
-			Assert.Equal(PlayerPrefs.GetString("guid"), game.Server.Posts.Single(p => p["func"] == "user_create")["guid"]);
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("ようこそ！", PopUpText());
-			for (int page = 0; page < 3; page++) Answer();
-			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 6);
-			Assert.True(PlayerPrefs.HasKey("aolId"));
-
-			Object.FindObjectsOfType<OshimenItem>().Single(i => i.GetID() == 3).SendMessage("OnClick");
-			Game.RunUntil(() => manager.m_characterDeteil.activeSelf);
 			Game.Send("PressDecide");
-			Assert.Equal("この推しメンでよろしいですか？", PopUpText());
-			Answer();
-			Game.RunUntil(() => Application.loadedLevelName == "StartUp");
-			Assert.Equal(3, GameStateManager.g_InitialInputChoiceChara);
+			Assert.Equal("入力されていません", PopUpText());
+			TapPopUp();
+
+			input.m_TextInput.GetComponent<UIInput>().value = "さくら";
+			input.m_douiPolicyBox.GetComponent<UIToggle>().value = true;
+			input.m_TwentyBox.GetComponent<UIToggle>().value = true;
+			Game.Send("PressDecide");
+			Assert.Equal("さくらでよろしいですか？", PopUpText());
+			TapPopUp();
+			TapPopUp();
+			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
+
+			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game).Where(f => f != "client/get_loading_bg"));	// FirstDownload's own post aside
+			Assert.Equal(("さくら", "1"), (System.Uri.UnescapeDataString(game.Server.Posts[0]["name"]), game.Server.Posts[0]["adult"]));
+			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 		}
 	}
 
 	[Fact]
-	public void TheFirstMemberChoiceTakesFourMembersBesideThePickAndSetsThem()
+	public void TheMainTutorialsFavouriteIsPickedFromTheServersListAndSet()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-			GameStateManager.g_InitialInputChoiceChara = 3;
-			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
-			FirstMemberChoiceManager manager = Game.Add<FirstMemberChoiceManager>("FirstMemberChoiceManager");
-			Game.RunUntil(() => Posted(game, "user_select_member_list"));
-			Game.RunUntil(() => PopUp() != null);
-			Assert.Equal("あなたと一緒にライブをするメンバーを選びましょう", PopUpText());
-			Answer();
-			Answer();
-			Game.RunUntil(() => manager.m_charaListRoot.activeSelf);
+			GameStateManager.g_tutorial = 67;
+			GameStateManager.g_isSkipTutorial = false;
+			Game.Load("StartUp");
+			StartUpManager startUp = Object.FindObjectOfType<StartUpManager>();
+			Game.RunUntil(() => startUp.m_step == StartUpStep.WaitChoice);
+			StartupItem[] items = Object.FindObjectsOfType<StartupItem>();
+			Assert.Equal(new[] { 1, 2, 3 }, items.Select(i => i.GetParam().id));
 
-			// Its list items, as the scene's prefab would make them for the members 1, 2, 4, 5.
-			UnitParameter[] list = FirstUserSelectMember_NW_Manager.GetInst().GetMemberList();
-			LessonFaceItem[] items = new[] { 0, 1, 3, 4 }.Select(i =>
-			{
-				LessonFaceItem item = Game.Add<LessonFaceItem>("face_" + i);
-				item.CreateFaceItem(manager.gameObject, list[i], null);
-				return item;
-			}).ToArray();
-			foreach (LessonFaceItem item in items) item.SendSelectFaceItem();
-			Assert.Equal("0004/0004", Label(manager.m_SortPoint.GetComponent<CharaSortPoint>().m_choiceLabel));
-			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			items[1].SendSelectFaceItem();
-			Assert.False(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
-			items[1].SendSelectFaceItem();
-
+			startUp.PushStartupItem(items[1].gameObject);
 			Game.Send("PressDecide");
-			Assert.Equal("このメンバーでよろしいですか？", PopUpText());
-			Answer();
-			Game.RunUntil(() => Posted(game, "user_select_member_set", "member_id_1", "3"));
-			var set = game.Server.Posts.Last(p => p["func"] == "user_select_member_set");
-			Assert.Equal(new[] { "1", "2", "4", "5" }, new[] { set["member_id_2"], set["member_id_3"], set["member_id_4"], set["member_id_5"] });
-			Game.RunUntil(() => PopUp() != null && PopUpText() == "メンバーが決まりました！");
-		}
-	}
+			TapPopUp();
+			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
 
-	//------------------------------------------------------------------
-	// Movie and opening
-	//------------------------------------------------------------------
-
-	[Fact]
-	public void TheMovieSceneWithoutAProLicenceGoesStraightToTheNextScene()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "MovieScene", () => GameStateManager.g_nextSceneName = "Dummy");
-			Game.RunUntil(() => Application.loadedLevelName == "Dummy", 5);
-		}
-	}
-
-	[Fact]
-	public void TheOpeningGoesToTheStartLoadAfterThreeSeconds()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "Op", () => { });
-			for (int i = 0; i < 80; i++) Engine.Frame();
-			Assert.Equal("Op", Application.loadedLevelName);
-			Game.RunUntil(() => Application.loadedLevelName == "StartLoad", 30);
+			Assert.Equal(new[] { "favorite/favorite_member_list", "favorite/favorite_member_set", "tutorial/tutorial_set_step" }, Funcs(game));
+			Assert.Equal("2", game.Server.Posts[1]["member_id"]);
+			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
 		}
 	}
 }

@@ -45,6 +45,7 @@ namespace UnityEngine
 			AssetLoader = null;
 			Application.loadedLevelName = string.Empty;
 			Animation.Forget();
+			Input.Reset();
 			Time.Reset();
 		}
 
@@ -58,14 +59,16 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in Behaviours(child.gameObject)) yield return mb;
 		}
 
+		private static readonly Dictionary<(Type, string), MethodInfo> g_methods = new Dictionary<(Type, string), MethodInfo>();
+
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			for (Type t = type; t != null; t = t.BaseType)
+			if (g_methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			for (Type t = type; t != null && found == null; t = t.BaseType)
 			{
-				MethodInfo m = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				if (m != null) return m;
+				found = t.GetMethods(sc_flags | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 			}
-			return null;
+			return g_methods[(type, name)] = found;
 		}
 
 		// Calls a method by name, as SendMessage does (private ones too); false when there is none.
@@ -188,6 +191,7 @@ namespace UnityEngine
 		private static void EndOfFrame()
 		{
 			Animation.EndOfFrame();
+			Input.EndOfFrame();
 			foreach (Object o in g_destroyQueue.ToArray()) DestroyNow(o);
 			g_destroyQueue.Clear();
 			if (g_pendingScene != null)
@@ -334,7 +338,13 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsLiteral || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					// An array of scene objects sized by its initializer holds that many.
+					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
+					{
+						for (int i = 0; i < sized.Length; i++) if (sized.GetValue(i) == null) sized.SetValue(MakePlaceholder(c.gameObject, sized.GetType().GetElementType(), f.Name + i, depth), i);
+						continue;
+					}
 					if (f.GetValue(c) is object current && !(current is Array a && a.Length == 0)) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
@@ -355,11 +365,20 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return Holder(owner, name).gameObject;
+			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it).
+			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name);
+			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				// A reference to a component of the object's own parents points at it, as a scene wires an item to its manager.
+				for (Transform t = owner.transform; t != null && type != typeof(Transform); t = t.parent)
+				{
+					Component found = t.gameObject.m_components.FirstOrDefault(x => type.IsInstanceOfType(x) && !x.m_destroyed);
+					if (found != null) return found;
+				}
 				if (type.IsAbstract || depth <= 0) return null;
-				GameObject holder = Holder(owner, name);
+				if (held != null && held.GetComponent(type) != null) return held.GetComponent(type);
+				GameObject holder = held ?? Holder(owner, name);
 				if (type == typeof(Transform)) return holder.transform;
 				return AddSceneComponent(holder, type, depth - 1);
 			}
