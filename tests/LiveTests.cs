@@ -23,6 +23,7 @@ public class LiveTests
 			if (PopUpManager.Instance.m_openPopUpNum > 0 && select.m_selectStep != step) Game.Send("ButtonFunction1", null, 2);
 			return select.m_selectStep == step || Application.loadedLevelName != "Select";
 		}, 1500);
+		Engine.Frame();	// the step's own frame
 	}
 
 	private static string[] Posted(Game game)
@@ -71,7 +72,7 @@ public class LiveTests
 	[Fact]
 	public void TooLittleLpAtTheStartAsksToRecoverItWithStones()
 	{
-		string data = Game.CopyOfData();
+		string data = Game.DataWith();
 		File.WriteAllText(Path.Combine(data, "kouen", "kouen_start.json"), "{\"STATUS\":1,\"DATA\":{\"RESULT\":2}}");
 		using (Game game = new Game(data))
 		{
