@@ -5,23 +5,33 @@ using Xunit;
 
 public class CharaTests
 {
-	// The texts that Title loads before any menu is opened.
-	internal static void LoadTexts()
-	{
-		SystemGlobalText.Instance.SetStartText();
-		Game.RunUntil(() => SystemGlobalText.Instance.IsEnd());
-	}
-
 	// The last post of an API (by its func), or null.
 	internal static System.Collections.Generic.Dictionary<string, string> Post(Game game, string func)
 	{
 		lock (game.Server.Posts) return game.Server.Posts.LastOrDefault(p => p.TryGetValue("func", out string f) && f == func);
 	}
 
+	// A tap on one object's button (its message to that object), then frames.
+	internal static void Tap(Component target, string method, object arg = null)
+	{
+		target.SendMessage(method, arg);
+		for (int i = 0; i < 60; i++) Engine.Frame();
+	}
+
+	// Taps the front pop-up's first button until no pop-up is open.
+	internal static void AnswerPopUps()
+	{
+		for (int i = 0; i < 20 && PopUpManager.Instance.m_openPopUpNum > 0; i++)
+		{
+			Object.FindObjectsOfType<PopUpScript>().Last().ButtonFunction1();
+			for (int f = 0; f < 30; f++) Engine.Frame();
+		}
+		Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);
+	}
+
 	internal static void Open(Game game, string scene)
 	{
-		game.Boot();
-		LoadTexts();
+		game.Boot();		// Title's own load: the log-in and the texts
 		Game.Load(scene);
 		Game.Send("Nothing", null, 60);
 	}
@@ -44,6 +54,265 @@ public class CharaTests
 			Game.Send(tap);
 
 			Game.RunUntil(() => Application.loadedLevelName == scene);
+		}
+	}
+
+	[Fact]
+	public void UnitBuildsTheMemberListPlacesAMemberAndPostsTheMainUnit()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
+			UnitFaceItem[] faces = Object.FindObjectsOfType<UnitFaceItem>();
+			Assert.Equal(GameStateManager.g_MyCharaData.Length, faces.Length);
+			Assert.Equal(1, manager.GetEditParam(0).originalId);
+
+			// A member dragged onto the third slot, then this unit made the main one.
+			UnitFaceItem face = faces.First(f => f.GetParam().originalId == 104);
+			UnitStageItem slot = Object.FindObjectsOfType<UnitStageItem>().First(s => s.m_placeId == 3);
+			slot.SendMessage("OnDrop", face.gameObject);
+			Assert.Equal(104, manager.GetEditParam(2).originalId);
+			Tap(Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0), "SetMainUnit");
+
+			Game.RunUntil(() => Post(game, "unit_set") != null);
+			var post = Post(game, "unit_set");
+			Assert.Equal("1", post["chseq_1"]);
+			Assert.Equal("104", post["chseq_3"]);
+			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
+		}
+	}
+
+	[Fact]
+	public void UnitRenameIsKeptAndADuplicateNameIsRefused()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
+			UnitNameInput input = Object.FindObjectOfType<UnitNameInput>();
+
+			input.m_input.value = "ユニット2";
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+			Tap(input, "Decide");
+			Assert.Equal("ユニット1", manager.m_unitName[0]);
+			Assert.Equal("ユニット1", input.m_input.value);
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+
+			input.m_input.value = "新ユニット";
+			Tap(input, "Decide");
+			Assert.Equal("新ユニット", manager.m_unitName[0]);
+		}
+	}
+
+	[Fact]
+	public void FarewellPicksConfirmsRemovesAndReloads()
+	{
+		using (Game game = new Game())
+		{
+			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
+			GameStateManager.g_heartNum = 0;
+			GameStateManager.g_heartMaxNum = 1000;
+			Open(game, "byeChara");
+			ByeCharaManager manager = Object.FindObjectOfType<ByeCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 103);
+			Assert.DoesNotContain(Object.FindObjectsOfType<LessonFaceItem>(), f => f.GetParam().isLock);
+
+			face.SendSelectFaceItem();
+			Assert.True(face.check);
+			Tap(manager, "PressDecide");
+			Assert.NotNull(Object.FindObjectOfType<ByeCharaConfirmItem>());
+			Tap(manager, "OwakarePressYes");
+
+			Game.RunUntil(() => Post(game, "character_remove") != null);
+			Assert.Equal("103", Post(game, "character_remove")["chara_seq1"]);
+			int lists = game.Server.Posts.Count(p => p["func"] == "character_list");
+			PopUpManager.Instance.PushCallFunction(1);		// the farewell's done message closed
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "character_list") == lists + 1);
+		}
+	}
+
+	[Fact]
+	public void ProtectPicksConfirmsAndLocks()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "protectChara");
+			ProtectCharaManager manager = Object.FindObjectOfType<ProtectCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 104);
+
+			face.SendSelectFaceItem();
+			Tap(manager, "PressDecide");
+			Tap(manager, "OwakarePressYes");
+
+			Game.RunUntil(() => Post(game, "character_lock") != null);
+			Assert.Equal("104", Post(game, "character_lock")["chara_seq1"]);
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "character_list") == 2);
+		}
+	}
+
+	[Fact]
+	public void ANewMemberLongTappedIsMarkedSeenThenDetailed()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "protectChara");
+			ProtectCharaManager manager = Object.FindObjectOfType<ProtectCharaManager>();
+			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().isNew);
+
+			face.SendLongTapFaceItem();
+			Game.RunUntil(() => Post(game, "character_new_off") != null);
+
+			Assert.Equal(face.GetParam().originalId.ToString(), Post(game, "character_new_off")["chara_seq"]);
+			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
+			Assert.True(manager.m_charaDeteil.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void PhotoChangeListsPicksPostsThePictureAndGoesBackToMyPage()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "change_phototab");
+			FhotohenManager manager = Object.FindObjectOfType<FhotohenManager>();
+			OshimenItem[] photos = Object.FindObjectsOfType<OshimenItem>().Where(o => o.transform.parent == manager.m_MemberScrollGrid.transform).ToArray();
+			Assert.Equal(new[] { 1, 2, 3 }, photos.Select(p => p.GetPhotoID()).OrderBy(id => id));
+
+			Tap(manager, "PushOshimenItem", photos.First(p => p.GetPhotoID() == 2).gameObject);
+
+			Game.RunUntil(() => Post(game, "favorite_picture_set") != null);
+			Assert.Equal("2", Post(game, "favorite_picture_set")["picture_id"]);
+			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
+		}
+	}
+
+	[Fact]
+	public void PictureBookPicksAMemberAndShowsItsPhotoVoiceAndCharaTabs()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "zukan");
+			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
+			OshimenItem member = Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform);
+
+			Tap(manager, "PushOshimenItem", member.gameObject);
+			Game.RunUntil(() => Post(game, "zukan_chara_list") != null && manager.m_ZukanRoot.activeSelf);
+			Assert.Equal("1", Post(game, "zukan_photo_list")["member_id"]);
+			Assert.Equal("1", Post(game, "zukan_voice_list")["member_id"]);
+
+			// Photo tab: a photo that is had opens large; the photo tapped closes it.
+			ZukanItem photo = Item(manager.m_photoGrid, true);
+			photo.SendMessage("OnClick");
+			Game.RunUntil(() => manager.m_PhotoWindow.activeSelf);
+			Tap(manager, "PressPhoto");
+			Assert.False(manager.m_PhotoWindow.activeSelf);
+
+			// Voice tab: a voice that is had plays.
+			manager.m_toggles[1].SendMessage("OnClick");
+			Game.RunUntil(() => Item(manager.m_voiceGrid, true) != null);
+			ZukanItem voice = Item(manager.m_voiceGrid, true);
+			voice.SendMessage("OnClick");
+			Engine.Frame();
+			Assert.True(voice.m_voiceIcon.activeSelf);
+			Game.RunUntil(() => !voice.m_voiceIcon.activeSelf);		// the voice has ended
+
+			// Chara tab: a member card that is had shows its detail.
+			manager.m_toggles[1].SendMessage("OnClick");
+			manager.m_toggles[2].SendMessage("OnClick");
+			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
+			Item(manager.m_charaGrid, true).SendMessage("OnClick");
+			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void PictureBookLockedItemShowsItsConditionPopUp()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "zukan");
+			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
+			Tap(manager, "PushOshimenItem", Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform).gameObject);
+			Game.RunUntil(() => manager.m_ZukanRoot.activeSelf && Item(manager.m_photoGrid, false) != null);
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+
+			Item(manager.m_photoGrid, false).SendMessage("OnClick");
+			for (int i = 0; i < 5; i++) Engine.Frame();
+
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+			Assert.False(manager.m_PhotoWindow.activeSelf);
+		}
+	}
+
+	// An active picture-book item under a grid that is had (or not).
+	private static ZukanItem Item(GameObject grid, bool had)
+	{
+		return grid.GetComponentsInChildren<ZukanItem>().FirstOrDefault(z => z.gameObject.activeInHierarchy && z.IsGet() == had && z.m_lockObj.activeSelf != had);
+	}
+
+	// The members shown on the character list's page, in order (items are named by their place: item_0000, ...).
+	private static UnitParameter[] Shown(CharacterListManager manager)
+	{
+		return manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().Where(f => f.transform.parent == manager.m_charaGrid.transform).OrderBy(f => f.name).Select(f => f.GetParam()).ToArray();
+	}
+
+	[Fact]
+	public void CharacterListListsSortsPagesAndShowsADetail()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
+			Assert.Equal(20, Shown(manager).Length);
+			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			Tap(manager, "PressNext");
+			Assert.Equal(GameStateManager.g_MyCharaData.Length - 20, Shown(manager).Length);
+			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			// Sorted by performance, highest first.
+			Tap(manager, "PushSortUnder");
+			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();
+			sort.SetChoiceIndex(0, (int)enCharaSortType.enPerfKoJun);
+			Tap(sort, "PushSortOK");
+			int[] perf = Shown(manager).Select(p => p.perf).ToArray();
+			Assert.Equal(1200, perf[0]);
+			Assert.Equal(perf.OrderByDescending(p => p), perf);
+
+			// A long tap shows the member's detail; Return closes it.
+			LessonFaceItem face = manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().First(f => !f.GetParam().isNew);
+			face.SendLongTapFaceItem();
+			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
+			Assert.True(manager.m_charaDeteil.activeSelf);
+			Tap(manager, "PressReturn");
+			Assert.False(manager.m_charaDeteil.activeSelf);
+			Assert.True(manager.m_charaListRoot.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void CharacterListExpansionPostsAndAWalletWithoutStonesIsSentToTheShopQuestion()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
+
+			// No stones: the question is answered with the shop question, nothing is posted.
+			GameStateManager.g_freeStoneNum = 0;
+			GameStateManager.g_PayStoneNum = 0;
+			Tap(manager, "PressExpansion");
+			PopUpManager.Instance.PushCallFunction(1);
+			Game.Send("Nothing", null, 10);
+			Assert.Null(Post(game, "add_character_max_suu"));
+			PopUpManager.Instance.PushCallFunction(0);
+			Game.Send("Nothing", null, 10);
+
+			GameStateManager.g_freeStoneNum = 5;
+			Tap(manager, "PressExpansion");
+			PopUpManager.Instance.PushCallFunction(1);
+			Game.RunUntil(() => Post(game, "add_character_max_suu") != null);
 		}
 	}
 }

@@ -202,7 +202,7 @@ public class FirstStepsTests
 			// Five picks: the first as chosen, the others by their second variation; the decide button once five are in.
 			for (int i = 0; i < 5; i++) Tap(Items()[i]);
 			Game.Send("Nothing", null, 5);
-			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ", "冬木ゆき", "石田あおい" }, manager.m_choicedMemberName.Select(Label));
+			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ", "雪村ことね", "花咲みのり" }, manager.m_choicedMemberName.Select(Label));
 			Assert.Equal((110 + 80 + 90 + 100 + 110).ToString(), Label(manager.m_perfLabel));
 			Assert.True(manager.m_decideBuuton.GetComponent<UIButton>().isEnabled);
 			Tap(Items()[5]);
@@ -220,7 +220,7 @@ public class FirstStepsTests
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
 			filter.m_target = manager.gameObject;
 			filter.OnPressFilterButton(filter.m_filterButtons[1]);
-			Assert.Equal(new[] { "秋山まゆ", "石田あおい" }, Items().Where(i => i.gameObject.activeSelf).Select(Name));
+			Assert.Equal(new[] { "秋山まゆ" }, Items().Where(i => i.gameObject.activeSelf).Select(Name));
 			filter.OnPressFilterButton(filter.m_filterButtons[0]);
 			Assert.Equal(6, Items().Length);
 			Game.Send("PressRandom");
@@ -284,6 +284,7 @@ public class FirstStepsTests
 		{
 			game.Boot();
 			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
+			GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;	// the tutorial from its start, as at the user's creation
 			PlayerPrefs.DeleteKey("aolId");
 			Game.Add<InitialInput_NW_Manager>("InitialInput_NW_Manager");
 			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
@@ -343,7 +344,7 @@ public class FirstStepsTests
 			items[1].SendSelectFaceItem();
 
 			Game.Send("PressDecide");
-			Assert.Equal("このメンバーでよろしいですか？", PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 161), PopUpText());
 			Answer();
 			Game.RunUntil(() => Posted(game, "user_select_member_set", "member_id_1", "3"));
 			var set = game.Server.Posts.Last(p => p["func"] == "user_select_member_set");

@@ -360,7 +360,7 @@ namespace UnityEngine
 					}
 					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
 					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
 					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
