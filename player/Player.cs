@@ -33,8 +33,9 @@ public static class Player
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
 		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
-		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
-		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new string[0]), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new string[0]), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5" }) } },
+		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
+		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
+		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
@@ -302,6 +303,7 @@ public static class Player
 		{
 			System.Reflection.FieldInfo f = c.GetType().GetField(name);
 			if (f == null) { output.WriteLine("reference " + c.GetType().Name + "." + name + ": no such field"); continue; }
+			if (f.FieldType == typeof(string)) { f.SetValue(c, path); continue; }	// a serialized string: its text
 			GameObject target = path == "" ? null : SceneObject(path);
 			f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(f.FieldType));
 		}

@@ -88,7 +88,7 @@ public class FirstTests
 			TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
-			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game));
+			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game).Where(f => f != "client/get_loading_bg"));	// FirstDownload's own post aside
 			Assert.Equal(("さくら", "1"), (System.Uri.UnescapeDataString(game.Server.Posts[0]["name"]), game.Server.Posts[0]["adult"]));
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 		}

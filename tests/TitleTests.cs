@@ -88,7 +88,7 @@ public class TitleTests
 			var create = game.Server.Posts.Single(p => p["func"] == "user_create");
 			Assert.Equal(PlayerPrefs.GetString("guid"), create["guid"]);
 			Assert.Equal("1", create["group_id"]);
-			var step = game.Server.Posts.Last();
+			var step = game.Server.Posts.Last(p => p["func"] != "get_loading_bg");	// the last before FirstDownload's own
 			Assert.Equal("tutorial_set_step", step["func"]);
 			Assert.Equal(("3", "1", "1"), (step["type"], step["step"], step["skip"]));
 			Assert.Equal("Startup", GameStateManager.g_firstDLNextName);
