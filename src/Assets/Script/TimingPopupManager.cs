@@ -51,7 +51,7 @@ public class TimingPopupManager : MonoBehaviour {
 
 		this.m_myUserOperation = this.gameObject.GetComponent<UserOperation>();
 		this.m_myUserOperation.enabled = false;
-		int resilt = DataBase.GetResultStageBG(1);
+		string resilt = DataBase.GetResultStageBG(1);
 
 		AttachAssetBundleTexture tex = this.gameObject.AddComponent<AttachAssetBundleTexture>();
 		tex.SetInfo( this.m_bgTexture.GetComponent<UITexture>(), resilt, true );
