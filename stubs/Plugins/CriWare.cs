@@ -75,6 +75,8 @@ public class CriAtomExAcb
 	private readonly System.Collections.Generic.List<CriAtomEx.CueInfo> m_cues = new System.Collections.Generic.List<CriAtomEx.CueInfo>();
 	public CriAtomExAcb(string acbFile)
 	{
+		// A relative path is under StreamingAssets, as the plug-in reads it.
+		if (!string.IsNullOrEmpty(acbFile) && !System.IO.Path.IsPathRooted(acbFile)) acbFile = System.IO.Path.Combine(UnityEngine.Application.streamingAssetsPath, acbFile);
 		if (string.IsNullOrEmpty(acbFile) || !System.IO.File.Exists(acbFile)) return;
 		foreach (string line in System.IO.File.ReadAllLines(acbFile))
 		{

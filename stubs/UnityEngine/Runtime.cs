@@ -33,6 +33,8 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return DataFolder(); } }
 		public static string dataPath { get { return DataFolder(); } }
 		public static string temporaryCachePath { get { return DataFolder(); } }
+		/// <summary>The project's StreamingAssets files, shipped beside the program.</summary>
+		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
 		/// <summary>The folder named by PROGRAM_DATA, else one under the system's temp folder.</summary>
 		internal static string DataFolder()
@@ -124,6 +126,15 @@ namespace UnityEngine
 		{
 			Object built = Engine.AssetLoader?.Invoke(path);
 			if (built != null && type.IsInstanceOfType(built)) return built;
+			// A text resource shipped beside the program (Resources/<path>.txt or .bytes) is a TextAsset, as an untyped Load gives it.
+			if (type == typeof(TextAsset) || type == typeof(Object) || type == typeof(GameObject))
+			{
+				foreach (string ext in new[] { ".txt", ".bytes" })
+				{
+					string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+					if (System.IO.File.Exists(file)) return new TextAsset { name = path.Substring(path.LastIndexOf('/') + 1), text = System.IO.File.ReadAllText(file) };
+				}
+			}
 			Object asset = type == typeof(GameObject) || type == typeof(Object) ? Engine.NewPrefab(path) : Engine.NewAsset(type);
 			asset.name = path;
 			return asset;
