@@ -24,7 +24,8 @@ public class PracticeTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_tutorial = 0;
+			int tutorial = GameStateManager.g_tutorial;
+			GameStateManager.g_tutorial = 0;	// not the first-run tutorial's timing step (25)
 			Game.Load("Timing");
 			for (int i = 1; i <= 3; i++)
 			{
@@ -63,6 +64,64 @@ public class PracticeTests
 			Game.RunUntil(() => Application.loadedLevelName == "Option", 120);
 			Assert.Equal(suggested, GameStateManager.g_optionData.rhythmTimingLata);
 			Assert.Equal(suggested, PlayerPrefs.GetFloat("RhthmTiming"));
+			GameStateManager.g_tutorial = tutorial;
+		}
+	}
+
+	// TutorialHelper (a plain singleton) inits the TutorialManager once per process; each test's engine has a new manager,
+	// so the helper is dropped before and after, as a fresh run of the game has none.
+	private static void DropTutorialHelper()
+	{
+		typeof(TutorialHelper).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
+
+	private static LivePracticeRhythmIcon[] Notes()
+	{
+		return Object.FindObjectsOfType<LivePracticeRhythmIcon>();
+	}
+
+	// Keys the next note(s) (tap: S left, K right) a frame after they reach the mark, unless told not to.
+	// Waits for the drill's next note(s) to reach the mark, closing the tutorial's pop-ups before a drill as they come.
+	private static LivePracticeRhythmIcon[] ReachedNotes(int count)
+	{
+		for (int i = 0; i < 600 && !(Notes().Length == count && Notes().All(n => n.TimeLength <= 0)); i++)
+		{
+			if (Object.FindObjectsOfType<PopUpScript>().Any()) TapPopUp(); else Engine.Frame();
+		}
+		Game.RunUntil(() => Notes().Length == count && Notes().All(n => n.TimeLength <= 0), 1);
+		return Notes();
+	}
+
+	private static LivePracticeRhythmIcon[] NextNotes(int count, bool key = true)
+	{
+		LivePracticeRhythmIcon[] notes = ReachedNotes(count);
+		if (key) foreach (LivePracticeRhythmIcon n in notes) Input.Hold(n.PositionType == 0 ? KeyCode.S : KeyCode.K, 1);
+		Game.RunUntil(() => Notes().Length == 0, 30);
+		return notes;
+	}
+
+	[Fact]
+	public void TheTapDrillJudgesAKeyAtItsNoteAndRepeatsAfterAMissThenTheFlickDrillFollows()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			int tutorial = GameStateManager.g_tutorial;
+			GameStateManager.g_tutorial = 29;
+			DropTutorialHelper();
+			Game.Load("LivePractice");
+
+			// No key: the left note is missed and the drill starts again from its first note.
+			Assert.Equal(0, NextNotes(1, false)[0].PositionType);
+			Assert.Equal(0, NextNotes(1)[0].PositionType);
+			// Keyed: the right note, then both at the same time.
+			Assert.Equal(1, NextNotes(1)[0].PositionType);
+			Assert.Equal(new[] { 0, 1 }, NextNotes(2).Select(n => n.PositionType).OrderBy(p => p));
+
+			// The flick drill's first note (a left flick on the left).
+			Assert.Equal(RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_LEFT, ReachedNotes(1)[0].Type);
+			GameStateManager.g_tutorial = tutorial;	// later tests read the step that Boot left
+			DropTutorialHelper();
 		}
 	}
 }
