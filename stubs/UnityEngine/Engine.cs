@@ -320,25 +320,30 @@ namespace UnityEngine
 		public static Component AddSceneComponent(GameObject go, Type type) { return AddSceneComponent(go, type, 2); }
 		/// <summary>The same, with the length of each serialized array that the code indexes to a fixed count (by field name; others hold 3).</summary>
 		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts) { return AddSceneComponent(go, type, 2, counts); }
+		/// <summary>The same, with the references that the scene sets (to its other objects, or none) set first, before Awake:
+		/// the callback gives the names of the fields that it set, which get no placeholder.</summary>
+		public static Component AddSceneComponent(GameObject go, Type type, IReadOnlyDictionary<string, int> counts, Func<Component, ICollection<string>> references) { return AddSceneComponent(go, type, 2, counts, references); }
 		public static T AddSceneComponent<T>(GameObject go) where T : Component { return (T)AddSceneComponent(go, typeof(T)); }
 
-		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null)
+		private static Component AddSceneComponent(GameObject go, Type type, int depth, IReadOnlyDictionary<string, int> counts = null, Func<Component, ICollection<string>> references = null)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = go;
 			go.m_components.Add(c);
-			FillPlaceholders(c, depth, counts);
+			ICollection<string> set = references?.Invoke(c);
+			FillPlaceholders(c, depth, counts, set);
 			ComponentAdded(c);
 			return c;
 		}
 
-		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts)
+		private static void FillPlaceholders(Component c, int depth, IReadOnlyDictionary<string, int> counts, ICollection<string> set = null)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(sc_flags | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (set != null && set.Contains(f.Name)) continue;
 					// An array of scene objects sized by its initializer holds that many.
 					if (f.GetValue(c) is Array sized && sized.Length > 0 && typeof(Object).IsAssignableFrom(sized.GetType().GetElementType()))
 					{
@@ -350,12 +355,15 @@ namespace UnityEngine
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
 						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
-						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
+						// Components in an array share a blank parent of the array's name, as a scene groups them (not the owner itself).
+						GameObject group = typeof(Component).IsAssignableFrom(ft.GetElementType()) ? Holder(c.gameObject, f.Name) : c.gameObject;
+						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
-					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
+					// A prefab field holds the player's prefab named "Type.field" when it has one (as the scene referred to it).
+					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, (ft == typeof(GameObject) ? AssetLoader?.Invoke(t.Name + "." + f.Name) : null) ?? MakePlaceholder(c.gameObject, ft, f.Name, depth));
 					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
 					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
@@ -418,7 +426,10 @@ namespace UnityEngine
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type);
+			Component c = AddSceneComponent(go, type);
+			// A placeholder from an earlier frame stands for an object that the scene held since then: its Start has run.
+			if (c is MonoBehaviour mb && go.m_frameBorn < Time.frameCount && mb.isActiveAndEnabled) { mb.m_started = true; Call(mb, "Start"); }
+			return c;
 		}
 	}
 }

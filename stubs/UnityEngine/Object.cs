@@ -82,6 +82,7 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		internal bool m_keepOnLoad;
 		internal bool m_placeholder;
+		internal readonly int m_frameBorn = Time.frameCount;	// the frame that made it
 		internal bool m_asset;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }

@@ -1,0 +1,163 @@
+// Lessons: a normal lesson (base, partners, the lesson and the base's new stats), an evolution lesson, a skill-change
+// lesson, and the member list's detail, sort, pages, group change and return.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class LessonTests
+{
+	private static string Step(LessonManager manager)
+	{
+		FieldInfo main = typeof(LessonManager).GetField("m_mainStep", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+		FieldInfo step = typeof(LessonManager).GetField("m_step", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+		return main.GetValue(manager) + "/" + step.GetValue(manager);
+	}
+
+	// The active face items of a list (the base list or the partner list), in their places.
+	private static LessonFaceItem[] Faces(GameObject grid)
+	{
+		return grid.GetComponentsInChildren<LessonFaceItem>().Where(f => f.transform.parent == grid.transform).OrderBy(f => f.name).ToArray();
+	}
+
+	private static LessonManager Open(Game game)
+	{
+		GameStateManager.g_heartNum = 5000;
+		GameStateManager.g_heartMaxNum = 9999;
+		CharaTests.Open(game, "Lesson");
+		LessonManager manager = Object.FindObjectOfType<LessonManager>();
+		Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_VAL");
+		return manager;
+	}
+
+	[Fact]
+	public void NormalLessonTrainsTheBaseWithItsPartnersAndShowsTheNewStats()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "NormalLesson");
+			LessonFaceItem baseFace = Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101);
+			baseFace.SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_partner_list") != null);
+			Assert.Equal("101", CharaTests.Post(game, "lesson_partner_list")["chara_seq"]);
+
+			// Deciding with no partner is refused: no question is asked.
+			int popups = PopUpManager.Instance.m_openPopUpNum;
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal(popups, PopUpManager.Instance.m_openPopUpNum);
+
+			// Two partners picked at once.
+			CharaTests.Tap(manager, "MultiSelect");
+			LessonFaceItem[] partners = Faces(manager.m_unitFaceItemPanel).Where(f => !f.GetParam().isUnit).Take(2).ToArray();
+			foreach (LessonFaceItem partner in partners) partner.SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal("eSTEP_MAIN/eSTEP_PARAM", Step(manager));
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
+			PopUpManager.Instance.PushCallFunction(1);
+
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_normal_exec_test") != null);
+			var post = CharaTests.Post(game, "lesson_normal_exec_test");
+			Assert.Equal("101", post["chara_seq"]);
+			Assert.Equal(partners.Select(p => p.GetParam().originalId.ToString()).OrderBy(x => x), new[] { post["partner1"], post["partner2"] }.OrderBy(x => x));
+
+			// The base's new stats: performance 1350 and mental 900, up from 1200 and 800.
+			Game.RunUntil(() => manager.m_detailTextObjects[2].GetComponent<UILabel>().text.StartsWith("1350"));
+			Assert.StartsWith("900", manager.m_detailTextObjects[3].GetComponent<UILabel>().text);
+			Assert.Contains("+150", manager.m_detailTextObjects[2].GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void EvolutionLessonShowsTheEvolvedCard()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SpecialLesson");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_base_list") != null && Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_partner_list") != null);
+			CharaTests.Tap(manager, "PressDecide");
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the lesson's question
+
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_exec") != null);
+			Assert.Equal("101", CharaTests.Post(game, "lesson_special_exec")["chara_seq"]);
+			Assert.Equal("106", CharaTests.Post(game, "lesson_special_exec")["partner1"]);
+			// The evolution's show (its movie ends at once here), then the evolved card: one rarity up.
+			Game.RunUntil(() => Step(manager) == "eSTEP_END/eSTEP_SPECIAL_DIRECTION");
+			Assert.Equal(4, Lesson_NW_Manager.GetInst().GetAfterParam().rarity);
+		}
+	}
+
+	// The slot's spin stops on a touch, which this build has none of: the new skill's Yes/No buttons are tapped after the draw.
+	[Theory]
+	[InlineData("ChangeNewSkillYes", "skill_drawinglots_commit")]
+	[InlineData("ChangeNewSkillNo", "skill_drawinglots_rollback")]
+	public void SkillChangeLessonDrawsANewSkillThenCommitsOrRollsBack(string answer, string func)
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_freeStoneNum = 10;
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SkillChangeLesson");
+			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_detail") != null && Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			Assert.Equal("101", CharaTests.Post(game, "skill_drawinglots_detail")["chara_seq"]);
+			CharaTests.Tap(manager, "PressDecide");
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
+
+			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_exec") != null && Step(manager) == "eSTEP_MAIN/eSTEP_SLOT");
+			Assert.Equal(2, Lesson_NW_Manager.GetInst().GetAfterParam().skillEffect);
+			CharaTests.Tap(manager, answer);
+
+			Game.RunUntil(() => CharaTests.Post(game, func) != null);
+		}
+	}
+
+	[Fact]
+	public void MemberListPagesSortsShowsADetailChangesGroupAndReturnsHome()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "NormalLesson");
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+			CharaTests.Tap(manager, "PressNext");
+			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+
+			// Sorted by performance, highest first.
+			CharaTests.Tap(manager, "PushSortBase");
+			Assert.Equal("eSTEP_MAIN/eSTEP_SORT_BASE", Step(manager));
+			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();
+			sort.SetChoiceIndex(0, (int)enCharaSortType.enPerfKoJun);
+			CharaTests.Tap(sort, "PushSortOK");
+			int[] perf = Faces(manager.m_baseFaceItemPanel).Select(f => f.GetParam().perf).ToArray();
+			Assert.Equal(1200, perf[0]);
+			Assert.Equal(perf.OrderByDescending(p => p), perf);
+
+			// A member's detail on a long tap; Return closes it, then goes back to the lesson kinds.
+			Faces(manager.m_baseFaceItemPanel)[0].SendLongTapFaceItem();
+			Assert.True(manager.m_longtapCharaDeteil.activeSelf);
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.False(manager.m_longtapCharaDeteil.activeSelf);
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("eSTEP_MAIN/eSTEP_VAL", Step(manager));
+
+			// The group change opens and Return closes it; Return again goes home.
+			CharaTests.Tap(manager, "OnGroupChange");
+			Assert.Equal("eSTEP_GROUPSELECT/eSTEP_VAL", Step(manager));
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("eSTEP_MAIN/eSTEP_VAL", Step(manager));
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+		}
+	}
+}
