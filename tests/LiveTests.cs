@@ -99,4 +99,37 @@ public class LiveTests
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "回復しました。");
 		}
 	}
+
+	// From song select through the live's start (the first song, its first stage, the first helper) to the download scene.
+	private static void StartLive()
+	{
+		SongSelectManager select = OpenSelect();
+		RunTo(select, SELECT_STEP.SongSelect);
+		Game.RunUntil(() => select.m_setSongMusic != 0, 100);
+		RunTo(select, SELECT_STEP.SongSelect);
+		(select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>().PressButton();
+		RunTo(select, SELECT_STEP.UnitSelect);
+		select.FriendSelect();
+		RunTo(select, SELECT_STEP.FriendSelect);
+		select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+		RunTo(select, SELECT_STEP.UnitSelect);
+		select.RequestLive();
+		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
+	}
+
+	[Fact]
+	public void TheLiveDownloadFetchesTheSongsAssetsSpendsTheLpAndGoesToTheLive()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLive();
+			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
+			lock (game.Server.Posts) game.Server.Posts.Clear();
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			Assert.Contains("kouen/kouen_start_lp", Posted(game));
+			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
+			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.charcterGameObjects[0]);
+		}
+	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's assets and media: AudioClip, TextAsset, AssetBundle, AudioSource, ParticleSystem;
 // plain, holding the state that the code sets. A sound or a particle effect started with Play has ended by the next frame.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,6 +28,7 @@ namespace UnityEngine
 			get
 			{
 				if (Texture2D.IsImage(m_bytes)) return Texture2D.FromImage(m_bytes, name);
+				if (Listed() != null) return Load(Listed()[0].Key);
 				if (m_bytes != null && m_bytes.Length > 0) return m_text ?? (m_text = new TextAsset { name = name, text = System.Text.Encoding.UTF8.GetString(m_bytes) });
 				return Load(name);
 			}
@@ -36,8 +38,25 @@ namespace UnityEngine
 		public Object Load(string assetName, System.Type type)
 		{
 			if (m_bytes == null) return null;
+			if (type == typeof(Object) && Listed() != null)
+			{
+				foreach (var listed in Listed()) if (listed.Key == assetName) type = System.Type.GetType("UnityEngine." + listed.Value) ?? type;
+			}
 			if (!m_assets.TryGetValue(assetName, out Object asset)) m_assets[assetName] = asset = Resources.Load(assetName, type);
 			return asset;
+		}
+		/// <summary>A bundle whose file starts "#assets" lists its assets, one "Name Type" a line (the first is the main asset),
+		/// so that each loads as a blank placeholder of its type (a model's prefab, its textures, a motion's clip).</summary>
+		private List<KeyValuePair<string, string>> Listed()
+		{
+			if (m_bytes == null || m_bytes.Length < 7 || System.Text.Encoding.ASCII.GetString(m_bytes, 0, 7) != "#assets") return null;
+			List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
+			foreach (string line in System.Text.Encoding.UTF8.GetString(m_bytes).Split('\n').Skip(1))
+			{
+				string[] words = line.Trim().Split(' ');
+				if (words.Length == 2) list.Add(new KeyValuePair<string, string>(words[0], words[1]));
+			}
+			return list;
 		}
 		public AssetBundleRequest LoadAsync(string assetName, System.Type type) { return new AssetBundleRequest { asset = Load(assetName, type) }; }
 		public void Unload(bool unloadAllLoadedObjects) { m_assets.Clear(); }

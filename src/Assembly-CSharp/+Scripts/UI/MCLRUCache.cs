@@ -20,7 +20,7 @@ public class MCLRUCache<TKey, TValue>
 	// 今あるキー( 最近使った順 )
 	public TKey[] Keys { get { return m_order.Select(item => item.Key).ToArray(); } }
 
-	public bool Exist(TKey key) { return m_items.ContainsKey(key); }
+	public bool Exist(TKey key) { return key != null && m_items.ContainsKey(key); }
 
 	// 参照した物は最近使った物になる
 	public TValue this[TKey key]
