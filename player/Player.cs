@@ -12,9 +12,12 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
-	// and the component that a prefab field's prefab holds: "Type m_field=PrefabComponent".
-	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name);
-	// "Root/" is that object itself. A field whose name a child under its component's object bears links to that child.
+	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", and a reference to another object of
+	// the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type; '' leaves it empty; an object
+	// named further down is made then).
+	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
+	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
+	// child. The component "inactive" holds the object switched off.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -55,6 +58,17 @@ public static class Player
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "HomeMenu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_01_home", "Untagged", new[] { "UIRoot" }), ("UI Root (2D)_01_home/model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("HomeMenuManager", "Untagged", new[] { "HomeMenuManager m_commonObj='UI Root (2D)_common' m_modelObject='UI Root (2D)_01_home/model' m_bigSpeakObj='UI Root (2D)_01_home/speak' m_cdObj='UI Root (2D)_01_home/cd' m_bannerManager='UI Root (2D)_01_home/banner' m_announce='UI Root (2D)_01_home/announce'" }), ("UI Root (2D)_01_home/announce", "Untagged", new[] { "inactive", "Webview" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("UI Root (2D)_01_home/banner", "Untagged", new[] { "BannerManager m_homeManager='HomeMenuManager'" }), ("UI Root (2D)_01_home/cd", "Untagged", new[] { "CDHomeMenuItem m_photoObj=5 m_nameObj=5" }), ("UI Root (2D)_01_home/speak", "Untagged", new[] { "CharaSpeakItem m_homeManager='HomeMenuManager' m_modelObj='UI Root (2D)_01_home/model'" }), ("HomeMenu_NW_Manager", "Untagged", new[] { "HomeMenu_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Scroll View/Grid/member001/item", "Untagged", new[] { "HomeMenuItem" }), ("Scroll View/Grid/member001/item/photo", "Untagged", new[] { "UITexture" }), ("member001_name_00", "Untagged", new[] { "UITexture" }) } },
+		{ "MyPage", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_mypage/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_mypage/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_mypage/comment_list", "Untagged", new[] { "inactive", "ProfileCommentList m_profile='UI Root (2D)_mypage/profile'" }), ("UI Root (2D)_mypage/comment_input", "Untagged", new[] { "inactive" }), ("UI Root (2D)_mypage/profile", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile='' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_commentListObj='UI Root (2D)_mypage/comment_list' m_inputcommentObj='UI Root (2D)_mypage/comment_input'" }), ("MyPageManager", "Untagged", new[] { "MyPageManager m_groupchange_manager='UI Root (2D)_mypage/group_change' m_commonObj='UI Root (2D)_common' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_mainUI='UI Root (2D)_mypage/profile' m_profil='UI Root (2D)_mypage/profile' m_commentListObj='UI Root (2D)_mypage/comment_list'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "other_menu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_other/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("OtherPageManager", "Untagged", new[] { "OtherPageManager m_groupChangeManager='UI Root (2D)_other/group_change' m_commonObj='UI Root (2D)_common' m_webViewRoot='UI Root (2D)_other/webview'" }), ("UI Root (2D)_other/webview", "Untagged", new[] { "inactive", "Webview" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Option", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OptionManager", "Untagged", new[] { "OptionManager" }) } },
+		{ "badgelist", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_badge/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_badge/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_badge/Scroll View/sort_Scroll Bar", "Untagged", new[] { "UIScrollBar" }), ("UI Root (2D)_badge/Scroll View/all/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/growth/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/limited/panel", "Untagged", new string[0]), ("BadgeListManager", "Untagged", new[] { "BadgeListManager m_groupChangeManager='UI Root (2D)_badge/group_change' m_BadgeLeft='UI Root (2D)_badge/badge_left' m_AllPanel='UI Root (2D)_badge/Scroll View/all/panel' m_GrwPanel='UI Root (2D)_badge/Scroll View/growth/panel' m_LimPanel='UI Root (2D)_badge/Scroll View/limited/panel'" }), ("Badge_NW_Manager", "Untagged", new[] { "Badge_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "theme", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_theme/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_theme/pop", "Untagged", new[] { "inactive", "ThemePop" }), ("ThemeManager", "Untagged", new[] { "ThemeManager m_groupchange_manager='UI Root (2D)_theme/group_change' m_themePopObj='UI Root (2D)_theme/pop' m_commonObj='UI Root (2D)_common'" }), ("Theme_NW_Manager", "Untagged", new[] { "Theme_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Event", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_event/webview", "Untagged", new[] { "Webview" }), ("EventPageManager", "Untagged", new[] { "EventPageManager m_webView='UI Root (2D)_event/webview'" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }) } },
+		{ "Rename", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ReNameManager", "Untagged", new[] { "ReNameManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "Mypage_icon_list", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("MyPageIconListManager", "Untagged", new[] { "MyPageIconListManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
@@ -196,8 +210,13 @@ public static class Player
 			output.WriteLine("scene " + scene + " is not in the player's table: it loads empty");
 			return;
 		}
+		g_built.Clear();
 		foreach (var obj in objects) Create(obj, output);
+		g_built.Clear();
 	}
+
+	// The objects of the scene being built, by name or path (inactive ones too, which Find does not see).
+	private static readonly Dictionary<string, GameObject> g_built = new Dictionary<string, GameObject>();
 
 	// A component type by name: the game's, a plug-in's, or the engine's.
 	private static Type FindType(string typeName)
@@ -226,44 +245,61 @@ public static class Player
 
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
-		int slash = obj.name.IndexOf('/');
-		GameObject go = slash < 0 ? new GameObject(obj.name) : Child(obj.name.Substring(0, slash), obj.name.Substring(slash + 1));
+		GameObject go = SceneObject(obj.name);
 		go.tag = obj.tag;
-		foreach (string component in obj.components)
+		// "inactive": the scene holds it switched off (its components wake when the code shows it).
+		if (obj.components.Contains("inactive")) go.SetActive(false);
+		foreach (string component in obj.components.Where(c => c != "inactive"))
 		{
-			// "Type field=N ...": the type, and the length of each serialized array that its code indexes to a fixed count;
-			// "field=Type": a prefab field, whose prefab holds that component (an asset: its copies run).
-			string[] words = component.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			// "Type field=N field=Type field='A/B' ...": the type, the length of each serialized array that its code indexes
+			// to a fixed count, each prefab field's component (an asset: its copies run), and each reference that the scene
+			// sets to another of its objects.
+			string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
 			string typeName = words[0];
-			var settings = words.Skip(1).Select(w => w.Split('='));
-			Dictionary<string, int> counts = settings.Where(w => int.TryParse(w[1], out _)).ToDictionary(w => w[0], w => int.Parse(w[1]));
+			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1))).ToArray();
+			Dictionary<string, int> counts = fields.Where(f => int.TryParse(f.value, out _)).ToDictionary(f => f.name, f => int.Parse(f.value));
+			var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
 			Type type = FindType(typeName);
 			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
-			Component c = Engine.AddSceneComponent(go, type, counts);
-			foreach (string[] prefab in settings.Where(w => !int.TryParse(w[1], out _)))
+			Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
+			foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
 			{
-				GameObject asset = (GameObject)type.GetField(prefab[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+				GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
 				asset.transform.SetParent(null);
-				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab[1]));
+				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab.value));
 			}
 		}
 		return go;
 	}
 
-	// A scene object's child along the path: found (a placeholder gives a blank one), else made.
-	private static GameObject Child(string rootName, string path)
+	// "m_field=''" is a reference that the scene leaves empty (null).
+	private static ICollection<string> SetReferences(Component c, (string name, string path)[] references, TextWriter output)
 	{
-		Transform t = GameObject.Find(rootName).transform;
-		foreach (string part in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+		foreach (var (name, path) in references)
 		{
-			Transform next = t.Find(part);
-			if (next == null)
-			{
-				next = new GameObject(part).transform;
-				next.SetParent(t);
-			}
-			t = next;
+			System.Reflection.FieldInfo f = c.GetType().GetField(name);
+			if (f == null) { output.WriteLine("reference " + c.GetType().Name + "." + name + ": no such field"); continue; }
+			GameObject target = path == "" ? null : SceneObject(path);
+			f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? target : (object)target.GetComponent(f.FieldType));
 		}
-		return t.gameObject;
+		return references.Select(r => r.name).ToArray();
+	}
+
+	// The scene's object by name or path: made before (a placeholder gives a blank child of that name), else made now.
+	private static GameObject SceneObject(string path)
+	{
+		if (g_built.TryGetValue(path, out GameObject built)) return built;
+		if (path.EndsWith("/")) return SceneObject(path.TrimEnd('/'));
+		int slash = path.LastIndexOf('/');
+		GameObject go;
+		if (slash < 0) go = GameObject.Find(path) ?? new GameObject(path);
+		else
+		{
+			Transform parent = SceneObject(path.Substring(0, slash)).transform;
+			go = parent.Find(path.Substring(slash + 1))?.gameObject;
+			if (go == null) { go = new GameObject(path.Substring(slash + 1)); go.transform.SetParent(parent); }
+		}
+		g_built[path] = go;
+		return go;
 	}
 }
