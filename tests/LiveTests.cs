@@ -11,6 +11,7 @@ public class LiveTests
 	{
 		GameStateManager.g_lifePointNum = 50;
 		GameStateManager.g_lifePointMaxNum = 50;
+		GameStateManager.g_tutorial = 0;	// past the tutorials (another test may have left a step)
 		Game.Load("Select");
 		return Object.FindObjectOfType<SongSelectManager>();
 	}
@@ -130,6 +131,7 @@ public class LiveTests
 			Assert.Contains("kouen/kouen_start_lp", Posted(game));
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.charcterGameObjects[0]);
+			Assert.False(LiveMusicAssetDownload.IsNeedDownload(1));	// the music's four parts fetched and joined
 		}
 	}
 }

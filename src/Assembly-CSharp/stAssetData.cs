@@ -136,6 +136,7 @@ public class Download_CombNonAssetBundle : Download_NonAssetBundle
 
 		try
 		{
+			Directory.CreateDirectory(Path.GetDirectoryName(savePath));	// 保存先のフォルダが無ければ作る
 			File.WriteAllBytes(savePath, dt);
 		}
 		catch (IOException)
