@@ -41,7 +41,7 @@ public static class Player
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
 		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("TestModelAsset", "Untagged", new[] { "TestModelAsset" }) } },
-		{ "LoadLiveAsset_Full", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad m_bGotoNextScene=false", "LiveMusicAssetDownload" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
+		{ "LoadLiveAsset_Full", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad m_bGotoNextScene=0", "LiveMusicAssetDownload" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
 		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
@@ -55,6 +55,13 @@ public static class Player
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot" }), ("LessonManager/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/m_longtapCharaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_longtapCharaDeteil", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/", "Untagged", new[] { "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
+		{ "CharacterList", new[] { ("CharacterListManager", "Untagged", new[] { "UIRoot", "CharacterListManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "zukan", new[] { ("ZukanManager", "Untagged", new[] { "UIRoot", "ZukanManager" }), ("Zukan_NW_Manager", "Untagged", new[] { "Zukan_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "change_phototab", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+		{ "protectChara", new[] { ("ProtectCharaManager", "Untagged", new[] { "UIRoot", "ProtectCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "UIRoot", "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UIRoot", "UnitChangeManager m_mainUnit='UnitInfo1'" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager='UnitChangeManager'" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager='UnitChangeManager'" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager='UnitChangeManager'" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager='UnitChangeManager'" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager='UnitChangeManager'" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager='UnitChangeManager'" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
@@ -74,9 +81,15 @@ public static class Player
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
 		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce='GachaPageManager/announce' m_assetAnnounce='GachaPageManager/assetAnnounce' m_ticketConfirmWindow='GachaPageManager/ticketConfirm'" }), ("GachaPageManager/announce", "Untagged", new[] { "inactive", "Webview" }), ("GachaPageManager/assetAnnounce", "Untagged", new[] { "inactive" }), ("GachaPageManager/ticketConfirm", "Untagged", new[] { "inactive", "TicketKoukanConfirmWindow" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
+		{ "BoxSelneza_member_choice", new[] { ("BoxSelnezaSelectManager", "Untagged", new[] { "BoxSelnezaSelectManager" }), ("BoxSelneza_NW_Manager", "Untagged", new[] { "BoxSelneza_NW_Manager" }) } },
+		{ "GachaTest", new[] { ("GachaTestManager", "Untagged", new[] { "GachaTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
+		{ "JankenTest", new[] { ("JankenTestManager", "Untagged", new[] { "JankenTestManager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 	};
 
-	// Prefab path (as the game loads it from Resources) -> its objects: "" is the prefab's root, else a child's path under it,
+	// Prefab path (as the game loads it from Resources, or "Type.field" for a scene's prefab field) -> its objects: "" is the prefab's root, else a child's path under it,
 	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
 	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
@@ -84,6 +97,7 @@ public static class Player
 		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
 		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
 	};
 
 	// Objects that the game keeps across scenes (each Awake calls DontDestroyOnLoad).
@@ -177,6 +191,10 @@ public static class Player
 				}
 				RunFrames(sc_iSettleFrames);
 				break;
+			case "tap":
+				Input.Tap();
+				RunFrames(sc_iSettleFrames);
+				break;
 			case "key":
 				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
 				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
@@ -191,7 +209,7 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -261,9 +279,14 @@ public static class Player
 			var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
 			Type type = FindType(typeName);
 			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
-			var flags = fields.Where(f => f.value == "true" || f.value == "false").ToArray();	// "field=false": a switch the scene sets
-			Component c = Engine.AddSceneComponent(go, type, counts, added => { foreach (var flag in flags) type.GetField(flag.name).SetValue(added, flag.value == "true"); return SetReferences(added, references, output); });
-			foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'") && !flags.Contains(f)))
+			Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
+			// A number for a field that is no array is the field's value, as the scene set it.
+			foreach (var number in fields.Where(f => int.TryParse(f.value, out _)))
+			{
+				FieldInfo field = type.GetField(number.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(number.value)) : Convert.ChangeType(int.Parse(number.value), field.FieldType));
+			}
+			foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
 			{
 				GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
 				asset.transform.SetParent(null);

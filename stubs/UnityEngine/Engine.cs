@@ -355,12 +355,15 @@ namespace UnityEngine
 					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
 						Array arr = Array.CreateInstance(ft.GetElementType(), counts != null && counts.TryGetValue(f.Name, out int count) ? count : 3);
-						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(c.gameObject, ft.GetElementType(), f.Name + i, depth), i);
+						// Components in an array share a blank parent of the array's name, as a scene groups them (not the owner itself).
+						GameObject group = typeof(Component).IsAssignableFrom(ft.GetElementType()) ? Holder(c.gameObject, f.Name) : c.gameObject;
+						for (int i = 0; i < arr.Length; i++) arr.SetValue(MakePlaceholder(group, ft.GetElementType(), f.Name + i, depth), i);
 						f.SetValue(c, arr);
 					}
-					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, MakePlaceholder(c.gameObject, ft, f.Name, depth));
+					// A prefab field holds the player's prefab named "Type.field" when it has one (as the scene referred to it).
+					else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, (ft == typeof(GameObject) ? AssetLoader?.Invoke(t.Name + "." + f.Name) : null) ?? MakePlaceholder(c.gameObject, ft, f.Name, depth));
 					// As Unity's serializer: lists, arrays, strings and serializable classes are never null.
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), new int[ft.GetArrayRank()]));
 					else if (ft == typeof(string)) f.SetValue(c, string.Empty);
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (ft.IsClass && ft.IsSerializable && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
@@ -423,7 +426,10 @@ namespace UnityEngine
 		internal static Component Placeholder(GameObject go, Type type)
 		{
 			if (!go.m_placeholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			return AddSceneComponent(go, type);
+			Component c = AddSceneComponent(go, type);
+			// A placeholder from an earlier frame stands for an object that the scene held since then: its Start has run.
+			if (c is MonoBehaviour mb && go.m_frameBorn < Time.frameCount && mb.isActiveAndEnabled) { mb.m_started = true; Call(mb, "Start"); }
+			return c;
 		}
 	}
 }

@@ -1,0 +1,291 @@
+// The gacha area: the gacha page and its lists, draws, janken gacha, ticket and point exchange, box gacha, the test managers.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class GachaTests
+{
+	// Behind Title's load, with the tutorial pages that the title's tap sets and the stones that the home screen's user data gave.
+	private static Game Start(int stones = 0)
+	{
+		Game game = new Game();
+		game.Boot();
+		TutorialManager.Instance.Init();
+		GameStateManager.g_freeStoneNum = stones;
+		GameStateManager.g_PayStoneNum = 0;
+		GameStateManager.g_tutorial = 0;	// a user past the tutorial, in the first group (other tests' scenes change them)
+		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+		return game;
+	}
+
+	private static GachaPageManager LoadPage()
+	{
+		Game.Load("gacha");
+		GachaPageManager page = Object.FindObjectOfType<GachaPageManager>();
+		Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+		return page;
+	}
+
+	private static string[] Funcs(Game game)
+	{
+		return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	[Fact]
+	public void ThePageLoadsItsListsInOrderPagesAndReturnsHome()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			Game.RunUntil(() => Funcs(game).Contains("event/home_all_information"));
+
+			Assert.Equal(new[] { "group/change_group_check", "janken/janken_score", "janken/janken_list", "gacha/gacha_list", "trade/ticket_trade_list",
+				"trade/special_ticket_trade_list", "trade/point_trade_class_list", "trade/point_trade_item_list", "announce/announce_list", "event/home_all_information" }, Funcs(game));
+			// Janken, two gacha pages (positions 0 and 1), tickets, the special ticket page, point exchange; the first gacha page shows.
+			Assert.Equal(6, page.m_pageObj.Count);
+			Assert.Equal(1, page.m_pageNum);
+			Assert.True(page.m_pageObj[1].activeSelf);
+			Assert.Equal(SystemGlobalText.Instance.GetText(4, 5), page.m_ticketGrid.GetComponentsInChildren<TicketKoukanItem>(true)[0].m_NameLabel.GetComponent<UILabel>().text);
+
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Assert.Equal(2, page.m_pageNum);
+			Assert.False(page.m_pageObj[1].activeSelf);
+			Game.Send("PressLeftCursol");
+			Game.Send("PressLeftCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Assert.Equal(0, page.m_pageNum);
+
+			Game.Send("PressReturn");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void ADrawPostsTheGachaAndShowsTheMemberDrawn()
+	{
+		using (Game game = Start(stones: 10))
+		{
+			LoadPage();
+
+			Game.Send("PushSelneza");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
+			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
+			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
+			var post = game.Server.Posts.Last();
+			Assert.Equal("gacha_normal", post["func"]);
+			Assert.Equal("101", post["gacha_id"]);
+			Assert.Equal("1", post["gacha_type"]);
+		}
+	}
+
+	private static string JankenStep(JankenMain janken)
+	{
+		return typeof(JankenMain).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(janken).ToString();
+	}
+
+	[Fact]
+	public void JankenGachaPlaysAHandToItsReward()
+	{
+		using (Game game = Start(stones: 10))
+		{
+			LoadPage();
+			Game.Send("PressLeftCursol");
+			Game.Send("PushGacha");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "janken");
+			JankenMain janken = Object.FindObjectOfType<JankenMain>();
+			Game.RunUntil(() => JankenStep(janken) != "enScore" && JankenStep(janken) != "enInit");
+			// The first janken explains itself in pop-ups.
+			for (int i = 0; i < 10 && (JankenStep(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
+			// The match card waits for a tap on the screen.
+			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
+			Input.Tap();
+			Game.RunUntil(() => JankenStep(janken) == "enWait_PushHand");
+			janken.SendMessage("PushJanken", janken.m_JankenHandButtons[0]);
+			Game.RunUntil(() => JankenStep(janken) == "enWait_KoubouWait");
+			janken.SendMessage("PushKoubou", janken.m_KoubouButtons.First(b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
+			Game.RunUntil(() => JankenStep(janken) == "enWait_WinLose");
+			Game.Send("Push_OK");
+
+			// The battle won is rewarded with its member, shown under the star pod.
+			Assert.Equal("白石ことね", janken.m_centerCharaName.text);
+			string[] posts = Funcs(game).SkipWhile(f => f != "janken/janken_start").ToArray();
+			Assert.Equal(new[] { "janken/janken_start", "janken/janken_judge", "janken/janken_battle" }, posts);
+			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_judge")["hand_id"]);
+			Assert.Equal(((int)KoubouInput.Success).ToString(), game.Server.Posts.Last()["result"]);
+		}
+	}
+
+	// Pages right until the page that holds the type.
+	private static void ShowPage<T>(GachaPageManager page) where T : Component
+	{
+		for (int i = 0; i < page.m_pageObj.Count && page.m_pageObj[page.m_pageNum].GetComponentsInChildren<T>(true).Length == 0; i++)
+		{
+			Game.Send("PressRightCursol");
+			// The ticket page explains itself in pop-ups the first time.
+			for (int j = 0; j < 10 && (page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketTutorial || Object.FindObjectOfType<PopUpScript>() != null); j++) Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+		}
+	}
+
+	[Fact]
+	public void TicketsAreExchangedForANewMember()
+	{
+		using (Game game = Start())
+		{
+			GameStateManager.g_ticketNum = 10;
+			GachaPageManager page = LoadPage();
+			ShowPage<TicketKoukanItem>(page);
+
+			// A tap on the item's own button.
+			Object.FindObjectOfType<TicketKoukanItem>().SendMessage("PushButton");
+			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
+
+			Assert.Equal("ticket_trade", game.Server.Posts.Last()["func"]);
+			Assert.Equal(SystemGlobalText.Instance.GetText(4, 5), page.m_getDirection.m_charaName.text);
+
+			// The special ticket page's member, for its own tickets.
+			Input.Tap();
+			Game.Send("PressDecide");
+			Game.RunUntil(() => page.m_getDirection.IsEnd());
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			ShowPage<SpecialTicketKoukanItem>(page);
+			Object.FindObjectOfType<SpecialTicketKoukanItem>().SendMessage("PushButton");
+			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
+			Assert.Equal("special_ticket_trade", game.Server.Posts.Last()["func"]);
+			Assert.Equal("30", game.Server.Posts.Last()["currency_id"]);
+			Assert.Equal("朝倉ひかり", page.m_getDirection.m_charaName.text);
+		}
+	}
+
+	// A tap on a button under the view, by its name (its onClick runs).
+	private static void Click(Component view, string name)
+	{
+		view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject.SendMessage("OnClick");
+	}
+
+	[Fact]
+	public void PointsAreExchangedForAnItem()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			ShowPage<View_PointExchangeTop>(page);
+			View_PointExchangeTop points = Object.FindObjectOfType<View_PointExchangeTop>();
+			Assert.Equal("120", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
+
+			Click(Object.FindObjectsOfType<ListItem_PointExchange>()[0], "point_exchange_btn");
+			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
+			Click(Object.FindObjectOfType<PointExchangeConfirmationPopup>(), "common_pop_btn_yes");
+			Game.RunUntil(() => Funcs(game).Contains("trade/point_trade_exchange"));
+			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any(p => p.m_labelObject.GetComponent<UILabel>().text == "アイテムを交換しました。メールボックスをご確認ください"));
+
+			Assert.Equal("11", game.Server.Posts.Single(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
+			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
+		}
+	}
+
+	private static string BoxStep(BoxSelnezaSelectManager box)
+	{
+		return typeof(BoxSelnezaSelectManager).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(box).ToString();
+	}
+
+	[Fact]
+	public void ABoxGachaLineupIsSetFromMembersAndVariations()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Game.Send("BoxSelnezaSet");
+			Game.RunUntil(() => Application.loadedLevelName == "BoxSelneza_member_choice");
+			BoxSelnezaSelectManager box = Object.FindObjectOfType<BoxSelnezaSelectManager>();
+			Game.RunUntil(() => BoxStep(box) == "eMemberSelect");
+
+			foreach (OshimenItem member in box.m_memberSelect.GetComponentsInChildren<OshimenItem>().Take(2)) member.SendMessage("OnClick");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => BoxStep(box) == "eVariationSelect");
+			Game.Send("OnRandomVariation");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => BoxStep(box) == "eConfirmation");
+			Game.Send("OnDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "gacha");
+
+			var post = game.Server.Posts.Single(p => p["func"] == "gacha_box_lineup_set");
+			Assert.Equal("201", post["gacha_id"]);
+			Assert.Equal("3", post["member_id_1"]);
+			Assert.Equal("4", post["member_id_2"]);
+			Assert.Matches("^3_[12]_1$", post["variation_set_1"]);
+		}
+	}
+
+	[Fact]
+	public void TheTestManagersDrawUntilTheStonesRunOutAndReport()
+	{
+		using (Game game = Start(stones: 50))
+		{
+			Game.Load("GachaTest");
+			GachaTestManager gacha = Object.FindObjectOfType<GachaTestManager>();
+			Game.RunUntil(() => gacha.m_goAOLPrefab.activeSelf);
+			Game.Send("OnLogin");
+			Game.RunUntil(() => Object.FindObjectOfType<GachaTestPlate>() != null);
+			Object.FindObjectOfType<GachaTestPlate>().SendMessage("OnOneLottery");
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "gacha_normal") >= 2);
+			GameStateManager.g_freeStoneNum = 0;
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("ButtonFunction1");
+
+			GameStateManager.g_freeStoneNum = 50;
+			Game.Load("JankenTest");
+			JankenTestManager janken = Object.FindObjectOfType<JankenTestManager>();
+			Game.RunUntil(() => janken.m_goAOLPrefab.activeSelf);
+			Game.Send("OnLogin");
+			Game.RunUntil(() => Object.FindObjectOfType<JankenTestPlate>() != null);
+			Object.FindObjectOfType<JankenTestPlate>().SendMessage("OnExecButton");
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "janken_stop") >= 2);
+			GameStateManager.g_freeStoneNum = 0;
+			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+		}
+	}
+
+	[Fact]
+	public void ABoxGachaLineupIsRemovedItsBonusesListedAndViewed()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+
+			Game.Send("BoxSelnezaBounsList");
+			Game.RunUntil(() => Object.FindObjectOfType<BoxSelnezaBonusList>() != null);
+			Assert.Equal("201", game.Server.Posts.Last(p => p["func"] == "gacha_bonus_list")["gacha_id"]);
+			Object.FindObjectOfType<BoxSelnezaBonusList>().Close();
+			Game.RunUntil(() => page.IsCanPush());
+
+			Game.Send("OnBoxSelnezaRemove");
+			Assert.Equal("BOXガチャのラインナップが設定されていません", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Funcs(game).Contains("gacha/gacha_box_remove"));
+			Assert.Equal("201", game.Server.Posts.Last()["gacha_id"]);
+
+			// View only: the lineup set shows, without the member choice.
+			Game.Send("BoxSelnezaConfirmation");
+			Game.RunUntil(() => Application.loadedLevelName == "BoxSelneza_member_choice");
+			BoxSelnezaSelectManager box = Object.FindObjectOfType<BoxSelnezaSelectManager>();
+			Game.RunUntil(() => BoxStep(box) == "eOnlyConfirmation");
+			Assert.False(box.m_memberSelect.gameObject.activeSelf);
+			Game.Send("OnBack");
+			Game.RunUntil(() => Application.loadedLevelName == "gacha");
+		}
+	}
+}
