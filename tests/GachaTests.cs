@@ -80,6 +80,29 @@ public class GachaTests
 		}
 	}
 
+	[Fact]
+	public void TooFewStonesOpenTheStoneShopWhosePurchaseAnswersUnpaid()
+	{
+		using (Game game = Start(stones: 0))
+		{
+			LoadPage();
+
+			// The draw's question, then the one that offers the stone shop.
+			Game.Send("PushSelneza");
+			Game.Send("ButtonFunction1");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() != null);
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);
+			Object.FindObjectsOfType<GoldShopListItem>()[0].SendMessage("OnPressBuyBtn");
+
+			GoldShopPopup popup = Object.FindObjectOfType<GoldShopMenu>().m_sPopup;
+			Game.RunUntil(() => popup.gameObject.activeSelf && popup.Text != string.Empty);
+			Assert.Equal("購入に失敗しました", popup.Text);
+			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "otoisi_android" || p["func"] == "gacha_normal");
+			Assert.Equal(0, GameStateManager.g_stoneNum);
+		}
+	}
+
 	private static string JankenStep(JankenMain janken)
 	{
 		return typeof(JankenMain).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(janken).ToString();
