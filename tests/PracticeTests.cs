@@ -1,4 +1,5 @@
 // The option screen's timing check (Timing) and the tutorial's live practice (LivePractice).
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -92,6 +93,18 @@ public class PracticeTests
 		return Notes();
 	}
 
+	// The key for a note as its type asks (left position: S tap, A/D left/right flick, W up; right position: K, J/L, I).
+	private static KeyCode Key(LivePracticeRhythmIcon note)
+	{
+		switch (note.Type)
+		{
+			case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LEFT: case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_LEFT: return note.PositionType == 0 ? KeyCode.A : KeyCode.J;
+			case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_RIGHT: case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_RIGHT: return note.PositionType == 0 ? KeyCode.D : KeyCode.L;
+			case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_UP: case RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_UP: return note.PositionType == 0 ? KeyCode.W : KeyCode.I;
+			default: return note.PositionType == 0 ? KeyCode.S : KeyCode.K;
+		}
+	}
+
 	private static LivePracticeRhythmIcon[] NextNotes(int count, bool key = true)
 	{
 		LivePracticeRhythmIcon[] notes = ReachedNotes(count);
@@ -101,7 +114,7 @@ public class PracticeTests
 	}
 
 	[Fact]
-	public void TheTapDrillJudgesAKeyAtItsNoteAndRepeatsAfterAMissThenTheFlickDrillFollows()
+	public void TheTapDrillJudgesAKeyAtItsNoteAndRepeatsAfterAMissThenTheOtherDrillsEndInTheStepSetAndHomeMenu()
 	{
 		using (Game game = new Game())
 		{
@@ -120,6 +133,23 @@ public class PracticeTests
 
 			// The flick drill's first note (a left flick on the left).
 			Assert.Equal(RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_LEFT, ReachedNotes(1)[0].Type);
+
+			// The flick, hold and same-time drills, each note keyed as its type asks, to the end: the step is set, then HomeMenu.
+			// (The hold drill's notes, m_tapType 1 and 2, read as left/right flicks in RhythmDefine's order of the types.)
+			HashSet<LivePracticeRhythmIcon> keyed = new HashSet<LivePracticeRhythmIcon>();
+			int holds = 0, sameTimes = 0;
+			for (int i = 0; i < 6000 && Application.loadedLevelName != "HomeMenu"; i++)
+			{
+				if (Object.FindObjectsOfType<PopUpScript>().Any()) { TapPopUp(); continue; }
+				foreach (LivePracticeRhythmIcon n in Notes().Where(n => n.TimeLength <= 0 && keyed.Add(n))) Input.Hold(Key(n), 1);
+				holds = System.Math.Max(holds, Object.FindObjectsOfType<Rhythm_Longtap_Object>().Length);
+				sameTimes += Object.FindObjectsOfType<Same_Timing_Object>().Length;
+				Engine.Frame();
+			}
+			Assert.Equal(2, holds);	// the hold drill's last part: a hold on each side at the same time
+			Assert.NotEqual(0, sameTimes);
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			lock (game.Server.Posts) Assert.Contains(game.Server.Posts, p => p["func"] == "tutorial_set_step");
 			GameStateManager.g_tutorial = tutorial;	// later tests read the step that Boot left
 			DropTutorialHelper();
 		}

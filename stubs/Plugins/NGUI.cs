@@ -38,21 +38,30 @@ public class UISpriteData
 {
 	public string name = string.Empty;
 	public int width;
+	/// <summary>Made by a blank atlas for a name asked for (no sprite data behind it).</summary>
+	internal bool blank;
 }
 
 public class UIAtlas : MonoBehaviour
 {
 	/// <summary>The sprites the atlas holds (an atlas's data; no texture behind them).</summary>
 	public List<UISpriteData> spriteList = new List<UISpriteData>();
-	/// <summary>The sprite of that name, or null when the atlas has none.</summary>
-	public UISpriteData GetSprite(string name) { return spriteList.FirstOrDefault(s => s.name == name); }
+	/// <summary>The sprite of that name, or null when the atlas has none. A blank atlas (no sprite data: no atlas is shipped)
+	/// gives a blank sprite of the name asked for and keeps it, as a blank placeholder gives a blank child.</summary>
+	public UISpriteData GetSprite(string name)
+	{
+		UISpriteData sprite = spriteList.FirstOrDefault(s => s.name == name);
+		if (sprite == null && spriteList.All(s => s.blank)) spriteList.Add(sprite = new UISpriteData { name = name, blank = true });
+		return sprite;
+	}
 }
 
 public class UISprite : UIWidget
 {
 	private string m_spriteName = string.Empty;
 	private float m_fillAmount = 1f;
-	public UIAtlas atlas { get; set; }
+	[SerializeField] private UIAtlas mAtlas;	// serialized as NGUI's: a scene's sprite holds its atlas (a blank one here)
+	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
 	public string spriteName { get { return m_spriteName; } set { m_spriteName = value ?? string.Empty; } }
 	/// <summary>How much of a filled sprite shows, from 0 to 1.</summary>
 	public float fillAmount { get { return m_fillAmount; } set { m_fillAmount = Mathf.Clamp01(value); } }
