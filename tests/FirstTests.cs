@@ -11,19 +11,6 @@ public class FirstTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	private static string PopUpText()
-	{
-		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
-	}
-
-	// Taps the front pop-up's first button once it is shown (after its in-animation).
-	private static void TapPopUp()
-	{
-		Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-		Game.Send("Nothing", null, 2);
-		Game.Send("ButtonFunction1");
-	}
-
 	[Fact]
 	public void TheMovieIsSkippedWithoutAProLicenceAndTheOpeningGoesToStartLoad()
 	{
@@ -76,16 +63,16 @@ public class FirstTests
 			Assert.Equal("https://www.example/other_menu_term_of_use", input.m_webViewRoot.GetComponent<Webview>().m_Url);
 
 			Game.Send("PressDecide");
-			Assert.Equal("入力されていません", PopUpText());
-			TapPopUp();
+			Assert.Equal("入力されていません", Game.PopUpText());
+			Game.TapPopUp();
 
 			input.m_TextInput.GetComponent<UIInput>().value = "さくら";
 			input.m_douiPolicyBox.GetComponent<UIToggle>().value = true;
 			input.m_TwentyBox.GetComponent<UIToggle>().value = true;
 			Game.Send("PressDecide");
-			Assert.Equal("さくらでよろしいですか？", PopUpText());
-			TapPopUp();
-			TapPopUp();
+			Assert.Equal("さくらでよろしいですか？", Game.PopUpText());
+			Game.TapPopUp();
+			Game.TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
 			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game).Where(f => f != "client/get_loading_bg"));	// FirstDownload's own post aside
@@ -110,7 +97,7 @@ public class FirstTests
 
 			startUp.PushStartupItem(items[1].gameObject);
 			Game.Send("PressDecide");
-			TapPopUp();
+			Game.TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
 
 			Assert.Equal(new[] { "favorite/favorite_member_list", "favorite/favorite_member_set", "tutorial/tutorial_set_step" }, Funcs(game));

@@ -46,12 +46,6 @@ public class FriendTests
 		return SystemGlobalText.Instance.GetText(key);
 	}
 
-	private static string PopUpText()
-	{
-		PopUpScript popup = Object.FindObjectsOfType<PopUpScript>().Last();
-		return popup.m_labelObject.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void TheFriendListShowsItsCountAndPages()
 	{
@@ -92,7 +86,7 @@ public class FriendTests
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_remove", Funcs(game).Last());
 			Assert.Equal("2001", game.Server.Posts.Last()["target_id"]);
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_list", Funcs(game).Last());
 		}
@@ -118,7 +112,7 @@ public class FriendTests
 				Game.Send("ButtonFunction1");
 				Assert.Equal(func, Funcs(game).Last());
 				Assert.Equal("3001", game.Server.Posts.Last()["target_id"]);
-				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), PopUpText());
+				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), Game.PopUpText());
 				Game.Send("ButtonFunction1");
 				Assert.Equal("friend/friend_request_list", Funcs(game).Last());
 			}
@@ -148,7 +142,7 @@ public class FriendTests
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_request", Funcs(game).Last());
 			Assert.Equal("4001", game.Server.Posts.Last()["request_id"]);
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), Game.PopUpText());
 		}
 	}
 
@@ -165,7 +159,7 @@ public class FriendTests
 			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
 			Game.Send("SearchFriend");
 
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), Game.PopUpText());
 			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
 			Assert.DoesNotContain("friend/friend_request", Funcs(game));
 		}
@@ -237,14 +231,14 @@ public class FriendTests
 			pop.SendMessage("PressButton");
 			Game.RunUntil(() => mail.IsCanOpen());
 			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
-			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), PopUpText());
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
 			Game.Send("RequestGetPresentAll");
 			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
 			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
 			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
-				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), PopUpText());
+				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), Game.PopUpText());
 		}
 	}
 
@@ -260,11 +254,11 @@ public class FriendTests
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
 			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
 			Game.Send("Wait");
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), PopUpText());
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), Game.PopUpText());
 
 			Game.Send("ButtonFunction1");
 			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), PopUpText());
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), Game.PopUpText());
 			GameStateManager.g_freeStoneNum = 0;
 		}
 	}
@@ -280,14 +274,14 @@ public class FriendTests
 			Object.FindObjectOfType<MailPop>().SendMessage("PressDelete");
 			Game.RunUntil(() => mail.IsCanOpen());
 			Assert.Equal("502", game.Server.Posts.Single(p => p["func"] == "mail_admin_delete")["mail_id"]);
-			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), PopUpText());
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
 			Game.Send("DeleatAllButton");
-			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), PopUpText());
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
-			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), PopUpText());
+			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), Game.PopUpText());
 		}
 	}
 
@@ -329,7 +323,7 @@ public class FriendTests
 			Assert.Equal("ABCD1234", invite.m_inviteCodeViewLabel.GetComponent<UILabel>().text);
 
 			Game.Send("PressCopy");
-			Assert.Equal("コピーしました", PopUpText());
+			Assert.Equal("コピーしました", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
 			Game.Send("PressReturn");
@@ -350,7 +344,7 @@ public class FriendTests
 
 			var post = game.Server.Posts.Single();
 			Assert.Equal(new[] { "check_invite_code", "XYZ987" }, new[] { post["func"], post["invite_code"] });
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 244), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.True(invite.m_TextInput.GetComponent<UIInput>().enabled);
 		}
@@ -366,12 +360,12 @@ public class FriendTests
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("PressDecide");
 			Assert.Empty(Funcs(game));
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
 			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
 			Game.Send("PressDecide");
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), Game.PopUpText());
 		}
 	}
 

@@ -1,6 +1,7 @@
 // Helpers of the tests: a fresh engine pointed at an in-process server stand-in, and frames run until a condition holds.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -68,6 +69,20 @@ public sealed class Game : IDisposable
 		}
 		foreach (var f in files) File.WriteAllText(Path.Combine(folder, f.path), f.text);
 		return folder;
+	}
+
+	/// <summary>The text of the front pop-up.</summary>
+	public static string PopUpText()
+	{
+		return UnityEngine.Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
+	}
+
+	/// <summary>Taps the front pop-up's first button once it is shown (after its in-animation).</summary>
+	public static void TapPopUp()
+	{
+		RunUntil(() => UnityEngine.Object.FindObjectsOfType<PopUpScript>().Any());
+		Send("Nothing", null, 2);
+		Send("ButtonFunction1");
 	}
 
 	public static T Add<T>(string name) where T : Component

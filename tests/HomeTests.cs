@@ -42,11 +42,6 @@ public class HomeTests
 		Assert.False(open());
 	}
 
-	private static string PopUpText()
-	{
-		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void HomeLoadsInOrderAndShowsTheMarqueeBannersAndOshimen()
 	{
@@ -107,7 +102,7 @@ public class HomeTests
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
 			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
-			Assert.Equal("ミッションクリア！", PopUpText());
+			Assert.Equal("ミッションクリア！", Game.PopUpText());
 			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
 		}

@@ -6,19 +6,6 @@ using Xunit;
 
 public class PracticeTests
 {
-	private static string PopUpText()
-	{
-		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
-	}
-
-	// Taps the front pop-up's first button once it is shown (after its in-animation).
-	private static void TapPopUp()
-	{
-		Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-		Game.Send("Nothing", null, 2);
-		Game.Send("ButtonFunction1");
-	}
-
 	[Fact]
 	public void TheTimingCheckAveragesEachKeysOffsetAndOkSavesItBackToOption()
 	{
@@ -31,8 +18,8 @@ public class PracticeTests
 			for (int i = 1; i <= 3; i++)
 			{
 				Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-				Assert.Equal(SystemGlobalText.Instance.GetText(0, 1709 + i), PopUpText());
-				TapPopUp();
+				Assert.Equal(SystemGlobalText.Instance.GetText(0, 1709 + i), Game.PopUpText());
+				Game.TapPopUp();
 			}
 
 			// The timing music: a key one frame after each note reaches its mark.
@@ -56,12 +43,12 @@ public class PracticeTests
 			Assert.InRange(suggested, -0.1f, -0.01f);	// each key came a frame or two after its note
 
 			// The test play, then OK saves the suggested timing.
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 1713), PopUpText());
-			TapPopUp();
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 1713), Game.PopUpText());
+			Game.TapPopUp();
 			Game.RunUntil(() => TimingPopupManager.g_TimingStepCheck == 1 && !SoundManager.Instance.IsPlayingMusic(), 900);
 			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 1714), PopUpText());
-			TapPopUp();
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 1714), Game.PopUpText());
+			Game.TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "Option", 120);
 			Assert.Equal(suggested, GameStateManager.g_optionData.rhythmTimingLata);
 			Assert.Equal(suggested, PlayerPrefs.GetFloat("RhthmTiming"));
@@ -87,7 +74,7 @@ public class PracticeTests
 	{
 		for (int i = 0; i < 600 && !(Notes().Length == count && Notes().All(n => n.TimeLength <= 0)); i++)
 		{
-			if (Object.FindObjectsOfType<PopUpScript>().Any()) TapPopUp(); else Engine.Frame();
+			if (Object.FindObjectsOfType<PopUpScript>().Any()) Game.TapPopUp(); else Engine.Frame();
 		}
 		Game.RunUntil(() => Notes().Length == count && Notes().All(n => n.TimeLength <= 0), 1);
 		return Notes();
@@ -140,7 +127,7 @@ public class PracticeTests
 			int holds = 0, sameTimes = 0;
 			for (int i = 0; i < 6000 && Application.loadedLevelName != "HomeMenu"; i++)
 			{
-				if (Object.FindObjectsOfType<PopUpScript>().Any()) { TapPopUp(); continue; }
+				if (Object.FindObjectsOfType<PopUpScript>().Any()) { Game.TapPopUp(); continue; }
 				foreach (LivePracticeRhythmIcon n in Notes().Where(n => n.TimeLength <= 0 && keyed.Add(n))) Input.Hold(Key(n), 1);
 				holds = System.Math.Max(holds, Object.FindObjectsOfType<Rhythm_Longtap_Object>().Length);
 				sameTimes += Object.FindObjectsOfType<Same_Timing_Object>().Length;

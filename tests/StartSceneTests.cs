@@ -14,11 +14,6 @@ public class StartSceneTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	private static string PopUpText()
-	{
-		return UnityEngine.Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
-	}
-
 	// Runs until a pop-up is shown and its in-animation has ended, so that a tap reaches it.
 	private static void PopUpComesIn()
 	{
@@ -64,7 +59,7 @@ public class StartSceneTests
 
 			Game.Load("Error");
 			PopUpComesIn();
-			Assert.Equal("通信に失敗しました", PopUpText());
+			Assert.Equal("通信に失敗しました", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
 
@@ -83,12 +78,12 @@ public class StartSceneTests
 
 			Game.Load("error");
 			PopUpComesIn();
-			Assert.Equal("新しいバージョンがあります", PopUpText());
+			Assert.Equal("新しいバージョンがあります", Game.PopUpText());
 			string printed = Console(() => Game.Send("ButtonFunction1"));
 
 			Assert.Contains("OpenURL https://www.example/android_store", printed);
 			Assert.Equal("error", Application.loadedLevelName);
-			Assert.Equal("新しいバージョンがあります", PopUpText());
+			Assert.Equal("新しいバージョンがあります", Game.PopUpText());
 		}
 	}
 

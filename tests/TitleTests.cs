@@ -30,11 +30,6 @@ public class TitleTests
 		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
-	private static string PopUpText()
-	{
-		return Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void TitleLoadsByItselfAndItsTapKeepsTheDateCheck()
 	{
@@ -73,12 +68,12 @@ public class TitleTests
 			Assert.True(groups.m_GroupSelectOBj.activeSelf);
 			Assert.Equal(8, groups.m_GroupSelectOBj.transform.Find("AKB_panel/texture_phot").GetComponent<UITexture>().mainTexture.width);
 
-			Assert.Equal("所属するグループを選んでください", PopUpText());
+			Assert.Equal("所属するグループを選んでください", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.Send("OnPressAKB");
-			Assert.Equal("AKBで始めますか？", PopUpText());
+			Assert.Equal("AKBで始めますか？", Game.PopUpText());
 			Game.Send("ButtonFunction1");
-			Assert.Equal("チュートリアルをスキップしますか？", PopUpText());
+			Assert.Equal("チュートリアルをスキップしますか？", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
@@ -155,7 +150,7 @@ public class TitleTests
 			Game.RunUntil(() => Application.loadedLevelName == "takeover_code_check");
 			TakeOverCodeCheckManager check = Object.FindObjectOfType<TakeOverCodeCheckManager>();
 			Game.Send("PushDecide");
-			Assert.Equal("入力されていません", PopUpText());
+			Assert.Equal("入力されていません", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			check.m_codeInput.value = "TK7Q2M9X";
 			Game.Send("PushDecide");
@@ -178,14 +173,14 @@ public class TitleTests
 			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
 
 			Game.Send("CacheButton");
-			Assert.Equal("キャッシュをクリアしますか？", PopUpText());
+			Assert.Equal("キャッシュをクリアしますか？", Game.PopUpText());
 			Game.Send("ButtonFunction2");
 			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
 			Assert.True(File.Exists(DirectoryUtil.CachesDatasDirectoryPath + "/title_bg_0.png"));
 
 			Game.Send("CacheButton");
 			Game.Send("ButtonFunction1");
-			Assert.Equal("キャッシュのクリアが完了しました", PopUpText());
+			Assert.Equal("キャッシュのクリアが完了しました", Game.PopUpText());
 			Assert.Empty(Directory.GetFileSystemEntries(DirectoryUtil.CachesDirectoryPath));
 			Game.Send("ButtonFunction1");
 			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
