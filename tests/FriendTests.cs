@@ -12,6 +12,16 @@ public class FriendTests
 		Game.Load(scene);
 	}
 
+	// The friend list behind Title's load, once it has loaded.
+	private static FriendManager OpenFriends(Game game)
+	{
+		game.Boot();
+		Open("Friend");
+		FriendManager friend = Object.FindObjectOfType<FriendManager>();
+		Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+		return friend;
+	}
+
 	private static string[] Funcs(Game game)
 	{
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
@@ -51,10 +61,7 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 
 			Assert.Equal(new[] { "group/change_group_check", "friend/friend_list" }, Funcs(game));
 			Assert.Equal("007/030", friend.m_friendCount.GetComponent<UILabel>().text);
@@ -72,10 +79,7 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 
 			Item(friend).PressFriendButton();
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
@@ -97,10 +101,7 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 			Game.Send("PressApplyList");
 			Assert.Equal("friend/friend_request_list", Funcs(game).Last());
 
@@ -124,10 +125,7 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 			Game.Send("PressIDSearch");
 			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
 
@@ -151,10 +149,7 @@ public class FriendTests
 	{
 		using (Game game = new Game(Game.DataWith(("friend/friend_search.json", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}"))))
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 			Game.Send("PressIDSearch");
 			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
 			Game.Send("SearchFriend");
@@ -170,10 +165,7 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			Open("Friend");
-			FriendManager friend = Object.FindObjectOfType<FriendManager>();
-			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			FriendManager friend = OpenFriends(game);
 			Item(friend).PressFriendButton();
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_myPageObj.activeSelf);
 

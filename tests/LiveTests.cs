@@ -80,15 +80,7 @@ public class LiveTests
 			game.Boot();
 			SongSelectManager select = OpenSelect();
 			GameStateManager.g_freeStoneNum = 5;
-			RunTo(select, SELECT_STEP.SongSelect);
-			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
-			RunTo(select, SELECT_STEP.SongSelect);
-			(select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>().PressButton();
-			RunTo(select, SELECT_STEP.UnitSelect);
-			select.FriendSelect();
-			RunTo(select, SELECT_STEP.FriendSelect);
-			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
-			RunTo(select, SELECT_STEP.UnitSelect);
+			PickTheFirstSongStageAndHelper(select);
 
 			select.RequestLive();
 			RunTo(select, SELECT_STEP.Recovery);
@@ -101,10 +93,9 @@ public class LiveTests
 		}
 	}
 
-	// From song select through the live's start (the first song, its first stage, the first helper) to the download scene.
-	private static void StartLive()
+	// In song select: the first song, its first stage, the unit, and the first helper.
+	private static void PickTheFirstSongStageAndHelper(SongSelectManager select)
 	{
-		SongSelectManager select = OpenSelect();
 		RunTo(select, SELECT_STEP.SongSelect);
 		Game.RunUntil(() => select.m_setSongMusic != 0, 100);
 		RunTo(select, SELECT_STEP.SongSelect);
@@ -114,6 +105,13 @@ public class LiveTests
 		RunTo(select, SELECT_STEP.FriendSelect);
 		select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
 		RunTo(select, SELECT_STEP.UnitSelect);
+	}
+
+	// From song select through the live's start (the first song, its first stage, the first helper) to the download scene.
+	private static void StartLive()
+	{
+		SongSelectManager select = OpenSelect();
+		PickTheFirstSongStageAndHelper(select);
 		select.RequestLive();
 		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
 	}
