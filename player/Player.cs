@@ -17,7 +17,7 @@ public static class Player
 	// named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
 	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
-	// child. The component "inactive" holds the object switched off.
+	// child. The component "inactive" holds the object switched off, "at X,Y" places it.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -99,7 +99,7 @@ public static class Player
 		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
 		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
 		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
-		{ "Prefabs/LivePractice", new[] { ("", "Untagged", new[] { "UserOperation", "Screen_LivePractice_Top" }), ("m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("Camera/Anchor_Rhythm_listener_R", "Untagged", new string[0]), ("Camera/Anchor_Rhythm_listener_L", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new string[0]), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new string[0]), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]) } },
+		{ "Prefabs/LivePractice", new[] { ("", "Untagged", new[] { "UserOperation", "Screen_LivePractice_Top" }), ("m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("Camera/Anchor_Rhythm_listener_R", "Untagged", new string[0]), ("Camera/Anchor_Rhythm_listener_L", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]) } },
 		{ "GachaPageManager.m_shopPref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
@@ -258,6 +258,7 @@ public static class Player
 			go.tag = obj.tag;
 			foreach (string typeName in obj.components)
 			{
+				if (Place(go, typeName)) continue;
 				Type type = FindType(typeName);
 				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
 				else Engine.AddSceneComponent(go, type);
@@ -266,13 +267,22 @@ public static class Player
 		return root;
 	}
 
+	// "at X,Y": the object's local position, as the scene placed it (where the code reads a distance between two objects).
+	private static bool Place(GameObject go, string component)
+	{
+		if (!component.StartsWith("at ")) return false;
+		float[] xy = component.Substring(3).Split(',').Select(float.Parse).ToArray();
+		go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);
+		return true;
+	}
+
 	private static GameObject Create((string name, string tag, string[] components) obj, TextWriter output)
 	{
 		GameObject go = SceneObject(obj.name);
 		go.tag = obj.tag;
 		// "inactive": the scene holds it switched off (its components wake when the code shows it).
 		if (obj.components.Contains("inactive")) go.SetActive(false);
-		foreach (string component in obj.components.Where(c => c != "inactive"))
+		foreach (string component in obj.components.Where(c => c != "inactive" && !Place(go, c)))
 		{
 			// "Type field=N field=Type field='A/B' ...": the type, the length of each serialized array that its code indexes
 			// to a fixed count, each prefab field's component (an asset: its copies run), and each reference that the scene

@@ -119,21 +119,24 @@ public class PracticeTests
 			Assert.Equal(new[] { 0, 1 }, NextNotes(2).Select(n => n.PositionType).OrderBy(p => p));
 
 			// The flick drill's first note (a left flick on the left).
-			Assert.Equal(RhythmDefine.eTAPICONTYPE.e_TAPTYPE_FEVER_LEFT, ReachedNotes(1)[0].Type);
+			Assert.Equal(RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LEFT, ReachedNotes(1)[0].Type);
 
 			// The flick, hold and same-time drills, each note keyed as its type asks, to the end: the step is set, then HomeMenu.
-			// (The hold drill's notes, m_tapType 1 and 2, read as left/right flicks in RhythmDefine's order of the types.)
 			HashSet<LivePracticeRhythmIcon> keyed = new HashSet<LivePracticeRhythmIcon>();
-			int holds = 0, sameTimes = 0;
+			int holds = 0, holdEnds = 0, sameTimes = 0;
 			for (int i = 0; i < 6000 && Application.loadedLevelName != "HomeMenu"; i++)
 			{
 				if (Object.FindObjectsOfType<PopUpScript>().Any()) { Game.TapPopUp(); continue; }
-				foreach (LivePracticeRhythmIcon n in Notes().Where(n => n.TimeLength <= 0 && keyed.Add(n))) Input.Hold(Key(n), 1);
+				// A hold's key is held down to its end note, 1.5 s on (LivePractice's times), and let go there.
+				foreach (LivePracticeRhythmIcon n in Notes().Where(n => n.TimeLength <= 0 && n.Type != RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LONGTAP_END && keyed.Add(n)))
+					Input.Hold(Key(n), n.Type == RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LONGTAP_START ? (int)(1.5f / Time.deltaTime) : 1);
 				holds = System.Math.Max(holds, Object.FindObjectsOfType<Rhythm_Longtap_Object>().Length);
+				holdEnds += Object.FindObjectsOfType<JudgeParticleEffectControl>().Count(e => e.l_excellentObj.activeSelf || e.l_greatObj.activeSelf || e.l_goodObj.activeSelf);
 				sameTimes += Object.FindObjectsOfType<Same_Timing_Object>().Length;
 				Engine.Frame();
 			}
 			Assert.Equal(2, holds);	// the hold drill's last part: a hold on each side at the same time
+			Assert.NotEqual(0, holdEnds);	// a hold's end judged where the key was let go
 			Assert.NotEqual(0, sameTimes);
 			Assert.Equal("HomeMenu", Application.loadedLevelName);
 			lock (game.Server.Posts) Assert.Contains(game.Server.Posts, p => p["func"] == "tutorial_set_step");
