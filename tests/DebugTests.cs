@@ -12,11 +12,16 @@ public class DebugTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			Game.Load("TestModelAsset");
+			// A song downloaded once (its music, chart and bundles); song select sends the next start of it to TestModelAsset.
+			LiveTests.StartLive();
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			LiveTests.StartLive();
+			Assert.Equal("TestModelAsset", Application.loadedLevelName);
 			Game.RunUntil(() => Application.loadedLevelName == "Live");
 
 			Assert.All(TestModelAsset.g_charcterGameObjects, model => Assert.NotNull(model));
 			Assert.All(TestModelAsset.g_acTextures, texture => Assert.NotNull(texture));
+			Assert.Same(TestModelAsset.g_charcterGameObjects, LiveAssetDownLoad.g_liveModelData.charcterGameObjects);	// the live reads them
 		}
 	}
 

@@ -108,7 +108,7 @@ public class LiveTests
 	}
 
 	// From song select through the live's start (the first song, its first stage, the first helper) to the download scene.
-	private static void StartLive()
+	internal static void StartLive()
 	{
 		SongSelectManager select = OpenSelect();
 		PickTheFirstSongStageAndHelper(select);
@@ -130,6 +130,30 @@ public class LiveTests
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.charcterGameObjects[0]);
 			Assert.False(LiveMusicAssetDownload.IsNeedDownload(1));	// the music's four parts fetched and joined
+		}
+	}
+
+	// The music is loaded and played only behind SoundManager's Pro licence check, which the engine stand-in keeps in force:
+	// here the music has no length, so the live reaches its end on its first frames, with no note played.
+	[Fact]
+	public void TheLiveReadsItsChartAndAtTheMusicsEndPostsKouenEndThenGoesThroughDummyToTheResult()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLive();
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			lock (game.Server.Posts) game.Server.Posts.Clear();
+			Engine.Frame();
+			Assert.Equal(2, GameStateManager.g_outputResultData.gameMaxCombo);	// the chart's three notes
+
+			Game.RunUntil(() => Application.loadedLevelName == "Dummy", 600);
+			System.Collections.Generic.Dictionary<string, string> end;
+			lock (game.Server.Posts) end = game.Server.Posts.Single(p => p["func"] == "kouen_end");
+			Assert.Equal("1", end["end_op"]);	// a clear
+			Assert.Equal("2001", end["friend_id"]);
+			Assert.Equal("0", end["score"]);
+			Game.RunUntil(() => Application.loadedLevelName == "Result_new", 300);
 		}
 	}
 }
