@@ -7,21 +7,20 @@ using Xunit;
 public class DebugTests
 {
 	[Fact]
-	public void TestModelAssetDownloadsTheUnitsModelsAndTexturesThenGoesToTheLive()
+	public void ASongDownloadedOnceStartsAgainThroughTheAssetLoadWithoutTheMusicAndItsModelsReachTheLive()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			// A song downloaded once (its music, chart and bundles); song select sends the next start of it to TestModelAsset.
+			// A song downloaded once (its music, chart and bundles); song select sends the next start of it to TestModelAsset,
+			// the scene of the live's asset load without the music (LiveAssetDownLoad alone, which goes on by itself).
 			LiveTests.StartLive();
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 			LiveTests.StartLive();
 			Assert.Equal("TestModelAsset", Application.loadedLevelName);
-			Game.RunUntil(() => Application.loadedLevelName == "Live");
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 
-			Assert.All(TestModelAsset.g_charcterGameObjects, model => Assert.NotNull(model));
-			Assert.All(TestModelAsset.g_acTextures, texture => Assert.NotNull(texture));
-			Assert.Same(TestModelAsset.g_charcterGameObjects, LiveAssetDownLoad.g_liveModelData.charcterGameObjects);	// the live reads them
+			Assert.Equal(6, GameObject.FindGameObjectWithTag("model_parent").GetComponentsInChildren<CharaModel>().Length);
 		}
 	}
 
@@ -33,7 +32,7 @@ public class DebugTests
 		using (Game game = new Game(data))
 		{
 			game.Boot();
-			Game.Load("TestModelAsset");
+			Game.Add<TestModelAsset>("TestModelAsset");	// the model loader of the debug screens, which no scene of the table holds
 			Game.RunUntil(() => Application.loadedLevelName == "error");
 		}
 	}

@@ -128,7 +128,9 @@ public class LiveTests
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 			Assert.Contains("kouen/kouen_start_lp", Posted(game));
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
-			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.charcterGameObjects[0]);
+			// The live made the models from the downloaded heads: the unit's five members and the helper's centre member, under model_parent.
+			Assert.Equal(new[] { "ched001_00(Clone)", "ched002_00(Clone)", "ched003_00(Clone)", "ched004_00(Clone)", "ched005_00(Clone)", "ched003_00(Clone)" },
+				GameObject.FindGameObjectWithTag("model_parent").GetComponentsInChildren<CharaModel>().Select(m => m.name));
 			Assert.False(LiveMusicAssetDownload.IsNeedDownload(1));	// the music's four parts fetched and joined
 		}
 	}

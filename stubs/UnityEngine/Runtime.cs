@@ -135,6 +135,13 @@ namespace UnityEngine
 					if (System.IO.File.Exists(file)) return new TextAsset { name = path.Substring(path.LastIndexOf('/') + 1), text = System.IO.File.ReadAllText(file) };
 				}
 			}
+			// An untyped Load gives the shipped asset as its file's type makes it: a material (.mat, its properties blank) or an image (.png).
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				string shipped = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path);
+				if (System.IO.File.Exists(shipped + ".mat")) return new Material { name = path.Substring(path.LastIndexOf('/') + 1) };
+				if (System.IO.File.Exists(shipped + ".png")) return Texture2D.FromImage(System.IO.File.ReadAllBytes(shipped + ".png"), path.Substring(path.LastIndexOf('/') + 1));
+			}
 			Object asset = type == typeof(GameObject) || type == typeof(Object) ? Engine.NewPrefab(path) : Engine.NewAsset(type);
 			asset.name = path;
 			return asset;
