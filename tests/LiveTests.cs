@@ -131,6 +131,7 @@ public class LiveTests
 			// The live made the models from the downloaded heads: the unit's five members and the helper's centre member, under model_parent.
 			Assert.Equal(new[] { "ched001_00(Clone)", "ched002_00(Clone)", "ched003_00(Clone)", "ched004_00(Clone)", "ched005_00(Clone)", "ched003_00(Clone)" },
 				GameObject.FindGameObjectWithTag("model_parent").GetComponentsInChildren<CharaModel>().Select(m => m.name));
+			Assert.Single(GameObject.FindGameObjectsWithTag("stage_light"));	// the stage's light, as kouen_start's LIGHT_ENABLED asks
 			Assert.False(LiveMusicAssetDownload.IsNeedDownload(1));	// the music's four parts fetched and joined
 		}
 	}
