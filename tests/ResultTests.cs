@@ -1,0 +1,117 @@
+// The result (issue 8): the score, rank and rewards shown, the friend request to the helper, the score ranking window, back to Select.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ResultTests
+{
+	// What a cleared live leaves, as song select and the live set it (a song, the unit, a helper who is no friend yet, the
+	// counts and the score), then the live's end: kouen/kouen_end posted by the game's LiveEnd_NW_Manager, and through
+	// Dummy to the result.
+	private static ResultManager01 EndTheLive(Game game)
+	{
+		game.Boot();
+		GameStateManager.g_tutorial = 0;
+		GameStateManager.g_isSkipUse = false;
+		GameStateManager.g_prevLiveSongGroup = 1;
+		GameStateManager.g_LiveData.SongNo = 1;
+		GameStateManager.g_LiveData.StageNo = 1;
+		GameStateManager.g_LiveData.GameId = 101;
+		GameStateManager.g_LiveData.UnitNo = 0;
+		Game.Add<Select_NW_Manager>("Select_NW_Manager").RequestGetUnitList();	// the units, as song select fetches them
+		Game.RunUntil(() => Select_NW_Manager.GetInst().IsAccessEnd());
+		GameStateManager.g_LiveData.HelperAOLId = 2002;
+		GameStateManager.g_LiveData.HelperData = new MyPageInfo { m_userName = "Helper B" };
+		GameStateManager.g_LiveData.isFriend = false;
+		GameStateManager.g_inputResultData.endOp = 1;
+		GameStateManager.g_outputResultData.exCount = 3;
+		GameStateManager.g_outputResultData.greateCount = 1;
+		GameStateManager.g_outputResultData.missCount = 1;
+		GameStateManager.g_outputResultData.gameMaxCombo = 5;
+		ScoreControl.m_score = 123456;
+		GameStateManager.g_outputResultData.score = ScoreControl.m_score;
+		GameStateManager.g_outputResultData.rank = 1;	// S
+		Engine.AddSceneComponent<SurprisePotControl>(new GameObject("pivot_pod") { tag = "pivot_pod" });
+		Game.Add<LiveEnd_NW_Manager>("LiveEnd_NW_Manager").RequestLiveEnd();
+		Game.RunUntil(() => LiveEnd_NW_Manager.GetInst().IsAccessEnd());
+		GameStateManager.g_dummyNextSceneName = "Result_new";
+		Game.Load("Dummy");
+		Game.RunUntil(() => Application.loadedLevelName == "Result_new");
+		Engine.Frame();	// the result's Start
+		return Object.FindObjectOfType<ResultManager01>();
+	}
+
+	private static string[] Posted(Game game)
+	{
+		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	[Fact]
+	public void TheResultShowsTheScoreRankAndRewardsAsksTheHelperAsFriendShowsTheRankingAndGoesBackToSelect()
+	{
+		using (Game game = new Game())
+		{
+			ResultManager01 result = EndTheLive(game);
+			Assert.Contains("kouen/kouen_end", Posted(game));
+			// The score (digit sprites, right to left), its rank, the exp, the dropped member and its pod, the friendship points.
+			Assert.Equal("res_score_Gnum_6", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);
+			Assert.Equal("res_score_Gnum_1", result.m_scoreObject.transform.FindChild("score_score_7_6").GetComponent<UISprite>().spriteName);
+			Assert.Equal("result_rank_s", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
+			Assert.Equal("res_score_num_2", result.m_expObject.transform.FindChild("EXP_6_2").GetComponent<UISprite>().spriteName);
+			Assert.Equal(3, result.m_DropCharacters[0].GetComponent<CharacterFaceSelectIcon>().GetParam().id);
+			Assert.Equal("res_rank_bin_02", result.m_GetPod[0].GetComponent<UISprite>().spriteName);
+			Assert.False(result.m_GetPod[1].activeSelf);
+			Game.RunUntil(() => result.m_sinmitPopupObject.gameObject.activeSelf);
+			Assert.Equal("+15", result.m_sinmitPopupObject.m_pointLabels[0].text);
+			Game.Send("Nothing", null, 2);	// its in-animation
+			Game.Send("PressDecide");
+
+			// The helper asked as friend
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Assert.Equal("Helper Bに\nフレンド申請をしますか？", Game.PopUpText());
+			Game.TapPopUp();
+			Game.RunUntil(() => Posted(game).Contains("friend/friend_request"));
+			Assert.Equal("2002", game.Server.Posts.Last()["request_id"].ToString());
+			Game.RunUntil(() => Game.PopUpText() == "フレンド申請をしました");
+			Game.TapPopUp();
+			Game.RunUntil(() => result.m_mainStep == ResultManager01.E_STEP.e_END);
+			Assert.True(result.m_rankingButtonObject.activeSelf);
+
+			// The score ranking window: the friends' ranking fetched and listed
+			Game.Send("RankingButton");
+			ResultScoreRankingWindow ranking = result.m_scoreRankingObject.GetComponent<ResultScoreRankingWindow>();
+			Assert.Contains("ranking/global_ranking", Posted(game));
+			Assert.Equal("2", game.Server.Posts.Last()["type"].ToString());
+			Assert.Equal("123456", ranking.m_myScoreText.text);
+			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "Helper A");
+			Game.Send("CloseButton");
+			Game.RunUntil(() => result.m_mainStep == ResultManager01.E_STEP.e_END);
+
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "Select");
+		}
+	}
+
+	[Fact]
+	public void TheHelperDeclinedAsFriendPostsNoRequestAndAnEmptyFriendsRankingSaysSo()
+	{
+		string data = Game.DataWith(("ranking/global_ranking.json", "{\"STATUS\":1,\"DATA\":{\"STATE\":0,\"MYRANK\":0,\"MYSCR\":0,\"INFO\":\"\"}}"));
+		using (Game game = new Game(data))
+		{
+			ResultManager01 result = EndTheLive(game);
+			Game.RunUntil(() => result.m_sinmitPopupObject.gameObject.activeSelf);
+			Game.Send("Nothing", null, 2);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Game.Send("Nothing", null, 2);
+			Game.Send("ButtonFunction2");
+			Game.RunUntil(() => result.m_mainStep == ResultManager01.E_STEP.e_END);
+			Assert.DoesNotContain("friend/friend_request", Posted(game));
+
+			Game.Send("RankingButton");
+			Assert.Contains("ranking/global_ranking", Posted(game));
+			Assert.Equal("フレンドのランキングはまだありません", Game.PopUpText());
+			Assert.False(result.m_scoreRankingObject.GetComponent<ResultScoreRankingWindow>().m_playerItemObject.activeSelf);
+		}
+	}
+}
