@@ -65,6 +65,8 @@ public class ResultTests
 			Assert.Equal("+15", result.m_sinmitPopupObject.m_pointLabels[0].text);
 			Game.Send("Nothing", null, 2);	// its in-animation
 			Game.Send("PressDecide");
+			Game.RunUntil(() => result.m_charaOpen.m_button.activeSelf);	// the dropped member's window, its button shown
+			Game.Send("PressDecide");
 
 			// The helper asked as friend
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);
@@ -101,6 +103,8 @@ public class ResultTests
 			ResultManager01 result = EndTheLive(game);
 			Game.RunUntil(() => result.m_sinmitPopupObject.gameObject.activeSelf);
 			Game.Send("Nothing", null, 2);
+			Game.Send("PressDecide");
+			Game.RunUntil(() => result.m_charaOpen.m_button.activeSelf);
 			Game.Send("PressDecide");
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);
 			Game.Send("Nothing", null, 2);
