@@ -93,8 +93,8 @@ public class LiveTests
 		}
 	}
 
-	// In song select: the first song, its first stage, the unit, and the first helper.
-	private static void PickTheFirstSongStageAndHelper(SongSelectManager select)
+	// In song select: the first song, its first stage, the unit, and the first helper (or the one given).
+	private static void PickTheFirstSongStageAndHelper(SongSelectManager select, int helper = 0)
 	{
 		RunTo(select, SELECT_STEP.SongSelect);
 		Game.RunUntil(() => select.m_setSongMusic != 0, 100);
@@ -103,15 +103,15 @@ public class LiveTests
 		RunTo(select, SELECT_STEP.UnitSelect);
 		select.FriendSelect();
 		RunTo(select, SELECT_STEP.FriendSelect);
-		select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+		select.m_helperObj[helper].GetComponent<FriendItem>().PressFriendButton();
 		RunTo(select, SELECT_STEP.UnitSelect);
 	}
 
-	// From song select through the live's start (the first song, its first stage, the first helper) to the download scene.
-	internal static void StartLive()
+	// From song select through the live's start (the first song, its first stage, the first helper or the one given) to the download scene.
+	internal static void StartLive(int helper = 0)
 	{
 		SongSelectManager select = OpenSelect();
-		PickTheFirstSongStageAndHelper(select);
+		PickTheFirstSongStageAndHelper(select, helper);
 		select.RequestLive();
 		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
 	}

@@ -5,38 +5,13 @@ using Xunit;
 
 public class ResultTests
 {
-	// What a cleared live leaves, as song select and the live set it (a song, the unit, a helper who is no friend yet, the
-	// counts and the score), then the live's end: kouen/kouen_end posted by the game's LiveEnd_NW_Manager, and through
-	// Dummy to the result.
+	// A live cleared with the second helper (no friend yet): song select, the download, the live to its end (kouen/kouen_end),
+	// and through Dummy to the result.
 	private static ResultManager01 EndTheLive(Game game)
 	{
 		game.Boot();
-		GameStateManager.g_tutorial = 0;
-		GameStateManager.g_isSkipUse = false;
-		GameStateManager.g_prevLiveSongGroup = 1;
-		GameStateManager.g_LiveData.SongNo = 1;
-		GameStateManager.g_LiveData.StageNo = 1;
-		GameStateManager.g_LiveData.GameId = 101;
-		GameStateManager.g_LiveData.UnitNo = 0;
-		Game.Add<Select_NW_Manager>("Select_NW_Manager").RequestGetUnitList();	// the units, as song select fetches them
-		Game.RunUntil(() => Select_NW_Manager.GetInst().IsAccessEnd());
-		GameStateManager.g_LiveData.HelperAOLId = 2002;
-		GameStateManager.g_LiveData.HelperData = new MyPageInfo { m_userName = "Helper B" };
-		GameStateManager.g_LiveData.isFriend = false;
-		GameStateManager.g_inputResultData.endOp = 1;
-		GameStateManager.g_outputResultData.exCount = 3;
-		GameStateManager.g_outputResultData.greateCount = 1;
-		GameStateManager.g_outputResultData.missCount = 1;
-		GameStateManager.g_outputResultData.gameMaxCombo = 5;
-		ScoreControl.m_score = 123456;
-		GameStateManager.g_outputResultData.score = ScoreControl.m_score;
-		GameStateManager.g_outputResultData.rank = 1;	// S
-		Engine.AddSceneComponent<SurprisePotControl>(new GameObject("pivot_pod") { tag = "pivot_pod" });
-		Game.Add<LiveEnd_NW_Manager>("LiveEnd_NW_Manager").RequestLiveEnd();
-		Game.RunUntil(() => LiveEnd_NW_Manager.GetInst().IsAccessEnd());
-		GameStateManager.g_dummyNextSceneName = "Result_new";
-		Game.Load("Dummy");
-		Game.RunUntil(() => Application.loadedLevelName == "Result_new");
+		LiveTests.StartLive(1);
+		Game.RunUntil(() => Application.loadedLevelName == "Result_new", 4000);
 		Engine.Frame();	// the result's Start
 		return Object.FindObjectOfType<ResultManager01>();
 	}
@@ -53,10 +28,9 @@ public class ResultTests
 		{
 			ResultManager01 result = EndTheLive(game);
 			Assert.Contains("kouen/kouen_end", Posted(game));
-			// The score (digit sprites, right to left), its rank, the exp, the dropped member and its pod, the friendship points.
-			Assert.Equal("res_score_Gnum_6", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);
-			Assert.Equal("res_score_Gnum_1", result.m_scoreObject.transform.FindChild("score_score_7_6").GetComponent<UISprite>().spriteName);
-			Assert.Equal("result_rank_s", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
+			// The score (digit sprites, right to left: 0, see LiveTests), its rank, the exp, the dropped member and its pod, the friendship points.
+			Assert.Equal("res_score_Gnum_0", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);	// no note played
+			Assert.Equal("result_rank_c", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
 			Assert.Equal("res_score_num_2", result.m_expObject.transform.FindChild("EXP_6_2").GetComponent<UISprite>().spriteName);
 			Assert.Equal(3, result.m_DropCharacters[0].GetComponent<CharacterFaceSelectIcon>().GetParam().id);
 			Assert.Equal("res_rank_bin_02", result.m_GetPod[0].GetComponent<UISprite>().spriteName);
