@@ -157,6 +157,7 @@ public class LiveTests
 			Assert.Equal("2001", end["friend_id"]);
 			Assert.Equal("0", end["score"]);
 			Game.RunUntil(() => Application.loadedLevelName == "Result_new", 300);
+			Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);	// every picture the live fetched was there (a failed download asks again)
 		}
 	}
 }
