@@ -7,20 +7,14 @@ using Xunit;
 public class DebugTests
 {
 	[Fact]
-	public void ASongDownloadedOnceStartsAgainThroughTheAssetLoadWithoutTheMusicAndItsModelsReachTheLive()
+	public void TestModelAssetDownloadsTheUnitsModelsAndTextures()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			// A song downloaded once (its music, chart and bundles); song select sends the next start of it to TestModelAsset,
-			// the scene of the live's asset load without the music (LiveAssetDownLoad alone, which goes on by itself).
-			LiveTests.StartLive();
-			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
-			LiveTests.StartLive();
-			Assert.Equal("TestModelAsset", Application.loadedLevelName);
-			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
-
-			Assert.Equal(6, GameObject.FindGameObjectWithTag("model_parent").GetComponentsInChildren<CharaModel>().Length);
+			Game.Add<TestModelAsset>("TestModelAsset");	// the model loader of the debug screens, which no scene of the table holds
+			Game.RunUntil(() => TestModelAsset.g_acTextures != null && TestModelAsset.g_acTextures.All(texture => texture != null));
+			Assert.All(TestModelAsset.g_charcterGameObjects, model => Assert.NotNull(model));
 		}
 	}
 

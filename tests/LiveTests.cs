@@ -160,4 +160,22 @@ public class LiveTests
 			Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);	// every picture the live fetched was there (a failed download asks again)
 		}
 	}
+
+	[Fact]
+	public void ASongDownloadedOnceStartsAgainThroughTheAssetLoadWithoutTheMusicAndItsModelsReachTheLive()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			// A song downloaded once (its music, chart and bundles); song select sends the next start of it to TestModelAsset,
+			// the scene of the live's asset load without the music (LiveAssetDownLoad alone, which goes on by itself).
+			StartLive();
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			StartLive();
+			Assert.Equal("TestModelAsset", Application.loadedLevelName);
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+
+			Assert.Equal(6, GameObject.FindGameObjectWithTag("model_parent").GetComponentsInChildren<CharaModel>().Length);
+		}
+	}
 }

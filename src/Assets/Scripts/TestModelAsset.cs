@@ -55,12 +55,6 @@ public class TestModelAsset : MonoBehaviour
 		g_charcterTextureList = new Texture[CHARACTER_MAX,11];
 		g_bodyTextures = new Texture[CHARACTER_MAX];
 		g_acTextures = new Texture[CHARACTER_MAX];
-		LiveAssetDownLoad.g_liveModelData.charcterGameObjects = g_charcterGameObjects;	// Liveが読むのはLiveAssetDownLoadのデータ
-		LiveAssetDownLoad.g_liveModelData.bodyGameObjects = g_bodyGameObjects;
-		LiveAssetDownLoad.g_liveModelData.acGameObjects = g_acGameObjects;
-		LiveAssetDownLoad.g_liveModelData.charcterTextureList = g_charcterTextureList;
-		LiveAssetDownLoad.g_liveModelData.bodyTextures = g_bodyTextures;
-		LiveAssetDownLoad.g_liveModelData.acTextures = g_acTextures;
 		
 		m_step = MODELSTEPTYPE.e_FBX;
 		m_startCheckFlag = false;
