@@ -44,6 +44,14 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.SongSelect);
 
 			Assert.Equal(1, select.m_setSongMusic);
+			// The songs to come: a locked one with the rank that opens it (15: its ones, then its tens) and its event mark.
+			select.OnReleaseMusicListBtn();
+			Game.RunUntil(() => Object.FindObjectsOfType<ReleaseMusicItem>().Length == 2, 60);
+			ReleaseMusicItem locked = Object.FindObjectsOfType<ReleaseMusicItem>().Single(i => i.m_musicLock.activeSelf);
+			Assert.Equal(new[] { "music_lock_num_5", "music_lock_num_1" }, locked.GetComponentsInChildren<UISprite>().Where(s => s.gameObject.activeInHierarchy).Select(s => s.spriteName));
+			Assert.True(locked.m_eventRelease.activeSelf);
+			Object.FindObjectOfType<ReleaseMusicListWindow>().Close();
+			RunTo(select, SELECT_STEP.SongSelect);
 			GameObject stage = select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0];
 			stage.GetComponent<SelectGridItem>().PressButton();
 			RunTo(select, SELECT_STEP.UnitSelect);
