@@ -40,7 +40,7 @@ public static class Player
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
-		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_comment_list", "Untagged", new[] { "inactive" }), ("SongSelectManager/m_comment_input", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("SongSelectManager/m_boostBtnsRoot/btn_1", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_2", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_3", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
 		{ "Live", new[] { ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]), ("Rhythm/longtap/longtap_left", "longtap_left", new string[0]), ("Rhythm/longtap/longtap_right", "longtap_right", new string[0]), ("sound_parent", "sound_parent", new[] { "SoundControl" }), ("sound", "Untagged", new[] { "SoundCreater" }), ("UserOperation", "Untagged", new[] { "UserOperation" }), ("score", "Untagged", new[] { "ScoreControl m_numSprite=8" }), ("mental", "Untagged", new[] { "MentalControl" }), ("RhythmIcomCreater/m_skillInfo", "Untagged", new[] { "SkillControl m_charaIconStock=6" }), ("RhythmIcomCreater/m_feverTitleObject", "Untagged", new[] { "inactive" }), ("RhythmIcomCreater", "Untagged", new[] { "RhythmIcomCreater m_scoreObject='score' m_mentalControl='mental'", "FeverControl m_iconFrameObjects=5 m_feverIconObjects=5 m_feverEffectObjects=5" }), ("LiveEnd", "Untagged", new[] { "LiveEnd m_scoreObject='score'" }), ("live_end", "live_end", new string[0]), ("live_end/pivot/success", "Untagged", new string[0]), ("live_end/pivot/failed", "Untagged", new string[0]), ("pivot_pod", "pivot_pod", new[] { "SurprisePotControl" }), ("combo/pivot_combo_1/combo_1_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_3", "Untagged", new[] { "UISprite" }), ("combo", "Untagged", new[] { "ComboControl" }), ("surprisepod", "Untagged", new[] { "SurprisepodGuidance" }), ("option", "Untagged", new[] { "OptionButton", "LivePopupControl" }), ("LiveEnd_NW_Manager", "Untagged", new[] { "LiveEnd_NW_Manager" }), ("Continue_NW_Manager", "Untagged", new[] { "Continue_NW_Manager" }), ("model_parent", "model_parent", new[] { "CharacterCreate", "CharacterControl" }), ("stage", "Untagged", new[] { "StageCreate", "StageControl", "ChangeAmbient" }), ("LiveStart", "Untagged", new[] { "LiveStart m_modelObject='model_parent' m_memberSpriteObjects=6 m_liveStartObjectAll=6" }), ("LiveSeControl", "Untagged", new[] { "LiveSeControl" }), ("Camera", "MainCamera", new[] { "Camera", "Moani m_camera='Camera'" }), ("RhythmIcomCreater/", "Untagged", new[] { "KashiCreater" }) } },
 		{ "LoadLiveAsset_Full", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad m_bGotoNextScene=0", "LiveMusicAssetDownload" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
@@ -104,6 +104,7 @@ public static class Player
 		{ "Prefabs/LivePractice", new[] { ("", "Untagged", new[] { "UserOperation", "Screen_LivePractice_Top" }), ("m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("Camera/Anchor_Rhythm_listener_R", "Untagged", new string[0]), ("Camera/Anchor_Rhythm_listener_L", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]) } },
 		{ "GachaPageManager.m_shopPref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "SongSelectManager.m_friendProfilePrefab", new[] { ("", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile=''" }) } },
 		{ "SongSelectManager.m_releaseMusicListPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicListWindow" }) } },
 		{ "ReleaseMusicListWindow.m_releaseMusicPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicItem" }), ("m_musicLock/icon_set/namber_set/1_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_2", "Untagged", new[] { "UISprite" }) } },
 		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
@@ -260,13 +261,7 @@ public static class Player
 		{
 			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
 			go.tag = obj.tag;
-			foreach (string typeName in obj.components)
-			{
-				if (Place(go, typeName)) continue;
-				Type type = FindType(typeName);
-				if (type == null) output.WriteLine("component " + typeName + " is not in the build");
-				else Engine.AddSceneComponent(go, type);
-			}
+			foreach (string component in obj.components.Where(c => !Place(go, c))) AddComponent(go, component, output);
 		}
 		return root;
 	}
@@ -286,33 +281,35 @@ public static class Player
 		go.tag = obj.tag;
 		// "inactive": the scene holds it switched off (its components wake when the code shows it).
 		if (obj.components.Contains("inactive")) go.SetActive(false);
-		foreach (string component in obj.components.Where(c => c != "inactive" && !Place(go, c)))
-		{
-			// "Type field=N field=Type field='A/B' ...": the type, the length of each serialized array that its code indexes
-			// to a fixed count, each prefab field's component (an asset: its copies run), and each reference that the scene
-			// sets to another of its objects.
-			string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
-			string typeName = words[0];
-			var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1))).ToArray();
-			Dictionary<string, int> counts = fields.Where(f => int.TryParse(f.value, out _)).ToDictionary(f => f.name, f => int.Parse(f.value));
-			var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
-			Type type = FindType(typeName);
-			if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); continue; }
-			Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
-			// A number for a field that is no array is the field's value, as the scene set it.
-			foreach (var number in fields.Where(f => int.TryParse(f.value, out _)))
-			{
-				FieldInfo field = type.GetField(number.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(number.value)) : Convert.ChangeType(int.Parse(number.value), field.FieldType));
-			}
-			foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
-			{
-				GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
-				asset.transform.SetParent(null);
-				Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab.value));
-			}
-		}
+		foreach (string component in obj.components.Where(c => c != "inactive" && !Place(go, c))) AddComponent(go, component, output);
 		return go;
+	}
+
+	// "Type field=N field=Type field='A/B' ...": the type, the length of each serialized array that its code indexes
+	// to a fixed count, each prefab field's component (an asset: its copies run), and each reference that the scene
+	// sets to another of its objects.
+	private static void AddComponent(GameObject go, string component, TextWriter output)
+	{
+		string[] words = System.Text.RegularExpressions.Regex.Matches(component, @"[^ '=]+=('[^']*'|\S+)|\S+").Select(m => m.Value).ToArray();
+		string typeName = words[0];
+		var fields = words.Skip(1).Select(w => (name: w.Substring(0, w.IndexOf('=')), value: w.Substring(w.IndexOf('=') + 1))).ToArray();
+		Dictionary<string, int> counts = fields.Where(f => int.TryParse(f.value, out _)).ToDictionary(f => f.name, f => int.Parse(f.value));
+		var references = fields.Where(f => f.value.StartsWith("'")).Select(f => (f.name, path: f.value.Trim('\''))).ToArray();
+		Type type = FindType(typeName);
+		if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); return; }
+		Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
+		// A number for a field that is no array is the field's value, as the scene set it.
+		foreach (var number in fields.Where(f => int.TryParse(f.value, out _)))
+		{
+			FieldInfo field = type.GetField(number.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(number.value)) : Convert.ChangeType(int.Parse(number.value), field.FieldType));
+		}
+		foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
+		{
+			GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
+			asset.transform.SetParent(null);
+			Engine.AddSceneComponent(Engine.MakeAsset(asset), FindType(prefab.value));
+		}
 	}
 
 	// "m_field=''" is a reference that the scene leaves empty (null).

@@ -64,6 +64,12 @@ public class LiveTests
 			select.PressNextPage();
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.True(select.m_prevPageButton.GetComponent<UIButton>().enabled);
+			// A helper's detail: the profile from friend/friend_profile, back to the helpers.
+			select.m_helperObj[0].GetComponent<FriendItem>().LongTapPhoto();
+			RunTo(select, SELECT_STEP.FriendView);
+			Assert.Equal("Aoi", Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text);
+			select.ReturnStep();
+			RunTo(select, SELECT_STEP.FriendSelect);
 			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
 			RunTo(select, SELECT_STEP.UnitSelect);
 
@@ -98,6 +104,35 @@ public class LiveTests
 			Assert.Contains("user/user_lp_recovery", Posted(game));
 			Assert.Equal("Select", Application.loadedLevelName);
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "回復しました。");
+		}
+	}
+
+	[Fact]
+	public void AnLpBoostMultipliesTheStagesLpAndTheStartPostsItsRate()
+	{
+		string data = Game.DataWith(("kouen/music_list.json", File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "data", "kouen", "music_list.json")).Replace("\"BOOST_TYPE\":0", "\"BOOST_TYPE\":2")));
+		using (Game game = new Game(data))
+		{
+			game.Boot();
+			SongSelectManager select = OpenSelect();
+			RunTo(select, SELECT_STEP.SongSelect);
+			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
+			RunTo(select, SELECT_STEP.SongSelect);
+			Assert.True(select.m_boostBtnWindow.activeSelf);
+			EventDelegate.Execute(select.m_boostBtnsRoot.transform.Find("btn_2").GetComponent<UIButton>().onClick);
+			SelectGridItem stage = (select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>();
+			Assert.Equal("20", stage.m_lpLabelObj.GetComponent<UILabel>().text);	// 10 LP, twice
+
+			stage.PressButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+			select.FriendSelect();
+			RunTo(select, SELECT_STEP.FriendSelect);
+			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+			RunTo(select, SELECT_STEP.UnitSelect);
+			select.RequestLive();
+			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Posted(game).Contains("kouen/kouen_start"); }, 1500);
+			lock (game.Server.Posts) Assert.Equal("2", game.Server.Posts.Single(p => p["func"] == "kouen_start")["boost_rate"]);
+			GameStateManager.g_boostMagnification = 1;	// later tests start without a boost
 		}
 	}
 
