@@ -95,7 +95,7 @@ public static class Player
 	};
 
 	// Prefab path (as the game loads it from Resources, or "Type.field" for a scene's prefab field) -> its objects: "" is the prefab's root, else a child's path under it,
-	// with its tag and component types. The root stays a blank placeholder: GetComponent on it adds what the caller reads.
+	// with its tag and components (in the scenes' forms). The root stays a blank placeholder: GetComponent on it adds what the caller reads.
 	private static readonly Dictionary<string, (string path, string tag, string[] components)[]> g_prefabs = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
