@@ -45,17 +45,10 @@ public class FirstStepsTests
 		Game.Send(button);
 	}
 
-	/// <summary>The shipped server data with some files replaced (by their path under data/).</summary>
+	/// <summary>The shipped server data with some files replaced by bytes (by their path under data/).</summary>
 	private static string DataWith(Dictionary<string, byte[]> files)
 	{
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		string shipped = Path.Combine(System.AppContext.BaseDirectory, "data");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(folder, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy);
-		}
+		string folder = Game.DataWith();
 		foreach (var file in files) File.WriteAllBytes(Path.Combine(folder, file.Key), file.Value);
 		return folder;
 	}
