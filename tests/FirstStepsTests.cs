@@ -28,11 +28,6 @@ public class FirstStepsTests
 
 	private static string Name(StartupItem item) { return SystemGlobalText.Instance.GetText(4, item.GetParam().id); }
 
-	private static bool Posted(Game game, string func, string field = null, string value = null)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
-	}
-
 	private static PopUpScript PopUp() { return Object.FindObjectOfType<PopUpScript>(); }
 
 	private static string PopUpText() { return PopUp().m_labelObject.GetComponent<UILabel>().text; }
@@ -87,7 +82,7 @@ public class FirstStepsTests
 			FirstDownloadManager manager = Object.FindObjectOfType<FirstDownloadManager>();
 
 			// The loading background first (the priority one), which the buttons change.
-			Game.RunUntil(() => Posted(game, "get_loading_bg", "get_type", "4"));
+			Game.RunUntil(() => game.Posted("get_loading_bg", "get_type", "4"));
 			UITexture bg = manager.GetComponent<FirstDownloadBgControl>().m_bgObj.GetComponent<UITexture>();
 			Game.RunUntil(() => bg.mainTexture != null && bg.mainTexture.name.Contains("loading_bg_002"));
 			Game.Send("NextBG");
@@ -101,7 +96,7 @@ public class FirstStepsTests
 			Assert.Equal(3, manager.m_vAssetListPathList.Count);
 			Answer();
 
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
+			Game.RunUntil(() => game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
 			Game.RunUntil(() => Application.loadedLevelName == "Dummy");
 			Assert.Equal("Startup", GameStateManager.g_dummyNextSceneName);
 
@@ -135,8 +130,8 @@ public class FirstStepsTests
 				GameStateManager.g_firstDownloadGroupBit = 4;
 			});
 
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
-			Assert.True(Posted(game, "get_loading_bg", "get_type", "5"));
+			Game.RunUntil(() => game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
+			Assert.True(game.Posted("get_loading_bg", "get_type", "5"));
 			Assert.True(Caching.IsVersionCached(GameDefine.GetServerPath_Asset() + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
 			Assert.Equal(75, GameStateManager.g_tutorial);
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
@@ -158,7 +153,7 @@ public class FirstStepsTests
 			Answer();
 
 			Game.RunUntil(() => Application.loadedLevelName == "Error");
-			Assert.False(Posted(game, "tutorial_set_step"));
+			Assert.False(game.Posted("tutorial_set_step"));
 			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
 		}
 	}
@@ -185,7 +180,7 @@ public class FirstStepsTests
 			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
 
 			// The group's welcome, then the list from the server.
-			Game.RunUntil(() => Posted(game, "user_select_member_list", "group_id", "SELECTED_GROUP_PRIDELOR"));
+			Game.RunUntil(() => game.Posted("user_select_member_list", "group_id", "SELECTED_GROUP_PRIDELOR"));
 			Game.RunUntil(() => PopUp() != null);
 			Assert.Equal("みくさん、ようこそ！", PopUpText());
 			for (int page = 0; page < 3; page++) Answer();
@@ -224,7 +219,7 @@ public class FirstStepsTests
 			Game.RunUntil(() => PopUp() != null);
 			Assert.StartsWith("以下のメンバーを推しメンバーに設定します。", PopUpText());
 			Answer();
-			Game.RunUntil(() => Posted(game, "user_select_member_set", "tutorial", "2"));
+			Game.RunUntil(() => game.Posted("user_select_member_set", "tutorial", "2"));
 			Assert.Equal(5, game.Server.Posts.Last(p => p["func"] == "user_select_member_set").Keys.Count(k => k.StartsWith("member_id_")));
 			Answer();
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
@@ -258,13 +253,12 @@ public class FirstStepsTests
 			Answer();
 			Game.RunUntil(() => PopUp() != null && PopUpText() == "よろしくね！チュートリアルはここまでです");
 			Answer();
-			Game.RunUntil(() => Posted(game, "unit_set", "unit_name", WWW.EscapeURL("ユニット1")));
-			Assert.True(Posted(game, "unit_set", "chseq_5", "5"));
-			Game.RunUntil(() => Posted(game, "tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
+			Game.RunUntil(() => game.Posted("unit_set", "unit_name", WWW.EscapeURL("ユニット1")));
+			Assert.True(game.Posted("unit_set", "chseq_5", "5"));
+			Game.RunUntil(() => game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 		}
 	}
-
 
 	//------------------------------------------------------------------
 	// First oshimen pick and first member choice (no scene loads them: added as their scenes held them)
@@ -286,7 +280,7 @@ public class FirstStepsTests
 			FirstOshihenManager manager = Engine.AddSceneComponent<FirstOshihenManager>(root);
 			manager.m_characterDeteil.SetActive(false);	// the scene holds the detail window hidden
 
-			Game.RunUntil(() => Posted(game, "user_create") && Posted(game, "user_select_member_list"));
+			Game.RunUntil(() => game.Posted("user_create") && game.Posted("user_select_member_list"));
 			Assert.Equal(PlayerPrefs.GetString("guid"), game.Server.Posts.Single(p => p["func"] == "user_create")["guid"]);
 			Game.RunUntil(() => PopUp() != null);
 			Assert.Equal("ようこそ！", PopUpText());
@@ -314,7 +308,7 @@ public class FirstStepsTests
 			GameStateManager.g_InitialInputChoiceChara = 3;
 			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
 			FirstMemberChoiceManager manager = Game.Add<FirstMemberChoiceManager>("FirstMemberChoiceManager");
-			Game.RunUntil(() => Posted(game, "user_select_member_list"));
+			Game.RunUntil(() => game.Posted("user_select_member_list"));
 			Game.RunUntil(() => PopUp() != null);
 			Assert.Equal("あなたと一緒にライブをするメンバーを選びましょう", PopUpText());
 			Answer();
@@ -339,7 +333,7 @@ public class FirstStepsTests
 			Game.Send("PressDecide");
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 161), PopUpText());
 			Answer();
-			Game.RunUntil(() => Posted(game, "user_select_member_set", "member_id_1", "3"));
+			Game.RunUntil(() => game.Posted("user_select_member_set", "member_id_1", "3"));
 			var set = game.Server.Posts.Last(p => p["func"] == "user_select_member_set");
 			Assert.Equal(new[] { "1", "2", "4", "5" }, new[] { set["member_id_2"], set["member_id_3"], set["member_id_4"], set["member_id_5"] });
 			Game.RunUntil(() => PopUp() != null && PopUpText() == "メンバーが決まりました！");

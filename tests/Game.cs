@@ -71,6 +71,18 @@ public sealed class Game : IDisposable
 		return folder;
 	}
 
+	/// <summary>The APIs posted so far, as "page/func".</summary>
+	public string[] Posted()
+	{
+		lock (Server.Posts) return Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
+	}
+
+	/// <summary>Whether an API was posted (with that field's value, when one is given).</summary>
+	public bool Posted(string func, string field = null, string value = null)
+	{
+		lock (Server.Posts) return Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
+	}
+
 	/// <summary>The text of the front pop-up.</summary>
 	public static string PopUpText()
 	{

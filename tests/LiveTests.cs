@@ -27,11 +27,6 @@ public class LiveTests
 		Engine.Frame();	// the step's own frame
 	}
 
-	private static string[] Posted(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	[Fact]
 	public void SongSelectPicksASongAUnitAndAHelperAndStartsTheLive()
 	{
@@ -77,8 +72,8 @@ public class LiveTests
 			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
 
 			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
-			Assert.Contains("kouen/kouen_start", Posted(game));
-			Assert.Contains("client/get_loading_bg", Posted(game));
+			Assert.Contains("kouen/kouen_start", game.Posted());
+			Assert.Contains("client/get_loading_bg", game.Posted());
 			Assert.Equal(2001, GameStateManager.g_LiveData.HelperAOLId);
 			Assert.Equal(1, GameStateManager.g_LiveData.SongNo);
 		}
@@ -101,7 +96,7 @@ public class LiveTests
 			Game.Send("ButtonFunction1", null, 2);
 			RunTo(select, SELECT_STEP.RecoveryReturnMessage);
 
-			Assert.Contains("user/user_lp_recovery", Posted(game));
+			Assert.Contains("user/user_lp_recovery", game.Posted());
 			Assert.Equal("Select", Application.loadedLevelName);
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "回復しました。");
 		}
@@ -130,7 +125,7 @@ public class LiveTests
 			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
 			RunTo(select, SELECT_STEP.UnitSelect);
 			select.RequestLive();
-			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Posted(game).Contains("kouen/kouen_start"); }, 1500);
+			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return game.Posted().Contains("kouen/kouen_start"); }, 1500);
 			lock (game.Server.Posts) Assert.Equal("2", game.Server.Posts.Single(p => p["func"] == "kouen_start")["boost_rate"]);
 			GameStateManager.g_boostMagnification = 1;	// later tests start without a boost
 		}
@@ -169,7 +164,7 @@ public class LiveTests
 			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
 			lock (game.Server.Posts) game.Server.Posts.Clear();
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
-			Assert.Contains("kouen/kouen_start_lp", Posted(game));
+			Assert.Contains("kouen/kouen_start_lp", game.Posted());
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
 			// The live made the models from the downloaded heads: the unit's five members and the helper's centre member, under model_parent.
 			Assert.Equal(new[] { "ched001_00(Clone)", "ched002_00(Clone)", "ched003_00(Clone)", "ched004_00(Clone)", "ched005_00(Clone)", "ched003_00(Clone)" },

@@ -16,18 +16,13 @@ public class ResultTests
 		return Object.FindObjectOfType<ResultManager01>();
 	}
 
-	private static string[] Posted(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	[Fact]
 	public void TheResultShowsTheScoreRankAndRewardsAsksTheHelperAsFriendShowsTheRankingAndGoesBackToSelect()
 	{
 		using (Game game = new Game())
 		{
 			ResultManager01 result = EndTheLive(game);
-			Assert.Contains("kouen/kouen_end", Posted(game));
+			Assert.Contains("kouen/kouen_end", game.Posted());
 			// The score (digit sprites, right to left: 0, see LiveTests), its rank, the exp, the dropped member and its pod, the friendship points.
 			Assert.Equal("res_score_Gnum_0", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);	// no note played
 			Assert.Equal("result_rank_c", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
@@ -46,7 +41,7 @@ public class ResultTests
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);
 			Assert.Equal("Helper Bに\nフレンド申請をしますか？", Game.PopUpText());
 			Game.TapPopUp();
-			Game.RunUntil(() => Posted(game).Contains("friend/friend_request"));
+			Game.RunUntil(() => game.Posted().Contains("friend/friend_request"));
 			Assert.Equal("2002", game.Server.Posts.Last()["request_id"].ToString());
 			Game.RunUntil(() => Game.PopUpText() == "フレンド申請をしました");
 			Game.TapPopUp();
@@ -56,7 +51,7 @@ public class ResultTests
 			// The score ranking window: the friends' ranking fetched and listed
 			Game.Send("RankingButton");
 			ResultScoreRankingWindow ranking = result.m_scoreRankingObject.GetComponent<ResultScoreRankingWindow>();
-			Assert.Contains("ranking/global_ranking", Posted(game));
+			Assert.Contains("ranking/global_ranking", game.Posted());
 			Assert.Equal("2", game.Server.Posts.Last()["type"].ToString());
 			Assert.Equal("123456", ranking.m_myScoreText.text);
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "Helper A");
@@ -84,10 +79,10 @@ public class ResultTests
 			Game.Send("Nothing", null, 2);
 			Game.Send("ButtonFunction2");
 			Game.RunUntil(() => result.m_mainStep == ResultManager01.E_STEP.e_END);
-			Assert.DoesNotContain("friend/friend_request", Posted(game));
+			Assert.DoesNotContain("friend/friend_request", game.Posted());
 
 			Game.Send("RankingButton");
-			Assert.Contains("ranking/global_ranking", Posted(game));
+			Assert.Contains("ranking/global_ranking", game.Posted());
 			Assert.Equal("フレンドのランキングはまだありません", Game.PopUpText());
 			Assert.False(result.m_scoreRankingObject.GetComponent<ResultScoreRankingWindow>().m_playerItemObject.activeSelf);
 		}

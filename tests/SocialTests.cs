@@ -14,11 +14,6 @@ public class SocialTests
 		Game.Load(scene);
 	}
 
-	private static bool Posted(Game game, string func, string field = null, string value = null)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
-	}
-
 	/// <summary>Taps a pop-up's first button through its pages until it closes.</summary>
 	private static void PageThrough()
 	{
@@ -49,10 +44,10 @@ public class SocialTests
 		{
 			Open(game, "ScoreRanking");
 			ScoreRankingManager manager = Object.FindObjectOfType<ScoreRankingManager>();
-			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data") && Ranking_NW_Manager.GetInst().IsAccessEnd());
+			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data") && Ranking_NW_Manager.GetInst().IsAccessEnd());
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "みなみ");
-			Assert.True(Posted(game, "rhythm_game_ranking_list"));
-			Assert.True(Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "101"));
+			Assert.True(game.Posted("rhythm_game_ranking_list"));
+			Assert.True(game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "101"));
 			Assert.Equal(3, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
 			// The second song from the sort window (the list dragged one item down): its stage of the same id.
@@ -60,24 +55,24 @@ public class SocialTests
 			Assert.True(manager.m_sorSongtUIRoot.activeSelf);
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
-			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "201"));
+			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "201"));
 			Assert.Equal("フライングゲット", Text(manager.m_ChoiceSongLabel));
 
 			// Its second difficulty.
 			Game.Send("PushSortUnder");
 			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
 			Game.Send("PushSortDecide");
-			Game.RunUntil(() => Posted(game, "rhythm_game_ranking_data", "rhythm_game_id", "203"));
+			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "203"));
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
-			Assert.True(Posted(game, "rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
+			Assert.True(game.Posted("rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
 			// A player's profile, closed by return; then return leaves for the other menu.
 			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
-			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && Posted(game, "user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
+			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && game.Posted("user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Game.Send("PressReturn");
@@ -107,7 +102,7 @@ public class SocialTests
 			RequestSongRankingManager manager = Object.FindObjectOfType<RequestSongRankingManager>();
 			// The first visit's tutorial, closed by its button; the ranking with the hearts and the period.
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
-			Assert.False(Posted(game, "reqhour_music_rank"));
+			Assert.False(game.Posted("reqhour_music_rank"));
 			PageThrough();
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().GetInfo().m_songid == 3);
 			Assert.Equal("12", Text(manager.m_heartNumLabel));
@@ -123,8 +118,8 @@ public class SocialTests
 			Assert.Equal("ハートを3個投票しますか？", Text(Object.FindObjectOfType<PopUpScript>().m_labelObject));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "reqhour_music_rank") == 2);
-			Assert.True(Posted(game, "reqhour_music_vote", "music_id", "3"));
-			Assert.True(Posted(game, "reqhour_music_vote", "heart", "3"));
+			Assert.True(game.Posted("reqhour_music_vote", "music_id", "3"));
+			Assert.True(game.Posted("reqhour_music_vote", "heart", "3"));
 			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
 
 			// A song's detail page (its URL from the start load's table), then return to the home menu.
@@ -175,11 +170,11 @@ public class SocialTests
 
 			Game.Send("PressMySelf");
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
-			Assert.True(Posted(game, "event_ranking_by_myself"));
+			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
 			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
-			Game.RunUntil(() => Posted(game, "friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
+			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Assert.True(manager.m_rankingUIRoot.activeSelf);
@@ -237,7 +232,7 @@ public class SocialTests
 		{
 			GroupEventManager manager = OpenGroupEvent(game);
 			Game.RunUntil(() => Step(manager) == "e_THEATERE");
-			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_RECOMMEND).ToString()));
+			Assert.True(game.Posted("theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_RECOMMEND).ToString()));
 			GroupEventItem[] items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
 			Assert.Equal(3, items.Length);
 			Assert.Equal("5/8", Text(items[0].m_sankaLabelObject));
@@ -247,15 +242,15 @@ public class SocialTests
 			{
 				Game.Send(button);
 				Game.RunUntil(() => Step(manager) == "e_THEATERE");
-				Assert.True(Posted(game, "theater_list", "type", ((int)type).ToString()));
+				Assert.True(game.Posted("theater_list", "type", ((int)type).ToString()));
 			}
 
 			// Enter the first theater: its room with the members; the leader may kick.
 			items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
 			items[0].SendMessage("PushButton");
 			Game.RunUntil(() => Step(manager) == "e_ROOM");
-			Assert.True(Posted(game, "theater_enter", "theater_id", "101"));
-			Assert.True(Posted(game, "theater_detail"));
+			Assert.True(game.Posted("theater_enter", "theater_id", "101"));
+			Assert.True(game.Posted("theater_detail"));
 			Assert.True(manager.m_roomRootParentObject.activeSelf);
 			Assert.False(manager.m_theaterRootParentObject.activeSelf);
 			Assert.True(manager.m_kickButton.activeSelf);
@@ -263,7 +258,7 @@ public class SocialTests
 
 			// Leave it: back to the recommended list.
 			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
-			Game.RunUntil(() => Step(manager) == "e_THEATERE" && Posted(game, "theater_leave", "theater_id", "101"));
+			Game.RunUntil(() => Step(manager) == "e_THEATERE" && game.Posted("theater_leave", "theater_id", "101"));
 			Assert.True(manager.m_theaterRootParentObject.activeSelf);
 		}
 	}
@@ -279,7 +274,7 @@ public class SocialTests
 			GameStateManager.g_oshimenId = oshimen;
 			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
-			Assert.False(Posted(game, "theater_list"));
+			Assert.False(game.Posted("theater_list"));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
@@ -297,9 +292,9 @@ public class SocialTests
 			GroupEventSearchManager search = Object.FindObjectOfType<GroupEventSearchManager>();
 			search.m_TextInput.GetComponent<UIInput>().value = "102";
 			Game.Send("PressSearch");
-			Game.RunUntil(() => Posted(game, "theater_list", "theater_id", "102"));
+			Game.RunUntil(() => game.Posted("theater_list", "theater_id", "102"));
 			Assert.Equal("group_event", Application.loadedLevelName);
-			Assert.True(Posted(game, "theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_SEARCH).ToString()));
+			Assert.True(game.Posted("theater_list", "type", ((int)E_GROUPEVENT_TYPE.e_SEARCH).ToString()));
 		}
 	}
 
@@ -312,11 +307,11 @@ public class SocialTests
 			GroupEventBBSManager bbs = manager.m_bbsManager;
 			Press(manager, "BBSButton");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
-			Assert.True(Posted(game, "bbs_list", "bbs_page", "1"));
+			Assert.True(game.Posted("bbs_list", "bbs_page", "1"));
 			Assert.Equal(new[] { "今日もよろしく！", "がんばろう" }, bbs.m_bbs_item.Take(2).Select(i => i.m_comment_text.text));
 			Assert.Equal("01/02", bbs.m_pageLabel.text);
 			Press(bbs, "NextPage");
-			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && Posted(game, "bbs_list", "bbs_page", "2"));
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && game.Posted("bbs_list", "bbs_page", "2"));
 
 			// An empty comment is refused; a written one is confirmed and posted.
 			Press(bbs, "OnComment");
@@ -328,7 +323,7 @@ public class SocialTests
 			Assert.Equal("いくぞ を書き込みますか？", PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("書き込みました", PopUpText());
-			Assert.True(Posted(game, "bbs_post", "post", WWW.EscapeURL("いくぞ")));	// posted escaped, as the API sends it
+			Assert.True(game.Posted("bbs_post", "post", WWW.EscapeURL("いくぞ")));	// posted escaped, as the API sends it
 			Assert.Equal(1, game.Server.Posts.Count(p => p["func"] == "bbs_post"));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item[0].m_comment_text.text == "いくぞ");
@@ -338,20 +333,20 @@ public class SocialTests
 			Assert.Equal("このコメントを削除しますか？", PopUpText());
 			Yes();
 			Assert.Equal("削除しました", PopUpText());
-			Assert.True(Posted(game, "bbs_delete", "hash", "h4"));
+			Assert.True(game.Posted("bbs_delete", "hash", "h4"));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item.Length == 2);
 			Press(bbs.m_bbs_item[0], "PushTuhou");
 			Yes();
 			Assert.Equal("通報しました", PopUpText());
-			Assert.True(Posted(game, "bbs_report", "hash", "h3"));
+			Assert.True(game.Posted("bbs_report", "hash", "h3"));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
 
 			// A writer's profile, closed by return; return again leaves the BBS for the room.
 			Press(bbs.m_bbs_item[0], "CreateProfile");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
-			Assert.True(Posted(game, "friend_profile", "friend_id", "1001"));
+			Assert.True(game.Posted("friend_profile", "friend_id", "1001"));
 			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
 			bbs.m_comment_input_obj.SetActive(false);	// the profile's comment input and list start hidden
 			bbs.m_comment_list_obj.SetActive(false);
@@ -384,8 +379,8 @@ public class SocialTests
 			Assert.Equal("ゆきりん", kick.m_kick_member_name.text);
 			Game.Send("PressDecide");
 			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eEnd);
-			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id1", "1002"));
-			Assert.True(Posted(game, "theater_member_leave", "leave_aol_id2", "-1"));
+			Assert.True(game.Posted("theater_member_leave", "leave_aol_id1", "1002"));
+			Assert.True(game.Posted("theater_member_leave", "leave_aol_id2", "-1"));
 			Assert.True(kick.m_completionObj.activeSelf);
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Application.loadedLevelName == "group_event");
@@ -433,7 +428,7 @@ public class SocialTests
 			Open(game, "Oshihen");
 			OshihenManager manager = Object.FindObjectOfType<OshihenManager>();
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
-			Assert.True(Posted(game, "favorite_member_list"));
+			Assert.True(game.Posted("favorite_member_list"));
 			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
@@ -446,7 +441,7 @@ public class SocialTests
 
 			items[2].SendMessage("OnClick");
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
-			Assert.True(Posted(game, "favorite_member_set", "member_id", "3"));
+			Assert.True(game.Posted("favorite_member_set", "member_id", "3"));
 		}
 	}
 
@@ -460,14 +455,14 @@ public class SocialTests
 			Assert.Equal("e_INTERIM", Step(manager));
 			GroupEventRanking window = Object.FindObjectOfType<GroupEventRanking>();
 			Game.RunUntil(() => window.m_sPageText.text == "01/02");
-			Assert.True(Posted(game, "interim_report", "page_no", "1"));
+			Assert.True(game.Posted("interim_report", "page_no", "1"));
 			Assert.Equal("中間ランキング", window.m_sTitleText.text);
 			Assert.Equal(2, window.m_sGrid.GetComponentsInChildren<GroupEventRanking_ListItem>().Length);
 			Assert.False(window.m_sPrevButton.isEnabled);
 			Assert.True(window.m_sNextButton.isEnabled);
 
 			Press(window, "OnNextButton");
-			Assert.True(Posted(game, "interim_report", "page_no", "2"));
+			Assert.True(game.Posted("interim_report", "page_no", "2"));
 			Press(window, "OnClose");
 			Game.RunUntil(() => Step(manager) == "e_ROOM");
 			Assert.Null(Object.FindObjectOfType<GroupEventRanking>());
