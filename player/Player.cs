@@ -145,8 +145,8 @@ public static class Player
 		{
 			PointAt(server);
 			Boot(output);
-			Application.LoadLevel(scene);
-			RunFrames(sc_iSettleFrames);
+			Application.LoadLevel(scene == "behind" ? "Splash" : scene);
+			if (scene == "behind") { Engine.Frame(); Command("behind", output); } else RunFrames(sc_iSettleFrames);
 			for (string line; (line = input.ReadLine()) != null;)
 			{
 				if (!Command(line.Trim(), output)) break;
@@ -210,6 +210,10 @@ public static class Player
 				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
 				RunFrames(held);
 				break;
+			case "behind":
+				Behind();
+				RunFrames(sc_iSettleFrames);
+				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
@@ -219,10 +223,22 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, behind, key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
+	}
+
+	/// <summary>Behind the date checks (DESIGN.md, "Trying a scene"): Splash goes on from its phase after the check (the master
+	/// file, the options, then Title), Title's tap from its step after the check (the cache check, then the user's own path).</summary>
+	public static void Behind()
+	{
+		SplashManager splash = UnityEngine.Object.FindObjectOfType<SplashManager>();
+		BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+		FieldInfo phase = typeof(SplashManager).GetField("ePhase", flags);
+		if (splash != null) { phase.SetValue(splash, Enum.Parse(phase.FieldType, "LoadStart")); typeof(SplashManager).GetField("oSplashLoader", flags).SetValue(splash, splash.GetComponent<SplashLoader>()); }
+		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
+		if (title != null && title.m_step == TitleManager.STEP.TITLE) title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
 	private static void RunFrames(int count)
