@@ -68,26 +68,16 @@ public class FirstStepsTests
 	{
 		using (Game game = new Game())
 		{
-			Open(game, "FirstDownload", () =>
-			{
-				// As Title leaves it after the user is created.
-				GameStateManager.g_tutorial = 67;
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-				GameStateManager.g_firstDLNextName = "Startup";
-				GameStateManager.g_firstDLTutorialMode = 1;
-				GameStateManager.g_firstDownloadBit = 2048;
-				GameStateManager.g_firstDownloadGroupBit = 4;
-			});
+			game.ToFirstDownload();
 			FirstDownloadManager manager = Object.FindObjectOfType<FirstDownloadManager>();
 
 			// The loading background first (the priority one), which the buttons change.
 			Game.RunUntil(() => game.Posted("get_loading_bg", "get_type", "4"));
 			UITexture bg = manager.GetComponent<FirstDownloadBgControl>().m_bgObj.GetComponent<UITexture>();
 			Game.RunUntil(() => bg.mainTexture != null && bg.mainTexture.name.Contains("loading_bg_002"));
-			Game.Send("NextBG");
+			Game.Send("NextBG", null, 1);	// (the background also changes by itself every 5 seconds)
 			Assert.Contains("loading_bg_001", bg.mainTexture.name);
-			Game.Send("BuckBG");
+			Game.Send("BuckBG", null, 1);
 			Assert.Contains("loading_bg_002", bg.mainTexture.name);
 
 			// It asks before downloading what the list names.
@@ -114,27 +104,26 @@ public class FirstStepsTests
 	}
 
 	[Fact]
-	public void TheSecondDownloadFetchesTheRestWithoutAskingAgain()
+	public void ANewUsersTutorialReachesHomeThroughTheSecondDownloadAndTheNextStartLogsTheUserIn()
 	{
 		using (Game game = new Game())
 		{
-			PlayerPrefs.SetString("ASSET_LIST_HEADER", new System.DateTime(2015, 9, 25, 12, 0, 0).ToString());
-			Open(game, "FirstDownload", () =>
-			{
-				GameStateManager.g_tutorial = 68;
-				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
-				GameStateManager.g_firstDLNextName = "HomeMenu";
-				GameStateManager.g_firstDLTutorialMode = 2;
-				GameStateManager.g_firstDownloadBit = 2051;
-				GameStateManager.g_firstDownloadGroupBit = 4;
-			});
+			game.NewUser();
 
-			Game.RunUntil(() => game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
+			Assert.Equal(10001, PlayerPrefs.GetInt("aolId"));
+			Assert.Equal("みく", System.Uri.UnescapeDataString(game.Server.Posts.Single(p => p["func"] == "user_set_name")["name"]));
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndNickname).ToString()));
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
 			Assert.True(game.Posted("get_loading_bg", "get_type", "5"));
-			Assert.True(Caching.IsVersionCached(GameDefine.GetServerPath_Asset() + "UI/member_face/member_face_0001_000001" + GameDefine.sc_strAssetFileNameSuffix, 1));
 			Assert.Equal(75, GameStateManager.g_tutorial);
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+
+			// The next start: the saved user logs in, its tutorial is done (the server's step), on to HomeMenu.
+			lock (game.Server.Posts) game.Server.Posts.Clear();
+			game.Start();
+			Player.Behind();
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
+			Assert.True(game.Posted("user_login", "aol_id", "10001"));
+			Assert.False(game.Posted("user_create"));
 		}
 	}
 
@@ -144,16 +133,11 @@ public class FirstStepsTests
 		string list = "{\"version\":\"2015-09-25 12:00:00\",\"data\":[{\"FILE_NAME\":\"op_movie.002.usm.end\",\"VERSION\":1,\"DOWNLOAD\":2048}]}";
 		using (Game game = new Game(DataWith(new Dictionary<string, byte[]> { { sc_assets + "AssetList/assetlist_comb.gz", Gzip(list) } })))
 		{
-			Open(game, "FirstDownload", () =>
-			{
-				GameStateManager.g_tutorial = 67;
-				GameStateManager.g_firstDLNextName = "Startup";
-				GameStateManager.g_firstDownloadBit = 2048;
-			});
+			game.ToFirstDownload();
 			Answer();
 
 			Game.RunUntil(() => Application.loadedLevelName == "Error");
-			Assert.False(game.Posted("tutorial_set_step"));
+			Assert.False(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
 			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
 		}
 	}

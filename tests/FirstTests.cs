@@ -33,6 +33,8 @@ public class FirstTests
 		using (Game game = new Game())
 		{
 			game.Boot();
+			Player.Behind();	// the tap: the returning user's path loads the tutorial's texts
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
 			bool ended = false;
 
 			TutorialHelper.Instance.Start(eTUTORIAL_STEP.GROUP_SELECT, () => ended = true);

@@ -380,10 +380,8 @@ public class FriendTests
 				var post = game.Server.Posts.Last(p => p["func"] == "user_change_group");
 				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), post["group_id"]);
 				Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
-				// The change goes on to the group's download, which asks first: answered before the next screen.
-				Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
-				Game.Send("Wait", null, 5);
-				Game.Send("ButtonFunction1", null, 1);
+				// The change goes on to the group's download (the user's asset list is the one held: it does not ask).
+				Game.RunUntil(() => Application.loadedLevelName != scene);	// (HomeMenu when the group was downloaded before)
 			}
 			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
 			GameStateManager.g_selectedSKE = 0;

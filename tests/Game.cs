@@ -1,6 +1,8 @@
 // Helpers of the tests: a fresh engine pointed at an in-process server stand-in, and frames run until a condition holds.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Text.Json;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,22 +24,96 @@ public sealed class Game : IDisposable
 		Player.PointAt(Server.BaseUrl);
 	}
 
-	/// <summary>The AOL id of the returning user that Boot logs in (the server stand-in's user).</summary>
-	public const int sc_iAolId = 10001;
+	/// <summary>The PROGRAM_DATA folder of the user that the program itself created (the first Boot runs a new user through
+	/// the game's path on the shipped data); each later Boot starts from a copy of it, a returning user.</summary>
+	private static string g_user;
 
-	/// <summary>The player's start: a fresh engine with the kept objects, whose scene changes build from the player's table;
-	/// then Title's own load, behind the date checks (DESIGN.md, "Trying a scene"): version check, log-in of the returning
-	/// user (a saved AOL id), texts, until Title waits for the tap. Server.Posts then lists what follows.</summary>
-	public StringWriter Boot()
+	/// <summary>The player's start behind the date checks (DESIGN.md, "Trying a scene"): a fresh engine with the kept objects,
+	/// whose scene changes build from the player's table; Splash from its phase after the check, then Title's own load
+	/// (version check, log-in when an AOL id is saved, texts) until Title waits for the tap.</summary>
+	public StringWriter Start()
 	{
 		StringWriter output = new StringWriter();
 		Player.Boot(output);
-		if (!PlayerPrefs.HasKey("aolId")) PlayerPrefs.SetInt("aolId", sc_iAolId);
-		Load("Title");
-		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
-		RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
+		Load("Splash");
+		Player.Behind();
+		RunUntil(() => Application.loadedLevelName == "Title" && UnityEngine.Object.FindObjectOfType<TitleManager>().m_step == TitleManager.STEP.TITLE);
+		return output;
+	}
+
+	/// <summary>The start of a returning user (a copy of the user that the program created): Start, Title's load with its
+	/// log-in, until Title waits for the tap (Player.Behind goes on behind its date check). Server.Posts then lists what follows.</summary>
+	public StringWriter Boot()
+	{
+		if (g_user == null) g_user = CreateUser();
+		string prefs = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+		string set = File.Exists(prefs) ? File.ReadAllText(prefs) : "{}";	// what the test set before the start stays
+		foreach (string file in Directory.GetFiles(g_user, "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(Application.persistentDataPath, Path.GetRelativePath(g_user, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy, true);
+		}
+		var values = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(prefs));
+		foreach (var value in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(set)) values[value.Key] = value.Value;
+		File.WriteAllText(prefs, JsonSerializer.Serialize(values));
+		PlayerPrefs.Reload();
+		StringWriter output = Start();
 		lock (Server.Posts) Server.Posts.Clear();
 		return output;
+	}
+
+	/// <summary>A new user through the game's path (Start, the tap, the group choice, the tutorial: FirstDownload, the
+	/// favourite, the nickname, the second download) on to HomeMenu, with the PlayerPrefs and files that it leaves.</summary>
+	public void NewUser()
+	{
+		ToFirstDownload();
+		TapPopUp();							// FirstDownload: download
+		RunUntil(() => Application.loadedLevelName == "Startup", 3000);
+		for (int page = 0; page < 4; page++) TapPopUp();
+		Send("PressRandom");
+		Send("PressDecide");
+		TapPopUp();
+		TapPopUp();
+		RunUntil(() => Application.loadedLevelName == "Initial_input");
+		Send("OnInput", "みく");
+		Send("OnClick");					// the policy and the age boxes
+		Send("PressDecide");
+		TapPopUp();
+		TapPopUp();
+		RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
+	}
+
+	/// <summary>A new user's start (empty PROGRAM_DATA) as far as FirstDownload: the tap, the group choice (AKB), the
+	/// tutorial taken or skipped, the user's creation.</summary>
+	public void ToFirstDownload(bool skip = false)
+	{
+		Start();
+		Player.Behind();
+		TapPopUp();							// the group choice's tutorial
+		Send("OnPressAKB");
+		TapPopUp();							// AKB: yes
+		TapPopUp(skip ? "ButtonFunction1" : "ButtonFunction2");	// skip the tutorial?
+		RunUntil(() => Application.loadedLevelName == "FirstDownload");
+	}
+
+	// The user of the first Boot: a new user in a folder of its own, on the shipped server data.
+	private string CreateUser()
+	{
+		string test = Environment.GetEnvironmentVariable("PROGRAM_DATA");
+		string user = Directory.CreateTempSubdirectory("program-user-").FullName;
+		Environment.SetEnvironmentVariable("PROGRAM_DATA", user);
+		PlayerPrefs.Reload();
+		using (GameServer.GameServer server = GameServer.GameServer.Start())
+		{
+			Player.PointAt(server.BaseUrl);
+			NewUser();
+			Assert.Empty(Engine.Logged);
+		}
+		GameStateManager.g_tutorial = 0;	// that run ends in the home's tutorial; the tests' runs begin with the process's first step
+		Environment.SetEnvironmentVariable("PROGRAM_DATA", test);
+		Player.PointAt(Server.BaseUrl);
+		return user;
 	}
 
 	/// <summary>Loads a scene from the player's table and runs the frame that builds it.</summary>
@@ -89,12 +165,12 @@ public sealed class Game : IDisposable
 		return UnityEngine.Object.FindObjectsOfType<PopUpScript>().Last().m_labelObject.GetComponent<UILabel>().text;
 	}
 
-	/// <summary>Taps the front pop-up's first button once it is shown (after its in-animation).</summary>
-	public static void TapPopUp()
+	/// <summary>Taps the front pop-up's first button (or the one named) once it is shown (after its in-animation).</summary>
+	public static void TapPopUp(string button = "ButtonFunction1")
 	{
-		RunUntil(() => UnityEngine.Object.FindObjectsOfType<PopUpScript>().Any());
+		RunUntil(() => UnityEngine.Object.FindObjectsOfType<PopUpScript>().Any(), 3000);
 		Send("Nothing", null, 2);
-		Send("ButtonFunction1");
+		Send(button);
 	}
 
 	public static T Add<T>(string name) where T : Component

@@ -7,10 +7,11 @@ using Xunit;
 public class SocialTests
 {
 	/// <summary>The player's start (Title's own load: log-in, texts), the tutorial texts set as Title's tap sets them, then the scene.</summary>
-	private static void Open(Game game, string scene)
+	private static void Open(Game game, string scene, System.Action state = null)
 	{
 		game.Boot();
 		TutorialManager.Instance.Init();
+		state?.Invoke();
 		Game.Load(scene);
 	}
 
@@ -392,9 +393,11 @@ public class SocialTests
 	{
 		using (Game game = new Game())
 		{
-			GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
-			GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
-			Open(game, "GotoOshihen");
+			Open(game, "GotoOshihen", () =>
+			{
+				GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
+				GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
+			});
 			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
 			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first

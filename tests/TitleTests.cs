@@ -13,23 +13,6 @@ public class TitleTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	// Title's own load again, for a user without a saved AOL id.
-	private static TitleManager LoadTitleAsANewUser()
-	{
-		PlayerPrefs.DeleteKey("aolId");
-		Game.Load("Title");
-		TitleManager title = Object.FindObjectOfType<TitleManager>();
-		Game.RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
-		return title;
-	}
-
-	// The step that Title's tap led to while the game ran (today its date check leads to the end scene): out, after the
-	// one-time cache clear.
-	private static void TapBeforeTheServiceEnded(TitleManager title)
-	{
-		title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
-	}
-
 	[Fact]
 	public void TitleLoadsByItselfAndItsTapKeepsTheDateCheck()
 	{
@@ -58,11 +41,11 @@ public class TitleTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			TitleManager title = LoadTitleAsANewUser();
+			game.Start();	// a new user: no saved AOL id
+			TitleManager title = Object.FindObjectOfType<TitleManager>();
 			FirstGroupChangeManager groups = title.m_FirstGroupChangeManager;
 
-			TapBeforeTheServiceEnded(title);
+			Player.Behind();	// the tap behind its date check
 			Game.RunUntil(() => groups.m_step == FirstGroupChangeManager.eFirstGroupChangeStep.eWaitSelect);
 			for (int i = 0; i < 2; i++) Engine.Frame();	// the tutorial's pop-up comes in (its in-animation)
 			Assert.True(groups.m_GroupSelectOBj.activeSelf);
@@ -98,14 +81,14 @@ public class TitleTests
 			game.Boot();
 			TitleManager title = Object.FindObjectOfType<TitleManager>();
 
-			TapBeforeTheServiceEnded(title);
+			Player.Behind();	// the tap behind its date check
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
 			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game));
 			Assert.Equal(new[] { 1, 2, 3, 4, 0 }, GameStateManager.g_KeninMenber.Take(5));
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 			Assert.Equal(2051, GameStateManager.g_firstDownloadBit);
-			Assert.Equal(Game.sc_iAolId, PlayerPrefs.GetInt("aolId"));
+			Assert.Equal(10001, PlayerPrefs.GetInt("aolId"));
 		}
 	}
 
@@ -122,7 +105,7 @@ public class TitleTests
 			TitleManager title = Object.FindObjectOfType<TitleManager>();
 			GameStateManager.g_firstDLNextName = null;
 
-			TapBeforeTheServiceEnded(title);
+			Player.Behind();	// the tap behind its date check
 			Game.RunUntil(() => Application.loadedLevelName != "Title" || title.m_step == TitleManager.STEP.FirstGroupChange);
 
 			Assert.Equal(scene, Application.loadedLevelName);

@@ -71,7 +71,7 @@ public enum eTUTORIAL_STEP
 	AIRISU_FLICK,
 	CHEER_END,
 	CHEER_PRACTICE,
-	GACHA,
+	GACHA = 68,		// Title and FirstDownload number the step after the nickname so
 	LIVE_PRACTICE,
 	LIVE_SELECT,
 	MAIN_END,
