@@ -12,7 +12,7 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
-	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", and a reference to another object of
+	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", a colour: "Type m_field=#RRGGBB", and a reference to another object of
 	// the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type; '' leaves it empty; an object
 	// named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
@@ -42,7 +42,7 @@ public static class Player
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
 		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_comment_list", "Untagged", new[] { "inactive" }), ("SongSelectManager/m_comment_input", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("SongSelectManager/m_boostBtnsRoot/btn_1", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_2", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_3", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
-		{ "Live", new[] { ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]), ("Rhythm/longtap/longtap_left", "longtap_left", new string[0]), ("Rhythm/longtap/longtap_right", "longtap_right", new string[0]), ("sound_parent", "sound_parent", new[] { "SoundControl" }), ("sound", "Untagged", new[] { "SoundCreater" }), ("UserOperation", "Untagged", new[] { "UserOperation" }), ("score", "Untagged", new[] { "ScoreControl m_numSprite=8" }), ("mental", "Untagged", new[] { "MentalControl" }), ("RhythmIcomCreater/m_skillInfo", "Untagged", new[] { "SkillControl m_charaIconStock=6" }), ("RhythmIcomCreater/m_feverTitleObject", "Untagged", new[] { "inactive" }), ("RhythmIcomCreater", "Untagged", new[] { "RhythmIcomCreater m_scoreObject='score' m_mentalControl='mental'", "FeverControl m_iconFrameObjects=5 m_feverIconObjects=5 m_feverEffectObjects=5" }), ("LiveEnd", "Untagged", new[] { "LiveEnd m_scoreObject='score'" }), ("live_end", "live_end", new string[0]), ("live_end/pivot/success", "Untagged", new string[0]), ("live_end/pivot/failed", "Untagged", new string[0]), ("pivot_pod", "pivot_pod", new[] { "SurprisePotControl" }), ("combo/pivot_combo_1/combo_1_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_3", "Untagged", new[] { "UISprite" }), ("combo", "Untagged", new[] { "ComboControl" }), ("surprisepod", "Untagged", new[] { "SurprisepodGuidance" }), ("option", "Untagged", new[] { "OptionButton", "LivePopupControl" }), ("LiveEnd_NW_Manager", "Untagged", new[] { "LiveEnd_NW_Manager" }), ("Continue_NW_Manager", "Untagged", new[] { "Continue_NW_Manager" }), ("model_parent", "model_parent", new[] { "CharacterCreate", "CharacterControl" }), ("stage", "Untagged", new[] { "StageCreate", "StageControl", "ChangeAmbient" }), ("LiveStart", "Untagged", new[] { "LiveStart m_modelObject='model_parent' m_memberSpriteObjects=6 m_liveStartObjectAll=6" }), ("LiveSeControl", "Untagged", new[] { "LiveSeControl" }), ("Camera", "MainCamera", new[] { "Camera", "Moani m_camera='Camera'" }), ("RhythmIcomCreater/", "Untagged", new[] { "KashiCreater" }) } },
+		{ "Live", new[] { ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new[] { "UISprite", "RhythmListenerControl" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new[] { "UISprite", "RhythmListenerControl" }), ("Rhythm/longtap/longtap_left", "longtap_left", new string[0]), ("Rhythm/longtap/longtap_right", "longtap_right", new string[0]), ("sound_parent", "sound_parent", new[] { "SoundControl" }), ("sound", "Untagged", new[] { "SoundCreater" }), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("UserOperation/m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "Animation", "TapEffect" }), ("UserOperation/m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "Animation", "FlickEffect" }), ("UserOperation", "Untagged", new[] { "UserOperation" }), ("score", "Untagged", new[] { "ScoreControl m_numSprite=8" }), ("mental", "Untagged", new[] { "MentalControl numObjectL=4 numObjectR=4" }), ("RhythmIcomCreater/m_skillInfo", "Untagged", new[] { "SkillControl m_charaIconStock=6" }), ("RhythmIcomCreater/m_feverTitleObject", "Untagged", new[] { "inactive" }), ("RhythmIcomCreater", "Untagged", new[] { "RhythmIcomCreater m_scoreObject='score' m_mentalControl='mental' m_rhythmIconColor_Red=#ff4f6e m_rhythmIconColor_Blue=#4f8fff m_rhythmIconColor_Yellow=#ffd34f m_rhythmIconColor_Green=#5fd36e m_rhythmIconColor_Purple=#b05fff", "LiveTutorial", "FeverControl m_iconFrameObjects=5 m_feverIconObjects=5 m_feverEffectObjects=5" }), ("LiveEnd", "Untagged", new[] { "LiveEnd m_scoreObject='score'" }), ("live_end", "live_end", new string[0]), ("live_end/pivot/success", "Untagged", new string[0]), ("live_end/pivot/failed", "Untagged", new string[0]), ("pivot_pod", "pivot_pod", new[] { "SurprisePotControl" }), ("combo/pivot_combo_1/combo_1_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_3", "Untagged", new[] { "UISprite" }), ("combo", "Untagged", new[] { "ComboControl" }), ("surprisepod", "Untagged", new[] { "SurprisepodGuidance" }), ("option", "Untagged", new[] { "OptionButton", "LivePopupControl" }), ("LiveEnd_NW_Manager", "Untagged", new[] { "LiveEnd_NW_Manager" }), ("Continue_NW_Manager", "Untagged", new[] { "Continue_NW_Manager" }), ("model_parent", "model_parent", new[] { "CharacterCreate", "CharacterControl" }), ("stage", "Untagged", new[] { "StageCreate", "StageControl", "ChangeAmbient" }), ("LiveStart", "Untagged", new[] { "LiveStart m_modelObject='model_parent' m_memberSpriteObjects=6 m_liveStartObjectAll=6" }), ("LiveSeControl", "Untagged", new[] { "LiveSeControl" }), ("Camera", "MainCamera", new[] { "Camera", "Moani m_camera='Camera'" }), ("RhythmIcomCreater/", "Untagged", new[] { "KashiCreater" }) } },
 		{ "LoadLiveAsset_Full", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad m_bGotoNextScene=0", "LiveMusicAssetDownload" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
 		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
@@ -124,8 +124,8 @@ public static class Player
 		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
-	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
-	public const int sc_iSettleFrames = 300;
+	/// <summary>Frames run after a scene loads or a command, before the next command is read (the command `settle N` sets it).</summary>
+	public static int g_iSettleFrames = 300;
 
 	public static int Main(string[] args)
 	{
@@ -146,7 +146,7 @@ public static class Player
 			PointAt(server);
 			Boot(output);
 			Application.LoadLevel(scene);
-			RunFrames(sc_iSettleFrames);
+			RunFrames(g_iSettleFrames);
 			for (string line; (line = input.ReadLine()) != null;)
 			{
 				if (!Command(line.Trim(), output)) break;
@@ -192,23 +192,36 @@ public static class Player
 				break;
 			case "load":
 				Application.LoadLevel(words[1]);
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "send":
 				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null))
 				{
 					go.BroadcastMessage(words[1], words.Length > 2 ? words[2] : null, SendMessageOptions.DontRequireReceiver);
 				}
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "tap":
 				Input.Tap();
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "key":
 				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
-				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				foreach (string key in words[1].Split('+')) Input.Hold(Enum.Parse<KeyCode>(key, true), held);
 				RunFrames(held);
+				break;
+			case "settle":
+				g_iSettleFrames = int.Parse(words[1]);
+				break;
+			case "music":
+				// The step behind SoundManager's Pro licence check (Application.HasProLicense() stays false), which a try takes
+				// by hand where the check's other branch would: the live's song loaded into CriManager when none is, else played
+				// or un-paused.
+				CriManager cri = SoundManager.Instance.m_criManager;
+				if (cri.m_bgmSource.cueSheet != "Music_" + string.Format("{0:0000}", GameStateManager.g_LiveData.SongNo)) cri.LoadMusic(GameStateManager.g_LiveData.SongNo);
+				else if (cri.IsPauseMusic()) cri.PauseMusic(false);
+				else cri.PlayMusic(false);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
@@ -216,10 +229,10 @@ public static class Player
 				break;
 			case "gui":
 				GUI.Press(line.Substring(4));
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -304,7 +317,13 @@ public static class Player
 			FieldInfo field = type.GetField(number.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(number.value)) : Convert.ChangeType(int.Parse(number.value), field.FieldType));
 		}
-		foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
+		// A colour "#RRGGBB" for a Color field, as the scene set it.
+		foreach (var colour in fields.Where(f => f.value.StartsWith("#")))
+		{
+			int rgb = Convert.ToInt32(colour.value.Substring(1), 16);
+			type.GetField(colour.name).SetValue(c, new Color((rgb >> 16) / 255f, (rgb >> 8 & 0xff) / 255f, (rgb & 0xff) / 255f, 1f));
+		}
+		foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'") && !f.value.StartsWith("#")))
 		{
 			GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
 			asset.transform.SetParent(null);

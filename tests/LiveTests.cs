@@ -1,4 +1,5 @@
-// Song select (issue 8): the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery.
+// Song select (issue 8): the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery;
+// the live's play (issue 23): the notes and their judging, score, combo and mental, pause, the end, a failed live's continue.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -174,28 +175,215 @@ public class LiveTests
 		}
 	}
 
-	// The music is loaded and played only behind SoundManager's Pro licence check, which the engine stand-in keeps in force:
-	// here the music has no length, so the live reaches its end on its first frames, with no note played.
+	// From song select to the live, its song loaded and played behind SoundManager's Pro licence check (DESIGN.md, "Trying a
+	// scene"): loaded into CriManager where SoundCreater asks SoundManager to, before the live's first Update, and played where
+	// SoundControl asks it to in that Update; then frames until the chart's first note comes in.
+	internal static CriManager StartLiveWithItsSong(int helper = 0)
+	{
+		StartLive(helper);
+		Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+		CriManager cri = SoundManager.Instance.m_criManager;
+		cri.LoadMusic(GameStateManager.g_LiveData.SongNo);
+		Engine.Frame();
+		cri.PlayMusic(false);
+		Game.RunUntil(() => NextNote(0)?.m_timeLength > 0, 60);	// the chart's first note come in
+		return cri;
+	}
+
+	// The side's next note to judge (0 left, 1 right), if one has come in.
+	private static RhythmIconControl NextNote(int side)
+	{
+		return Object.FindObjectsOfType<RhythmIconControl>().Where(n => n.gameObject.activeInHierarchy && n.m_positionTypeNum == side && n.m_myNumber == RhythmIcomCreater.g_judgeNumber[side]).OrderBy(n => n.m_timeLength).FirstOrDefault();
+	}
+
+	// The live's judgements so far.
+	private static OutputResultData Judged { get { return GameStateManager.g_outputResultData; } }
+
+	// Keys the side's next note the given seconds before its time (as the judging reads it, after the frame's step), the keys
+	// held for the given frames.
+	private static void KeyNote(int side, float early, int frames, params KeyCode[] keys)
+	{
+		Game.RunUntil(() => NextNote(side) != null && NextNote(side).m_timeLength - Time.deltaTime <= early + Time.deltaTime / 2, 300);
+		foreach (KeyCode key in keys) Input.Hold(key, frames);
+		Engine.Frame();
+	}
+
+	// The chart (new_rhythm_data_001_00): taps at 2.05 s (left), 2.55 (right), 3.05 (left), 3.55 (right), 4.05 (left), an up
+	// flick at 4.55 (left), a hold from 5.05 to 6.05 (right), two taps at 6.55 (both); each comes in 1.25 s before its time
+	// (the icon base's distance, 450, over the chart's speed, 360). The song lasts 8 s.
 	[Fact]
-	public void TheLiveReadsItsChartAndAtTheMusicsEndPostsKouenEndThenGoesThroughDummyToTheResult()
+	public void TheNotesComeInAtTheirTimesAndAKeyIsJudgedByItsOffsetANoteLeftAloneIsAMissAFlickAndAHoldAsTheChartTypesThem()
 	{
 		using (Game game = new Game())
 		{
 			game.Boot();
-			StartLive();
-			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			CriManager cri = StartLiveWithItsSong();
+			Assert.InRange(cri.GetMusicTime(), 0.8f, 0.9f);
+
+			KeyNote(0, 0f, 1, KeyCode.S);		// at its time: excellent
+			KeyNote(1, 0.08f, 1, KeyCode.K);	// 0.08 s early: great
+			KeyNote(0, 0.12f, 1, KeyCode.S);	// good
+			KeyNote(1, 0.18f, 1, KeyCode.K);	// bad
+			Game.RunUntil(() => Judged.missCount == 1, 60);	// the left tap at 4.05 left alone
+			Assert.Equal((1, 1, 1, 1), (Judged.exCount, Judged.greateCount, Judged.goodCount, Judged.badCount));
+
+			KeyNote(0, 0f, 1, KeyCode.W);		// the up flick, flicked up
+			KeyNote(1, 0f, 30, KeyCode.K);		// the hold, held down to its end 1 s on
+			Game.RunUntil(() => Judged.exCount == 4, 30);
+			KeyNote(0, 0f, 1, KeyCode.S, KeyCode.K);	// the two at the same time, in one frame
+			Game.RunUntil(() => Judged.exCount == 6, 30);
+			Assert.Equal((1, 1, 1, 1), (Judged.greateCount, Judged.goodCount, Judged.badCount, Judged.missCount));
+		}
+	}
+
+	[Fact]
+	public void TheComboGrowsOnHitsAndBreaksOnAMissTheScoreGrowsOnHitsAndTheMentalFallsOnMissesAndBads()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLiveWithItsSong();
+			int mental = MentalControl.m_mental;
+			KeyNote(0, 0f, 1, KeyCode.S);
+			Game.RunUntil(() => ComboControl.m_combo == 1, 5);
+			int score = ScoreControl.m_score;
+			Assert.True(score > 0);
+			KeyNote(1, 0f, 1, KeyCode.K);
+			Game.RunUntil(() => ComboControl.m_combo == 2, 5);
+			Assert.True(ScoreControl.m_score > score);
+			Assert.Equal(mental, MentalControl.m_mental);
+
+			// The next two left alone: the combo breaks, the score stays, the mental falls by 3 x the chart's damage (10) x its colour rate (1) each.
+			score = ScoreControl.m_score;
+			Game.RunUntil(() => Judged.missCount == 2, 90);
+			Assert.Equal(0, ComboControl.m_combo);
+			Assert.Equal(score, ScoreControl.m_score);
+			Assert.Equal(mental - 60, MentalControl.m_mental);
+			KeyNote(0, 0.18f, 1, KeyCode.S);	// a bad: 1 x 10 x 1
+			Game.RunUntil(() => Judged.badCount == 1, 5);
+			Assert.Equal(mental - 70, MentalControl.m_mental);
+			Assert.Equal(2, ComboControl.m_maxCombo);
+		}
+	}
+
+	[Fact]
+	public void TheOptionButtonPausesTheLiveTheResumeGoesOnFromThereAndTheRetireGoesBackToSongSelect()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			CriManager cri = StartLiveWithItsSong();
+			Game.Send("OptionButtonTap", null, 30);
+			OptionButton option = Object.FindObjectOfType<OptionButton>();
+			Assert.True(option.m_optionObject.activeSelf);
+			float at = cri.GetMusicTime(), left = NextNote(0).m_timeLength;
+			Game.Send("Nothing", null, 30);
+			Assert.Equal(at, cri.GetMusicTime());
+			Assert.Equal(left, NextNote(0).m_timeLength);
+
+			Game.Send("SaikaiButton", null, 0);
+			cri.PlayMusic(false);	// where the resume asks SoundManager to play
+			Game.Send("Nothing", null, 30);
+			Assert.False(option.m_optionObject.activeSelf);
+			Assert.InRange(cri.GetMusicTime(), at + 0.9f, at + 1.1f);
+
 			lock (game.Server.Posts) game.Server.Posts.Clear();
-			Engine.Frame();
-			Assert.Equal(2, GameStateManager.g_outputResultData.gameMaxCombo);	// the chart's three notes
+			Game.Send("OptionButtonTap", null, 2);
+			Game.Send("ChuudanButton", null, 0);
+			Game.RunUntil(() => Application.loadedLevelName == "Select", 600);
+			Assert.True(game.Posted("kouen_end", "end_op", "3"));	// a retire
+		}
+	}
+
+	// A whole live: each note keyed at its time but the fifth (left alone); at the music's end
+	// kouen_end posts the score and the judgements, then through Dummy the result shows them.
+	[Fact]
+	public void AFullLivePostsKouenEndWithTheScoreAndJudgementsAtTheMusicsEndAndTheResultShowsThem()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLiveWithItsSong();
+			lock (game.Server.Posts) game.Server.Posts.Clear();
+			KeyNote(0, 0f, 1, KeyCode.S);
+			KeyNote(1, 0f, 1, KeyCode.K);
+			KeyNote(0, 0f, 1, KeyCode.S);
+			KeyNote(1, 0f, 1, KeyCode.K);
+			Game.RunUntil(() => Judged.missCount == 1, 60);
+			KeyNote(0, 0f, 1, KeyCode.W);
+			KeyNote(1, 0f, 30, KeyCode.K);
+			KeyNote(0, 0f, 1, KeyCode.S, KeyCode.K);
+			int score = ScoreControl.m_score;
+			Assert.Equal("Live", Application.loadedLevelName);
+			Assert.Equal((9, 0, 0, 0, 1), (Judged.exCount, Judged.greateCount, Judged.goodCount, Judged.badCount, Judged.missCount));
 
 			Game.RunUntil(() => Application.loadedLevelName == "Dummy", 600);
 			System.Collections.Generic.Dictionary<string, string> end;
 			lock (game.Server.Posts) end = game.Server.Posts.Single(p => p["func"] == "kouen_end");
 			Assert.Equal("1", end["end_op"]);	// a clear
 			Assert.Equal("2001", end["friend_id"]);
-			Assert.Equal("0", end["score"]);
+			Assert.Equal(score.ToString(), end["score"]);
+			Assert.Equal((9 * 3 * 4).ToString(), end["Q"]);	// the excellents, (n x 3) x 4 as the post's check has them
+			Assert.Equal((1 * 2 + 1).ToString(), end["I"]);	// the miss, n x 2 + 1
 			Game.RunUntil(() => Application.loadedLevelName == "Result_new", 300);
+			Engine.Frame();
+			ResultManager01 result = Object.FindObjectOfType<ResultManager01>();
+			Game.RunUntil(() => result.m_excellentObject.transform.FindChild("combo_score_3_1").gameObject.activeSelf, 300);
+			Assert.Equal("res_score_num_9", result.m_excellentObject.transform.FindChild("combo_score_3_1").GetComponent<UISprite>().spriteName);
+			Assert.Equal("res_score_num_1", result.m_missObject.transform.FindChild("combo_score_3_1").GetComponent<UISprite>().spriteName);
 			Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);	// every picture the live fetched was there (a failed download asks again)
+		}
+	}
+
+	// A chart whose damage (200) fails the live at a miss.
+	private static string DataWithAHardChart()
+	{
+		string chart = Path.Combine("assets", "2015092501_yE4HNtZW", "aolasset", "Android", "Stage", "NewRhythmData", "new_rhythm_data_001_00.Android.unity3d");
+		string[] lines = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "data", chart)).Split("\r\n");
+		string[] settings = lines[0].Split(' ');
+		settings[23] = "200";
+		lines[0] = string.Join(" ", settings);
+		return Game.DataWith((chart, string.Join("\r\n", lines)));
+	}
+
+	[Fact]
+	public void AFailedLiveOffersTheContinueAndItsYesPostsKouenContinueAndTheLiveGoesOn()
+	{
+		using (Game game = new Game(DataWithAHardChart()))
+		{
+			game.Boot();
+			GameStateManager.g_freeStoneNum = 5;
+			GameStateManager.g_PayStoneNum = 0;
+			CriManager cri = StartLiveWithItsSong();
+			Game.RunUntil(() => MentalControl.m_mental == 0, 120);	// the first note left alone
+			Engine.Frame();
+			Assert.True(GameObject.FindGameObjectWithTag("live_end").transform.Find("pivot/failed").gameObject.activeSelf);
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 120);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 86) + "\n" + string.Format(SystemGlobalText.Instance.GetText(0, 276), 5, 4), Game.PopUpText());
+			float at = cri.GetMusicTime();
+			Game.Send("Nothing", null, 2);
+			Game.Send("ButtonFunction1", null, 0);	// yes
+			Game.RunUntil(() => MentalControl.m_mental == MentalControl.m_maxMental, 60);	// the mental filled again
+			Assert.True(game.Posted("kouen_continue", "rhythm_game_id", "101"));
+			Game.RunUntil(() => cri.GetMusicTime() > at + 0.2f, 30);	// and the music goes on
+			Assert.Equal("Live", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void AFailedLiveWithNoStonesSaysSo()
+	{
+		using (Game game = new Game(DataWithAHardChart()))
+		{
+			game.Boot();
+			GameStateManager.g_freeStoneNum = 0;
+			GameStateManager.g_PayStoneNum = 0;
+			StartLiveWithItsSong();
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 300);
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 480), Game.PopUpText());
+			Game.TapPopUp();
+			Game.RunUntil(() => Game.PopUpText() == SystemGlobalText.Instance.GetText(0, 278), 60);
+			Assert.DoesNotContain("kouen/kouen_continue", game.Posted());
 		}
 	}
 

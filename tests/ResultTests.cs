@@ -5,12 +5,12 @@ using Xunit;
 
 public class ResultTests
 {
-	// A live cleared with the second helper (no friend yet): song select, the download, the live to its end (kouen/kouen_end),
-	// and through Dummy to the result.
+	// A live cleared with the second helper (no friend yet), its notes left alone: song select, the download, the live with
+	// its song to its end (kouen/kouen_end), and through Dummy to the result.
 	private static ResultManager01 EndTheLive(Game game)
 	{
 		game.Boot();
-		LiveTests.StartLive(1);
+		LiveTests.StartLiveWithItsSong(1);
 		Game.RunUntil(() => Application.loadedLevelName == "Result_new", 4000);
 		Engine.Frame();	// the result's Start
 		return Object.FindObjectOfType<ResultManager01>();
@@ -23,7 +23,7 @@ public class ResultTests
 		{
 			ResultManager01 result = EndTheLive(game);
 			Assert.Contains("kouen/kouen_end", game.Posted());
-			// The score (digit sprites, right to left: 0, see LiveTests), its rank, the exp, the dropped member and its pod, the friendship points.
+			// The score (digit sprites, right to left: 0), its rank, the exp, the dropped member and its pod, the friendship points.
 			Assert.Equal("res_score_Gnum_0", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);	// no note played
 			Assert.Equal("result_rank_c", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
 			Assert.Equal("res_score_num_2", result.m_expObject.transform.FindChild("EXP_6_2").GetComponent<UISprite>().spriteName);
