@@ -111,8 +111,6 @@ public class CharaTests
 		using (Game game = new Game())
 		{
 			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
-			GameStateManager.g_heartNum = 0;
-			GameStateManager.g_heartMaxNum = 1000;
 			Open(game, "byeChara");
 			ByeCharaManager manager = Object.FindObjectOfType<ByeCharaManager>();
 			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 103);
@@ -178,6 +176,7 @@ public class CharaTests
 			FhotohenManager manager = Object.FindObjectOfType<FhotohenManager>();
 			OshimenItem[] photos = Object.FindObjectsOfType<OshimenItem>().Where(o => o.transform.parent == manager.m_MemberScrollGrid.transform).ToArray();
 			Assert.Equal(new[] { 1, 2, 3 }, photos.Select(p => p.GetPhotoID()).OrderBy(id => id));
+			Assert.All(photos, p => Assert.Equal(3, p.GetID()));	// the user's oshimen, from the log-in
 
 			Tap(manager, "PushOshimenItem", photos.First(p => p.GetPhotoID() == 2).gameObject);
 
@@ -294,25 +293,25 @@ public class CharaTests
 	[Fact]
 	public void CharacterListExpansionPostsAndAWalletWithoutStonesIsSentToTheShopQuestion()
 	{
-		using (Game game = new Game())
+		// No stones (the log-in's): the question is answered with the shop question, nothing is posted.
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
 			Open(game, "CharacterList");
 			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
-
-			// No stones: the question is answered with the shop question, nothing is posted.
-			GameStateManager.g_freeStoneNum = 0;
-			GameStateManager.g_PayStoneNum = 0;
 			Tap(manager, "PressExpansion");
 			PopUpManager.Instance.PushCallFunction(1);
 			Game.Send("Nothing", null, 10);
 			Assert.Null(Post(game, "add_character_max_suu"));
 			PopUpManager.Instance.PushCallFunction(0);
 			Game.Send("Nothing", null, 10);
-
-			GameStateManager.g_freeStoneNum = 5;
-			Tap(manager, "PressExpansion");
+		}
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			Tap(Object.FindObjectOfType<CharacterListManager>(), "PressExpansion");
 			PopUpManager.Instance.PushCallFunction(1);
 			Game.RunUntil(() => Post(game, "add_character_max_suu") != null);
+			Game.RunUntil(() => GameStateManager.MAX_CHARA_NUM == 80);	// the reply's user block
 		}
 	}
 }

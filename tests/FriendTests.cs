@@ -241,7 +241,6 @@ public class FriendTests
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
-			GameStateManager.g_freeStoneNum = 20;
 			Mails(mail)[0].SendMessage("MailOpen");
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
 			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
@@ -250,8 +249,7 @@ public class FriendTests
 
 			Game.Send("ButtonFunction1");
 			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), Game.PopUpText());
-			GameStateManager.g_freeStoneNum = 0;
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), 70, 80), Game.PopUpText());
 		}
 	}
 
@@ -366,11 +364,9 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
 			foreach ((string scene, string press) in new[] { ("Friend", "OnGroupChange"), ("MailBox", "OnGroupChangeButton") })
 			{
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
-				GameStateManager.g_selectedSKE = 1;	// a member chosen in the group before
+				game.Boot();	// the log-in's group, and a member chosen in SKE before
 				Open(scene);
 				Game.Send("Wait");
 				Game.Send(press);
@@ -385,8 +381,6 @@ public class FriendTests
 				Game.Send("Wait", null, 5);
 				Game.Send("ButtonFunction1", null, 1);
 			}
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
-			GameStateManager.g_selectedSKE = 0;
 		}
 	}
 }

@@ -5,16 +5,13 @@ using Xunit;
 
 public class GachaTests
 {
-	// Behind Title's load, with the tutorial pages that the title's tap sets and the stones that the home screen's user data gave.
-	private static Game Start(int stones = 0)
+	// Behind Title's load (the log-in gives the stones), with the tutorial pages that the title's tap sets.
+	private static Game Start(string data = null)
 	{
-		Game game = new Game();
+		Game game = new Game(data);
 		game.Boot();
 		TutorialManager.Instance.Init();
-		GameStateManager.g_freeStoneNum = stones;
-		GameStateManager.g_PayStoneNum = 0;
-		GameStateManager.g_tutorial = 0;	// a user past the tutorial, in the first group (other tests' scenes change them)
-		GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+		GameStateManager.g_tutorial = 0;	// a user past the tutorial (other tests' scenes change it)
 		return game;
 	}
 
@@ -64,7 +61,7 @@ public class GachaTests
 	[Fact]
 	public void ADrawPostsTheGachaAndShowsTheMemberDrawn()
 	{
-		using (Game game = Start(stones: 10))
+		using (Game game = Start())
 		{
 			LoadPage();
 
@@ -83,7 +80,7 @@ public class GachaTests
 	[Fact]
 	public void TooFewStonesOpenTheStoneShopWhosePurchaseAnswersUnpaid()
 	{
-		using (Game game = Start(stones: 0))
+		using (Game game = Start(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
 			LoadPage();
 
@@ -111,7 +108,7 @@ public class GachaTests
 	[Fact]
 	public void JankenGachaPlaysAHandToItsReward()
 	{
-		using (Game game = Start(stones: 10))
+		using (Game game = Start())
 		{
 			LoadPage();
 			Game.Send("PressLeftCursol");
@@ -158,7 +155,6 @@ public class GachaTests
 	{
 		using (Game game = Start())
 		{
-			GameStateManager.g_ticketNum = 10;
 			GachaPageManager page = LoadPage();
 			ShowPage<TicketKoukanItem>(page);
 
@@ -252,7 +248,8 @@ public class GachaTests
 	[Fact]
 	public void TheTestManagersDrawUntilTheStonesRunOutAndReport()
 	{
-		using (Game game = Start(stones: 50))
+		// The draws' replies leave fewer stones than a draw costs (5): each loop reports after its round.
+		using (Game game = Start(Game.DataWith(Game.UserWith("gacha/gacha_normal.json", ("OTOISI", 0), ("OTOISI_CHARGE", 3)), Game.UserWith("janken/janken_start.json", ("OTOISI", 0), ("OTOISI_CHARGE", 3)))))
 		{
 			Game.Load("GachaTest");
 			GachaTestManager gacha = Object.FindObjectOfType<GachaTestManager>();
@@ -260,22 +257,19 @@ public class GachaTests
 			Game.Send("OnLogin");
 			Game.RunUntil(() => Object.FindObjectOfType<GachaTestPlate>() != null);
 			Object.FindObjectOfType<GachaTestPlate>().SendMessage("OnOneLottery");
-			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "gacha_normal") >= 2);
-			GameStateManager.g_freeStoneNum = 0;
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.Equal(1, game.Server.Posts.Count(p => p["func"] == "gacha_normal"));
 			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
 			Game.Send("ButtonFunction1");
 
-			GameStateManager.g_freeStoneNum = 50;
 			Game.Load("JankenTest");
 			JankenTestManager janken = Object.FindObjectOfType<JankenTestManager>();
 			Game.RunUntil(() => janken.m_goAOLPrefab.activeSelf);
 			Game.Send("OnLogin");
 			Game.RunUntil(() => Object.FindObjectOfType<JankenTestPlate>() != null);
 			Object.FindObjectOfType<JankenTestPlate>().SendMessage("OnExecButton");
-			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "janken_stop") >= 2);
-			GameStateManager.g_freeStoneNum = 0;
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+			Assert.Equal(1, game.Server.Posts.Count(p => p["func"] == "janken_stop"));
 			Assert.EndsWith("に出力しました", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
 		}
 	}

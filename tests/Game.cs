@@ -71,6 +71,16 @@ public sealed class Game : IDisposable
 		return folder;
 	}
 
+	/// <summary>A shipped reply (path under data/) whose user block (RES_USER) holds other values, for DataWith: a test's own
+	/// user status (too few stones, ...), as the server gives it.</summary>
+	public static (string path, string text) UserWith(string path, params (string field, int value)[] user)
+	{
+		System.Text.Json.Nodes.JsonNode reply = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", path)));
+		reply["RES_USER"] ??= new System.Text.Json.Nodes.JsonObject();
+		foreach (var u in user) reply["RES_USER"][u.field] = u.value;
+		return (path, reply.ToJsonString());
+	}
+
 	/// <summary>The APIs posted so far, as "page/func".</summary>
 	public string[] Posted()
 	{

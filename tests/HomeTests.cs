@@ -56,6 +56,11 @@ public class HomeTests
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
 			Assert.Equal(1, GameStateManager.g_3DMember);
 			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
+			// The header: the log-in's LP (50), stones (120) and rank (12), their digits right to left.
+			Common common = home.m_commonObj.GetComponent<Common>();
+			Assert.Equal(new[] { "common_guage_numL_0", "common_guage_numL_5" }, new[] { "L_1", "L_2" }.Select(d => common.m_drawLPObject.transform.FindChild(d).GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "common_guage_numR_0", "common_guage_numR_2", "common_guage_numR_1" }, new[] { 1, 2, 3 }.Select(d => common.m_stoneNumObject.transform.FindChild("crystal_point_4_" + d).GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "common_guage_rank_2", "common_guage_rank_1" }, new[] { common.m_userRankObject_1, common.m_userRankObject_10 }.Select(o => o.GetComponent<UISprite>().spriteName));
 		}
 	}
 
@@ -114,10 +119,6 @@ public class HomeTests
 		using (Game game = new Game())
 		{
 			HomeMenuManager home = OpenHome(game);
-			SELECTED_GROUP group = GameStateManager.g_selectedGroup;
-			int ske = GameStateManager.g_selectedSKE;
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
-			GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
 			Game.Send("OnGroupChangeButton");
 			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
 			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
@@ -125,8 +126,6 @@ public class HomeTests
 			Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
 			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
 			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
-			GameStateManager.g_selectedGroup = group;
-			GameStateManager.g_selectedSKE = ske;
 		}
 	}
 

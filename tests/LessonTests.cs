@@ -22,8 +22,6 @@ public class LessonTests
 
 	private static LessonManager Open(Game game)
 	{
-		GameStateManager.g_heartNum = 5000;
-		GameStateManager.g_heartMaxNum = 9999;
 		CharaTests.Open(game, "Lesson");
 		LessonManager manager = Object.FindObjectOfType<LessonManager>();
 		Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_VAL");
@@ -101,7 +99,6 @@ public class LessonTests
 	{
 		using (Game game = new Game())
 		{
-			GameStateManager.g_freeStoneNum = 10;
 			LessonManager manager = Open(game);
 			CharaTests.Tap(manager, "SkillChangeLesson");
 			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read

@@ -6,11 +6,9 @@ using Xunit;
 
 public class LiveTests
 {
-	// A user with LP (as the home screen's user data gives).
+	// The user's LP from the log-in's user block.
 	private static SongSelectManager OpenSelect()
 	{
-		GameStateManager.g_lifePointNum = 50;
-		GameStateManager.g_lifePointMaxNum = 50;
 		GameStateManager.g_tutorial = 0;	// past the tutorials (another test may have left a step)
 		Game.Load("Select");
 		return Object.FindObjectOfType<SongSelectManager>();
@@ -88,7 +86,6 @@ public class LiveTests
 		{
 			game.Boot();
 			SongSelectManager select = OpenSelect();
-			GameStateManager.g_freeStoneNum = 5;
 			PickTheFirstSongStageAndHelper(select);
 
 			select.RequestLive();

@@ -89,8 +89,6 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_freeStoneNum = 3;
-			GameStateManager.g_PayStoneNum = 2;
 			OpenShop(0);
 			TapMenu("ストーン購入");
 
@@ -105,18 +103,17 @@ public class ShopTests
 			Assert.Equal("stone_010", status["product_id"]);
 			Assert.Equal("not paid: no store here", status["status"]);
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "otoisi_android");
-			Assert.Equal(5, GameStateManager.g_stoneNum);
-			Assert.Equal(2, GameStateManager.g_PayStoneNum);
+			Assert.Equal(120, GameStateManager.g_stoneNum);	// the log-in's
+			Assert.Equal(20, GameStateManager.g_PayStoneNum);
 		}
 	}
 
 	[Fact]
 	public void StonesOverTheMaximumAreRefusedBeforeTheStore()
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI_CHARGE", GameDefine.sc_iGOLD_MAX - 5)))))
 		{
 			Boot(game);
-			GameStateManager.g_PayStoneNum = GameDefine.sc_iGOLD_MAX - 5;
 			OpenShop(0);
 			TapMenu("ストーン購入");
 
@@ -136,8 +133,6 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_PayStoneNum = 20;
-			GameStateManager.g_freeStoneNum = 100;
 			OpenShop(0);
 			TapMenu("ストーン所持数");
 
@@ -213,7 +208,6 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_freeStoneNum = 100;
 			OpenShop(2, 3);
 
 			Game.RunUntil(() => All<Shop_memorial_member>().Length == 2);

@@ -110,7 +110,6 @@ public class SocialTests
 			Assert.True(PlayerPrefs.HasKey("SONG_RANKING_TUTORIAL"));
 
 			// Three hearts for the first song: count, confirm, vote, and the list reloads.
-			GameStateManager.g_heartNum = 12;	// as the user's data holds it
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = "3";
@@ -120,6 +119,7 @@ public class SocialTests
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "reqhour_music_rank") == 2);
 			Assert.True(game.Posted("reqhour_music_vote", "music_id", "3"));
 			Assert.True(game.Posted("reqhour_music_vote", "heart", "3"));
+			Assert.Equal(247, GameStateManager.g_heartNum);	// the vote's reply: 250 less 3
 			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
 
 			// A song's detail page (its URL from the start load's table), then return to the home menu.
@@ -134,7 +134,7 @@ public class SocialTests
 	}
 
 	[Theory]
-	[InlineData("20", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]
+	[InlineData("300", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]	// more than the log-in's 250
 	[InlineData("3", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}", "これ以上ハートを使えません")]
 	public void AHeartVoteBeyondTheHeartsIsRefused(string hearts, string reply, string message)
 	{
@@ -144,7 +144,6 @@ public class SocialTests
 			Open(game, "RequestSongRanking");
 			RequestSongRankingManager manager = Object.FindObjectOfType<RequestSongRankingManager>();
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().GetInfo().m_songid == 3);
-			GameStateManager.g_heartNum = 12;
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = hearts;
@@ -193,7 +192,6 @@ public class SocialTests
 	private static GroupEventManager OpenGroupEvent(Game game)
 	{
 		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
-		GameStateManager.g_oshimenId = 1;
 		GameStateManager.g_searchID = -1;
 		Open(game, "group_event");
 		return Object.FindObjectOfType<GroupEventManager>();
@@ -268,10 +266,9 @@ public class SocialTests
 	[InlineData((int)E_THEATER_STATUS.e_ENABLE, 999, "推しメンを設定してから参加してください")]
 	public void WithNoEventOrNoOshimenAPopupLeadsBackHome(int status, int oshimen, string message)
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("FAVORITE_MEMBER", oshimen)))))
 		{
 			GameStateManager.g_theaterStatus = status;
-			GameStateManager.g_oshimenId = oshimen;
 			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
 			Assert.False(game.Posted("theater_list"));

@@ -86,9 +86,44 @@ public class LoadInfo : MonoBehaviour {
                 LoadManager.inPutData[n] = new JSONObject(www.text).GetField("RES_DATA");
                 LoadManager.inPutDataAll[n] = new JSONObject(www.text);
 
-                if (new JSONObject(www.text).GetField("RES_USER") != null)
+                SetUserData(new JSONObject(www.text));
+
+                if (LoadManager.nextSceneName == null)
                 {
-                    LoadManager.UserData = new JSONObject(www.text).GetField("RES_USER");
+                    GameStateManager.LoadLevel("error");
+                }
+
+                //---------------------
+                // 追加 2012/12/19 Error処理を一律でこちらで行う様に
+                if ( int.Parse( LoadManager.inPutDataAll[n].GetField( "RES_CODE" ).ToString() ) != 1 )
+                {
+                    // エラー那箇所に飛ばす
+                    GameStateManager.LoadLevel("Op");
+					yield break;
+                }
+                //---------------------
+
+
+            }
+            else
+            {
+                GameStateManager.LoadLevel("error");
+                yield break;
+            }
+
+
+        }
+
+        Resources.UnloadUnusedAssets();
+        GameStateManager.LoadLevel(LoadManager.nextSceneName);
+    }
+
+    //ユーザー情報( RES_USER )の読み込み( APIの返信からも呼ばれる )
+    public static void SetUserData(JSONObject jsonRes)
+    {
+                if (jsonRes.GetField("RES_USER") != null)
+                {
+                    LoadManager.UserData = jsonRes.GetField("RES_USER");
 
                     if (LoadManager.UserData.GetField("OTOISI") != null)
                     {
@@ -206,34 +241,5 @@ public class LoadInfo : MonoBehaviour {
                     GameStateManager.g_lifePointPrevTime = System.DateTime.Now.Second;
                     //------------------------
                 }
-
-                if (LoadManager.nextSceneName == null)
-                {
-                    GameStateManager.LoadLevel("error");
-                }
-
-                //---------------------
-                // 追加 2012/12/19 Error処理を一律でこちらで行う様に
-                if ( int.Parse( LoadManager.inPutDataAll[n].GetField( "RES_CODE" ).ToString() ) != 1 )
-                {
-                    // エラー那箇所に飛ばす
-                    GameStateManager.LoadLevel("Op");
-					yield break;
-                }
-                //---------------------
-
-
-            }
-            else
-            {
-                GameStateManager.LoadLevel("error");
-                yield break;
-            }
-
-
-        }
-
-        Resources.UnloadUnusedAssets();
-        GameStateManager.LoadLevel(LoadManager.nextSceneName);
     }
 }

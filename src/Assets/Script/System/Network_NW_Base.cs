@@ -79,6 +79,9 @@ public class Network_NW_Base : Network_Message_Base
 		stData.iApiStatus	=	(int)jsonStatus.n;
 		stData.jsonApiData	=	jsonRes.GetField( "DATA" ) ?? new JSONObject( JSONObject.Type.OBJECT );
 
+		//ユーザー情報( RES_USER )があればGameStateManagerへ
+		LoadInfo.SetUserData( jsonRes );
+
 		Analysis( stData );
 
 		if( IsApiStatusError( stData.iApiStatus ) )
