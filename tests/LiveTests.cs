@@ -162,6 +162,7 @@ public class LiveTests
 			lock (game.Server.Posts) game.Server.Posts.Clear();
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 			Assert.Contains("kouen/kouen_start_lp", game.Posted());
+			Assert.Equal(40, GameStateManager.g_lifePointNum);	// the log-in's 50 LP, less the stage's 10 (the reply's user block)
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
 			// The live made the models from the downloaded heads: the unit's five members and the helper's centre member, under model_parent.
 			Assert.Equal(new[] { "ched001_00(Clone)", "ched002_00(Clone)", "ched003_00(Clone)", "ched004_00(Clone)", "ched005_00(Clone)", "ched003_00(Clone)" },

@@ -23,7 +23,6 @@ public class ResultTests
 		{
 			ResultManager01 result = EndTheLive(game);
 			Assert.Contains("kouen/kouen_end", game.Posted());
-			Assert.Equal(40, GameStateManager.g_lifePointNum);	// the stage's 10 LP spent (the replies' user block)
 			// The score (digit sprites, right to left: 0, see LiveTests), its rank, the exp, the dropped member and its pod, the friendship points.
 			Assert.Equal("res_score_Gnum_0", result.m_scoreObject.transform.FindChild("score_score_7_1").GetComponent<UISprite>().spriteName);	// no note played
 			Assert.Equal("result_rank_c", result.m_rankObject.transform.FindChild("play_res_left").FindChild("play_circle").GetComponent<UISprite>().spriteName);
