@@ -73,7 +73,6 @@ public class FirstStepsTests
 				// As Title leaves it after the user is created.
 				GameStateManager.g_tutorial = 67;
 				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_firstDLNextName = "Startup";
 				GameStateManager.g_firstDLTutorialMode = 1;
 				GameStateManager.g_firstDownloadBit = 2048;
@@ -123,7 +122,6 @@ public class FirstStepsTests
 			{
 				GameStateManager.g_tutorial = 68;
 				GameStateManager.g_isSkipTutorial = false;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_firstDLNextName = "HomeMenu";
 				GameStateManager.g_firstDLTutorialMode = 2;
 				GameStateManager.g_firstDownloadBit = 2051;
@@ -174,7 +172,6 @@ public class FirstStepsTests
 			Open(game, "StartUp", () =>
 			{
 				GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_userName = "みく";
 			});
 			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
@@ -247,7 +244,6 @@ public class FirstStepsTests
 			Open(game, "Initial_input", () =>
 			{
 				GameStateManager.g_isSkipTutorial = true;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			});
 			Nickname(Object.FindObjectOfType<InitialInputManager>(), "みく");
 			Answer();
@@ -270,7 +266,6 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;	// the tutorial from its start, as at the user's creation
 			PlayerPrefs.DeleteKey("aolId");
 			Game.Add<InitialInput_NW_Manager>("InitialInput_NW_Manager");
@@ -304,7 +299,6 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			GameStateManager.g_InitialInputChoiceChara = 3;
 			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
 			FirstMemberChoiceManager manager = Game.Add<FirstMemberChoiceManager>("FirstMemberChoiceManager");
