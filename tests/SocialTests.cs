@@ -33,6 +33,9 @@ public class SocialTests
 
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
+	/// <summary>A ranking row's shown name and score.</summary>
+	private static string Row(GameObject item) { ScoreRankingItemInner row = item.GetComponentInChildren<ScoreRankingItemInner>(); return Text(row.m_UserNameLabel) + " " + Text(row.m_scoreNumLabel); }
+
 	//------------------------------------------------------------------
 	// Rankings
 	//------------------------------------------------------------------
@@ -66,7 +69,7 @@ public class SocialTests
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 512000");	// the row on screen redrawn
 			Assert.True(game.Posted("rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
@@ -169,7 +172,7 @@ public class SocialTests
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 420000");	// the row on screen redrawn
 			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 

@@ -226,6 +226,7 @@ public class ScoreRankingItem : MonoBehaviour {
 		m_info = info;
 		m_manager = obj;
 		m_bloaded = false;
+		m_prevEnable = false;	//表示中の行も描き直す
 		dragpanael = dp;
 		//アイテムの位置決定
 		UpdateInner ();
