@@ -131,6 +131,9 @@ public class SocialTests
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().SyousaiButton();
 			Assert.True(manager.m_webViewObject.activeSelf);
 			Assert.Equal("https://info.example/music/0003.html", manager.m_webViewObject.GetComponent<Webview>().m_Url);
+			Game.RunUntil(() => GameObject.Find("WebViewObject") != null);
+			Assert.True(WebViewNP.GetInst() != null);	// the scene's own web view shows it (started straight from Title)
+			Assert.Equal("https://info.example/music/0003.html", WebViewNP.GetInst().m_Url);
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
