@@ -375,8 +375,7 @@ public class SocialTests
 			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
 			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
 			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
-			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
-			Game.Send("PressDecide");
+			Game.Send("PressDecide");	// nothing picked: refused
 			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
 
 			kick.m_kick_item[1].OnCheaak();
