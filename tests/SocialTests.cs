@@ -440,7 +440,6 @@ public class SocialTests
 
 			// The は row of the name filter (by the names' readings).
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.m_target = manager.gameObject;	// as the scene wires it
 			filter.OnPressFilterButton(filter.m_filterButtons[6]);
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
