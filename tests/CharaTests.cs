@@ -84,6 +84,20 @@ public class CharaTests
 	}
 
 	[Fact]
+	public void UnitHeadersShowTheServersUnitNamesAndTotals()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitInfo first = Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0);
+			Assert.Equal("ユニット1", first.m_unitName.text);
+			Assert.Equal("600", first.m_performance.text);
+			Assert.Equal("300", first.m_mental.text);
+			Assert.Equal("ユニット2", Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 1).m_unitName.text);
+		}
+	}
+
+	[Fact]
 	public void UnitRenameIsKeptAndADuplicateNameIsRefused()
 	{
 		using (Game game = new Game())

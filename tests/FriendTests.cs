@@ -228,8 +228,8 @@ public class FriendTests
 
 			Game.Send("RequestGetPresentAll");
 			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
-			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
+			// 5 hearts and 100 stones taken; a member refused for the full box.
+			Assert.Equal("ハート 5個\nダイヤ 100個\n"
 				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), Game.PopUpText());
 		}
 	}

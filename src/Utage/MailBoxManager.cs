@@ -268,7 +268,7 @@ public class MailBoxManager : BaseManager {
 				int acquitionBonusPoint = 0;
 				int acquitionCTP = 0;
 				string presentItemList = null;
-				MailBox_NW_Manager.GetInst().GetPresentAllNum(out acquitionStone, out acquitionCount, out acquitionHeart, out acquitionMoney, out acquitionBonusPoint, out acquitionCTP, out presentItemList);
+				MailBox_NW_Manager.GetInst().GetPresentAllNum(out acquitionCount, out acquitionMoney, out acquitionHeart, out acquitionStone, out acquitionBonusPoint, out acquitionCTP, out presentItemList);
 				string acquitionText = string.Empty;
 				if(acquitionMoney != 0) {
 					acquitionText += string.Format(SystemGlobalText.Instance.GetText(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_MONEY), acquitionMoney) + "\n";

@@ -136,7 +136,7 @@ public class GetPresentAll_NW : Network_NW_Base
 		{
 			strItemCountText	+= ( itemNames[ i ] + itemNums[ i ] + "個\n" );
 		}
-		MailBox_NW_Manager.GetInst().SetPresentAllNum( itemNum, heartNum, AMEStoneNum, xiStoneNum, dissolvingNum, fruitNum, strItemCountText );
+		MailBox_NW_Manager.GetInst().SetPresentAllNum( itemNum, dissolvingNum, heartNum, AMEStoneNum, xiStoneNum, fruitNum, strItemCountText );
 	}
 
 }

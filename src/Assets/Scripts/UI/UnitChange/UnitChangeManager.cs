@@ -62,6 +62,11 @@ public class UnitChangeManager : BaseManager
 				{
 					item.SetNeedRefresh();
 				}
+				// ユニット情報( 名前・合計 )も届いた編成で表示し直す
+				foreach( UnitInfo info in FindObjectsOfType<UnitInfo>() )
+				{
+					info.SendMessage( "Start" );
+				}
 				UnitChange_NW_Manager.GetInst().RequestCharaList();
 				m_step = eStep.eWaitCharaList;
 			}
