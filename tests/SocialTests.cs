@@ -33,6 +33,9 @@ public class SocialTests
 
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
+	/// <summary>A ranking row's shown name and score.</summary>
+	private static string Row(GameObject item) { ScoreRankingItemInner row = item.GetComponentInChildren<ScoreRankingItemInner>(); return Text(row.m_UserNameLabel) + " " + Text(row.m_scoreNumLabel); }
+
 	//------------------------------------------------------------------
 	// Rankings
 	//------------------------------------------------------------------
@@ -66,7 +69,7 @@ public class SocialTests
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 512000");	// the row on screen redrawn
 			Assert.True(game.Posted("rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
@@ -128,6 +131,9 @@ public class SocialTests
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().SyousaiButton();
 			Assert.True(manager.m_webViewObject.activeSelf);
 			Assert.Equal("https://info.example/music/0003.html", manager.m_webViewObject.GetComponent<Webview>().m_Url);
+			Game.RunUntil(() => GameObject.Find("WebViewObject") != null);
+			Assert.True(WebViewNP.GetInst() != null);	// the scene's own web view shows it (started straight from Title)
+			Assert.Equal("https://info.example/music/0003.html", WebViewNP.GetInst().m_Url);
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
@@ -168,7 +174,7 @@ public class SocialTests
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 420000");	// the row on screen redrawn
 			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
@@ -366,8 +372,7 @@ public class SocialTests
 			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
 			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
 			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
-			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
-			Game.Send("PressDecide");
+			Game.Send("PressDecide");	// nothing picked: refused
 			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
 
 			kick.m_kick_item[1].OnCheaak();
@@ -432,7 +437,6 @@ public class SocialTests
 
 			// The は row of the name filter (by the names' readings).
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.m_target = manager.gameObject;	// as the scene wires it
 			filter.OnPressFilterButton(filter.m_filterButtons[6]);
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
