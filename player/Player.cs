@@ -38,7 +38,7 @@ public static class Player
 		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
-		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
 		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_comment_list", "Untagged", new[] { "inactive" }), ("SongSelectManager/m_comment_input", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("SongSelectManager/m_boostBtnsRoot/btn_1", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_2", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_3", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
@@ -56,7 +56,7 @@ public static class Player
 		{ "Result_new", new[] { ("ResultManager01", "Untagged", new string[0]), ("ResultManager01/m_sinmitPopupObject", "Untagged", new[] { "inactive", "ResultSimmitWindow m_charaFaceObjects=5 m_nameLabels=5 m_pointLabels=5 m_bonusLabels=5 m_sinmitCount=5 m_sinmitPosTrns=5 m_btnPosTrns=5 m_btnTrns=5" }), ("ResultManager01/m_scoreRankingObject", "Untagged", new[] { "inactive", "ResultScoreRankingWindow m_JuniObject=8" }), ("ResultManager01/m_charaOpen/m_button", "Untagged", new[] { "inactive" }), ("ResultManager01/m_charaOpen", "Untagged", new[] { "inactive", "CharaOpen" }), ("ResultManager01/", "Untagged", new[] { "ResultManager01 m_DropCharacters=4 m_DropCharactersEff=4 m_GetPod=4 m_RankCharacters=4 m_RankCharactersEff=4" }), ("play_result_obi1", "Untagged", new[] { "UISprite" }), ("NW_Manager", "Untagged", new[] { "Result_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "Title_NW_Manager" }) } },
 		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
 		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot" }), ("LessonManager/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/m_longtapCharaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_longtapCharaDeteil", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/", "Untagged", new[] { "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "CharacterList", new[] { ("CharacterListManager", "Untagged", new[] { "UIRoot", "CharacterListManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
@@ -75,12 +75,12 @@ public static class Player
 		{ "badgelist", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_badge/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_badge/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_badge/Scroll View/sort_Scroll Bar", "Untagged", new[] { "UIScrollBar" }), ("UI Root (2D)_badge/Scroll View/all/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/growth/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/limited/panel", "Untagged", new string[0]), ("BadgeListManager", "Untagged", new[] { "BadgeListManager m_groupChangeManager='UI Root (2D)_badge/group_change' m_BadgeLeft='UI Root (2D)_badge/badge_left' m_AllPanel='UI Root (2D)_badge/Scroll View/all/panel' m_GrwPanel='UI Root (2D)_badge/Scroll View/growth/panel' m_LimPanel='UI Root (2D)_badge/Scroll View/limited/panel'" }), ("Badge_NW_Manager", "Untagged", new[] { "Badge_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "theme", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_theme/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_theme/pop", "Untagged", new[] { "inactive", "ThemePop" }), ("ThemeManager", "Untagged", new[] { "ThemeManager m_groupchange_manager='UI Root (2D)_theme/group_change' m_themePopObj='UI Root (2D)_theme/pop' m_commonObj='UI Root (2D)_common'" }), ("Theme_NW_Manager", "Untagged", new[] { "Theme_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Event", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_event/webview", "Untagged", new[] { "Webview" }), ("EventPageManager", "Untagged", new[] { "EventPageManager m_webView='UI Root (2D)_event/webview'" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }) } },
-		{ "Rename", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ReNameManager", "Untagged", new[] { "ReNameManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
-		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "Rename", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ReNameManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("ReNameManager", "Untagged", new[] { "ReNameManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
 		{ "Mypage_icon_list", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("MyPageIconListManager", "Untagged", new[] { "MyPageIconListManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager/m_TextInput0", "Untagged", new[] { "UIInput" }), ("ProfileCommentManager/m_TextInput1", "Untagged", new[] { "UIInput" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
 		{ "Timing", new[] { ("Rhythm", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new string[0]), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new string[0]), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]), ("TimingPopupManager", "Untagged", new[] { "UserOperation", "TimingPopupManager" }), ("TimingPopupManager/m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("TimingPopupManager/m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("TimingRhythmCreater", "Untagged", new[] { "TimingSoundCreater", "TimingRhythmCreater m_rhythmIcomObject=TimingRhythmIcon" }) } },
@@ -195,14 +195,19 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			case "send":
-				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null))
-				{
-					go.BroadcastMessage(words[1], words.Length > 2 ? words[2] : null, SendMessageOptions.DontRequireReceiver);
-				}
+				Send(words[1], words.Length > 2 ? words[2] : null);
 				RunFrames(sc_iSettleFrames);
 				break;
 			case "tap":
-				Input.Tap();
+				var tap = System.Text.RegularExpressions.Regex.Match(line, @"^tap +(.+?)(?: (\d+))?$");
+				if (!tap.Success) Input.Tap();
+				else if (!Tap(tap.Groups[1].Value, tap.Groups[2].Success ? int.Parse(tap.Groups[2].Value) : 1)) output.WriteLine("nothing to tap: " + tap.Groups[1].Value);
+				RunFrames(sc_iSettleFrames);
+				break;
+			case "drag":
+				var onto = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+) onto (.+)$");
+				var by = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+) (-?[\d.]+),(-?[\d.]+)$");
+				if (!(onto.Success ? Drag(onto.Groups[1].Value, onto.Groups[2].Value) : by.Success && Drag(by.Groups[1].Value, new Vector2(float.Parse(by.Groups[2].Value), float.Parse(by.Groups[3].Value))))) output.WriteLine("nothing to drag: " + line);
 				RunFrames(sc_iSettleFrames);
 				break;
 			case "key":
@@ -219,11 +224,94 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], drag Name dx,dy, drag Name onto Other, key K [N], frames N, load Scene, labels, quit)");
 				break;
 		}
 		return true;
 	}
+
+	/// <summary>The player's `send`: the message to each active object of the scene (as BroadcastMessage from its roots), as a
+	/// wired button would; the text given as the receiving method's parameter: a number, true/false, a scene object's name.</summary>
+	public static void Send(string method, string text)
+	{
+		foreach (GameObject go in Objects().ToArray())
+		{
+			MethodInfo m = go.GetComponents<MonoBehaviour>().Select(c => Engine.FindMethod(c.GetType(), method)).FirstOrDefault(x => x != null);
+			if (m != null && go.activeInHierarchy) go.SendMessage(method, text == null ? null : Typed(text, m.GetParameters().FirstOrDefault()?.ParameterType), SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	// Typed text as a method's parameter: a number, true/false, a scene object (by name or path), else the text itself.
+	private static object Typed(string text, Type type)
+	{
+		if (type == typeof(GameObject)) return (object)Find(text, 1) ?? text;
+		System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(type ?? typeof(string));
+		return converter.CanConvertFrom(typeof(string)) && converter.IsValid(text) ? converter.ConvertFromInvariantString(text) : text;
+	}
+
+	/// <summary>The player's `tap Name [N]`: the N-th active object of that name or path gets what NGUI's camera sends to a touched
+	/// collider (press; release and click in the next frame); a uGUI button is pressed by its onClick. False when there is
+	/// none, or its collider or button is off (NGUI touches no such collider).</summary>
+	public static bool Tap(string path, int n = 1)
+	{
+		GameObject go = Find(path, n);
+		if (!Touchable(go)) return false;
+		UnityEngine.UI.Button[] buttons = go.GetComponents<UnityEngine.UI.Button>();
+		foreach (UnityEngine.UI.Button button in buttons) button.onClick.Invoke();
+		if (buttons.Length > 0) return true;
+		UICamera.selectedObject = go;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Engine.Frame();
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		return true;
+	}
+
+	/// <summary>The player's `drag Name dx,dy` and `drag Name onto Other`: as NGUI sends a drag, the press, a drag each frame
+	/// (the delta over 5 frames; onto another object: from one to the other), the release, and the drop on the other.</summary>
+	public static bool Drag(string path, Vector2 delta) { return Drag(path, delta, null); }
+	public static bool Drag(string path, string onto)
+	{
+		GameObject go = Find(path, 1), target = Find(onto, 1);
+		return go != null && target != null && Drag(path, target.transform.position - go.transform.position, target);
+	}
+
+	private static bool Drag(string path, Vector2 delta, GameObject target)
+	{
+		GameObject go = Find(path, 1);
+		if (!Touchable(go)) return false;
+		UICamera.selectedObject = go;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		for (int i = 0; i < 5; i++)
+		{
+			Engine.Frame();
+			go.SendMessage("OnDrag", delta / 5f, SendMessageOptions.DontRequireReceiver);
+		}
+		Engine.Frame();
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		target?.SendMessage("OnDrop", go, SendMessageOptions.DontRequireReceiver);
+		return true;
+	}
+
+	private static bool Touchable(GameObject go)
+	{
+		return go != null && go.GetComponents<Collider>().All(c => c.enabled) && go.GetComponents<UIButton>().All(b => b.isEnabled);
+	}
+
+	// The n-th active object, in the scene's order, whose name (or the end of whose path) this is.
+	private static GameObject Find(string path, int n)
+	{
+		return Objects().Where(go => go.activeInHierarchy && ("/" + PathOf(go)).EndsWith("/" + path)).Skip(n - 1).FirstOrDefault();
+	}
+
+	private static IEnumerable<GameObject> Objects()
+	{
+		return UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null).SelectMany(Tree);
+	}
+
+	private static IEnumerable<GameObject> Tree(GameObject go) { return new[] { go }.Concat(go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject))); }
+
+	private static string PathOf(GameObject go) { return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name; }
 
 	private static void RunFrames(int count)
 	{

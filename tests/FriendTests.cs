@@ -331,7 +331,8 @@ public class FriendTests
 			game.Boot();
 			Open("InviteCode");
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
-			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "XYZ987");
 			Game.Send("PressDecide");
 
 			var post = game.Server.Posts.Single();
@@ -349,13 +350,13 @@ public class FriendTests
 		{
 			game.Boot();
 			Open("InviteCode");
-			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("PressDecide");
 			Assert.Empty(Funcs(game));
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
-			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "NOPE");
 			Game.Send("PressDecide");
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), Game.PopUpText());
 		}

@@ -48,10 +48,29 @@ public sealed class Game : IDisposable
 		RunUntil(() => Application.loadedLevelName == scene, 1);
 	}
 
-	/// <summary>Sends a message to the scene's root objects, as a wired button would (the player's `send`), and runs frames.</summary>
+	/// <summary>Sends a message to the scene's objects, as a wired button would (the player's `send`), and runs frames.</summary>
 	public static void Send(string method, string arg = null, int frames = 60)
 	{
-		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) go.BroadcastMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		Player.Send(method, arg);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
+	/// <summary>Taps the n-th active object of that name or path (the player's `tap`), and runs frames.</summary>
+	public static void Tap(string name, int n = 1, int frames = 60)
+	{
+		Assert.True(Player.Tap(name, n), "nothing to tap: " + name);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
+	/// <summary>Drags an object by a delta, or onto another object (the player's `drag`), and runs frames.</summary>
+	public static void Drag(string name, Vector2 delta, int frames = 60)
+	{
+		Assert.True(Player.Drag(name, delta), "nothing to drag: " + name);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+	public static void Drag(string name, string onto, int frames = 60)
+	{
+		Assert.True(Player.Drag(name, onto), "nothing to drag: " + name + " onto " + onto);
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 

@@ -269,6 +269,7 @@ public class ShopTests
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "serial_code_input");
 			TapPopupOk();
 
+			Game.Tap("m_TextInput");
 			Game.Send("OnInput", "AB12-CD34");
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Popup() != null);

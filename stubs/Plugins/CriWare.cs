@@ -29,9 +29,9 @@ public class CriAtomSource : MonoBehaviour
 		}
 	}
 	public void Play() { Play(cueName); }
-	public void Play(int cueId) { Start(CriAtom.GetAcb(cueSheet)?.Find(cueId, null)); }
-	public void Play(string cueName) { this.cueName = cueName; Start(CriAtom.GetAcb(cueSheet)?.Find(-1, cueName)); }
-	private void Start(CriAtomEx.CueInfo? cue)
+	public void Play(int cueId) { PlayCue(CriAtom.GetAcb(cueSheet)?.Find(cueId, null)); }
+	public void Play(string cueName) { this.cueName = cueName; PlayCue(CriAtom.GetAcb(cueSheet)?.Find(-1, cueName)); }
+	private void PlayCue(CriAtomEx.CueInfo? cue)
 	{
 		m_length = cue?.length ?? 0;
 		m_playFrame = Time.frameCount;

@@ -111,6 +111,8 @@ public class UICamera : MonoBehaviour
 {
 	/// <summary>The object that gets the events that no widget takes.</summary>
 	public static GameObject fallThrough { get; set; }
+	/// <summary>The object last pressed (an input takes typed text only while it is selected).</summary>
+	public static GameObject selectedObject { get; set; }
 }
 
 public class UIAnchor : MonoBehaviour
@@ -306,17 +308,20 @@ public class UIToggle : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
 	private string m_value = string.Empty;
-	/// <summary>The text typed in; null is kept as an empty text.</summary>
-	public string value { get { return m_value; } set { m_value = value ?? string.Empty; } }
+	/// <summary>The label that shows the text.</summary>
+	public UILabel label;
+	/// <summary>The text typed in (written to the label); null is kept as an empty text.</summary>
+	public string value { get { return m_value; } set { m_value = value ?? string.Empty; if (label != null) label.text = m_value; } }
 	/// <summary>The text shown while nothing is typed in.</summary>
 	public string defaultText { get; set; } = string.Empty;
 	/// <summary>Typed text, as UICamera sends it to the selected input: appended; a backspace deletes the last character.</summary>
 	public void OnInput(string input)
 	{
-		foreach (char c in input ?? string.Empty)
+		if (UICamera.selectedObject != gameObject || !enabled) return;
+		foreach (char c in input)
 		{
-			if (c == '\b') { if (m_value.Length > 0) m_value = m_value.Substring(0, m_value.Length - 1); }
-			else m_value += c;
+			if (c == '\b') { if (m_value.Length > 0) value = m_value.Substring(0, m_value.Length - 1); }
+			else value = m_value + c;
 		}
 	}
 }
@@ -326,6 +331,10 @@ public class UISlider : MonoBehaviour
 	private float m_value;
 	/// <summary>From 0 to 1.</summary>
 	public float value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
+	/// <summary>The bar's widget: a drag along its width moves the value from 0 to 1.</summary>
+	public UIWidget foregroundWidget;
+
+	private void OnDrag(Vector2 delta) { value += delta.x / foregroundWidget.width; }
 }
 
 public class UIScrollBar : MonoBehaviour
@@ -396,6 +405,23 @@ public class UIDraggablePanel : MonoBehaviour
 {
 	public UIScrollBar verticalScrollBar { get; set; }
 	public UIScrollBar horizontalScrollBar { get; set; }
+	public enum Movement { Horizontal, Vertical, Unrestricted }
+	/// <summary>The directions a drag moves the content in (a panel's data).</summary>
+	public Movement movement = Movement.Horizontal;
+	public delegate void OnDragFinished();
+	/// <summary>Called when a drag of the content ends.</summary>
+	public OnDragFinished onDragFinished;
+
+	// A drag of the content (sent by its UIDragPanelContents): moves it along the panel's directions.
+	internal void Drag(Vector2 delta)
+	{
+		if (enabled) MoveAbsolute(new Vector3(movement == Movement.Vertical ? 0f : delta.x, movement == Movement.Horizontal ? 0f : delta.y, 0f));
+	}
+
+	internal void Press(bool pressed)
+	{
+		if (!pressed && enabled) onDragFinished?.Invoke();
+	}
 
 	// One of the scroll bars was moved: scrolls to follow it.
 	internal void OnScrollBar(UIScrollBar bar)
@@ -483,6 +509,10 @@ public class UIDraggablePanel : MonoBehaviour
 public class UIDragPanelContents : MonoBehaviour
 {
 	public UIDraggablePanel draggablePanel { get; set; }
+
+	private void Start() { if (draggablePanel == null) draggablePanel = NGUITools.FindInParents<UIDraggablePanel>(gameObject); }
+	private void OnPress(bool pressed) { if (enabled && draggablePanel != null) draggablePanel.Press(pressed); }
+	private void OnDrag(Vector2 delta) { if (enabled && draggablePanel != null) draggablePanel.Drag(delta); }
 }
 
 /// <summary>Scrolls its panel so that the child nearest the centre of the clipped area sits in the centre.</summary>
@@ -497,6 +527,7 @@ public class UICenterOnChild : MonoBehaviour
 	{
 		UIDraggablePanel panel = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
 		if (panel == null) return;
+		panel.onDragFinished = Recenter;	// a drag's end centres again
 		UIPanel clipping = panel.gameObject.GetComponents<UIPanel>().FirstOrDefault();
 		Vector4 clip = clipping != null ? clipping.clipRange : new Vector4(0, 0, 0, 0);
 		Vector3 centre = panel.transform.position + new Vector3(clip.x, clip.y, 0f);

@@ -61,7 +61,8 @@ namespace UnityEngine
 
 		private static readonly Dictionary<(Type, string), MethodInfo> g_methods = new Dictionary<(Type, string), MethodInfo>();
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		/// <summary>The method that SendMessage calls by that name (private ones too; none, or one parameter), or null.</summary>
+		public static MethodInfo FindMethod(Type type, string name)
 		{
 			if (g_methods.TryGetValue((type, name), out MethodInfo found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
@@ -76,7 +77,14 @@ namespace UnityEngine
 		{
 			MethodInfo m = FindMethod(target.GetType(), name);
 			if (m == null) return false;
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
+			ParameterInfo[] ps = m.GetParameters();
+			// As Unity: a method with a parameter is called only with a value of its type, else an error is logged.
+			if (ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(value))
+			{
+				Debug.LogError("Failed to call function " + name + " of class " + target.GetType().Name + "\nCalling function " + name + (value == null ? " with no parameters" : " with a parameter of type " + value.GetType().Name) + " but the function requires " + ps[0].ParameterType.Name + ".");
+				return true;
+			}
+			object[] args = ps.Length == 0 ? null : new object[] { value };
 			object result;
 			try { result = m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Log(e.InnerException); return true; }
