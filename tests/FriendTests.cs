@@ -228,8 +228,8 @@ public class FriendTests
 
 			Game.Send("RequestGetPresentAll");
 			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
-			// 5 hearts and 100 of the AME stones taken; a member refused for the full box.
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_CHARA), 5) + "\n" + string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.IN_GET_HEART), 100) + "\n"
+			// 5 hearts and 100 stones taken; a member refused for the full box.
+			Assert.Equal("ハート 5個\nダイヤ 100個\n"
 				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), Game.PopUpText());
 		}
 	}
@@ -241,7 +241,6 @@ public class FriendTests
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
-			GameStateManager.g_freeStoneNum = 20;
 			Mails(mail)[0].SendMessage("MailOpen");
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
 			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
@@ -250,8 +249,7 @@ public class FriendTests
 
 			Game.Send("ButtonFunction1");
 			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
-			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), GameStateManager.MAX_CHARA_NUM, GameStateManager.MAX_CHARA_NUM), Game.PopUpText());
-			GameStateManager.g_freeStoneNum = 0;
+			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), 70, 80), Game.PopUpText());
 		}
 	}
 
@@ -331,7 +329,8 @@ public class FriendTests
 			game.Boot();
 			Open("InviteCode");
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
-			invite.m_TextInput.GetComponent<UIInput>().OnInput("XYZ987");
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "XYZ987");
 			Game.Send("PressDecide");
 
 			var post = game.Server.Posts.Single();
@@ -349,13 +348,13 @@ public class FriendTests
 		{
 			game.Boot();
 			Open("InviteCode");
-			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("PressDecide");
 			Assert.Empty(Funcs(game));
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
-			invite.m_TextInput.GetComponent<UIInput>().OnInput("NOPE");
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "NOPE");
 			Game.Send("PressDecide");
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), Game.PopUpText());
 		}
@@ -366,11 +365,9 @@ public class FriendTests
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
 			foreach ((string scene, string press) in new[] { ("Friend", "OnGroupChange"), ("MailBox", "OnGroupChangeButton") })
 			{
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
-				GameStateManager.g_selectedSKE = 1;	// a member chosen in the group before
+				game.Boot();	// the log-in's group, and a member chosen in SKE before
 				Open(scene);
 				Game.Send("Wait");
 				Game.Send(press);
@@ -385,8 +382,6 @@ public class FriendTests
 				Game.Send("Wait", null, 5);
 				Game.Send("ButtonFunction1", null, 1);
 			}
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;	// as the other tests expect it
-			GameStateManager.g_selectedSKE = 0;
 		}
 	}
 }

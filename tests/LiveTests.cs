@@ -7,11 +7,9 @@ using Xunit;
 
 public class LiveTests
 {
-	// A user with LP (as the home screen's user data gives).
+	// The user's LP from the log-in's user block.
 	private static SongSelectManager OpenSelect()
 	{
-		GameStateManager.g_lifePointNum = 50;
-		GameStateManager.g_lifePointMaxNum = 50;
 		GameStateManager.g_tutorial = 0;	// past the tutorials (another test may have left a step)
 		Game.Load("Select");
 		return Object.FindObjectOfType<SongSelectManager>();
@@ -89,7 +87,6 @@ public class LiveTests
 		{
 			game.Boot();
 			SongSelectManager select = OpenSelect();
-			GameStateManager.g_freeStoneNum = 5;
 			PickTheFirstSongStageAndHelper(select);
 
 			select.RequestLive();
@@ -166,6 +163,7 @@ public class LiveTests
 			lock (game.Server.Posts) game.Server.Posts.Clear();
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 			Assert.Contains("kouen/kouen_start_lp", game.Posted());
+			Assert.Equal(40, GameStateManager.g_lifePointNum);	// the log-in's 50 LP, less the stage's 10 (the reply's user block)
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);
 			// The live made the models from the downloaded heads: the unit's five members and the helper's centre member, under model_parent.
 			Assert.Equal(new[] { "ched001_00(Clone)", "ched002_00(Clone)", "ched003_00(Clone)", "ched004_00(Clone)", "ched005_00(Clone)", "ched003_00(Clone)" },
@@ -335,15 +333,15 @@ public class LiveTests
 		}
 	}
 
-	// A chart whose damage (200) fails the live at a miss.
-	private static string DataWithAHardChart()
+	// A chart whose damage (200) fails the live at a miss (and the other files given).
+	private static string DataWithAHardChart(params (string path, string text)[] files)
 	{
 		string chart = Path.Combine("assets", "2015092501_yE4HNtZW", "aolasset", "Android", "Stage", "NewRhythmData", "new_rhythm_data_001_00.Android.unity3d");
 		string[] lines = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "data", chart)).Split("\r\n");
 		string[] settings = lines[0].Split(' ');
 		settings[23] = "200";
 		lines[0] = string.Join(" ", settings);
-		return Game.DataWith((chart, string.Join("\r\n", lines)));
+		return Game.DataWith(files.Append((chart, string.Join("\r\n", lines))).ToArray());
 	}
 
 	[Fact]
@@ -352,19 +350,18 @@ public class LiveTests
 		using (Game game = new Game(DataWithAHardChart()))
 		{
 			game.Boot();
-			GameStateManager.g_freeStoneNum = 5;
-			GameStateManager.g_PayStoneNum = 0;
 			CriManager cri = StartLiveWithItsSong();
 			Game.RunUntil(() => MentalControl.m_mental == 0, 120);	// the first note left alone
 			Engine.Frame();
 			Assert.True(GameObject.FindGameObjectWithTag("live_end").transform.Find("pivot/failed").gameObject.activeSelf);
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 120);
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 86) + "\n" + string.Format(SystemGlobalText.Instance.GetText(0, 276), 5, 4), Game.PopUpText());
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 86) + "\n" + string.Format(SystemGlobalText.Instance.GetText(0, 276), 120, 119), Game.PopUpText());	// the log-in's stones
 			float at = cri.GetMusicTime();
 			Game.Send("Nothing", null, 2);
 			Game.Send("ButtonFunction1", null, 0);	// yes
 			Game.RunUntil(() => MentalControl.m_mental == MentalControl.m_maxMental, 60);	// the mental filled again
 			Assert.True(game.Posted("kouen_continue", "rhythm_game_id", "101"));
+			Assert.Equal(119, GameStateManager.g_stoneNum);	// the reply's stones
 			Game.RunUntil(() => cri.GetMusicTime() > at + 0.2f, 30);	// and the music goes on
 			Assert.Equal("Live", Application.loadedLevelName);
 		}
@@ -373,11 +370,9 @@ public class LiveTests
 	[Fact]
 	public void AFailedLiveWithNoStonesSaysSo()
 	{
-		using (Game game = new Game(DataWithAHardChart()))
+		using (Game game = new Game(DataWithAHardChart(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
 			game.Boot();
-			GameStateManager.g_freeStoneNum = 0;
-			GameStateManager.g_PayStoneNum = 0;
 			StartLiveWithItsSong();
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 300);
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 480), Game.PopUpText());

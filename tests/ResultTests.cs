@@ -54,6 +54,7 @@ public class ResultTests
 			Assert.Contains("ranking/global_ranking", game.Posted());
 			Assert.Equal("2", game.Server.Posts.Last()["type"].ToString());
 			Assert.Equal("123456", ranking.m_myScoreText.text);
+			Assert.Equal("12", ranking.m_userLvText.text);	// the user's rank, from the log-in
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "Helper A");
 			Game.Send("CloseButton");
 			Game.RunUntil(() => result.m_mainStep == ResultManager01.E_STEP.e_END);

@@ -33,6 +33,9 @@ public class SocialTests
 
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
+	/// <summary>A ranking row's shown name and score.</summary>
+	private static string Row(GameObject item) { ScoreRankingItemInner row = item.GetComponentInChildren<ScoreRankingItemInner>(); return Text(row.m_UserNameLabel) + " " + Text(row.m_scoreNumLabel); }
+
 	//------------------------------------------------------------------
 	// Rankings
 	//------------------------------------------------------------------
@@ -66,7 +69,7 @@ public class SocialTests
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 512000");	// the row on screen redrawn
 			Assert.True(game.Posted("rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
@@ -110,7 +113,6 @@ public class SocialTests
 			Assert.True(PlayerPrefs.HasKey("SONG_RANKING_TUTORIAL"));
 
 			// Three hearts for the first song: count, confirm, vote, and the list reloads.
-			GameStateManager.g_heartNum = 12;	// as the user's data holds it
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = "3";
@@ -120,6 +122,7 @@ public class SocialTests
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "reqhour_music_rank") == 2);
 			Assert.True(game.Posted("reqhour_music_vote", "music_id", "3"));
 			Assert.True(game.Posted("reqhour_music_vote", "heart", "3"));
+			Assert.Equal(247, GameStateManager.g_heartNum);	// the vote's reply: 250 less 3
 			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
 
 			// A song's detail page (its URL from the start load's table), then return to the home menu.
@@ -128,13 +131,16 @@ public class SocialTests
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().SyousaiButton();
 			Assert.True(manager.m_webViewObject.activeSelf);
 			Assert.Equal("https://info.example/music/0003.html", manager.m_webViewObject.GetComponent<Webview>().m_Url);
+			Game.RunUntil(() => GameObject.Find("WebViewObject") != null);
+			Assert.True(WebViewNP.GetInst() != null);	// the scene's own web view shows it (started straight from Title)
+			Assert.Equal("https://info.example/music/0003.html", WebViewNP.GetInst().m_Url);
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
 	}
 
 	[Theory]
-	[InlineData("20", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]
+	[InlineData("300", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]	// more than the log-in's 250
 	[InlineData("3", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}", "これ以上ハートを使えません")]
 	public void AHeartVoteBeyondTheHeartsIsRefused(string hearts, string reply, string message)
 	{
@@ -144,7 +150,6 @@ public class SocialTests
 			Open(game, "RequestSongRanking");
 			RequestSongRankingManager manager = Object.FindObjectOfType<RequestSongRankingManager>();
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().GetInfo().m_songid == 3);
-			GameStateManager.g_heartNum = 12;
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = hearts;
@@ -169,7 +174,7 @@ public class SocialTests
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 420000");	// the row on screen redrawn
 			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
@@ -193,7 +198,6 @@ public class SocialTests
 	private static GroupEventManager OpenGroupEvent(Game game)
 	{
 		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
-		GameStateManager.g_oshimenId = 1;
 		GameStateManager.g_searchID = -1;
 		Open(game, "group_event");
 		return Object.FindObjectOfType<GroupEventManager>();
@@ -268,10 +272,9 @@ public class SocialTests
 	[InlineData((int)E_THEATER_STATUS.e_ENABLE, 999, "推しメンを設定してから参加してください")]
 	public void WithNoEventOrNoOshimenAPopupLeadsBackHome(int status, int oshimen, string message)
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("FAVORITE_MEMBER", oshimen)))))
 		{
 			GameStateManager.g_theaterStatus = status;
-			GameStateManager.g_oshimenId = oshimen;
 			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
 			Assert.False(game.Posted("theater_list"));
@@ -369,8 +372,7 @@ public class SocialTests
 			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
 			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
 			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
-			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
-			Game.Send("PressDecide");
+			Game.Send("PressDecide");	// nothing picked: refused
 			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
 
 			kick.m_kick_item[1].OnCheaak();
@@ -435,7 +437,6 @@ public class SocialTests
 
 			// The は row of the name filter (by the names' readings).
 			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.m_target = manager.gameObject;	// as the scene wires it
 			filter.OnPressFilterButton(filter.m_filterButtons[6]);
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
