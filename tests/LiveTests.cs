@@ -79,6 +79,25 @@ public class LiveTests
 	}
 
 	[Fact]
+	public void ASongPlateTappedScrollsTheSongListWithoutPickingAStageAndTheReturnGoesBackHome()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			SongSelectManager select = OpenSelect();
+			RunTo(select, SELECT_STEP.SongSelect);
+			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
+			RunTo(select, SELECT_STEP.SongSelect);
+			SelectGridItem plate = Object.FindObjectsOfType<SelectGridItem>().Single(i => i.isLeft);
+			Game.Tap(plate.name);
+			Assert.Equal(SELECT_STEP.SongSelect, select.m_selectStep);
+
+			Game.Send("PressReturn");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu", 300);
+		}
+	}
+
+	[Fact]
 	public void TooLittleLpAtTheStartAsksToRecoverItWithStones()
 	{
 		string data = Game.DataWith();
