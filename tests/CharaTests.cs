@@ -83,6 +83,23 @@ public class CharaTests
 		}
 	}
 
+	[Theory]
+	[InlineData("CharacterList")]
+	[InlineData("byeChara")]
+	[InlineData("protectChara")]
+	public void TheMemberScreensOpenWithTheDetailClosedSoReturnGoesBack(string scene)
+	{
+		using (Game game = new Game())
+		{
+			Open(game, scene);
+			AnswerPopUps();		// the farewell's first tutorial
+
+			Game.Send("PressReturn");
+
+			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
+		}
+	}
+
 	[Fact]
 	public void UnitHeadersShowTheServersUnitNamesAndTotals()
 	{
