@@ -74,7 +74,7 @@ public class HomeTests
 	[Fact]
 	public void HomeMenuButtonsAndTheCommonBarLeaveToTheirScenes()
 	{
-		foreach (var (tap, scene) in new[] { ("Change2Theme", "theme"), ("Change2Event", "Event"), ("Change2Mail", "MailBox"), ("Change2Lesson", "Lesson"), ("DidTapShop", "NewShop"), ("HomeButtonMessage", "HomeMenu"), ("LiveButtonMeesage", "Select"), ("EtcButtonMessage", "other_menu") })
+		foreach (var (tap, scene) in new[] { ("Change2Theme", "theme"), ("Change2Event", "Event"), ("Change2Mail", "MailBox"), ("Change2Lesson", "Lesson"), ("DidTapShop", "NewShop"), ("HomeButtonMessage", "HomeMenu"), ("LiveButtonMeesage", "GotoOshihen"), ("EtcButtonMessage", "other_menu") })
 		{
 			using (Game game = new Game())
 			{

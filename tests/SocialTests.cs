@@ -195,13 +195,15 @@ public class SocialTests
 	// Group events
 	//------------------------------------------------------------------
 
-	/// <summary>The group event as the home menu's event reply leaves it: open, with the oshimen set.</summary>
+	/// <summary>The group event from the shipped data: the home's reply tells of the running event, then the scene.</summary>
 	private static GroupEventManager OpenGroupEvent(Game game)
 	{
-		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
+		GameStateManager.g_theaterStatus = 0;	// as a fresh start holds them (they are static: another test's stay)
 		GameStateManager.g_oshimenId = 1;
 		GameStateManager.g_searchID = -1;
-		Open(game, "group_event");
+		Open(game, "HomeMenu");
+		Game.RunUntil(() => GameStateManager.g_theaterStatus == (int)E_THEATER_STATUS.e_ENABLE);
+		Game.Load("group_event");
 		return Object.FindObjectOfType<GroupEventManager>();
 	}
 
@@ -281,6 +283,20 @@ public class SocialTests
 			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
 			Assert.False(game.Posted("theater_list"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void AFullTheaterRefusesTheEntryAndLeadsBackHome()
+	{
+		using (Game game = new Game(Game.DataWith(("theater/theater_enter.json", "{\"STATUS\":1,\"DATA\":{},\"PLUGIN\":{\"GROUPEVENT\":{\"STATUS\":1,\"RESULT\":5}}}"))))
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>()[0].SendMessage("PushButton");	// 5/8 on the list, full by the entry
+			Assert.Equal("この劇場は満員です", PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
