@@ -17,7 +17,7 @@ public static class Player
 	// named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
 	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
-	// child. The component "inactive" holds the object switched off, "at X,Y" places it.
+	// child. The component "inactive" holds the object switched off, "at X,Y" places it, "scale S" scales it.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -48,7 +48,7 @@ public static class Player
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
 		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
 		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
-		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }), ("LightCheckTest/small_light", "Untagged", new[] { "MeshRenderer", "scale 0.1" }), ("LightCheckTest/large_light", "Untagged", new[] { "MeshRenderer" }) } },
 		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
 		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
 		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
@@ -268,9 +268,11 @@ public static class Player
 		return root;
 	}
 
-	// "at X,Y": the object's local position, as the scene placed it (where the code reads a distance between two objects).
+	// "at X,Y": the object's local position, as the scene placed it (where the code reads a distance between two objects);
+	// "scale S": its local scale (where the code reads it).
 	private static bool Place(GameObject go, string component)
 	{
+		if (component.StartsWith("scale ")) { go.transform.localScale = Vector3.one * float.Parse(component.Substring(6)); return true; }
 		if (!component.StartsWith("at ")) return false;
 		float[] xy = component.Substring(3).Split(',').Select(float.Parse).ToArray();
 		go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);

@@ -83,18 +83,12 @@ public class DebugTests
 			Engine.Frame();
 			Assert.Equal("tap 3", Object.FindObjectOfType<testtxtt>().GetComponent<UILabel>().text);
 
-			// Small meshes hidden, others shown.
+			// The scene's small lights hidden, the others shown.
 			Game.Load("LightCheckTest");
-			Transform light = Object.FindObjectOfType<LightCheckTest>().transform;
-			MeshRenderer small = new GameObject("small").AddComponent<MeshRenderer>();
-			MeshRenderer large = new GameObject("large").AddComponent<MeshRenderer>();
-			small.transform.parent = light;
-			large.transform.parent = light;
-			small.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-			large.enabled = false;
+			MeshRenderer[] lights = Object.FindObjectOfType<LightCheckTest>().GetComponentsInChildren<MeshRenderer>();
+			Assert.True(lights[0].enabled);
 			Engine.Frame();
-			Assert.False(small.enabled);
-			Assert.True(large.enabled);
+			Assert.Equal(new[] { false, true }, lights.Select(light => light.enabled));
 
 			// The movie starts.
 			Game.Load("MovieTest");
