@@ -12,9 +12,9 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
-	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", a colour: "Type m_field=#RRGGBB", and a reference to another object of
-	// the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type; '' leaves it empty; an object
-	// named further down is made then).
+	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", a colour: "Type m_field=#RRGGBB",
+	// and a reference to another object of the scene: "Type m_field='Name/Path'" (the object, or its component of the field's
+	// type; '' leaves it empty; an object named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
 	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
 	// child. The component "inactive" holds the object switched off, "at X,Y" places it, "scale S" scales it.
