@@ -279,6 +279,9 @@ public class LiveTests
 			KeyNote(0, 0.18f, 1, KeyCode.S);	// a bad: 1 x 10 x 1
 			Game.RunUntil(() => Judged.badCount == 1, 5);
 			Assert.Equal(mental - 70, MentalControl.m_mental);
+			KeyNote(0, 0f, 1, KeyCode.S);	// the up flick tapped at its time: a bad, as its type asks a flick
+			Game.RunUntil(() => Judged.badCount == 2, 5);
+			Assert.Equal(mental - 80, MentalControl.m_mental);
 			Assert.Equal(2, ComboControl.m_maxCombo);
 		}
 	}
