@@ -27,16 +27,6 @@ public class FriendTests
 		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
 	}
 
-	// An item of the friend or request list. Its prefab holds no managers: the screen that lists it sets the one it uses.
-	private static FriendItem Item(FriendManager friend, bool request = false)
-	{
-		FriendItem item = Object.FindObjectsOfType<FriendItem>().First(i => (request ? i.m_friendManager : i.m_deleteManager) == friend.gameObject);
-		item.m_songManager = null;
-		if (request) item.m_deleteManager = null;
-		else item.m_friendManager = null;
-		return item;
-	}
-
 	// The mail box, loaded to its list.
 	private static MailBoxManager OpenMailBox()
 	{
@@ -81,7 +71,7 @@ public class FriendTests
 		{
 			FriendManager friend = OpenFriends(game);
 
-			Item(friend).PressFriendButton();
+			Game.Tap("m_friendParentPanel/m_friendPrefab(Clone)", 2);
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
 			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, Funcs(game).Skip(2));
 			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
@@ -89,7 +79,7 @@ public class FriendTests
 			Game.Send("PressDelete");
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_remove", Funcs(game).Last());
-			Assert.Equal("2001", game.Server.Posts.Last()["target_id"]);
+			Assert.Equal("2002", game.Server.Posts.Last()["target_id"]);
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_list", Funcs(game).Last());
@@ -107,7 +97,7 @@ public class FriendTests
 
 			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
 			{
-				Item(friend, true).PressFriendButton();
+				Game.Tap("m_applyParentPanel/m_friendPrefab(Clone)");
 				Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_mode == FriendManager.MODE.APPLY_LIST);
 				Game.Send(press);
 				Game.Send("ButtonFunction1");
@@ -129,13 +119,13 @@ public class FriendTests
 			Game.Send("PressIDSearch");
 			Assert.Equal("123456789", friend.m_friendCodeObj.GetComponent<UILabel>().text);
 
-			friend.m_idLabelObj.GetComponent<UILabel>().text = "987654321";
+			Game.Tap("id_input");
+			Game.Send("OnInput", "987654321");
 			Game.Send("SearchFriend");
 			Assert.Equal("987654321", game.Server.Posts.Single(p => p["func"] == "friend_search")["friend_code"]);
 			Assert.Equal(FriendManager.MODE.VIEW, friend.m_mode);
 			Assert.Equal("Sora", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
 
-			friend.m_comment_input_obj.SetActive(false);	// the scene holds the comment input closed
 			Game.Send("PressRequest");
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_request", Funcs(game).Last());
@@ -151,7 +141,8 @@ public class FriendTests
 		{
 			FriendManager friend = OpenFriends(game);
 			Game.Send("PressIDSearch");
-			friend.m_idLabelObj.GetComponent<UILabel>().text = "000000000";
+			Game.Tap("id_input");
+			Game.Send("OnInput", "000000000");
 			Game.Send("SearchFriend");
 
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), Game.PopUpText());
@@ -166,10 +157,10 @@ public class FriendTests
 		using (Game game = new Game())
 		{
 			FriendManager friend = OpenFriends(game);
-			Item(friend).PressFriendButton();
+			Game.Tap("m_friendParentPanel/m_friendPrefab(Clone)");
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_myPageObj.activeSelf);
 
-			friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_unitObjects[0].SendMessage("OnClick");
+			Game.Tap("m_myPageObj/m_unitObjects0");
 			Game.RunUntil(() => friend.m_mode == FriendManager.MODE.CHARA_PAGE);
 			CharacterDeteilWindow detail = friend.m_detailObj.GetComponent<CharacterDeteilWindow>();
 			Assert.Equal("1200", detail.m_performanceLabel.GetComponent<UILabel>().text);
@@ -177,7 +168,6 @@ public class FriendTests
 			Game.Send("PressReturn");
 			Assert.Equal(FriendManager.MODE.FRIEND_LIST, friend.m_mode);
 			Assert.True(friend.m_myPageObj.activeSelf);
-			Game.Send("PressReturn");
 			Game.Send("PressReturn");
 			Game.Send("PressReturn");
 			Assert.Equal("other_menu", Application.loadedLevelName);
