@@ -64,7 +64,7 @@ public static class Player
 		{ "change_phototab", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 		{ "protectChara", new[] { ("ProtectCharaManager", "Untagged", new[] { "UIRoot", "ProtectCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "UIRoot", "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UIRoot", "UnitChangeManager m_mainUnit='UnitInfo1'" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager='UnitChangeManager'" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager='UnitChangeManager'" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager='UnitChangeManager'" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager='UnitChangeManager'" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager='UnitChangeManager'" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager='UnitChangeManager'" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
+		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UIRoot", "UnitChangeManager m_mainUnit='UnitInfo1'" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo1/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo1' functionName='SetMainUnit'" }), ("UnitInfo2/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo2' functionName='SetMainUnit'" }), ("UnitInfo3/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo3' functionName='SetMainUnit'" }), ("UnitInfo4/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo4' functionName='SetMainUnit'" }), ("UnitInfo5/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo5' functionName='SetMainUnit'" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager='UnitChangeManager'" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager='UnitChangeManager'" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager='UnitChangeManager'" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager='UnitChangeManager'" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager='UnitChangeManager'" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager='UnitChangeManager'" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
@@ -207,9 +207,9 @@ public static class Player
 				RunFrames(sc_iSettleFrames);
 				break;
 			case "drag":
-				var onto = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+) onto (.+)$");
-				var by = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+) (-?[\d.]+),(-?[\d.]+)$");
-				if (!(onto.Success ? Drag(onto.Groups[1].Value, onto.Groups[2].Value) : by.Success && Drag(by.Groups[1].Value, new Vector2(float.Parse(by.Groups[2].Value), float.Parse(by.Groups[3].Value))))) output.WriteLine("nothing to drag: " + line);
+				var drag = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+?)(?: (\d+))? (?:onto (.+)|(-?[\d.]+),(-?[\d.]+))$");
+				int nth = drag.Groups[2].Success ? int.Parse(drag.Groups[2].Value) : 1;
+				if (!(drag.Groups[3].Success ? Drag(drag.Groups[1].Value, drag.Groups[3].Value, nth) : drag.Success && Drag(drag.Groups[1].Value, new Vector2(float.Parse(drag.Groups[4].Value), float.Parse(drag.Groups[5].Value)), nth))) output.WriteLine("nothing to drag: " + line);
 				RunFrames(sc_iSettleFrames);
 				break;
 			case "key":
@@ -269,18 +269,17 @@ public static class Player
 		return true;
 	}
 
-	/// <summary>The player's `drag Name dx,dy` and `drag Name onto Other`: as NGUI sends a drag, the press, a drag each frame
-	/// (the delta over 5 frames; onto another object: from one to the other), the release, and the drop on the other.</summary>
-	public static bool Drag(string path, Vector2 delta) { return Drag(path, delta, null); }
-	public static bool Drag(string path, string onto)
+	/// <summary>The player's `drag Name [N] dx,dy` and `drag Name [N] onto Other`: as NGUI sends a drag, the press, a drag each
+	/// frame (the delta over 5 frames; onto another object: from one to the other), the release, and the drop on the other.</summary>
+	public static bool Drag(string path, Vector2 delta, int n = 1) { return Drag(Find(path, n), delta, null); }
+	public static bool Drag(string path, string onto, int n = 1)
 	{
-		GameObject go = Find(path, 1), target = Find(onto, 1);
-		return go != null && target != null && Drag(path, target.transform.position - go.transform.position, target);
+		GameObject go = Find(path, n), target = Find(onto, 1);
+		return go != null && target != null && Drag(go, target.transform.position - go.transform.position, target);
 	}
 
-	private static bool Drag(string path, Vector2 delta, GameObject target)
+	private static bool Drag(GameObject go, Vector2 delta, GameObject target)
 	{
-		GameObject go = Find(path, 1);
 		if (!Touchable(go)) return false;
 		UICamera.selectedObject = go;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);

@@ -69,14 +69,12 @@ public class CharaTests
 			Assert.Equal(1, manager.GetEditParam(0).originalId);
 
 			// A member dragged onto the third slot, then this unit made the main one.
-			UnitFaceItem face = faces.First(f => f.GetParam().originalId == 104);
-			UnitStageItem slot = Object.FindObjectsOfType<UnitStageItem>().First(s => s.m_placeId == 3);
-			slot.SendMessage("OnDrop", face.gameObject);
+			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
+			Game.Drag("m_facePref(Clone)", "unit_stage_03", n);
 			Assert.Equal(104, manager.GetEditParam(2).originalId);
-			Tap(Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0), "SetMainUnit");
+			Game.Tap("UnitInfo1/main_unit_button");
 
-			Game.RunUntil(() => Post(game, "unit_set") != null);
-			var post = Post(game, "unit_set");
+			var post = game.Server.Posts.Single(p => p["func"] == "unit_set");
 			Assert.Equal("1", post["chseq_1"]);
 			Assert.Equal("104", post["chseq_3"]);
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));

@@ -63,14 +63,14 @@ public sealed class Game : IDisposable
 	}
 
 	/// <summary>Drags an object by a delta, or onto another object (the player's `drag`), and runs frames.</summary>
-	public static void Drag(string name, Vector2 delta, int frames = 60)
+	public static void Drag(string name, Vector2 delta, int n = 1, int frames = 60)
 	{
-		Assert.True(Player.Drag(name, delta), "nothing to drag: " + name);
+		Assert.True(Player.Drag(name, delta, n), "nothing to drag: " + name);
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
-	public static void Drag(string name, string onto, int frames = 60)
+	public static void Drag(string name, string onto, int n = 1, int frames = 60)
 	{
-		Assert.True(Player.Drag(name, onto), "nothing to drag: " + name + " onto " + onto);
+		Assert.True(Player.Drag(name, onto, n), "nothing to drag: " + name + " onto " + onto);
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
