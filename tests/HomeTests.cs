@@ -198,11 +198,11 @@ public class HomeTests
 			StringWriter output = Open(game, "Option");
 			OptionManager option = Object.FindObjectOfType<OptionManager>();
 			Engine.Frame();
-			option.m_bgmObj.GetComponent<UISlider>().value = 0.7f;
-			option.m_skillToggleObj.GetComponent<MyTggle>().m_value = false;
-			Engine.Frame();
-			Assert.Equal(0.1f, SoundManager.Instance.volume.BGM, 3);
-			Assert.False(GameStateManager.g_dispSkill);
+			float bgm = option.m_bgmObj.GetComponent<UISlider>().value;
+			Game.Drag("m_bgmObj", new Vector2(-140f, 0f));		// half of the bar's 280 to the left
+			Game.Tap("m_skillToggleObj");
+			Assert.Equal((bgm - 0.5f) / 7f, SoundManager.Instance.volume.BGM, 3);
+			Assert.True(GameStateManager.g_dispSkill);
 
 			Game.Send("PressDecide");	// leaves without saving
 			Assert.False(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
@@ -213,7 +213,7 @@ public class HomeTests
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
-			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+			Assert.Equal((bgm - 0.5f) / 7f, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME), 3);
 			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
 			// The next start reads the timing that Option saved.
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
