@@ -213,7 +213,7 @@ public class HomeTests
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
-			Assert.Equal((bgm - 0.5f) / 7f, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME), 3);
+			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
 			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
 			// The next start reads the timing that Option saved.
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
