@@ -247,8 +247,9 @@ public class HomeTests
 			Assert.Equal(((int)EBadgeType.eGrowth).ToString(), LastPost(game, "badge_list", "type"));
 			Assert.Equal("1", LastPost(game, "badge_list", "page_no"));
 
-			// The badge pop-up's slot button equips the badge in the second place.
-			badges.SetBadge(1, badges.m_BadgeItemList[1]);
+			// A tap on the second badge opens its pop-up, whose second slot's button equips it there.
+			Game.Tap("m_BadgePrefab1dan(Clone)", 2);
+			Game.Send("Press2Button");
 			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
 			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
 		}
@@ -317,10 +318,9 @@ public class HomeTests
 		using (Game game = new Game())
 		{
 			StringWriter output = Open(game, "Mypage_icon_list");
-			MyPageIconListManager icons = Object.FindObjectOfType<MyPageIconListManager>();
 			Game.RunUntil(() => Object.FindObjectsOfType<IconItem>().Length == 2);
-			IconItem second = Object.FindObjectsOfType<IconItem>().First(i => i.m_id == 2);
-			icons.SendMessage("SelectAvatar", second.gameObject);	// the icon's tap
+			Game.Tap("m_avatarItemPrefab(Clone)", 2);
+			Assert.True(Object.FindObjectsOfType<IconItem>().Single(i => i.m_id == 2).m_cursor.activeSelf);
 			int before = Loads(output, "MyPage");
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Loads(output, "MyPage") > before);
@@ -335,9 +335,9 @@ public class HomeTests
 		{
 			GameStateManager.g_profCommentMode = 0;
 			Open(game, "Mypage_comment");
-			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
 			Engine.Frame();
-			comment.m_TextInput[0].GetComponent<UIInput>().value = "ライブが好きです";
+			Game.Tap("m_TextInput0");
+			Game.Send("OnInput", "ライブが好きです");
 			Game.Send("PressDecide");
 			Tap(() => Count(game, "user_set_profcomment") == 0);
 			Game.RunUntil(() => Count(game, "user_set_profcomment") == 1);
