@@ -40,10 +40,10 @@ public sealed class Game : IDisposable
 		return output;
 	}
 
-	/// <summary>Loads a scene from the player's table and runs the frame that builds it.</summary>
+	/// <summary>Loads a scene from the player's table as the game does (the scene before it kept) and runs the frame that builds it.</summary>
 	public static void Load(string scene)
 	{
-		Application.LoadLevel(scene);
+		GameStateManager.LoadLevel(scene);
 		Engine.Frame();	// the scene changes at the end of the frame (also when it loads the same scene again)
 		RunUntil(() => Application.loadedLevelName == scene, 1);
 	}

@@ -14,7 +14,6 @@ public class HomeTests
 	{
 		StringWriter output = game.Boot();
 		GameStateManager.g_tutorial = 0;	// the returning user is past the tutorial (the step is static: another test's stays)
-		GameStateManager.g_PrevSceneName = "Title";
 		Game.Load(scene);
 		return output;
 	}
@@ -109,24 +108,62 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void GroupChangeFromHomePostsTheChange()
+	public void GroupChangeFromHomeGoesToAnotherGroupAndBack()
 	{
 		using (Game game = new Game())
 		{
-			HomeMenuManager home = OpenHome(game);
-			SELECTED_GROUP group = GameStateManager.g_selectedGroup;
-			int ske = GameStateManager.g_selectedSKE;
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
-			GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
-			Game.Send("OnGroupChangeButton");
-			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
-			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
-			Game.Send("OnPressSKEGroup");
-			Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
-			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
-			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
-			GameStateManager.g_selectedGroup = group;
-			GameStateManager.g_selectedSKE = ske;
+			StringWriter[] output = new StringWriter[1];
+			HomeMenuManager home = OpenHome(game, output);
+			GameStateManager.g_selectedAKB = 1;	// the login's: both groups have been chosen before
+			GameStateManager.g_selectedSKE = 1;
+			// To SKE: its first visit on this device downloads its data first, then its home.
+			ChangeGroup(home, "OnPressSKEGroup");
+			Game.RunUntil(() => Loads(output[0], "FirstDownload") == 1);
+			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
+			Game.TapPopUp();	// "the files it needs are downloaded"
+			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 2, 3000);
+			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
+			// Back to AKB (through the download's check again, as the download cleared the groups' marks), its home again.
+			home = Object.FindObjectOfType<HomeMenuManager>();
+			Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+			ChangeGroup(home, "OnPressAKBGroup");
+			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 3);
+			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_AKB).ToString(), LastPost(game, "user_change_group", "group_id"));
+			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_AKB, GameStateManager.g_selectedGroup);
+			GameStateManager.g_selectedAKB = GameStateManager.g_selectedSKE = 0;
+		}
+	}
+
+	// The home's group change: the group's plate, then yes on "change the group?".
+	private static void ChangeGroup(HomeMenuManager home, string plate)
+	{
+		Game.Send("OnGroupChangeButton");
+		GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
+		Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+		Game.Send(plate);
+		Tap(() => change.GetStep() > GROUP_CHANGE_STEP.eWAIT_SELECT && change.GetStep() < GROUP_CHANGE_STEP.eACCESS_WAIT);	// yes
+	}
+
+	[Fact]
+	public void MyPageOtherMenuAndThemesChangeTheGroup()
+	{
+		foreach (var (scene, button) in new[] { ("MyPage", "OnGroupChangeButton"), ("other_menu", "OnGroupChangeButton"), ("theme", "OnGroupChange") })
+		{
+			using (Game game = new Game())
+			{
+				StringWriter output = Open(game, scene);
+				GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
+				Game.Send("Nothing", null, 120);	// the page's load and opening
+				Game.Send(button);
+				GroupChangeManager change = Object.FindObjectOfType<GroupChangeManager>();
+				Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+				Game.Send("PressSKEGroup");	// the group's plate
+				Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
+				Game.RunUntil(() => Loads(output, "FirstDownload") == 1);
+				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
+				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
+				GameStateManager.g_selectedSKE = 0;
+			}
 		}
 	}
 
@@ -329,18 +366,26 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void TheProfileCommentIsSet()
+	public void AnEmptyProfileCommentIsRefusedAndAPostedOneGoesBackToMyPage()
 	{
 		using (Game game = new Game())
 		{
 			GameStateManager.g_profCommentMode = 0;
-			Open(game, "Mypage_comment");
+			StringWriter output = Open(game, "Mypage_comment");
 			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
 			Engine.Frame();
+			Game.Send("PressDecide");	// empty: refused, back to the input
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Assert.True(comment.gameObject.activeSelf);
+			Assert.Equal(0, Count(game, "user_set_profcomment"));
+
 			comment.m_TextInput[0].GetComponent<UIInput>().value = "ライブが好きです";
 			Game.Send("PressDecide");
-			Tap(() => Count(game, "user_set_profcomment") == 0);
-			Game.RunUntil(() => Count(game, "user_set_profcomment") == 1);
+			Tap(() => Count(game, "user_set_profcomment") == 0);	// yes
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);	// "set"
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Game.RunUntil(() => Loads(output, "MyPage") == 1);
+			Assert.Equal(WWW.EscapeURL("ライブが好きです"), LastPost(game, "user_set_profcomment", "prof_comment"));
 		}
 	}
 

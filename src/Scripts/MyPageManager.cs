@@ -369,7 +369,7 @@ public class MyPageManager : BaseManager
 			m_step = MyPageStep.eGROUPCHANGE;
 			m_groupchange_manager.SetActive(true);
 			m_groupchange_UI.SetActive(true);
-			m_groupchange_manager.GetComponent<GroupChangeManager>().SendMessage("Start");
+			m_groupchange_manager.GetComponent<GroupChangeManager>().Init();
 		}
 	}
 	

@@ -426,7 +426,7 @@ public class OtherPageManager : BaseManager
 
 			m_step = ePageStep.eWAIT_GROUP_CHANGE;
 			m_groupChangeManager.SetActive(true);
-			m_groupChangeManager.SendMessage("Start");
+			m_groupChangeManager.GetComponent<GroupChangeManager>().Init();
 		}
 	}
 

@@ -12,6 +12,7 @@ public class ProfileCommentManager : BaseManager
 		enWait_YesNo,
 		enWait_UserCreate,
 		enWait_NotEnoughPopUp,
+		enWait_PostedPopUp,
 		eOUT_ANIMATION_WAIT,
 	}
 
@@ -177,7 +178,7 @@ public class ProfileCommentManager : BaseManager
 							PopUpManager.Instance.ChangeLabel(SystemGlobalText.Instance.GetText(0, 524));
 							PopUpManager.Instance.ChangeButtonType(2);
 						} else {
-							m_step	=	InputStep.enWait_NotEnoughPopUp;
+							m_step	=	InputStep.enWait_PostedPopUp;
 							PopUpManager.Instance.Create(0, -1, false);
 							switch ( m_commentType ) {
 							case 0:
@@ -194,12 +195,19 @@ public class ProfileCommentManager : BaseManager
 				break;
 
             case InputStep.enWait_NotEnoughPopUp:
+            case InputStep.enWait_PostedPopUp:
                 if (PopUpManager.Instance.IsPopUpData() != -1)
                 {
+					bool posted = m_step == InputStep.enWait_PostedPopUp;
                     m_step = InputStep.enWait_Input;
                     InitInput();
                     SetEnableInput(true);
-					gameObject.SetActive( false );
+					//マイページ内のウィンドウは閉じる、シーンは投稿後にマイページへ戻る
+					if ( m_mypage != null ) {
+						gameObject.SetActive( false );
+					} else if ( posted ) {
+						ChangeScene( "MyPage" );
+					}
                     PopUpManager.Instance.m_returnData = -1;
                 }
                 break;

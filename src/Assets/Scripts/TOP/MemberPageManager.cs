@@ -211,7 +211,7 @@ public class MemberPageManager : BaseManager
 			m_commonObj.GetComponent<Common>().SendMessage("GroupChangeOpenButton");
 			m_step = PageStep.eGROUPCHANGE;
 			m_groupchange_UI.SetActive(true);
-			m_groupchange_manager.GetComponent<GroupChangeManager>().SendMessage("Start");
+			m_groupchange_manager.GetComponent<GroupChangeManager>().Init();
 		}
 	}
 

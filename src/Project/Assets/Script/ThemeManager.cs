@@ -241,7 +241,7 @@ public class ThemeManager : BaseManager {
 			m_step = MAIN_STEP.eGROUPCHANGE;	//グループチェンジフェード呼び出しイベントへ割り込む
 			m_groupchange_manager.SetActive(true);
 			m_groupchange_UI.SetActive(true);	//ボタンを非表示にするため
-			m_groupchange_manager.GetComponent<GroupChangeManager>().SendMessage("Start");
+			m_groupchange_manager.GetComponent<GroupChangeManager>().Init();
 		}
 	}
 	

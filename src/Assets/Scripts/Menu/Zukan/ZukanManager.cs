@@ -1172,7 +1172,7 @@ public class ZukanManager : BaseManager
 			m_commonObj.GetComponent<Common>().SendMessage("GroupChangeOpenButton");
 	        m_step = EnZukanStep.eGROUPCHANGE;
 			m_groupchange_UI.SetActive(true);
-			m_groupchange_manager.GetComponent<GroupChangeManager>().SendMessage("Start");
+			m_groupchange_manager.GetComponent<GroupChangeManager>().Init();
 		}
 	}
 
