@@ -393,8 +393,8 @@ public class SocialTests
 		using (Game game = new Game())
 		{
 			GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
-			GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
-			Open(game, "GotoOshihen");
+			Open(game, "HomeMenu");
+			Game.Load("GotoOshihen");	// the home menu's change to it
 			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
 			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first
