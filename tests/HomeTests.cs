@@ -228,6 +228,25 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void OtherMenusShopPlateOpensTheStoneShopAndTheMenuGoesOnAfterIt()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "other_menu");
+			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
+			Engine.Frame();
+			Game.RunUntil(() => menu.m_panel.enabled);
+			Object.FindObjectsOfType<MenuPlate>().First(p => p.GetComponent<UIButtonMessage>().functionName == "PushShop").SendMessage("OnClick");
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);	// the stone shop's list
+			Game.Send("Dismiss");
+			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
+			int before = Loads(output, "Option");
+			Game.Send("PushOption");
+			Game.RunUntil(() => Loads(output, "Option") > before);
+		}
+	}
+
+	[Fact]
 	public void OptionSavesOnReturnOnlyAndItsTimingResetIsKeptForTheNextStart()
 	{
 		using (Game game = new Game())
