@@ -205,6 +205,24 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void MyPagesPhotoChangeListsTheOshimensPhotosAndSetsTheTappedOne()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			Game.Send("PressPhotohen");
+			Game.RunUntil(() => Loads(output, "Fhotohen") == 1);
+			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
+			Object.FindObjectsOfType<OshimenItem>().First(i => i.GetPhotoID() == 2).SendMessage("OnClick");
+			Game.RunUntil(() => Loads(output, "MyPage") == 2);
+			Assert.Equal("2", LastPost(game, "favorite_picture_set", "picture_id"));
+		}
+	}
+
+	[Fact]
 	public void OtherMenuPlatesCallTheirEntriesAndHelpOpensItsUrl()
 	{
 		using (Game game = new Game())
