@@ -205,6 +205,24 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void MyPagesUnitIconShowsTheMembersDetailAndReturnGoesBackToTheProfile()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			page.m_profil.m_unitObjects[0].SendMessage("OnClick");	// the first unit member's face
+			Game.RunUntil(() => page.m_detailObj != null);
+			Assert.False(page.m_profil.gameObject.activeSelf);
+			Game.Send("PressReturn");
+			Assert.Null(page.m_detailObj);
+			Assert.True(page.m_profil.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
 	public void MyPagesPhotoChangeListsTheOshimensPhotosAndSetsTheTappedOne()
 	{
 		using (Game game = new Game())
