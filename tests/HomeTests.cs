@@ -347,6 +347,20 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void BadgeListsGroupChangeAsksBeforeChanging()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "badgelist");
+			BadgeListManager badges = Object.FindObjectOfType<BadgeListManager>();
+			Game.RunUntil(() => badges.IsCanOpen());
+			Game.Send("OnGroupChange");
+			Game.Send("PressSKEGroup");
+			Assert.Equal("グループを変更しますか？", Game.PopUpText());
+		}
+	}
+
+	[Fact]
 	public void ThemesListTheMissionsAndOpenAThemesPopUp()
 	{
 		using (Game game = new Game())
