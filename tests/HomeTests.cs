@@ -55,6 +55,11 @@ public class HomeTests
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
 			Assert.Equal(1, GameStateManager.g_3DMember);
 			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
+			// The header: the log-in's LP (50), stones (120) and rank (12), their digits right to left.
+			Common common = home.m_commonObj.GetComponent<Common>();
+			Assert.Equal(new[] { "common_guage_numL_0", "common_guage_numL_5" }, new[] { "L_1", "L_2" }.Select(d => common.m_drawLPObject.transform.FindChild(d).GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "common_guage_numR_0", "common_guage_numR_2", "common_guage_numR_1" }, new[] { 1, 2, 3 }.Select(d => common.m_stoneNumObject.transform.FindChild("crystal_point_4_" + d).GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "common_guage_rank_2", "common_guage_rank_1" }, new[] { common.m_userRankObject_1, common.m_userRankObject_10 }.Select(o => o.GetComponent<UISprite>().spriteName));
 		}
 	}
 
@@ -114,8 +119,6 @@ public class HomeTests
 		{
 			StringWriter[] output = new StringWriter[1];
 			HomeMenuManager home = OpenHome(game, output);
-			GameStateManager.g_selectedAKB = 1;	// the login's: both groups have been chosen before
-			GameStateManager.g_selectedSKE = 1;
 			// To SKE: its first visit on this device downloads its data first, then its home.
 			ChangeGroup(home, "OnPressSKEGroup");
 			Game.RunUntil(() => Loads(output[0], "FirstDownload") == 1);
@@ -130,7 +133,6 @@ public class HomeTests
 			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 3);
 			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_AKB).ToString(), LastPost(game, "user_change_group", "group_id"));
 			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_AKB, GameStateManager.g_selectedGroup);
-			GameStateManager.g_selectedAKB = GameStateManager.g_selectedSKE = 0;
 		}
 	}
 
@@ -152,7 +154,6 @@ public class HomeTests
 			using (Game game = new Game())
 			{
 				StringWriter output = Open(game, scene);
-				GameStateManager.g_selectedSKE = 1;	// the login's: SKE has been chosen before
 				Game.Send("Nothing", null, 120);	// the page's load and opening
 				Game.Send(button);
 				GroupChangeManager change = Object.FindObjectOfType<GroupChangeManager>();
@@ -161,8 +162,6 @@ public class HomeTests
 				Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
 				Game.RunUntil(() => Loads(output, "FirstDownload") == 1);
 				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_AKB;
-				GameStateManager.g_selectedSKE = 0;
 			}
 		}
 	}
