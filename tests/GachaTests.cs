@@ -38,8 +38,9 @@ public class GachaTests
 
 			Assert.Equal(new[] { "group/change_group_check", "janken/janken_score", "janken/janken_list", "gacha/gacha_list", "trade/ticket_trade_list",
 				"trade/special_ticket_trade_list", "trade/point_trade_class_list", "trade/point_trade_item_list", "announce/announce_list", "event/home_all_information" }, Funcs(game));
-			// Janken, two gacha pages (positions 0 and 1), tickets, the special ticket page, point exchange; the first gacha page shows.
-			Assert.Equal(6, page.m_pageObj.Count);
+			// Janken, two gacha pages (positions 0 and 1), tickets, the special ticket page, point exchange, the memorial shop's banner;
+			// the first gacha page shows.
+			Assert.Equal(7, page.m_pageObj.Count);
 			Assert.Equal(1, page.m_pageNum);
 			Assert.True(page.m_pageObj[1].activeSelf);
 			Assert.Equal(SystemGlobalText.Instance.GetText(4, 5), page.m_ticketGrid.GetComponentsInChildren<TicketKoukanItem>(true)[0].m_NameLabel.GetComponent<UILabel>().text);

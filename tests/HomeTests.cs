@@ -51,7 +51,7 @@ public class HomeTests
 			Assert.Equal((int)HomeMenuManager.eMAIN_STEP.MAIN, home.m_step);
 			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, Funcs(game));
 			Assert.Equal("今日もレッスンがんばろう！", home.m_commonObj.GetComponent<Common>().m_botLabelObj.GetComponent<UILabel>().text);
-			Assert.Equal(2, Object.FindObjectsOfType<BannerItem>().Length);
+			Assert.Equal(3, Object.FindObjectsOfType<BannerItem>().Length);
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
 			Assert.Equal(1, GameStateManager.g_3DMember);
 			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
