@@ -212,7 +212,7 @@ public class HomeTests
 			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
 			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
 			Game.RunUntil(() => page.m_mainUI.activeSelf);
-			page.m_profil.m_unitObjects[0].SendMessage("OnClick");	// the first unit member's face
+			Game.Tap(page.m_profil.m_unitObjects[0].name);	// the first unit member's face
 			Game.RunUntil(() => page.m_detailObj != null);
 			Assert.False(page.m_profil.gameObject.activeSelf);
 			Game.Send("PressReturn");
@@ -233,7 +233,7 @@ public class HomeTests
 			Game.Send("PressPhotohen");
 			Game.RunUntil(() => Loads(output, "Fhotohen") == 1);
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
-			Object.FindObjectsOfType<OshimenItem>().First(i => i.GetPhotoID() == 2).SendMessage("OnClick");
+			Game.Tap("m_MemberScrollPref(Clone)", 2);	// the second photo
 			Game.RunUntil(() => Loads(output, "MyPage") == 2);
 			Assert.Equal("2", LastPost(game, "favorite_picture_set", "picture_id"));
 		}
@@ -271,7 +271,8 @@ public class HomeTests
 			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
 			Engine.Frame();
 			Game.RunUntil(() => menu.m_panel.enabled);
-			Object.FindObjectsOfType<MenuPlate>().First(p => p.GetComponent<UIButtonMessage>().functionName == "PushShop").SendMessage("OnClick");
+			Assert.Equal("ショップ", Object.FindObjectsOfType<MenuPlate>().First(p => p.GetComponent<UIButtonMessage>().functionName == "PushShop").m_label.text);
+			Game.Tap("m_animObj1/m_menuPlatePrefab(Clone)");	// the second plate
 			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);	// the stone shop's list
 			Game.Send("Dismiss");
 			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
@@ -447,7 +448,8 @@ public class HomeTests
 			Assert.True(comment.gameObject.activeSelf);
 			Assert.Equal(0, Count(game, "user_set_profcomment"));
 
-			comment.m_TextInput[0].GetComponent<UIInput>().value = "ライブが好きです";
+			Game.Tap("m_TextInput0");
+			Game.Send("OnInput", "ライブが好きです");
 			Game.Send("PressDecide");
 			Tap(() => Count(game, "user_set_profcomment") == 0);	// yes
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);	// "set"
