@@ -154,6 +154,22 @@ public class GachaTests
 	}
 
 	[Fact]
+	public void TheTicketPageHoldsItsTicketsAndOtherPagesHideThem()
+	{
+		using (Game game = Start())
+		{
+			GachaPageManager page = LoadPage();
+			ShowPage<TicketKoukanItem>(page);
+			Assert.Same(page.m_ticketParentObject, page.m_pageObj[page.m_pageNum]);
+			Assert.True(Object.FindObjectOfType<TicketKoukanItem>().gameObject.activeInHierarchy);
+
+			ShowPage<SpecialTicketKoukanItem>(page);
+
+			Assert.DoesNotContain(Object.FindObjectsOfType<TicketKoukanItem>(), t => t.gameObject.activeInHierarchy);
+		}
+	}
+
+	[Fact]
 	public void TicketsAreExchangedForANewMember()
 	{
 		using (Game game = Start())

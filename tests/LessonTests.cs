@@ -122,6 +122,31 @@ public class LessonTests
 	}
 
 	[Fact]
+	public void ASkillChangeWithoutStonesOpensTheStoneShop()
+	{
+		using (Game game = new Game())
+		{
+			GameStateManager.g_freeStoneNum = 0;
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SkillChangeLesson");
+			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			CharaTests.Tap(manager, "PressDecide");
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
+			Game.RunUntil(() => Game.PopUpText() == SystemGlobalText.Instance.GetText(0, 278));
+
+			PopUpManager.Instance.PushCallFunction(1);		// yes to the shop's question
+
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);
+			Assert.Equal("eSTEP_MAIN/eSTEP_SHOPING_WAIT", Step(manager));
+			Assert.False(game.Posted("skill_drawinglots_exec"));
+		}
+	}
+
+	[Fact]
 	public void MemberListPagesSortsShowsADetailChangesGroupAndReturnsHome()
 	{
 		using (Game game = new Game())
