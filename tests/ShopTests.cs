@@ -202,6 +202,29 @@ public class ShopTests
 		}
 	}
 
+	// A tap on one plate of the shop top's menu opens that shop alone.
+	[Theory]
+	[InlineData(1, "Screen_Shop_Otoishi")]
+	[InlineData(2, "Screen_Shop_Customize")]
+	[InlineData(3, "UI Root (2D)_shop_confirmation_pop")]
+	[InlineData(4, "Screen_Shop_memorial_select")]
+	public void EachPlateOfTheShopTopOpensItsShop(int plate, string screen)
+	{
+		using (Game game = new Game())
+		{
+			Boot(game);
+			OpenShop(0);
+			Game.RunUntil(() => All<ShopMenuItem>().Length == 4);
+
+			Game.Tap("shopver2_btn_top", plate);
+
+			string[] screens = { "Screen_Shop_Otoishi", "Screen_Shop_Customize", "UI Root (2D)_shop_confirmation_pop", "Screen_Shop_memorial_select" };
+			Game.RunUntil(() => GameObject.Find(screen) != null);
+			Assert.Equal(new[] { screen }, screens.Where(s => GameObject.Find(s) != null));
+			Assert.Null(Popup());
+		}
+	}
+
 	[Fact]
 	public void TheMemorialShopListsMembersThenVariationsAndExchangesOne()
 	{
