@@ -50,9 +50,11 @@ public class DebugTests
 			Game.Send("PrevButton");
 			Assert.Equal("1:" + SystemGlobalText.Instance.GetText(4, 1), Names()[0]);
 
-			// A body and accessory decided: their names shown, back on the first page.
-			view.m_inputBodyId.text = "2";
-			view.m_inputAcId.text = "0";
+			// A typed body and accessory decided: their names shown, back on the first page.
+			Game.Tap("input_body");
+			Game.Send("OnInput", "2");
+			Game.Tap("input_ac");
+			Game.Send("OnInput", "0");
 			Game.Send("PressDecide");
 			Assert.Equal(SystemGlobalText.Instance.GetText(9, 2), view.m_bodyAcNameLabel.text);
 

@@ -308,8 +308,8 @@ public class SocialTests
 			Game.RunUntil(() => Step(manager) == "e_THEATERE");
 			Game.Send("SearchButton");
 			Game.RunUntil(() => Application.loadedLevelName == "group_event_search");
-			GroupEventSearchManager search = Object.FindObjectOfType<GroupEventSearchManager>();
-			search.m_TextInput.GetComponent<UIInput>().value = "102";
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "102");
 			Game.Send("PressSearch");
 			Game.RunUntil(() => game.Posted("theater_list", "theater_id", "102"));
 			Assert.Equal("group_event", Application.loadedLevelName);
