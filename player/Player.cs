@@ -107,7 +107,7 @@ public static class Player
 		{ "SongSelectManager.m_friendProfilePrefab", new[] { ("", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile=''" }) } },
 		{ "SongSelectManager.m_releaseMusicListPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicListWindow" }) } },
 		{ "ReleaseMusicListWindow.m_releaseMusicPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicItem" }), ("m_musicLock/icon_set/namber_set/1_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_2", "Untagged", new[] { "UISprite" }) } },
-		{ "GroupEventKickManager.m_kick_item_prefab", new[] { ("", "Untagged", new[] { "GroupEventkickItem m_manager=''" }), ("m_cheak_mark", "Untagged", new[] { "inactive" }) } },
+		{ "GroupEventKickManager.m_kick_item_prefab", new[] { ("", "Untagged", new[] { "GroupEventkickItem m_manager=''", "UIButtonMessage target='' functionName='OnCheaak'" }), ("m_cheak_mark", "Untagged", new[] { "inactive" }) } },
 		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
 	};
 

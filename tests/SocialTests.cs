@@ -74,7 +74,7 @@ public class SocialTests
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
 			// A player's profile, closed by return; then return leaves for the other menu.
-			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && game.Posted("user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
@@ -178,7 +178,7 @@ public class SocialTests
 			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
-			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
@@ -391,7 +391,7 @@ public class SocialTests
 			Game.Send("PressDecide");	// nothing picked: refused
 			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
 
-			kick.m_kick_item[1].OnCheaak();
+			Game.Tap(kick.m_kick_item[1].name, 2);
 			Game.Send("PressDecide");
 			Assert.Equal(GroupEventKickManager.KickStep.eCheak, kick.m_step);
 			Assert.Equal("ゆきりん", kick.m_kick_member_name.text);
@@ -444,21 +444,19 @@ public class SocialTests
 		using (Game game = new Game())
 		{
 			Open(game, "Oshihen");
-			OshihenManager manager = Object.FindObjectOfType<OshihenManager>();
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
 			Assert.True(game.Posted("favorite_member_list"));
 			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
 
-			// The は row of the name filter (by the names' readings).
-			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.OnPressFilterButton(filter.m_filterButtons[6]);
+			// The は row of the name filter (by the names' readings), its button passed as the menu's button message passes it.
+			Game.Send("OnPressFilterButton", "m_filterButtons6");
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
-			items[2].SendMessage("OnClick");
+			Game.Tap(items[0].name);
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
-			Assert.True(game.Posted("favorite_member_set", "member_id", "3"));
+			Assert.True(game.Posted("favorite_member_set", "member_id", "1"));
 		}
 	}
 

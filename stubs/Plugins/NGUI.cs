@@ -262,8 +262,8 @@ public class UIButton : MonoBehaviour
 /// <summary>Sends functionName to the target (or to its own object) on a click, as SendMessage does.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-	public GameObject target { get; set; }
-	public string functionName { get; set; }
+	public GameObject target;
+	public string functionName;
 
 	private void OnClick()
 	{
