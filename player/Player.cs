@@ -12,12 +12,12 @@ public static class Player
 {
 	// Scene name -> its GameObjects -> the game's component types on each (by name, as a scene file names them).
 	// A component may name the length of a serialized array that its code indexes to a fixed count: "Type m_field=N",
-	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", and a reference to another object of
-	// the scene: "Type m_field='Name/Path'" (the object, or its component of the field's type; '' leaves it empty; an object
-	// named further down is made then).
+	// the component that a prefab field's prefab holds: "Type m_field=PrefabComponent", a colour: "Type m_field=#RRGGBB",
+	// and a reference to another object of the scene: "Type m_field='Name/Path'" (the object, or its component of the field's
+	// type; '' leaves it empty; an object named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
 	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
-	// child. The component "inactive" holds the object switched off, "at X,Y" places it.
+	// child. The component "inactive" holds the object switched off, "at X,Y" places it, "scale S" scales it.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
@@ -38,55 +38,56 @@ public static class Player
 		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
 		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("InitialInputManager/m_douiPolicyBox", "Untagged", new[] { "UIToggle" }), ("InitialInputManager/m_TwentyBox", "Untagged", new[] { "UIToggle" }), ("InitialInputManager/", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
-		{ "SerialCode", new[] { ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
+		{ "SerialCode", new[] { ("SerialCodeManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
-		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_comment_list", "Untagged", new[] { "inactive" }), ("SongSelectManager/m_comment_input", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("SongSelectManager/m_boostBtnsRoot/btn_1", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_2", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_3", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
+		{ "Select", new[] { ("SongSelectManager", "Untagged", new[] { "SongSelectManager m_stageObjects=5 m_subStageObjects=5 m_bonusIconObjects_01=5 m_bonusIconObjects_02=5 m_bonusIconObjects_03=5 m_bonusIconObjects_04=5 m_bonusIconObjects_05=5 m_eventBonusIconObjects_01=5 m_eventBonusIconObjects_02=5 m_eventBonusIconObjects_03=5 m_eventBonusIconObjects_04=5 m_eventBonusIconObjects_05=5" }), ("SongSelectManager/m_leftObjRoot/left_list", "Untagged", new[] { "AnimationController" }), ("SongSelectManager/m_comment_list", "Untagged", new[] { "inactive" }), ("SongSelectManager/m_comment_input", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("SongSelectManager/m_boostBtnsRoot/btn_1", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_2", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_boostBtnsRoot/btn_3", "Untagged", new[] { "UIButton", "UIToggle" }), ("SongSelectManager/m_stageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_stageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects0", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects1", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects2", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects3", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("SongSelectManager/m_subStageObjects4", "Untagged", new[] { "SelectGridItem m_rewardGetObj=5 m_rewardNotGetObj=5 m_rewardRankObj=5" }), ("top_line", "Untagged", new[] { "UISprite" }), ("bottom_line", "Untagged", new[] { "UISprite" }), ("LeftScrollView", "Untagged", new string[0]), ("NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager", "Select_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "LP_Recavery_NW_Manager" }) } },
 		{ "TestModelAsset", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
-		{ "Live", new[] { ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]), ("Rhythm/longtap/longtap_left", "longtap_left", new string[0]), ("Rhythm/longtap/longtap_right", "longtap_right", new string[0]), ("sound_parent", "sound_parent", new[] { "SoundControl" }), ("sound", "Untagged", new[] { "SoundCreater" }), ("UserOperation", "Untagged", new[] { "UserOperation" }), ("score", "Untagged", new[] { "ScoreControl m_numSprite=8" }), ("mental", "Untagged", new[] { "MentalControl" }), ("RhythmIcomCreater/m_skillInfo", "Untagged", new[] { "SkillControl m_charaIconStock=6" }), ("RhythmIcomCreater/m_feverTitleObject", "Untagged", new[] { "inactive" }), ("RhythmIcomCreater", "Untagged", new[] { "RhythmIcomCreater m_scoreObject='score' m_mentalControl='mental'", "FeverControl m_iconFrameObjects=5 m_feverIconObjects=5 m_feverEffectObjects=5" }), ("LiveEnd", "Untagged", new[] { "LiveEnd m_scoreObject='score'" }), ("live_end", "live_end", new string[0]), ("live_end/pivot/success", "Untagged", new string[0]), ("live_end/pivot/failed", "Untagged", new string[0]), ("pivot_pod", "pivot_pod", new[] { "SurprisePotControl" }), ("combo/pivot_combo_1/combo_1_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_3", "Untagged", new[] { "UISprite" }), ("combo", "Untagged", new[] { "ComboControl" }), ("surprisepod", "Untagged", new[] { "SurprisepodGuidance" }), ("option", "Untagged", new[] { "OptionButton", "LivePopupControl" }), ("LiveEnd_NW_Manager", "Untagged", new[] { "LiveEnd_NW_Manager" }), ("Continue_NW_Manager", "Untagged", new[] { "Continue_NW_Manager" }), ("model_parent", "model_parent", new[] { "CharacterCreate", "CharacterControl" }), ("stage", "Untagged", new[] { "StageCreate", "StageControl", "ChangeAmbient" }), ("LiveStart", "Untagged", new[] { "LiveStart m_modelObject='model_parent' m_memberSpriteObjects=6 m_liveStartObjectAll=6" }), ("LiveSeControl", "Untagged", new[] { "LiveSeControl" }), ("Camera", "MainCamera", new[] { "Camera", "Moani m_camera='Camera'" }), ("RhythmIcomCreater/", "Untagged", new[] { "KashiCreater" }) } },
+		{ "Live", new[] { ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new[] { "UISprite", "RhythmListenerControl" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new[] { "UISprite", "RhythmListenerControl" }), ("Rhythm/longtap/longtap_left", "longtap_left", new string[0]), ("Rhythm/longtap/longtap_right", "longtap_right", new string[0]), ("sound_parent", "sound_parent", new[] { "SoundControl" }), ("sound", "Untagged", new[] { "SoundCreater" }), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("UserOperation/m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "Animation", "TapEffect" }), ("UserOperation/m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "Animation", "FlickEffect" }), ("UserOperation", "Untagged", new[] { "UserOperation" }), ("score", "Untagged", new[] { "ScoreControl m_numSprite=8" }), ("mental", "Untagged", new[] { "MentalControl numObjectL=4 numObjectR=4" }), ("RhythmIcomCreater/m_skillInfo", "Untagged", new[] { "SkillControl m_charaIconStock=6" }), ("RhythmIcomCreater/m_feverTitleObject", "Untagged", new[] { "inactive" }), ("RhythmIcomCreater", "Untagged", new[] { "RhythmIcomCreater m_scoreObject='score' m_mentalControl='mental' m_rhythmIconColor_Red=#ff4f6e m_rhythmIconColor_Blue=#4f8fff m_rhythmIconColor_Yellow=#ffd34f m_rhythmIconColor_Green=#5fd36e m_rhythmIconColor_Purple=#b05fff", "LiveTutorial", "FeverControl m_iconFrameObjects=5 m_feverIconObjects=5 m_feverEffectObjects=5" }), ("LiveEnd", "Untagged", new[] { "LiveEnd m_scoreObject='score'" }), ("live_end", "live_end", new string[0]), ("live_end/pivot/success", "Untagged", new string[0]), ("live_end/pivot/failed", "Untagged", new string[0]), ("pivot_pod", "pivot_pod", new[] { "SurprisePotControl" }), ("combo/pivot_combo_1/combo_1_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_2/combo_2_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_1", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_2", "Untagged", new[] { "UISprite" }), ("combo/pivot_combo_3/combo_3_3", "Untagged", new[] { "UISprite" }), ("combo", "Untagged", new[] { "ComboControl" }), ("surprisepod", "Untagged", new[] { "SurprisepodGuidance" }), ("option", "Untagged", new[] { "OptionButton", "LivePopupControl" }), ("LiveEnd_NW_Manager", "Untagged", new[] { "LiveEnd_NW_Manager" }), ("Continue_NW_Manager", "Untagged", new[] { "Continue_NW_Manager" }), ("model_parent", "model_parent", new[] { "CharacterCreate", "CharacterControl" }), ("stage", "Untagged", new[] { "StageCreate", "StageControl", "ChangeAmbient" }), ("LiveStart", "Untagged", new[] { "LiveStart m_modelObject='model_parent' m_memberSpriteObjects=6 m_liveStartObjectAll=6" }), ("LiveSeControl", "Untagged", new[] { "LiveSeControl" }), ("Camera", "MainCamera", new[] { "Camera", "Moani m_camera='Camera'" }), ("RhythmIcomCreater/", "Untagged", new[] { "KashiCreater" }) } },
 		{ "LoadLiveAsset_Full", new[] { ("LiveAssetDownLoad", "Untagged", new[] { "LivePrepare_NW_Manager", "LiveAssetDownLoad m_bGotoNextScene=0", "LiveMusicAssetDownload" }), ("LiveAssetDownLoad/m_bgObj", "Untagged", new[] { "UITexture" }) } },
-		{ "DebugModelView", new[] { ("DebugModelViewManager", "Untagged", new[] { "DebugModelViewManager" }) } },
+		{ "DebugModelView", new[] { ("DebugModelViewManager/input_body/m_inputBodyId", "Untagged", new[] { "UILabel" }), ("DebugModelViewManager/input_body", "Untagged", new[] { "UIInput label='DebugModelViewManager/input_body/m_inputBodyId'" }), ("DebugModelViewManager/input_ac/m_inputAcId", "Untagged", new[] { "UILabel" }), ("DebugModelViewManager/input_ac", "Untagged", new[] { "UIInput label='DebugModelViewManager/input_ac/m_inputAcId'" }), ("DebugModelViewManager/", "Untagged", new[] { "DebugModelViewManager" }) } },
 		{ "TestLorrovio", new[] { ("TestLorrovioScript001", "Untagged", new[] { "TestLorrovioScript001" }) } },
 		{ "MovieTest", new[] { ("MovieTest", "Untagged", new[] { "MovieTest" }) } },
 		{ "TestButtonMessage", new[] { ("TestButtonMessage", "Untagged", new[] { "TestButtonMessage" }) } },
-		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }) } },
+		{ "LightCheckTest", new[] { ("LightCheckTest", "Untagged", new[] { "LightCheckTest" }), ("LightCheckTest/small_light", "Untagged", new[] { "MeshRenderer", "scale 0.1" }), ("LightCheckTest/large_light", "Untagged", new[] { "MeshRenderer" }) } },
 		{ "testtxtt", new[] { ("testtxtt", "Untagged", new[] { "UILabel", "testtxtt" }) } },
 		{ "PhotoTest", new[] { ("PhotoTestManager", "Untagged", new[] { "PhotoTestManager" }) } },
 		{ "NetworkTest", new[] { ("NetworkTest", "Untagged", new[] { "NetworkTest" }) } },
 		{ "TestVersionInfo", new[] { ("TestVersionInfo", "Untagged", new[] { "TestVersionInfo" }) } },
 		{ "Result_new", new[] { ("ResultManager01", "Untagged", new string[0]), ("ResultManager01/m_sinmitPopupObject", "Untagged", new[] { "inactive", "ResultSimmitWindow m_charaFaceObjects=5 m_nameLabels=5 m_pointLabels=5 m_bonusLabels=5 m_sinmitCount=5 m_sinmitPosTrns=5 m_btnPosTrns=5 m_btnTrns=5" }), ("ResultManager01/m_scoreRankingObject", "Untagged", new[] { "inactive", "ResultScoreRankingWindow m_JuniObject=8" }), ("ResultManager01/m_charaOpen/m_button", "Untagged", new[] { "inactive" }), ("ResultManager01/m_charaOpen", "Untagged", new[] { "inactive", "CharaOpen" }), ("ResultManager01/", "Untagged", new[] { "ResultManager01 m_DropCharacters=4 m_DropCharactersEff=4 m_GetPod=4 m_RankCharacters=4 m_RankCharactersEff=4" }), ("play_result_obi1", "Untagged", new[] { "UISprite" }), ("NW_Manager", "Untagged", new[] { "Result_NW_Manager", "Friend_NW_Manager", "MyPage_NW_Manager", "Title_NW_Manager" }) } },
-		{ "Friend", new[] { ("FriendManager", "Untagged", new[] { "FriendManager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "Friend", new[] { ("FriendManager/m_myPageObj", "Untagged", new[] { "ProfileWindowVer2" }), ("FriendManager/m_myPageObj/m_inputcommentObj", "Untagged", new[] { "inactive", "ProfileCommentManager" }), ("FriendManager/m_myPageObj/m_commentListObj", "Untagged", new[] { "inactive", "ProfileCommentList" }), ("FriendManager/id_input/m_idLabelObj", "Untagged", new[] { "UILabel" }), ("FriendManager/id_input", "Untagged", new[] { "UIInput label='FriendManager/id_input/m_idLabelObj'" }), ("FriendManager", "Untagged", new[] { "FriendManager m_comment_input_obj='FriendManager/m_myPageObj/m_inputcommentObj' m_comment_list_obj='FriendManager/m_myPageObj/m_commentListObj'" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "MailBox", new[] { ("MailBoxManager", "Untagged", new[] { "MailBoxManager", "UIPanel", "UIDraggablePanel", "ScrollReseter" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "InviteCode", new[] { ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
-		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot" }), ("LessonManager/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/m_longtapCharaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_longtapCharaDeteil", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/", "Untagged", new[] { "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "CharacterList", new[] { ("CharacterListManager", "Untagged", new[] { "UIRoot", "CharacterListManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "zukan", new[] { ("ZukanManager", "Untagged", new[] { "UIRoot", "ZukanManager" }), ("Zukan_NW_Manager", "Untagged", new[] { "Zukan_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "InviteCode", new[] { ("InviteCodeManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("InviteCodeManager", "Untagged", new[] { "InviteCodeManager" }), ("Invite_Code_NW_Manager", "Untagged", new[] { "Invite_Code_NW_Manager" }) } },
+		{ "member_menu", new[] { ("MemberPageManager", "Untagged", new[] { "MemberPageManager m_animObj=5" }), ("MemberPageManager/m_groupchange_manager", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Lesson", new[] { ("LessonManager", "Untagged", new[] { "UIRoot" }), ("LessonManager/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_detailObject", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/m_longtapCharaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("LessonManager/m_longtapCharaDeteil", "Untagged", new[] { "CharacterDeteilWindow" }), ("LessonManager/", "Untagged", new[] { "LessonManager m_stepUIRootObjects=27 m_plusParameterObejcts=3 m_detailTextObjects=20 m_UseHeartNum=10 m_SortButtonLabel=4 m_DeteilArrow=2 m_menuMemberImage=2 m_menuUI=2 m_lessonBgAtlasList=2 m_tutorialIcom=5" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }) } },
+		{ "CharacterList", new[] { ("CharacterListManager", "Untagged", new[] { "UIRoot" }), ("CharacterListManager/m_charaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("CharacterListManager/m_charaDeteil", "Untagged", new[] { "inactive", "CharacterDeteilWindow" }), ("CharacterListManager/", "Untagged", new[] { "CharacterListManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("MailBox_NW_Manager", "Untagged", new[] { "MailBox_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "zukan", new[] { ("ZukanManager", "Untagged", new[] { "UIRoot", "ZukanManager" }), ("ZukanManager/m_groupchange_manager", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("Zukan_NW_Manager", "Untagged", new[] { "Zukan_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "change_phototab", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
-		{ "protectChara", new[] { ("ProtectCharaManager", "Untagged", new[] { "UIRoot", "ProtectCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "UIRoot", "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UIRoot", "UnitChangeManager m_mainUnit='UnitInfo1'" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager='UnitChangeManager'" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager='UnitChangeManager'" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager='UnitChangeManager'" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager='UnitChangeManager'" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager='UnitChangeManager'" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager='UnitChangeManager'" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
+		{ "protectChara", new[] { ("ProtectCharaManager", "Untagged", new[] { "UIRoot" }), ("ProtectCharaManager/m_charaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("ProtectCharaManager/m_charaDeteil", "Untagged", new[] { "inactive", "CharacterDeteilWindow" }), ("ProtectCharaManager/", "Untagged", new[] { "ProtectCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "byeChara", new[] { ("ByeCharaManager", "Untagged", new[] { "UIRoot" }), ("ByeCharaManager/m_charaDeteil/m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("ByeCharaManager/m_charaDeteil", "Untagged", new[] { "inactive", "CharacterDeteilWindow" }), ("ByeCharaManager/", "Untagged", new[] { "ByeCharaManager" }), ("Lesson_NW_Manager", "Untagged", new[] { "Lesson_NW_Manager" }), ("ByeChara_NW_Manager", "Untagged", new[] { "ByeChara_NW_Manager" }), ("ProtectChara_NW_Manager", "Untagged", new[] { "ProtectChara_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Unit", new[] { ("UnitChangeManager", "Untagged", new[] { "UIRoot", "UnitChangeManager m_mainUnit='UnitInfo1'" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("UnitInfo1", "Untagged", new[] { "UnitInfo m_unitNo=0 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo2", "Untagged", new[] { "UnitInfo m_unitNo=1 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo3", "Untagged", new[] { "UnitInfo m_unitNo=2 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo4", "Untagged", new[] { "UnitInfo m_unitNo=3 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo5", "Untagged", new[] { "UnitInfo m_unitNo=4 m_manager='UnitChangeManager' m_upArrow=2 m_downArrow=2 m_unitStageItem=0" }), ("UnitInfo1/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo1' functionName='SetMainUnit'" }), ("UnitInfo2/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo2' functionName='SetMainUnit'" }), ("UnitInfo3/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo3' functionName='SetMainUnit'" }), ("UnitInfo4/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo4' functionName='SetMainUnit'" }), ("UnitInfo5/main_unit_button", "Untagged", new[] { "UIButtonMessage target='UnitInfo5' functionName='SetMainUnit'" }), ("UnitNameInput1", "Untagged", new[] { "UnitNameInput m_unitNo=0 m_manager='UnitChangeManager'" }), ("unit_stage_01", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=1 m_manager='UnitChangeManager'" }), ("unit_stage_02", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=2 m_manager='UnitChangeManager'" }), ("unit_stage_03", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=3 m_manager='UnitChangeManager'" }), ("unit_stage_04", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=4 m_manager='UnitChangeManager'" }), ("unit_stage_05", "Untagged", new[] { "UITexture", "UISprite", "LongTapButton", "UnitStageItem m_placeId=5 m_manager='UnitChangeManager'" }), ("unit_stage_p_01", "Untagged", new[] { "UISprite" }), ("unit_stage_p_02", "Untagged", new[] { "UISprite" }), ("unit_stage_p_03", "Untagged", new[] { "UISprite" }), ("unit_stage_p_04", "Untagged", new[] { "UISprite" }), ("unit_stage_p_05", "Untagged", new[] { "UISprite" }) } },
 		{ "ScoreRanking", new[] { ("ScoreRankingManager", "Untagged", new[] { "ScoreRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }) } },
+		{ "RequestSongRanking", new[] { ("RequestSongRankingManager", "Untagged", new[] { "RequestSongRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }) } },
 		{ "EventRanking", new[] { ("EventRankingManager", "Untagged", new[] { "EventRankingManager" }), ("Ranking_NW_Manager", "Untagged", new[] { "Ranking_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
 		{ "HomeMenu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_01_home", "Untagged", new[] { "UIRoot" }), ("UI Root (2D)_01_home/model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }), ("HomeMenuManager", "Untagged", new[] { "HomeMenuManager m_commonObj='UI Root (2D)_common' m_modelObject='UI Root (2D)_01_home/model' m_bigSpeakObj='UI Root (2D)_01_home/speak' m_cdObj='UI Root (2D)_01_home/cd' m_bannerManager='UI Root (2D)_01_home/banner' m_announce='UI Root (2D)_01_home/announce'" }), ("UI Root (2D)_01_home/announce", "Untagged", new[] { "inactive", "Webview" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("UI Root (2D)_01_home/banner", "Untagged", new[] { "BannerManager m_homeManager='HomeMenuManager'" }), ("UI Root (2D)_01_home/cd", "Untagged", new[] { "CDHomeMenuItem m_photoObj=5 m_nameObj=5" }), ("UI Root (2D)_01_home/speak", "Untagged", new[] { "CharaSpeakItem m_homeManager='HomeMenuManager' m_modelObj='UI Root (2D)_01_home/model'" }), ("HomeMenu_NW_Manager", "Untagged", new[] { "HomeMenu_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Scroll View/Grid/member001/item", "Untagged", new[] { "HomeMenuItem" }), ("Scroll View/Grid/member001/item/photo", "Untagged", new[] { "UITexture" }), ("member001_name_00", "Untagged", new[] { "UITexture" }) } },
-		{ "MyPage", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_mypage/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_mypage/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_mypage/comment_list", "Untagged", new[] { "inactive", "ProfileCommentList m_profile='UI Root (2D)_mypage/profile'" }), ("UI Root (2D)_mypage/comment_input", "Untagged", new[] { "inactive" }), ("UI Root (2D)_mypage/profile", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile='' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_commentListObj='UI Root (2D)_mypage/comment_list' m_inputcommentObj='UI Root (2D)_mypage/comment_input'" }), ("MyPageManager", "Untagged", new[] { "MyPageManager m_groupchange_manager='UI Root (2D)_mypage/group_change' m_commonObj='UI Root (2D)_common' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_mainUI='UI Root (2D)_mypage/profile' m_profil='UI Root (2D)_mypage/profile' m_commentListObj='UI Root (2D)_mypage/comment_list'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "other_menu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_other/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("OtherPageManager", "Untagged", new[] { "OtherPageManager m_groupChangeManager='UI Root (2D)_other/group_change' m_commonObj='UI Root (2D)_common' m_webViewRoot='UI Root (2D)_other/webview'" }), ("UI Root (2D)_other/webview", "Untagged", new[] { "inactive", "Webview" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "Option", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OptionManager", "Untagged", new[] { "OptionManager" }) } },
-		{ "badgelist", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_badge/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_badge/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_badge/Scroll View/sort_Scroll Bar", "Untagged", new[] { "UIScrollBar" }), ("UI Root (2D)_badge/Scroll View/all/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/growth/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/limited/panel", "Untagged", new string[0]), ("BadgeListManager", "Untagged", new[] { "BadgeListManager m_groupChangeManager='UI Root (2D)_badge/group_change' m_BadgeLeft='UI Root (2D)_badge/badge_left' m_AllPanel='UI Root (2D)_badge/Scroll View/all/panel' m_GrwPanel='UI Root (2D)_badge/Scroll View/growth/panel' m_LimPanel='UI Root (2D)_badge/Scroll View/limited/panel'" }), ("Badge_NW_Manager", "Untagged", new[] { "Badge_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
-		{ "theme", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_theme/group_change", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_theme/pop", "Untagged", new[] { "inactive", "ThemePop" }), ("ThemeManager", "Untagged", new[] { "ThemeManager m_groupchange_manager='UI Root (2D)_theme/group_change' m_themePopObj='UI Root (2D)_theme/pop' m_commonObj='UI Root (2D)_common'" }), ("Theme_NW_Manager", "Untagged", new[] { "Theme_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "MyPage", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_mypage/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_mypage/comment_list", "Untagged", new[] { "inactive", "ProfileCommentList m_profile='UI Root (2D)_mypage/profile'" }), ("UI Root (2D)_mypage/comment_input", "Untagged", new[] { "inactive" }), ("UI Root (2D)_mypage/profile", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile='' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_commentListObj='UI Root (2D)_mypage/comment_list' m_inputcommentObj='UI Root (2D)_mypage/comment_input'" }), ("MyPageManager", "Untagged", new[] { "MyPageManager m_commonObj='UI Root (2D)_common' m_badgeLeftManager='UI Root (2D)_mypage/badge_left' m_mainUI='UI Root (2D)_mypage/profile' m_profil='UI Root (2D)_mypage/profile' m_commentListObj='UI Root (2D)_mypage/comment_list'" }), ("MyPageManager/m_groupchange_manager", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "other_menu", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OtherPageManager", "Untagged", new[] { "OtherPageManager m_commonObj='UI Root (2D)_common' m_webViewRoot='UI Root (2D)_other/webview'" }), ("OtherPageManager/m_groupChangeManager", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("UI Root (2D)_other/webview", "Untagged", new[] { "inactive", "Webview" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "Option", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OptionManager/m_bgmObj", "Untagged", new[] { "UISprite width=280", "UISlider" }), ("OptionManager/m_seObj", "Untagged", new[] { "UISprite width=280", "UISlider" }), ("OptionManager/m_voiceObj", "Untagged", new[] { "UISprite width=280", "UISlider" }), ("OptionManager", "Untagged", new[] { "OptionManager" }) } },
+		{ "badgelist", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_badge/group_change", "Untagged", new[] { "inactive", "GroupChangeManager m_rootCommonObj='UI Root (2D)_common'" }), ("UI Root (2D)_badge/badge_left", "Untagged", new[] { "BadgeLeft" }), ("UI Root (2D)_badge/Scroll View/sort_Scroll Bar", "Untagged", new[] { "UIScrollBar" }), ("UI Root (2D)_badge/Scroll View/all/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/growth/panel", "Untagged", new string[0]), ("UI Root (2D)_badge/Scroll View/limited/panel", "Untagged", new string[0]), ("BadgeListManager", "Untagged", new[] { "BadgeListManager m_groupChangeManager='UI Root (2D)_badge/group_change' m_BadgeLeft='UI Root (2D)_badge/badge_left' m_AllPanel='UI Root (2D)_badge/Scroll View/all/panel' m_GrwPanel='UI Root (2D)_badge/Scroll View/growth/panel' m_LimPanel='UI Root (2D)_badge/Scroll View/limited/panel'" }), ("Badge_NW_Manager", "Untagged", new[] { "Badge_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
+		{ "theme", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_theme/pop", "Untagged", new[] { "inactive", "ThemePop" }), ("ThemeManager", "Untagged", new[] { "ThemeManager m_themePopObj='UI Root (2D)_theme/pop' m_commonObj='UI Root (2D)_common'" }), ("ThemeManager/m_groupchange_manager", "Untagged", new[] { "inactive", "GroupChangeManager" }), ("Theme_NW_Manager", "Untagged", new[] { "Theme_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }) } },
 		{ "Event", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("UI Root (2D)_event/webview", "Untagged", new[] { "Webview" }), ("EventPageManager", "Untagged", new[] { "EventPageManager m_webView='UI Root (2D)_event/webview'" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }) } },
-		{ "Rename", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ReNameManager", "Untagged", new[] { "ReNameManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
-		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "Rename", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ReNameManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("ReNameManager", "Untagged", new[] { "ReNameManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
+		{ "oneword", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("OneWordManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("OneWordManager", "Untagged", new[] { "OneWordManager m_commonObj='UI Root (2D)_common'" }), ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }) } },
 		{ "Mypage_icon_list", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("MyPageIconListManager", "Untagged", new[] { "MyPageIconListManager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common'" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "Mypage_comment", new[] { ("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton=5 m_pageTitleObject='UI Root (2D)_common/title/label'" }), ("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }), ("ProfileCommentManager/m_TextInput0", "Untagged", new[] { "UIInput" }), ("ProfileCommentManager/m_TextInput1", "Untagged", new[] { "UIInput" }), ("ProfileCommentManager", "Untagged", new[] { "ProfileCommentManager m_commonObj='UI Root (2D)_common' m_mypage=''" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
+		{ "Fhotohen", new[] { ("FhotohenManager", "Untagged", new[] { "FhotohenManager m_MemberScrollPref=OshimenItem" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
 		{ "group_event", new[] { ("GroupEventManager", "Untagged", new[] { "GroupEventManager m_reportObject=GroupEventRanking" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }), ("GroupEventBBS_NW_Manager", "Untagged", new[] { "GroupEventBBS_NW_Manager" }), ("Friend_NW_Manager", "Untagged", new[] { "Friend_NW_Manager" }), ("MyPage_NW_Manager", "Untagged", new[] { "MyPage_NW_Manager" }) } },
-		{ "group_event_search", new[] { ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
+		{ "group_event_search", new[] { ("GroupEventSearchManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("GroupEventSearchManager", "Untagged", new[] { "GroupEventSearchManager" }) } },
 		{ "group_event_kick", new[] { ("GroupEventKickManager", "Untagged", new[] { "GroupEventKickManager" }), ("GroupEvent_NW_Manager", "Untagged", new[] { "GroupEvent_NW_Manager" }) } },
 		{ "GotoOshihen", new[] { ("GotoOshihenManager", "Untagged", new[] { "GotoOshihenManager" }) } },
 		{ "Timing", new[] { ("Rhythm", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new string[0]), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new string[0]), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]), ("TimingPopupManager", "Untagged", new[] { "UserOperation", "TimingPopupManager" }), ("TimingPopupManager/m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("TimingPopupManager/m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("TimingRhythmCreater", "Untagged", new[] { "TimingSoundCreater", "TimingRhythmCreater m_rhythmIcomObject=TimingRhythmIcon" }) } },
 		{ "LivePractice", new[] { ("LivePracticeStarter", "Untagged", new[] { "LivePracticeStarter" }), ("NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
-		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce='GachaPageManager/announce' m_assetAnnounce='GachaPageManager/assetAnnounce' m_ticketConfirmWindow='GachaPageManager/ticketConfirm'" }), ("GachaPageManager/announce", "Untagged", new[] { "inactive", "Webview" }), ("GachaPageManager/assetAnnounce", "Untagged", new[] { "inactive" }), ("GachaPageManager/ticketConfirm", "Untagged", new[] { "inactive", "TicketKoukanConfirmWindow" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }) } },
+		{ "Oshihen", new[] { ("OshihenManager", "Untagged", new[] { "OshihenManager", "NameFilterMenu m_filterButtons=11 m_target='OshihenManager'" }), ("Oshihen_NW_Manager", "Untagged", new[] { "Oshihen_NW_Manager" }) } },
+		{ "gacha", new[] { ("GachaPageManager", "Untagged", new[] { "GachaPageManager m_announce='GachaPageManager/announce' m_assetAnnounce='GachaPageManager/assetAnnounce' m_ticketConfirmWindow='GachaPageManager/ticketConfirm' m_ticketParentObject='GachaPageManager/m_ticketParentObject' m_ticketGrid='GachaPageManager/m_ticketParentObject/m_ticketGrid'" }), ("GachaPageManager/announce", "Untagged", new[] { "inactive", "Webview" }), ("GachaPageManager/assetAnnounce", "Untagged", new[] { "inactive" }), ("GachaPageManager/ticketConfirm", "Untagged", new[] { "inactive", "TicketKoukanConfirmWindow" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }), ("GroupChange_NW_Manager", "Untagged", new[] { "GroupChange_NW_Manager" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }) } },
 		{ "Selneza", new[] { ("SelnezaManager", "Untagged", new[] { "SelnezaManager" }), ("Selneza_NW_Manager", "Untagged", new[] { "Selneza_NW_Manager" }) } },
 		{ "janken", new[] { ("JankenMain", "Untagged", new[] { "JankenMain" }), ("JankenGacha_NW_Manager", "Untagged", new[] { "JankenGacha_NW_Manager" }) } },
 		{ "BoxSelneza_member_choice", new[] { ("BoxSelnezaSelectManager", "Untagged", new[] { "BoxSelnezaSelectManager" }), ("BoxSelneza_NW_Manager", "Untagged", new[] { "BoxSelneza_NW_Manager" }) } },
@@ -101,12 +102,22 @@ public static class Player
 		{ "Prefabs/Screen_Shop_memorial_costume", new[] { ("", "Untagged", new[] { "UIRoot" }) } },
 		{ "Prefabs/View_Shop_HUD", new[] { ("", "Untagged", new[] { "View_Shop_HUD" }), ("Common", "Untagged", new[] { "Common" }) } },
 		{ "Prefabs/UI Root (2D)_01_shop_pop_open_pref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "Prefabs/shopver2_btn_top", new[] { ("", "Untagged", new[] { "ShopMenuItem", "UIButtonMessage target='' functionName='PushShopMenu'" }) } },
 		{ "Prefabs/LivePractice", new[] { ("", "Untagged", new[] { "UserOperation", "Screen_LivePractice_Top" }), ("m_tapEffectObject/eff_Rhythum_tap_wave", "Untagged", new[] { "TapEffect" }), ("m_flickEffectObject/eff_Rhythum_flick_wave", "Untagged", new[] { "FlickEffect" }), ("Camera/Anchor_Rhythm_listener_R", "Untagged", new string[0]), ("Camera/Anchor_Rhythm_listener_L", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_tap_wave", "Untagged", new string[0]), ("Rhythm/eff_Rhythum_flick_wave", "Untagged", new string[0]), ("Rhythm/rhythm_icom_base_left", "rhythm_icom_base_left", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_left/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_left", "rhythm_listener_left", new string[0]), ("Rhythm/rhythm_icom_base_right", "rhythm_icom_base_right", new[] { "at 0,450" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_base_W)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_icom_base_right/Sprite (sp_Rhythm_icom_arrow_outline)", "Untagged", new[] { "UISprite" }), ("Rhythm/rhythm_listener_right", "rhythm_listener_right", new string[0]) } },
 		{ "GachaPageManager.m_shopPref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "OtherPageManager.m_shopPref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
+		{ "MyPageManager.m_detailPrefab", new[] { ("", "Untagged", new[] { "CharacterDeteilWindow" }), ("m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "LessonManager.m_shopPref", new[] { ("", "Untagged", new[] { "GoldShopMenu" }) } },
 		{ "Prefabs/UI Root (2D)", new[] { ("", "Untagged", new[] { "UIRoot" }), ("Camera", "Untagged", new[] { "Camera" }), ("Camera/Model", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "BadgeListManager.m_BadgePrefab1dan", new[] { ("", "Untagged", new[] { "BadgeItem", "UIButtonMessage functionName='OpenPop' target=''" }) } },
+		{ "BadgeListManager.m_BadgePrefab2dan", new[] { ("", "Untagged", new[] { "BadgeItem", "UIButtonMessage functionName='OpenPop' target=''" }) } },
+		{ "FriendManager.m_detailPrefab", new[] { ("", "Untagged", new[] { "CharacterDeteilWindow" }), ("m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
+		{ "FriendManager.m_friendPrefab", new[] { ("", "Untagged", new[] { "FriendItem m_songManager='' m_deleteManager='' m_friendManager=''", "UIButtonMessage functionName='PressFriendButton' target=''" }) } },
 		{ "SongSelectManager.m_friendProfilePrefab", new[] { ("", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile=''" }) } },
+		{ "SongSelectManager.m_songPrefabs", new[] { ("", "Untagged", new[] { "SelectGridItem isLeft=1 gridSize=110" }) } },
 		{ "SongSelectManager.m_releaseMusicListPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicListWindow" }) } },
 		{ "ReleaseMusicListWindow.m_releaseMusicPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicItem" }), ("m_musicLock/icon_set/namber_set/1_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_1", "Untagged", new[] { "UISprite" }), ("m_musicLock/icon_set/namber_set/10_digit/sprite_2", "Untagged", new[] { "UISprite" }) } },
+		{ "GroupEventKickManager.m_kick_item_prefab", new[] { ("", "Untagged", new[] { "GroupEventkickItem m_manager=''", "UIButtonMessage target='' functionName='OnCheaak'" }), ("m_cheak_mark", "Untagged", new[] { "inactive" }) } },
 		{ "BoxSelnezaVariationSelect.m_rarityNumPrefab", new[] { ("rarity_Label", "Untagged", new[] { "UILabel" }), ("costume_number_Label", "Untagged", new[] { "UILabel" }) } },
 	};
 
@@ -124,8 +135,8 @@ public static class Player
 		("GoldShopEventListenner", "Untagged", new[] { "InAppPurchase", "GoldShopEventListenner" }),
 	};
 
-	/// <summary>Frames run after a scene loads or a command, before the next command is read.</summary>
-	public const int sc_iSettleFrames = 300;
+	/// <summary>Frames run after a scene loads or a command, before the next command is read (the command `settle N` sets it).</summary>
+	public static int g_iSettleFrames = 300;
 
 	public static int Main(string[] args)
 	{
@@ -146,7 +157,7 @@ public static class Player
 			PointAt(server);
 			Boot(output);
 			Application.LoadLevel(scene == "behind" ? "Splash" : scene);
-			if (scene == "behind") { Engine.Frame(); Command("behind", output); } else RunFrames(sc_iSettleFrames);
+			if (scene == "behind") { Engine.Frame(); Command("behind", output); } else RunFrames(g_iSettleFrames);
 			for (string line; (line = input.ReadLine()) != null;)
 			{
 				if (!Command(line.Trim(), output)) break;
@@ -191,28 +202,46 @@ public static class Player
 				RunFrames(int.Parse(words[1]));
 				break;
 			case "load":
-				Application.LoadLevel(words[1]);
-				RunFrames(sc_iSettleFrames);
+				GameStateManager.LoadLevel(words[1]);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "send":
-				foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null))
-				{
-					go.BroadcastMessage(words[1], words.Length > 2 ? words[2] : null, SendMessageOptions.DontRequireReceiver);
-				}
-				RunFrames(sc_iSettleFrames);
+				Send(words[1], words.Length > 2 ? words[2] : null);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "tap":
-				Input.Tap();
-				RunFrames(sc_iSettleFrames);
+				var tap = System.Text.RegularExpressions.Regex.Match(line, @"^tap +(.+?)(?: (\d+))?$");
+				if (!tap.Success) Input.Tap();
+				else if (!Tap(tap.Groups[1].Value, tap.Groups[2].Success ? int.Parse(tap.Groups[2].Value) : 1)) output.WriteLine("nothing to tap: " + tap.Groups[1].Value);
+				RunFrames(g_iSettleFrames);
+				break;
+			case "drag":
+				var drag = System.Text.RegularExpressions.Regex.Match(line, @"^drag +(.+?)(?: (\d+))? (?:onto (.+)|(-?[\d.]+),(-?[\d.]+))$");
+				int nth = drag.Groups[2].Success ? int.Parse(drag.Groups[2].Value) : 1;
+				if (!(drag.Groups[3].Success ? Drag(drag.Groups[1].Value, drag.Groups[3].Value, nth) : drag.Success && Drag(drag.Groups[1].Value, new Vector2(float.Parse(drag.Groups[4].Value), float.Parse(drag.Groups[5].Value)), nth))) output.WriteLine("nothing to drag: " + line);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "key":
 				int held = words.Length > 2 ? int.Parse(words[2]) : 1;
-				Input.Hold(Enum.Parse<KeyCode>(words[1], true), held);
+				foreach (string key in words[1].Split('+')) Input.Hold(Enum.Parse<KeyCode>(key, true), held);
 				RunFrames(held);
 				break;
 			case "behind":
 				Behind();
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
+				break;
+			case "settle":
+				g_iSettleFrames = int.Parse(words[1]);
+				break;
+			case "music":
+				// The step behind SoundManager's Pro licence check (Application.HasProLicense() stays false), which a try takes
+				// by hand where the check's other branch would: the live's song loaded into CriManager when none is, else played
+				// or un-paused.
+				CriManager cri = SoundManager.Instance.m_criManager;
+				if (cri.m_bgmSource.cueSheet != "Music_" + string.Format("{0:0000}", GameStateManager.g_LiveData.SongNo)) cri.LoadMusic(GameStateManager.g_LiveData.SongNo);
+				else if (cri.IsPauseMusic()) cri.PauseMusic(false);
+				else cri.PlayMusic(false);
+				RunFrames(g_iSettleFrames);
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
@@ -220,10 +249,10 @@ public static class Player
 				break;
 			case "gui":
 				GUI.Press(line.Substring(4));
-				RunFrames(sc_iSettleFrames);
+				RunFrames(g_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap, behind, key K [N], frames N, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], behind, drag Name dx,dy, drag Name onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -240,6 +269,88 @@ public static class Player
 		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
 		if (title != null && title.m_step == TitleManager.STEP.TITLE) title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
+
+	/// <summary>The player's `send`: the message to each active object of the scene (as BroadcastMessage from its roots), as a
+	/// wired button would; the text given as the receiving method's parameter: a number, true/false, a scene object's name.</summary>
+	public static void Send(string method, string text)
+	{
+		foreach (GameObject go in Objects().ToArray())
+		{
+			MethodInfo m = go.GetComponents<MonoBehaviour>().Select(c => Engine.FindMethod(c.GetType(), method)).FirstOrDefault(x => x != null);
+			if (m != null && go.activeInHierarchy) go.SendMessage(method, text == null ? null : Typed(text, m.GetParameters().FirstOrDefault()?.ParameterType), SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	// Typed text as a method's parameter: a number, true/false, a scene object (by name or path), else the text itself.
+	private static object Typed(string text, Type type)
+	{
+		if (type == typeof(GameObject)) return (object)Find(text, 1) ?? text;
+		System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(type ?? typeof(string));
+		return converter.CanConvertFrom(typeof(string)) && converter.IsValid(text) ? converter.ConvertFromInvariantString(text) : text;
+	}
+
+	/// <summary>The player's `tap Name [N]`: the N-th active object of that name or path gets what NGUI's camera sends to a touched
+	/// collider (press; release and click in the next frame); a uGUI button is pressed by its onClick. False when there is
+	/// none, or its collider or button is off (NGUI touches no such collider).</summary>
+	public static bool Tap(string path, int n = 1)
+	{
+		GameObject go = Find(path, n);
+		if (!Touchable(go)) return false;
+		UnityEngine.UI.Button[] buttons = go.GetComponents<UnityEngine.UI.Button>();
+		foreach (UnityEngine.UI.Button button in buttons) button.onClick.Invoke();
+		if (buttons.Length > 0) return true;
+		UICamera.selectedObject = go;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Engine.Frame();
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+		return true;
+	}
+
+	/// <summary>The player's `drag Name [N] dx,dy` and `drag Name [N] onto Other`: as NGUI sends a drag, the press, a drag each
+	/// frame (the delta over 5 frames; onto another object: from one to the other), the release, and the drop on the other.</summary>
+	public static bool Drag(string path, Vector2 delta, int n = 1) { return Drag(Find(path, n), delta, null); }
+	public static bool Drag(string path, string onto, int n = 1)
+	{
+		GameObject go = Find(path, n), target = Find(onto, 1);
+		return go != null && target != null && Drag(go, target.transform.position - go.transform.position, target);
+	}
+
+	private static bool Drag(GameObject go, Vector2 delta, GameObject target)
+	{
+		if (!Touchable(go)) return false;
+		UICamera.selectedObject = go;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		for (int i = 0; i < 5; i++)
+		{
+			Engine.Frame();
+			go.SendMessage("OnDrag", delta / 5f, SendMessageOptions.DontRequireReceiver);
+		}
+		Engine.Frame();
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		target?.SendMessage("OnDrop", go, SendMessageOptions.DontRequireReceiver);
+		return true;
+	}
+
+	private static bool Touchable(GameObject go)
+	{
+		return go != null && go.GetComponents<Collider>().All(c => c.enabled) && go.GetComponents<UIButton>().All(b => b.isEnabled);
+	}
+
+	// The n-th active object, in the scene's order, whose name (or the end of whose path) this is.
+	private static GameObject Find(string path, int n)
+	{
+		return Objects().Where(go => go.activeInHierarchy && ("/" + PathOf(go)).EndsWith("/" + path)).Skip(n - 1).FirstOrDefault();
+	}
+
+	private static IEnumerable<GameObject> Objects()
+	{
+		return UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.transform.parent == null).SelectMany(Tree);
+	}
+
+	private static IEnumerable<GameObject> Tree(GameObject go) { return new[] { go }.Concat(go.transform.Cast<Transform>().SelectMany(t => Tree(t.gameObject))); }
+
+	private static string PathOf(GameObject go) { return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name; }
 
 	private static void RunFrames(int count)
 	{
@@ -271,20 +382,23 @@ public static class Player
 	private static GameObject BuildPrefab(string path, TextWriter output)
 	{
 		if (!g_prefabs.TryGetValue(path, out var objects)) return null;
-		// A blank placeholder: Find on it gives (blank) children along the path.
-		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOf('/') + 1));
+		// A blank placeholder named as the prefab (a scene's prefab field: as the field): Find on it gives (blank) children along the path.
+		GameObject root = Engine.NewPrefab(path.Substring(path.LastIndexOfAny(new[] { '/', '.' }) + 1));
 		foreach (var obj in objects)
 		{
 			GameObject go = obj.path == "" ? root : root.transform.Find(obj.path).gameObject;
 			go.tag = obj.tag;
-			foreach (string component in obj.components.Where(c => !Place(go, c))) AddComponent(go, component, output);
+			if (obj.components.Contains("inactive")) go.SetActive(false);
+			foreach (string component in obj.components.Where(c => c != "inactive" && !Place(go, c))) AddComponent(go, component, output);
 		}
 		return root;
 	}
 
-	// "at X,Y": the object's local position, as the scene placed it (where the code reads a distance between two objects).
+	// "at X,Y": the object's local position, as the scene placed it (where the code reads a distance between two objects);
+	// "scale S": its local scale (where the code reads it).
 	private static bool Place(GameObject go, string component)
 	{
+		if (component.StartsWith("scale ")) { go.transform.localScale = Vector3.one * float.Parse(component.Substring(6)); return true; }
 		if (!component.StartsWith("at ")) return false;
 		float[] xy = component.Substring(3).Split(',').Select(float.Parse).ToArray();
 		go.transform.localPosition = new Vector3(xy[0], xy[1], 0f);
@@ -314,13 +428,20 @@ public static class Player
 		Type type = FindType(typeName);
 		if (type == null) { output.WriteLine("component " + typeName + " is not in the build"); return; }
 		Component c = Engine.AddSceneComponent(go, type, counts, added => SetReferences(added, references, output));
-		// A number for a field that is no array is the field's value, as the scene set it.
+		// A number for a field that is no array (or for a property, as a widget's width) is its value, as the scene set it.
 		foreach (var number in fields.Where(f => int.TryParse(f.value, out _)))
 		{
 			FieldInfo field = type.GetField(number.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field == null) { type.GetProperty(number.name).SetValue(c, int.Parse(number.value)); continue; }	// a property: a widget's size
 			if (!field.FieldType.IsArray) field.SetValue(c, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, int.Parse(number.value)) : Convert.ChangeType(int.Parse(number.value), field.FieldType));
 		}
-		foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'")))
+		// A colour "#RRGGBB" for a Color field, as the scene set it.
+		foreach (var colour in fields.Where(f => f.value.StartsWith("#")))
+		{
+			int rgb = Convert.ToInt32(colour.value.Substring(1), 16);
+			type.GetField(colour.name).SetValue(c, new Color((rgb >> 16) / 255f, (rgb >> 8 & 0xff) / 255f, (rgb & 0xff) / 255f, 1f));
+		}
+		foreach (var prefab in fields.Where(f => !int.TryParse(f.value, out _) && !f.value.StartsWith("'") && !f.value.StartsWith("#")))
 		{
 			GameObject asset = (GameObject)type.GetField(prefab.name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(c);
 			asset.transform.SetParent(null);

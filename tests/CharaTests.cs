@@ -69,17 +69,46 @@ public class CharaTests
 			Assert.Equal(1, manager.GetEditParam(0).originalId);
 
 			// A member dragged onto the third slot, then this unit made the main one.
-			UnitFaceItem face = faces.First(f => f.GetParam().originalId == 104);
-			UnitStageItem slot = Object.FindObjectsOfType<UnitStageItem>().First(s => s.m_placeId == 3);
-			slot.SendMessage("OnDrop", face.gameObject);
+			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
+			Game.Drag("m_facePref(Clone)", "unit_stage_03", n);
 			Assert.Equal(104, manager.GetEditParam(2).originalId);
-			Tap(Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0), "SetMainUnit");
+			Game.Tap("UnitInfo1/main_unit_button");
 
-			Game.RunUntil(() => Post(game, "unit_set") != null);
-			var post = Post(game, "unit_set");
+			var post = game.Server.Posts.Single(p => p["func"] == "unit_set");
 			Assert.Equal("1", post["chseq_1"]);
 			Assert.Equal("104", post["chseq_3"]);
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
+		}
+	}
+
+	[Theory]
+	[InlineData("CharacterList")]
+	[InlineData("byeChara")]
+	[InlineData("protectChara")]
+	public void TheMemberScreensOpenWithTheDetailClosedSoReturnGoesBack(string scene)
+	{
+		using (Game game = new Game())
+		{
+			Open(game, scene);
+			AnswerPopUps();		// the farewell's first tutorial
+
+			Game.Send("PressReturn");
+
+			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
+		}
+	}
+
+	[Fact]
+	public void UnitHeadersShowTheServersUnitNamesAndTotals()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "Unit");
+			UnitInfo first = Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0);
+			Assert.Equal("ユニット1", first.m_unitName.text);
+			Assert.Equal("600", first.m_performance.text);
+			Assert.Equal("300", first.m_mental.text);
+			Assert.Equal("ユニット2", Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 1).m_unitName.text);
 		}
 	}
 
@@ -111,8 +140,6 @@ public class CharaTests
 		using (Game game = new Game())
 		{
 			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
-			GameStateManager.g_heartNum = 0;
-			GameStateManager.g_heartMaxNum = 1000;
 			Open(game, "byeChara");
 			ByeCharaManager manager = Object.FindObjectOfType<ByeCharaManager>();
 			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().originalId == 103);
@@ -178,6 +205,7 @@ public class CharaTests
 			FhotohenManager manager = Object.FindObjectOfType<FhotohenManager>();
 			OshimenItem[] photos = Object.FindObjectsOfType<OshimenItem>().Where(o => o.transform.parent == manager.m_MemberScrollGrid.transform).ToArray();
 			Assert.Equal(new[] { 1, 2, 3 }, photos.Select(p => p.GetPhotoID()).OrderBy(id => id));
+			Assert.All(photos, p => Assert.Equal(3, p.GetID()));	// the user's oshimen, from the log-in
 
 			Tap(manager, "PushOshimenItem", photos.First(p => p.GetPhotoID() == 2).gameObject);
 
@@ -294,25 +322,25 @@ public class CharaTests
 	[Fact]
 	public void CharacterListExpansionPostsAndAWalletWithoutStonesIsSentToTheShopQuestion()
 	{
-		using (Game game = new Game())
+		// No stones (the log-in's): the question is answered with the shop question, nothing is posted.
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
 			Open(game, "CharacterList");
 			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
-
-			// No stones: the question is answered with the shop question, nothing is posted.
-			GameStateManager.g_freeStoneNum = 0;
-			GameStateManager.g_PayStoneNum = 0;
 			Tap(manager, "PressExpansion");
 			PopUpManager.Instance.PushCallFunction(1);
 			Game.Send("Nothing", null, 10);
 			Assert.Null(Post(game, "add_character_max_suu"));
 			PopUpManager.Instance.PushCallFunction(0);
 			Game.Send("Nothing", null, 10);
-
-			GameStateManager.g_freeStoneNum = 5;
-			Tap(manager, "PressExpansion");
+		}
+		using (Game game = new Game())
+		{
+			Open(game, "CharacterList");
+			Tap(Object.FindObjectOfType<CharacterListManager>(), "PressExpansion");
 			PopUpManager.Instance.PushCallFunction(1);
 			Game.RunUntil(() => Post(game, "add_character_max_suu") != null);
+			Game.RunUntil(() => GameStateManager.MAX_CHARA_NUM == 80);	// the reply's user block
 		}
 	}
 }

@@ -158,7 +158,6 @@ public class FirstStepsTests
 			Open(game, "StartUp", () =>
 			{
 				GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 				GameStateManager.g_userName = "みく";
 			});
 			StartUpManager manager = Object.FindObjectOfType<StartUpManager>();
@@ -231,7 +230,6 @@ public class FirstStepsTests
 			Open(game, "Initial_input", () =>
 			{
 				GameStateManager.g_isSkipTutorial = true;
-				GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			});
 			Nickname(Object.FindObjectOfType<InitialInputManager>(), "みく");
 			Answer();
@@ -254,7 +252,6 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			GameStateManager.g_tutorial = (int)Defines.eTutorial.BEGIN_IDOL;	// the tutorial from its start, as at the user's creation
 			PlayerPrefs.DeleteKey("aolId");
 			Game.Add<InitialInput_NW_Manager>("InitialInput_NW_Manager");
@@ -288,7 +285,6 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.Boot();
-			GameStateManager.g_selectedGroup = SELECTED_GROUP.SELECTED_GROUP_PRIDELOR;
 			GameStateManager.g_InitialInputChoiceChara = 3;
 			Game.Add<FirstUserSelectMember_NW_Manager>("FirstUserSelectMember_NW_Manager");
 			FirstMemberChoiceManager manager = Game.Add<FirstMemberChoiceManager>("FirstMemberChoiceManager");

@@ -70,14 +70,17 @@ public sealed class Game : IDisposable
 		ToFirstDownload();
 		TapPopUp();							// FirstDownload: download
 		RunUntil(() => Application.loadedLevelName == "Startup", 3000);
-		for (int page = 0; page < 4; page++) TapPopUp();
+		TapPopUp();							// the app's description, page by page
+		while (UnityEngine.Object.FindObjectsOfType<PopUpScript>().Any()) TapPopUp();
 		Send("PressRandom");
 		Send("PressDecide");
 		TapPopUp();
 		TapPopUp();
 		RunUntil(() => Application.loadedLevelName == "Initial_input");
+		Tap("m_TextInput");
 		Send("OnInput", "みく");
-		Send("OnClick");					// the policy and the age boxes
+		Tap("m_douiPolicyBox");
+		Tap("m_TwentyBox");
 		Send("PressDecide");
 		TapPopUp();
 		TapPopUp();
@@ -88,6 +91,7 @@ public sealed class Game : IDisposable
 	/// tutorial taken or skipped, the user's creation.</summary>
 	public void ToFirstDownload(bool skip = false)
 	{
+		GameStateManager.g_isSkipTutorial = false;	// as a new process holds it (a static: another test's choice stays)
 		Start();
 		Player.Behind();
 		TapPopUp();							// the group choice's tutorial
@@ -116,18 +120,37 @@ public sealed class Game : IDisposable
 		return user;
 	}
 
-	/// <summary>Loads a scene from the player's table and runs the frame that builds it.</summary>
+	/// <summary>Loads a scene from the player's table as the game does (the scene before it kept) and runs the frame that builds it.</summary>
 	public static void Load(string scene)
 	{
-		Application.LoadLevel(scene);
+		GameStateManager.LoadLevel(scene);
 		Engine.Frame();	// the scene changes at the end of the frame (also when it loads the same scene again)
 		RunUntil(() => Application.loadedLevelName == scene, 1);
 	}
 
-	/// <summary>Sends a message to the scene's root objects, as a wired button would (the player's `send`), and runs frames.</summary>
+	/// <summary>Sends a message to the scene's objects, as a wired button would (the player's `send`), and runs frames.</summary>
 	public static void Send(string method, string arg = null, int frames = 60)
 	{
-		foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (go.transform.parent == null) go.BroadcastMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		Player.Send(method, arg);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
+	/// <summary>Taps the n-th active object of that name or path (the player's `tap`), and runs frames.</summary>
+	public static void Tap(string name, int n = 1, int frames = 60)
+	{
+		Assert.True(Player.Tap(name, n), "nothing to tap: " + name);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+
+	/// <summary>Drags an object by a delta, or onto another object (the player's `drag`), and runs frames.</summary>
+	public static void Drag(string name, Vector2 delta, int n = 1, int frames = 60)
+	{
+		Assert.True(Player.Drag(name, delta, n), "nothing to drag: " + name);
+		for (int i = 0; i < frames; i++) Engine.Frame();
+	}
+	public static void Drag(string name, string onto, int n = 1, int frames = 60)
+	{
+		Assert.True(Player.Drag(name, onto, n), "nothing to drag: " + name + " onto " + onto);
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
@@ -145,6 +168,16 @@ public sealed class Game : IDisposable
 		}
 		foreach (var f in files) File.WriteAllText(Path.Combine(folder, f.path), f.text);
 		return folder;
+	}
+
+	/// <summary>A shipped reply (path under data/) whose user block (RES_USER) holds other values, for DataWith: a test's own
+	/// user status (too few stones, ...), as the server gives it.</summary>
+	public static (string path, string text) UserWith(string path, params (string field, int value)[] user)
+	{
+		System.Text.Json.Nodes.JsonNode reply = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", path)));
+		reply["RES_USER"] ??= new System.Text.Json.Nodes.JsonObject();
+		foreach (var u in user) reply["RES_USER"][u.field] = u.value;
+		return (path, reply.ToJsonString());
 	}
 
 	/// <summary>The APIs posted so far, as "page/func".</summary>

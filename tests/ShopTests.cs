@@ -89,8 +89,6 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_freeStoneNum = 3;
-			GameStateManager.g_PayStoneNum = 2;
 			OpenShop(0);
 			TapMenu("ストーン購入");
 
@@ -105,18 +103,17 @@ public class ShopTests
 			Assert.Equal("stone_010", status["product_id"]);
 			Assert.Equal("not paid: no store here", status["status"]);
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "otoisi_android");
-			Assert.Equal(5, GameStateManager.g_stoneNum);
-			Assert.Equal(2, GameStateManager.g_PayStoneNum);
+			Assert.Equal(120, GameStateManager.g_stoneNum);	// the log-in's
+			Assert.Equal(20, GameStateManager.g_PayStoneNum);
 		}
 	}
 
 	[Fact]
 	public void StonesOverTheMaximumAreRefusedBeforeTheStore()
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI_CHARGE", GameDefine.sc_iGOLD_MAX - 5)))))
 		{
 			Boot(game);
-			GameStateManager.g_PayStoneNum = GameDefine.sc_iGOLD_MAX - 5;
 			OpenShop(0);
 			TapMenu("ストーン購入");
 
@@ -136,8 +133,6 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_PayStoneNum = 20;
-			GameStateManager.g_freeStoneNum = 100;
 			OpenShop(0);
 			TapMenu("ストーン所持数");
 
@@ -207,13 +202,35 @@ public class ShopTests
 		}
 	}
 
+	// A tap on one plate of the shop top's menu opens that shop alone.
+	[Theory]
+	[InlineData(1, "Screen_Shop_Otoishi")]
+	[InlineData(2, "Screen_Shop_Customize")]
+	[InlineData(3, "UI Root (2D)_shop_confirmation_pop")]
+	[InlineData(4, "Screen_Shop_memorial_select")]
+	public void EachPlateOfTheShopTopOpensItsShop(int plate, string screen)
+	{
+		using (Game game = new Game())
+		{
+			Boot(game);
+			OpenShop(0);
+			Game.RunUntil(() => All<ShopMenuItem>().Length == 4);
+
+			Game.Tap("shopver2_btn_top", plate);
+
+			string[] screens = { "Screen_Shop_Otoishi", "Screen_Shop_Customize", "UI Root (2D)_shop_confirmation_pop", "Screen_Shop_memorial_select" };
+			Game.RunUntil(() => GameObject.Find(screen) != null);
+			Assert.Equal(new[] { screen }, screens.Where(s => GameObject.Find(s) != null));
+			Assert.Null(Popup());
+		}
+	}
+
 	[Fact]
 	public void TheMemorialShopListsMembersThenVariationsAndExchangesOne()
 	{
 		using (Game game = new Game())
 		{
 			Boot(game);
-			GameStateManager.g_freeStoneNum = 100;
 			OpenShop(2, 3);
 
 			Game.RunUntil(() => All<Shop_memorial_member>().Length == 2);
@@ -269,6 +286,7 @@ public class ShopTests
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "serial_code_input");
 			TapPopupOk();
 
+			Game.Tap("m_TextInput");
 			Game.Send("OnInput", "AB12-CD34");
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Popup() != null);

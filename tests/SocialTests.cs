@@ -34,6 +34,9 @@ public class SocialTests
 
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
+	/// <summary>A ranking row's shown name and score.</summary>
+	private static string Row(GameObject item) { ScoreRankingItemInner row = item.GetComponentInChildren<ScoreRankingItemInner>(); return Text(row.m_UserNameLabel) + " " + Text(row.m_scoreNumLabel); }
+
 	//------------------------------------------------------------------
 	// Rankings
 	//------------------------------------------------------------------
@@ -67,12 +70,12 @@ public class SocialTests
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 512000");	// the row on screen redrawn
 			Assert.True(game.Posted("rhythm_game_ranking_data_myself", "rhythm_game_id", "203"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
 			// A player's profile, closed by return; then return leaves for the other menu.
-			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && game.Posted("user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
@@ -111,7 +114,6 @@ public class SocialTests
 			Assert.True(PlayerPrefs.HasKey("SONG_RANKING_TUTORIAL"));
 
 			// Three hearts for the first song: count, confirm, vote, and the list reloads.
-			GameStateManager.g_heartNum = 12;	// as the user's data holds it
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = "3";
@@ -121,6 +123,7 @@ public class SocialTests
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "reqhour_music_rank") == 2);
 			Assert.True(game.Posted("reqhour_music_vote", "music_id", "3"));
 			Assert.True(game.Posted("reqhour_music_vote", "heart", "3"));
+			Assert.Equal(247, GameStateManager.g_heartNum);	// the vote's reply: 250 less 3
 			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
 
 			// A song's detail page (its URL from the start load's table), then return to the home menu.
@@ -129,13 +132,16 @@ public class SocialTests
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().SyousaiButton();
 			Assert.True(manager.m_webViewObject.activeSelf);
 			Assert.Equal("https://info.example/music/0003.html", manager.m_webViewObject.GetComponent<Webview>().m_Url);
+			Game.RunUntil(() => GameObject.Find("WebViewObject") != null);
+			Assert.True(WebViewNP.GetInst() != null);	// the scene's own web view shows it (started straight from Title)
+			Assert.Equal("https://info.example/music/0003.html", WebViewNP.GetInst().m_Url);
 			Game.Send("PressReturn");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
 	}
 
 	[Theory]
-	[InlineData("20", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]
+	[InlineData("300", "{\"STATUS\":1,\"DATA\":{\"RESULT\":1}}", "ハートが足りません")]	// more than the log-in's 250
 	[InlineData("3", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}", "これ以上ハートを使えません")]
 	public void AHeartVoteBeyondTheHeartsIsRefused(string hearts, string reply, string message)
 	{
@@ -145,7 +151,6 @@ public class SocialTests
 			Open(game, "RequestSongRanking");
 			RequestSongRankingManager manager = Object.FindObjectOfType<RequestSongRankingManager>();
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().GetInfo().m_songid == 3);
-			GameStateManager.g_heartNum = 12;
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			manager.m_VoteNumPop.m_voteInput.value = hearts;
@@ -170,11 +175,11 @@ public class SocialTests
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
 			Game.Send("PressMySelf");
-			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "プレイヤー");
+			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 420000");	// the row on screen redrawn
 			Assert.True(game.Posted("event_ranking_by_myself"));
 			Assert.Equal("自分", Text(manager.m_ChoiceMySelfLabel));
 
-			manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().Click();
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
@@ -190,13 +195,14 @@ public class SocialTests
 	// Group events
 	//------------------------------------------------------------------
 
-	/// <summary>The group event as the home menu's event reply leaves it: open, with the oshimen set.</summary>
+	/// <summary>The group event from the shipped data: the home's reply tells of the running event, then the scene.</summary>
 	private static GroupEventManager OpenGroupEvent(Game game)
 	{
-		GameStateManager.g_theaterStatus = (int)E_THEATER_STATUS.e_ENABLE;
-		GameStateManager.g_oshimenId = 1;
+		GameStateManager.g_theaterStatus = 0;	// as a fresh start holds them (they are static: another test's stay)
 		GameStateManager.g_searchID = -1;
-		Open(game, "group_event");
+		Open(game, "HomeMenu");
+		Game.RunUntil(() => GameStateManager.g_theaterStatus == (int)E_THEATER_STATUS.e_ENABLE);
+		Game.Load("group_event");
 		return Object.FindObjectOfType<GroupEventManager>();
 	}
 
@@ -269,13 +275,26 @@ public class SocialTests
 	[InlineData((int)E_THEATER_STATUS.e_ENABLE, 999, "推しメンを設定してから参加してください")]
 	public void WithNoEventOrNoOshimenAPopupLeadsBackHome(int status, int oshimen, string message)
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("FAVORITE_MEMBER", oshimen)))))
 		{
 			GameStateManager.g_theaterStatus = status;
-			GameStateManager.g_oshimenId = oshimen;
 			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
 			Assert.False(game.Posted("theater_list"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
+	[Fact]
+	public void AFullTheaterRefusesTheEntryAndLeadsBackHome()
+	{
+		using (Game game = new Game(Game.DataWith(("theater/theater_enter.json", "{\"STATUS\":1,\"DATA\":{},\"PLUGIN\":{\"GROUPEVENT\":{\"STATUS\":1,\"RESULT\":5}}}"))))
+		{
+			GroupEventManager manager = OpenGroupEvent(game);
+			Game.RunUntil(() => Step(manager) == "e_THEATERE");
+			manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>()[0].SendMessage("PushButton");	// 5/8 on the list, full by the entry
+			Assert.Equal("この劇場は満員です", PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
@@ -290,8 +309,8 @@ public class SocialTests
 			Game.RunUntil(() => Step(manager) == "e_THEATERE");
 			Game.Send("SearchButton");
 			Game.RunUntil(() => Application.loadedLevelName == "group_event_search");
-			GroupEventSearchManager search = Object.FindObjectOfType<GroupEventSearchManager>();
-			search.m_TextInput.GetComponent<UIInput>().value = "102";
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "102");
 			Game.Send("PressSearch");
 			Game.RunUntil(() => game.Posted("theater_list", "theater_id", "102"));
 			Assert.Equal("group_event", Application.loadedLevelName);
@@ -370,11 +389,10 @@ public class SocialTests
 			GroupEventKickManager kick = Object.FindObjectOfType<GroupEventKickManager>();
 			Game.RunUntil(() => kick.m_step == GroupEventKickManager.KickStep.eMain);
 			Assert.Equal(2, kick.m_kick_num);	// the members but oneself
-			foreach (GroupEventkickItem item in kick.m_kick_item.Take(kick.m_kick_num)) item.m_cheak_mark.SetActive(false);	// the item's check mark starts hidden
-			Game.Send("PressDecide");
+			Game.Send("PressDecide");	// nothing picked: refused
 			Assert.Equal(GroupEventKickManager.KickStep.eMain, kick.m_step);
 
-			kick.m_kick_item[1].OnCheaak();
+			Game.Tap(kick.m_kick_item[1].name, 2);
 			Game.Send("PressDecide");
 			Assert.Equal(GroupEventKickManager.KickStep.eCheak, kick.m_step);
 			Assert.Equal("ゆきりん", kick.m_kick_member_name.text);
@@ -393,11 +411,8 @@ public class SocialTests
 	{
 		using (Game game = new Game())
 		{
-			Open(game, "GotoOshihen", () =>
-			{
-				GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN;
-				GameStateManager.g_PrevSceneName = "HomeMenu";	// as the home menu's change to it leaves it
-			});
+			Open(game, "HomeMenu", () => GameStateManager.g_nextGroupEventScene = E_HOME_GROUPEVENT_TYPE.e_SET_OSHIMEN);
+			Game.Load("GotoOshihen");	// the home menu's change to it
 			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
 			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first
@@ -429,22 +444,19 @@ public class SocialTests
 		using (Game game = new Game())
 		{
 			Open(game, "Oshihen");
-			OshihenManager manager = Object.FindObjectOfType<OshihenManager>();
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
 			Assert.True(game.Posted("favorite_member_list"));
 			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
 
-			// The は row of the name filter (by the names' readings).
-			NameFilterMenu filter = manager.GetComponent<NameFilterMenu>();
-			filter.m_target = manager.gameObject;	// as the scene wires it
-			filter.OnPressFilterButton(filter.m_filterButtons[6]);
+			// The は row of the name filter (by the names' readings), its button passed as the menu's button message passes it.
+			Game.Send("OnPressFilterButton", "m_filterButtons6");
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
-			items[2].SendMessage("OnClick");
+			Game.Tap(items[0].name);
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
-			Assert.True(game.Posted("favorite_member_set", "member_id", "3"));
+			Assert.True(game.Posted("favorite_member_set", "member_id", "1"));
 		}
 	}
 
