@@ -125,7 +125,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Behaviours(go))
 			{
-				if (!mb.gameObject.m_activeSelf) continue;
+				if (mb.gameObject != go && !mb.gameObject.m_activeSelf) continue;	// a child switched off by itself stays as it was
 				if (active) Activate(mb); else Deactivate(mb);
 			}
 		}
