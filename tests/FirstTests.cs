@@ -12,15 +12,15 @@ public class FirstTests
 	}
 
 	[Fact]
-	public void TheMovieIsSkippedWithoutAProLicenceAndTheOpeningGoesToStartLoad()
+	public void AnEventsMovieComesAfterTheDownloadThroughDummyWithoutAProLicenceAndTheOpeningGoesToStartLoad()
 	{
-		using (Game game = new Game())
+		using (Game game = new Game(Game.DataWith(("event/event_check.json", "{\"STATUS\": 1, \"DATA\": {\"EVENT_ID\": 3}}"))))
 		{
-			game.Boot();
-			GameStateManager.g_nextSceneName = "Maintenance";
-
-			Game.Load("MovieScene");
-			Game.RunUntil(() => Application.loadedLevelName == "Maintenance", 3);
+			StringWriter output = game.Boot();
+			Player.Behind();	// the tap: a returning user while an event is on
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
+			string[] scenes = output.ToString().Split('\n').Where(l => l.StartsWith("scene: ")).ToArray();
+			Assert.Equal(new[] { "scene: FirstDownload", "scene: Dummy", "scene: MovieScene", "scene: HomeMenu" }, scenes.SkipWhile(l => l != "scene: FirstDownload"));
 
 			Game.Load("Op");
 			Game.RunUntil(() => Application.loadedLevelName == "StartLoad", 120);

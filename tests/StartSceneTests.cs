@@ -41,8 +41,9 @@ public class StartSceneTests
 
 			Game.Load("StartLoad");
 			Game.RunUntil(() => Application.loadedLevelName == "MovieTitle");
-
 			Assert.Equal(new[] { "version/version_check" }, Funcs(game));
+			Game.RunUntil(() => Application.loadedLevelName == "Title", 3);	// the title movie (behind the Pro licence check) goes on to Title
+
 			Assert.Equal(string.Empty, System_GlobalValue.GetNetworkInfo().iSessionID);
 			Assert.True(SystemGlobalText.Instance.IsEnd());
 		}

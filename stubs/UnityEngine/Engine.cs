@@ -213,7 +213,8 @@ namespace UnityEngine
 			Time.Advance();
 		}
 
-		internal static void LoadLevel(string name) { g_pendingScene = name; }
+		// A load with no name logs Unity's error and stays (a load asked before it in the frame goes on).
+		internal static void LoadLevel(string name) { if (string.IsNullOrEmpty(name)) Debug.LogError("Cannot load scene: Invalid scene name (empty string) and invalid build index -1"); else g_pendingScene = name; }
 
 		internal static void DestroyAtEndOfFrame(Object obj) { if (obj != null && !g_destroyQueue.Contains(obj)) g_destroyQueue.Add(obj); }
 
