@@ -137,6 +137,8 @@ public class FirstStepsTests
 			Answer();
 
 			Game.RunUntil(() => Application.loadedLevelName == "Error");
+			Game.RunUntil(() => PopUp() != null);
+			Assert.Equal("通信に失敗しました", PopUpText());	// the download gives no detail: the network error's text
 			Assert.False(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndFirstDownload).ToString()));
 			Assert.False(File.Exists(Path.Combine(DirectoryUtil.CachesDirectoryPath, "op_movie.usm")));
 		}

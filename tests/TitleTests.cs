@@ -147,6 +147,25 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void AWrongTakeOverCodeShowsTheRepliesMessageAndSavesNothing()
+	{
+		string error = "{\"STATUS\":-4,\"DATA\":{},\"MESSAGE\":\"引き継ぎコードが正しくありません\"}";
+		using (Game game = new Game(Game.DataWith(("user/user_transfer.json", error))))
+		{
+			game.Boot();
+			Game.Send("TakeCodeCheckButton");
+			Game.RunUntil(() => Application.loadedLevelName == "takeover_code_check");
+			Object.FindObjectOfType<TakeOverCodeCheckManager>().m_codeInput.value = "WRONG123";
+			Game.Send("PushDecide");
+
+			Assert.Equal("引き継ぎコードが正しくありません", Game.PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("takeover_code_check", Application.loadedLevelName);
+			Assert.Equal(10001, PlayerPrefs.GetInt("aolId"));
+		}
+	}
+
+	[Fact]
 	public void TheCacheButtonAsksThenClearsTheCacheAndSaysSo()
 	{
 		using (Game game = new Game())

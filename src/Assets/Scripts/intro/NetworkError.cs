@@ -29,7 +29,8 @@ public class NetworkError : MonoBehaviour
 				else
 				{
 					PopUpManager.Instance.Create(0);
-					PopUpManager.Instance.ChangeLabel(GameStateManager.g_errorMessage);
+					// 詳細が空なら通信エラーの既定文言
+					PopUpManager.Instance.ChangeLabel(string.IsNullOrEmpty(GameStateManager.g_errorMessage) ? SystemGlobalText.Instance.GetText(0, 1) : GameStateManager.g_errorMessage);
             		PopUpManager.Instance.ChangeButtonType(2);
 				}
                 m_step = enErrorStep.enWait;

@@ -59,6 +59,13 @@ public class TakeOverCodeCheckManager : MonoBehaviour
 		case eStep.eWaitTakeOver:
 			if (InitialInput_NW_Manager.GetInst().IsAccessEnd())
 			{
+				if (InitialInput_NW_Manager.GetInst().GetTakeOverAolID() < 0)
+				{
+					//引き継げなかった: 返ってきたメッセージを出して入力に戻る( 何も保存しない )
+					OpenPopUp(GameStateManager.g_errorMessage);
+					m_step = eStep.eWaitPopUp;
+					break;
+				}
 				//引き継いだ AOL ID でタイトルからログインする
 				PlayerPrefs.SetInt("aolId", InitialInput_NW_Manager.GetInst().GetTakeOverAolID());
 				GameStateManager.SetAolId(InitialInput_NW_Manager.GetInst().GetTakeOverAolID());
