@@ -416,6 +416,7 @@ public class SocialTests
 			GotoOshihenManager manager = Object.FindObjectOfType<GotoOshihenManager>();
 			Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
 			Assert.False(manager.m_windowObject.activeSelf);	// the first visit's tutorial comes first
+			Assert.Equal("グループイベントへようこそ！", PopUpText());
 			PageThrough();
 			Game.RunUntil(() => manager.m_windowObject.activeSelf);
 			HomeGroupEventWindow window = manager.m_windowObject.GetComponent<HomeGroupEventWindow>();
