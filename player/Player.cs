@@ -246,6 +246,7 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()) output.WriteLine(text.name + ": " + text.text);	// uGUI
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
 				break;
 			case "gui":

@@ -100,12 +100,12 @@ public class StartSceneTests
 			Transform dialog = refund.m_baseCanvas.transform.Find("PassSetEndDialog");
 			Assert.False(dialog.gameObject.activeSelf);
 
-			refund.m_baseCanvas.transform.Find("Base/SettingButton").GetComponent<Button>().onClick.Invoke();
+			Game.Tap("SettingButton");	// a uGUI button (its onClick)
 			Game.RunUntil(() => dialog.gameObject.activeSelf);
 			Assert.Equal("AOL_ID: 10001", dialog.Find("AOLID").GetComponent<Text>().text);
 			Assert.Equal("引き継ぎコード: TK7Q2M9X", dialog.Find("Code").GetComponent<Text>().text);
-			Assert.Contains("OpenURL https://refund.example/", Console(() => dialog.Find("WebButton").GetComponent<Button>().onClick.Invoke()));
-			dialog.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+			Assert.Contains("OpenURL https://refund.example/", Console(() => Game.Tap("WebButton")));
+			Game.Tap("CloseButton");
 
 			Assert.False(dialog.gameObject.activeSelf);
 			Assert.Equal("user/make_transfer_code", Funcs(game).Last());
