@@ -233,6 +233,8 @@ public class HomeTests
 			Game.Send("PressPhotohen");
 			Game.RunUntil(() => Loads(output, "Fhotohen") == 1);
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
+			Game.Send("Nothing", null, 30);
+			Assert.Empty(Object.FindObjectsOfType<PopUpScript>());	// the photos came (no "download failed")
 			Game.Tap("m_MemberScrollPref(Clone)", 2);	// the second photo
 			Game.RunUntil(() => Loads(output, "MyPage") == 2);
 			Assert.Equal("2", LastPost(game, "favorite_picture_set", "picture_id"));
