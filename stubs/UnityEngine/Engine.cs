@@ -125,9 +125,16 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Behaviours(go))
 			{
-				if (!mb.gameObject.m_activeSelf) continue;
+				// The changed object's own components follow it; an object switched off under it keeps its state.
+				if (!ActiveUnder(mb.gameObject, go)) continue;
 				if (active) Activate(mb); else Deactivate(mb);
 			}
+		}
+
+		private static bool ActiveUnder(GameObject obj, GameObject root)
+		{
+			for (GameObject o = obj; o != root; o = o.transform.parent.gameObject) if (!o.m_activeSelf) return false;
+			return true;
 		}
 
 		internal static void EnabledChanged(MonoBehaviour mb, bool enabled)
