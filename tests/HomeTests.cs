@@ -291,10 +291,11 @@ public class HomeTests
 			OptionManager option = Object.FindObjectOfType<OptionManager>();
 			Engine.Frame();
 			float bgm = option.m_bgmObj.GetComponent<UISlider>().value;
+			bool skill = GameStateManager.g_dispSkill;
 			Game.Drag("m_bgmObj", new Vector2(-140f, 0f));		// half of the bar's 280 to the left
 			Game.Tap("m_skillToggleObj");
 			Assert.Equal((bgm - 0.5f) / 7f, SoundManager.Instance.volume.BGM, 3);
-			Assert.True(GameStateManager.g_dispSkill);
+			Assert.Equal(!skill, GameStateManager.g_dispSkill);
 
 			Game.Send("PressDecide");	// leaves without saving
 			Assert.False(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
@@ -306,7 +307,7 @@ public class HomeTests
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
 			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
-			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
+			Assert.Equal(skill ? 0 : 1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
 			// The next start reads the timing that Option saved.
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			OptionManager.Init();

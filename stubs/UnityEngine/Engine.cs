@@ -33,7 +33,9 @@ namespace UnityEngine
 		/// <summary>Forgets every object and restarts the clock (tests).</summary>
 		public static void Reset()
 		{
-			// The last run's objects are gone: `== null` holds for them (so singletons that cached one look again).
+			// The last run's objects are gone, as when the player quits (OnDisable, OnDestroy): `== null` holds for them (so
+			// singletons that cached one look again), and none stays on a static event.
+			foreach (GameObject go in g_objects.Where(go => go.transform.m_parent == null && !go.m_destroyed).ToArray()) DestroyNow(go);
 			foreach (GameObject go in g_objects) { foreach (Component c in go.m_components) c.m_destroyed = true; go.m_destroyed = true; }
 			g_objects.Clear();
 			g_destroyQueue.Clear();
@@ -125,10 +127,12 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Behaviours(go))
 			{
-				if (!mb.gameObject.m_activeSelf) continue;
+				if (!ActiveUnder(mb.gameObject, go)) continue;	// switched off below go: its state does not change
 				if (active) Activate(mb); else Deactivate(mb);
 			}
 		}
+
+		private static bool ActiveUnder(GameObject o, GameObject root) { return o == root || o.m_activeSelf && ActiveUnder(o.transform.m_parent.gameObject, root); }
 
 		internal static void EnabledChanged(MonoBehaviour mb, bool enabled)
 		{
