@@ -50,9 +50,11 @@ public class DebugTests
 			Game.Send("PrevButton");
 			Assert.Equal("1:" + SystemGlobalText.Instance.GetText(4, 1), Names()[0]);
 
-			// A body and accessory decided: their names shown, back on the first page.
-			view.m_inputBodyId.text = "2";
-			view.m_inputAcId.text = "0";
+			// A typed body and accessory decided: their names shown, back on the first page.
+			Game.Tap("input_body");
+			Game.Send("OnInput", "2");
+			Game.Tap("input_ac");
+			Game.Send("OnInput", "0");
 			Game.Send("PressDecide");
 			Assert.Equal(SystemGlobalText.Instance.GetText(9, 2), view.m_bodyAcNameLabel.text);
 
@@ -83,18 +85,12 @@ public class DebugTests
 			Engine.Frame();
 			Assert.Equal("tap 3", Object.FindObjectOfType<testtxtt>().GetComponent<UILabel>().text);
 
-			// Small meshes hidden, others shown.
+			// The scene's small lights hidden, the others shown.
 			Game.Load("LightCheckTest");
-			Transform light = Object.FindObjectOfType<LightCheckTest>().transform;
-			MeshRenderer small = new GameObject("small").AddComponent<MeshRenderer>();
-			MeshRenderer large = new GameObject("large").AddComponent<MeshRenderer>();
-			small.transform.parent = light;
-			large.transform.parent = light;
-			small.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-			large.enabled = false;
+			MeshRenderer[] lights = Object.FindObjectOfType<LightCheckTest>().GetComponentsInChildren<MeshRenderer>();
+			Assert.True(lights[0].enabled);
 			Engine.Frame();
-			Assert.False(small.enabled);
-			Assert.True(large.enabled);
+			Assert.Equal(new[] { false, true }, lights.Select(light => light.enabled));
 
 			// The movie starts.
 			Game.Load("MovieTest");
