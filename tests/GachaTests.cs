@@ -112,7 +112,7 @@ public class GachaTests
 		{
 			LoadPage();
 			Game.Send("PressLeftCursol");
-			Game.Send("PushGacha");
+			Game.Send("PushGacha", "1");	// the janken banner's button, with its janken type
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "janken");
 			JankenMain janken = Object.FindObjectOfType<JankenMain>();
@@ -123,9 +123,9 @@ public class GachaTests
 			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
 			Input.Tap();
 			Game.RunUntil(() => JankenStep(janken) == "enWait_PushHand");
-			janken.SendMessage("PushJanken", janken.m_JankenHandButtons[0]);
+			Game.Tap("m_JankenHandButtons0");
 			Game.RunUntil(() => JankenStep(janken) == "enWait_KoubouWait");
-			janken.SendMessage("PushKoubou", janken.m_KoubouButtons.First(b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
+			Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
 			Game.RunUntil(() => JankenStep(janken) == "enWait_WinLose");
 			Game.Send("Push_OK");
 
@@ -133,6 +133,7 @@ public class GachaTests
 			Assert.Equal("白石ことね", janken.m_centerCharaName.text);
 			string[] posts = Funcs(game).SkipWhile(f => f != "janken/janken_start").ToArray();
 			Assert.Equal(new[] { "janken/janken_start", "janken/janken_judge", "janken/janken_battle" }, posts);
+			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_start")["janken_type"]);
 			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_judge")["hand_id"]);
 			Assert.Equal(((int)KoubouInput.Success).ToString(), game.Server.Posts.Last()["result"]);
 		}
@@ -158,8 +159,8 @@ public class GachaTests
 			GachaPageManager page = LoadPage();
 			ShowPage<TicketKoukanItem>(page);
 
-			// A tap on the item's own button.
-			Object.FindObjectOfType<TicketKoukanItem>().SendMessage("PushButton");
+			// A tap on the page's one ticket.
+			Game.Tap("m_ticketPref(Clone)");
 			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
@@ -183,12 +184,6 @@ public class GachaTests
 		}
 	}
 
-	// A tap on a button under the view, by its name (its onClick runs).
-	private static void Click(Component view, string name)
-	{
-		view.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject.SendMessage("OnClick");
-	}
-
 	[Fact]
 	public void PointsAreExchangedForAnItem()
 	{
@@ -199,9 +194,9 @@ public class GachaTests
 			View_PointExchangeTop points = Object.FindObjectOfType<View_PointExchangeTop>();
 			Assert.Equal("120", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
 
-			Click(Object.FindObjectsOfType<ListItem_PointExchange>()[0], "point_exchange_btn");
+			Game.Tap("point_exchange_btn");
 			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
-			Click(Object.FindObjectOfType<PointExchangeConfirmationPopup>(), "common_pop_btn_yes");
+			Game.Tap("common_pop_btn_yes");
 			Game.RunUntil(() => Funcs(game).Contains("trade/point_trade_exchange"));
 			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any(p => p.m_labelObject.GetComponent<UILabel>().text == "アイテムを交換しました。メールボックスをご確認ください"));
 
