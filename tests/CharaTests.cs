@@ -300,10 +300,12 @@ public class CharaTests
 			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
 
 			// Sorted by performance, highest first.
-			Tap(manager, "PushSortUnder");
+			Game.Send("PushSortUnder");
 			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();
-			sort.SetChoiceIndex(0, (int)enCharaSortType.enPerfKoJun);
-			Tap(sort, "PushSortOK");
+			float cell = sort.m_Grid[0].GetComponent<UIGrid>().cellHeight;
+			Game.Drag("m_Grid0/m_pref(Clone)", new Vector2(0f, cell * ((int)enCharaSortType.enPerfKoJun - sort.GetIndex(0)) + 10f));	// the wheel turned to it, a little past
+			Assert.Equal((int)enCharaSortType.enPerfKoJun, sort.GetIndex(0));
+			Game.Send("PushSortOK");
 			int[] perf = Shown(manager).Select(p => p.perf).ToArray();
 			Assert.Equal(1200, perf[0]);
 			Assert.Equal(perf.OrderByDescending(p => p), perf);

@@ -56,14 +56,14 @@ public class SocialTests
 			// The second song from the sort window (the list dragged one item down): its stage of the same id.
 			Game.Send("PushSortUpper");
 			Assert.True(manager.m_sorSongtUIRoot.activeSelf);
-			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
+			Game.Drag("m_sortSongItemGrid/m_sortSongItemPref(Clone)", new Vector2(0f, 70f));	// the wheel turned one song down
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "201"));
 			Assert.Equal("フライングゲット", Text(manager.m_ChoiceSongLabel));
 
 			// Its second difficulty.
 			Game.Send("PushSortUnder");
-			manager.m_sortSongPanel.transform.localPosition = new Vector3(0, 60, 0);
+			Game.Drag("m_sortSongItemGrid/m_sortSongItemPref(Clone)", new Vector2(0f, 50f));
 			Game.Send("PushSortDecide");
 			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "203"));
 			Assert.Equal("HARD", Text(manager.m_ChoiceStageLabel));
