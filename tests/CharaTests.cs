@@ -224,32 +224,32 @@ public class CharaTests
 			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
 			OshimenItem member = Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform);
 
-			Tap(manager, "PushOshimenItem", member.gameObject);
+			TapItem(member);
 			Game.RunUntil(() => Post(game, "zukan_chara_list") != null && manager.m_ZukanRoot.activeSelf);
 			Assert.Equal("1", Post(game, "zukan_photo_list")["member_id"]);
 			Assert.Equal("1", Post(game, "zukan_voice_list")["member_id"]);
 
 			// Photo tab: a photo that is had opens large; the photo tapped closes it.
 			ZukanItem photo = Item(manager.m_photoGrid, true);
-			photo.SendMessage("OnClick");
+			TapItem(photo);
 			Game.RunUntil(() => manager.m_PhotoWindow.activeSelf);
-			Tap(manager, "PressPhoto");
+			Game.Send("PressPhoto");
 			Assert.False(manager.m_PhotoWindow.activeSelf);
 
 			// Voice tab: a voice that is had plays.
-			manager.m_toggles[1].SendMessage("OnClick");
+			Game.Tap("m_toggles1", 1, 0);
 			Game.RunUntil(() => Item(manager.m_voiceGrid, true) != null);
+			Assert.Equal("ボイス数", manager.m_TabCounterText.text);
 			ZukanItem voice = Item(manager.m_voiceGrid, true);
-			voice.SendMessage("OnClick");
-			Engine.Frame();
+			TapItem(voice, 1);
 			Assert.True(voice.m_voiceIcon.activeSelf);
 			Game.RunUntil(() => !voice.m_voiceIcon.activeSelf);		// the voice has ended
 
 			// Chara tab: a member card that is had shows its detail.
-			manager.m_toggles[1].SendMessage("OnClick");
-			manager.m_toggles[2].SendMessage("OnClick");
+			Game.Tap("m_toggles1", 1, 0);
+			Game.Tap("m_toggles2", 1, 0);
 			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
-			Item(manager.m_charaGrid, true).SendMessage("OnClick");
+			TapItem(Item(manager.m_charaGrid, true));
 			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
 		}
 	}
@@ -261,16 +261,22 @@ public class CharaTests
 		{
 			Open(game, "zukan");
 			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
-			Tap(manager, "PushOshimenItem", Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform).gameObject);
+			TapItem(Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform));
 			Game.RunUntil(() => manager.m_ZukanRoot.activeSelf && Item(manager.m_photoGrid, false) != null);
 			int popups = PopUpManager.Instance.m_openPopUpNum;
 
-			Item(manager.m_photoGrid, false).SendMessage("OnClick");
-			for (int i = 0; i < 5; i++) Engine.Frame();
+			TapItem(Item(manager.m_photoGrid, false), 5);
 
 			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
 			Assert.False(manager.m_PhotoWindow.activeSelf);
 		}
+	}
+
+	// A tap on one item of a list, as a person picks it: the n-th active object of its name under its parent.
+	private static void TapItem(Component item, int frames = 60)
+	{
+		Transform parent = item.transform.parent;
+		Game.Tap(parent.name + "/" + item.name, parent.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy && t.name == item.name).ToList().IndexOf(item.transform) + 1, frames);
 	}
 
 	// An active picture-book item under a grid that is had (or not).
