@@ -139,6 +139,21 @@ public class GachaTests
 		}
 	}
 
+	[Fact]
+	public void AButtonsValueIsGivenAsItsMethodsParameterAndAMismatchCallsNothing()
+	{
+		using (Game game = Start())
+		{
+			LoadPage();
+			int before = GameStateManager.g_sendJankenId;
+			Game.Send("PushGacha", "janken");	// not a number: logged as Unity does, the method is not called
+			Game.Send("PushGacha");				// no value for its parameter: the same
+			Assert.Equal(before, GameStateManager.g_sendJankenId);
+			Game.Send("PushGacha", "7");
+			Assert.Equal(7, GameStateManager.g_sendJankenId);
+		}
+	}
+
 	// Pages right until the page that holds the type.
 	private static void ShowPage<T>(GachaPageManager page) where T : Component
 	{

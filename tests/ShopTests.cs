@@ -292,15 +292,15 @@ public class ShopTests
 			Game.RunUntil(() => All<PurchaseHistoryItem>().Length == 20);
 			Assert.Equal("01/02", page.text);
 			Assert.Equal("2016/01/01", All<PurchaseHistoryItem>()[0].m_DateLabel.GetComponent<UILabel>().text);
-			Assert.False(history.m_PrevButton.GetComponent<UIButton>().isEnabled);
+			Assert.False(Player.Tap("m_PrevButton"));	// switched off on the first page: not touched
 
-			Game.Send("PressNext");
+			Game.Tap("m_NextButton");
 			Game.RunUntil(() => All<PurchaseHistoryItem>().Length == 3);
 			Assert.Equal("02/02", page.text);
 			Assert.Equal("ストーン210個", All<PurchaseHistoryItem>()[0].m_ItemNameLabel.GetComponent<UILabel>().text);
 			Assert.False(history.m_NextButton.GetComponent<UIButton>().isEnabled);
 
-			Game.Send("PressPrev");
+			Game.Tap("m_PrevButton");
 			Game.RunUntil(() => All<PurchaseHistoryItem>().Length == 20);
 			Assert.Equal("01/02", page.text);
 
