@@ -224,7 +224,7 @@ public static class Player
 				RunFrames(held);
 				break;
 			case "labels":
-				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(label.name + ": " + label.text);
+				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(PathOf(label.gameObject) + ": " + label.text);
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
 				break;
 			case "gui":
