@@ -14,7 +14,6 @@ public class HomeTests
 	{
 		StringWriter output = game.Boot();
 		GameStateManager.g_tutorial = 0;	// the returning user is past the tutorial (the step is static: another test's stays)
-		GameStateManager.g_PrevSceneName = "Title";
 		Game.Load(scene);
 		return output;
 	}
@@ -52,7 +51,7 @@ public class HomeTests
 			Assert.Equal((int)HomeMenuManager.eMAIN_STEP.MAIN, home.m_step);
 			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, Funcs(game));
 			Assert.Equal("今日もレッスンがんばろう！", home.m_commonObj.GetComponent<Common>().m_botLabelObj.GetComponent<UILabel>().text);
-			Assert.Equal(2, Object.FindObjectsOfType<BannerItem>().Length);
+			Assert.Equal(3, Object.FindObjectsOfType<BannerItem>().Length);
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
 			Assert.Equal(1, GameStateManager.g_3DMember);
 			Assert.NotNull(home.m_cdObj.GetComponent<CDHomeMenuItem>().m_photoObj[0].GetComponent<UITexture>().mainTexture);
@@ -114,18 +113,56 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void GroupChangeFromHomePostsTheChange()
+	public void GroupChangeFromHomeGoesToAnotherGroupAndBack()
 	{
 		using (Game game = new Game())
 		{
-			HomeMenuManager home = OpenHome(game);
-			Game.Send("OnGroupChangeButton");
-			GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
-			Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
-			Game.Send("OnPressSKEGroup");
-			Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
-			Game.RunUntil(() => Funcs(game).Contains("user/user_change_group"));
-			lock (game.Server.Posts) Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), game.Server.Posts.Last(p => p["func"] == "user_change_group")["group_id"]);
+			StringWriter[] output = new StringWriter[1];
+			HomeMenuManager home = OpenHome(game, output);
+			// To SKE: its first visit on this device downloads its data first, then its home.
+			ChangeGroup(home, "OnPressSKEGroup");
+			Game.RunUntil(() => Loads(output[0], "FirstDownload") == 1);
+			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
+			Game.TapPopUp();	// "the files it needs are downloaded"
+			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 2, 3000);
+			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
+			// Back to AKB (through the download's check again, as the download cleared the groups' marks), its home again.
+			home = Object.FindObjectOfType<HomeMenuManager>();
+			Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+			ChangeGroup(home, "OnPressAKBGroup");
+			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 3);
+			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_AKB).ToString(), LastPost(game, "user_change_group", "group_id"));
+			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_AKB, GameStateManager.g_selectedGroup);
+		}
+	}
+
+	// The home's group change: the group's plate, then yes on "change the group?".
+	private static void ChangeGroup(HomeMenuManager home, string plate)
+	{
+		Game.Send("OnGroupChangeButton");
+		GroupChangeManager change = home.m_groupChangeManagerObj.GetComponent<GroupChangeManager>();
+		Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+		Game.Send(plate);
+		Tap(() => change.GetStep() > GROUP_CHANGE_STEP.eWAIT_SELECT && change.GetStep() < GROUP_CHANGE_STEP.eACCESS_WAIT);	// yes
+	}
+
+	[Fact]
+	public void MyPageOtherMenuAndThemesChangeTheGroup()
+	{
+		foreach (var (scene, button) in new[] { ("MyPage", "OnGroupChangeButton"), ("other_menu", "OnGroupChangeButton"), ("theme", "OnGroupChange") })
+		{
+			using (Game game = new Game())
+			{
+				StringWriter output = Open(game, scene);
+				Game.Send("Nothing", null, 120);	// the page's load and opening
+				Game.Send(button);
+				GroupChangeManager change = Object.FindObjectOfType<GroupChangeManager>();
+				Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
+				Game.Send("PressSKEGroup");	// the group's plate
+				Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
+				Game.RunUntil(() => Loads(output, "FirstDownload") == 1);
+				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
+			}
 		}
 	}
 
@@ -167,6 +204,42 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void MyPagesUnitIconShowsTheMembersDetailAndReturnGoesBackToTheProfile()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			Game.Tap(page.m_profil.m_unitObjects[0].name);	// the first unit member's face
+			Game.RunUntil(() => page.m_detailObj != null);
+			Assert.False(page.m_profil.gameObject.activeSelf);
+			Game.Send("PressReturn");
+			Assert.Null(page.m_detailObj);
+			Assert.True(page.m_profil.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void MyPagesPhotoChangeListsTheOshimensPhotosAndSetsTheTappedOne()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			Game.Send("PressPhotohen");
+			Game.RunUntil(() => Loads(output, "Fhotohen") == 1);
+			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
+			Game.Tap("m_MemberScrollPref(Clone)", 2);	// the second photo
+			Game.RunUntil(() => Loads(output, "MyPage") == 2);
+			Assert.Equal("2", LastPost(game, "favorite_picture_set", "picture_id"));
+		}
+	}
+
+	[Fact]
 	public void OtherMenuPlatesCallTheirEntriesAndHelpOpensItsUrl()
 	{
 		using (Game game = new Game())
@@ -185,6 +258,26 @@ public class HomeTests
 
 			int before = Loads(output, "Option");
 			plates.First(p => p.GetComponent<UIButtonMessage>().functionName == "PushOption").SendMessage("OnClick");
+			Game.RunUntil(() => Loads(output, "Option") > before);
+		}
+	}
+
+	[Fact]
+	public void OtherMenusShopPlateOpensTheStoneShopAndTheMenuGoesOnAfterIt()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter output = Open(game, "other_menu");
+			OtherPageManager menu = Object.FindObjectOfType<OtherPageManager>();
+			Engine.Frame();
+			Game.RunUntil(() => menu.m_panel.enabled);
+			Assert.Equal("ショップ", Object.FindObjectsOfType<MenuPlate>().First(p => p.GetComponent<UIButtonMessage>().functionName == "PushShop").m_label.text);
+			Game.Tap("m_animObj1/m_menuPlatePrefab(Clone)");	// the second plate
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);	// the stone shop's list
+			Game.Send("Dismiss");
+			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
+			int before = Loads(output, "Option");
+			Game.Send("PushOption");
 			Game.RunUntil(() => Loads(output, "Option") > before);
 		}
 	}
@@ -214,7 +307,7 @@ public class HomeTests
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
 			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
-			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));	// the reset's
+			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));	// the timing reset resets the toggles too
 			// The next start reads the timing that Option saved.
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			OptionManager.Init();
@@ -252,6 +345,20 @@ public class HomeTests
 			Game.Send("Press2Button");
 			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
 			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
+		}
+	}
+
+	[Fact]
+	public void BadgeListsGroupChangeAsksBeforeChanging()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "badgelist");
+			BadgeListManager badges = Object.FindObjectOfType<BadgeListManager>();
+			Game.RunUntil(() => badges.IsCanOpen());
+			Game.Send("OnGroupChange");
+			Game.Send("PressSKEGroup");
+			Assert.Equal("グループを変更しますか？", Game.PopUpText());
 		}
 	}
 
@@ -329,18 +436,27 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void TheProfileCommentIsSet()
+	public void AnEmptyProfileCommentIsRefusedAndAPostedOneGoesBackToMyPage()
 	{
 		using (Game game = new Game())
 		{
 			GameStateManager.g_profCommentMode = 0;
-			Open(game, "Mypage_comment");
+			StringWriter output = Open(game, "Mypage_comment");
+			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
 			Engine.Frame();
+			Game.Send("PressDecide");	// empty: refused, back to the input
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Assert.True(comment.gameObject.activeSelf);
+			Assert.Equal(0, Count(game, "user_set_profcomment"));
+
 			Game.Tap("m_TextInput0");
 			Game.Send("OnInput", "ライブが好きです");
 			Game.Send("PressDecide");
-			Tap(() => Count(game, "user_set_profcomment") == 0);
-			Game.RunUntil(() => Count(game, "user_set_profcomment") == 1);
+			Tap(() => Count(game, "user_set_profcomment") == 0);	// yes
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);	// "set"
+			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
+			Game.RunUntil(() => Loads(output, "MyPage") == 1);
+			Assert.Equal(WWW.EscapeURL("ライブが好きです"), LastPost(game, "user_set_profcomment", "prof_comment"));
 		}
 	}
 
