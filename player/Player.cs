@@ -251,7 +251,7 @@ public static class Player
 				RunFrames(g_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], drag Name dx,dy, drag Name onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], drag Name [N] dx,dy, drag Name [N] onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
 				break;
 		}
 		return true;
