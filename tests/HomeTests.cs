@@ -309,7 +309,7 @@ public class HomeTests
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
 			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
-			Assert.Equal(skill ? 0 : 1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
+			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));	// the timing reset resets the toggles too
 			// The next start reads the timing that Option saved.
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			OptionManager.Init();
