@@ -258,7 +258,6 @@ public static class Player
 				break;
 			default:
 				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], drag Name [N] dx,dy, drag Name [N] onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
-				foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()) output.WriteLine(PathOf(text.gameObject) + ": " + text.text);	// uGUI
 				break;
 		}
 		return true;

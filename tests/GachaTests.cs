@@ -5,12 +5,11 @@ using Xunit;
 
 public class GachaTests
 {
-	// Behind Title's load (the log-in gives the stones), with the tutorial pages that the title's tap sets.
+	// Behind Title's tap (the log-in gives the stones, the path the tutorial pages), at home.
 	private static Game Start(string data = null)
 	{
 		Game game = new Game(data);
-		game.Boot();
-		TutorialManager.Instance.Init();
+		game.Home();
 		GameStateManager.g_tutorial = 0;	// a user past the tutorial (other tests' scenes change it)
 		return game;
 	}
