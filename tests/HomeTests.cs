@@ -434,6 +434,9 @@ public class HomeTests
 			Game.Send("PressDecide");
 			Game.RunUntil(() => Loads(output, "MyPage") > before);
 			Assert.Equal("2", LastPost(game, "user_avatar_set", "avatar_id"));
+			// MyPage shows the icon that its profile reply (after the set) names.
+			UITexture icon = Object.FindObjectOfType<MyPageManager>().m_profil.m_avatarTexture;
+			Game.RunUntil(() => icon.mainTexture != null && icon.mainTexture.name.Contains("/Mypage_avatar_0002."));
 		}
 	}
 
