@@ -121,15 +121,18 @@ public class CharaTests
 			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
 			UnitNameInput input = Object.FindObjectOfType<UnitNameInput>();
 
-			input.m_input.value = "ユニット2";
+			Game.Tap("UnitNameInput1/m_input");
+			Game.Send("OnInput", "ユニット2");
 			int popups = PopUpManager.Instance.m_openPopUpNum;
-			Tap(input, "Decide");
+			Game.Tap("UnitNameInput1/decide_button");
 			Assert.Equal("ユニット1", manager.m_unitName[0]);
 			Assert.Equal("ユニット1", input.m_input.value);
 			Assert.Equal(popups + 1, PopUpManager.Instance.m_openPopUpNum);
 
-			input.m_input.value = "新ユニット";
-			Tap(input, "Decide");
+			Game.TapPopUp();
+			Game.Tap("UnitNameInput1/m_input");
+			Game.Send("OnInput", "\b\b\b\b\b新ユニット");	// the name put back is deleted, a new one typed
+			Game.Tap("UnitNameInput1/decide_button");
 			Assert.Equal("新ユニット", manager.m_unitName[0]);
 		}
 	}

@@ -206,7 +206,7 @@ public class GachaTests
 			Game.RunUntil(() => page.m_getDirection.IsEnd());
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
 			ShowPage<SpecialTicketKoukanItem>(page);
-			Object.FindObjectOfType<SpecialTicketKoukanItem>().SendMessage("PushButton");
+			Game.Tap("m_specialTicketPrefab(Clone)");
 			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
@@ -234,6 +234,18 @@ public class GachaTests
 
 			Assert.Equal("11", game.Server.Posts.Single(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
 			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
+
+			// The second item, a member: the post names it, and the member's detail shows until its return.
+			Game.TapPopUp();
+			Game.Tap("point_exchange_btn", 2);
+			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
+			Game.Tap("common_pop_btn_yes");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitCharaDetail);
+			Assert.Equal("12", game.Server.Posts.Last(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
+			Assert.True(page.m_CharaDeteil.activeSelf);
+			Game.Send("PressReturn");
+			Assert.False(page.m_CharaDeteil.activeSelf);
+			Assert.Equal(GachaPageManager.enGachaPageStep.enWaitPushButton, page.m_step);
 		}
 	}
 
