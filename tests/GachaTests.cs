@@ -213,6 +213,8 @@ public class GachaTests
 			Assert.Equal("special_ticket_trade", game.Server.Posts.Last()["func"]);
 			Assert.Equal("30", game.Server.Posts.Last()["currency_id"]);
 			Assert.Equal("朝倉ひかり", page.m_getDirection.m_charaName.text);
+			Game.Send("Nothing", null, 30);
+			Assert.Empty(Object.FindObjectsOfType<PopUpScript>().Select(p => p.m_labelObject.GetComponent<UILabel>().text));	// the member's stand and model came (no "download failed")
 		}
 	}
 
@@ -243,6 +245,8 @@ public class GachaTests
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitCharaDetail);
 			Assert.Equal("12", game.Server.Posts.Last(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
 			Assert.True(page.m_CharaDeteil.activeSelf);
+			Game.Send("Nothing", null, 30);
+			Assert.Empty(Object.FindObjectsOfType<PopUpScript>());	// the member's picture and model came (no "download failed")
 			Game.Send("PressReturn");
 			Assert.False(page.m_CharaDeteil.activeSelf);
 			Assert.Equal(GachaPageManager.enGachaPageStep.enWaitPushButton, page.m_step);
