@@ -32,11 +32,12 @@ public static class Player
 		{ "ServerSelect", new[] { ("ServerSelectManager", "Untagged", new[] { "SplashLoader", "ServerSelectManager", "OpUserDelete" }) } },
 		{ "Dummy", new[] { ("DummyManager", "Untagged", new[] { "DummyManager" }) } },
 		{ "MovieScene", new[] { ("MovieScene", "Untagged", new[] { "MovieScene" }) } },
+		{ "MovieTitle", new[] { ("MovieTitle", "Untagged", new[] { "MovieTitle" }) } },
 		{ "Op", new[] { ("OpeningBtn", "Untagged", new[] { "OpeningBtn" }) } },
 		{ "StartUp", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
 		{ "Startup", new[] { ("FirstUserSelectMember_NW_Manager", "Untagged", new[] { "FirstUserSelectMember_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("StartUpManager", "Untagged", new[] { "UIRoot" }), ("StartUpManager/choiced_members/startup_charactor/m_choicedMemberBody0", "Untagged", new[] { "UITexture" }), ("StartUpManager/", "Untagged", new[] { "StartUpManager m_ChoiceFrameObject=5 m_choicedMemberBody=5 m_choicedMemberName=5", "NameFilterMenu m_filterButtons=11" }) } },
 		{ "FirstDownload", new[] { ("FirstDownloadManager", "Untagged", new[] { "FirstDownloadManager m_sHeaderPath='header_assetlist'", "FirstDownloadBgControl" }), ("Select_NW_Manager", "Untagged", new[] { "Select_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }) } },
-		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager", "Untagged", new[] { "InitialInputManager" }) } },
+		{ "Initial_input", new[] { ("InitialInput_NW_Manager", "Untagged", new[] { "InitialInput_NW_Manager" }), ("Title_NW_Manager", "Untagged", new[] { "Title_NW_Manager" }), ("UnitChange_NW_Manager", "Untagged", new[] { "UnitChange_NW_Manager" }), ("WebViewNP", "Untagged", new[] { "WebViewNP" }), ("InitialInputManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("InitialInputManager/m_douiPolicyBox", "Untagged", new[] { "UIToggle" }), ("InitialInputManager/m_TwentyBox", "Untagged", new[] { "UIToggle" }), ("InitialInputManager/", "Untagged", new[] { "InitialInputManager" }) } },
 		{ "NewShop", new[] { ("ShopSceneStarter", "Untagged", new[] { "ShopSceneStarter" }), ("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }), ("GachaMenu_NW_Manager", "Untagged", new[] { "GachaMenu_NW_Manager" }) } },
 		{ "SerialCode", new[] { ("SerialCodeManager/m_TextInput", "Untagged", new[] { "UIInput" }), ("SerialCodeManager", "Untagged", new[] { "SerialCodeManager" }), ("Serial_Code_NW_Manager", "Untagged", new[] { "Serial_Code_NW_Manager" }) } },
 		{ "PurchaseHistory", new[] { ("PurchaseHistory", "Untagged", new[] { "PurchaseHistory" }), ("PurchaseHistory/m_NextButton", "Untagged", new[] { "UIButtonMessage target='PurchaseHistory' functionName='PressNext'" }), ("PurchaseHistory/m_PrevButton", "Untagged", new[] { "UIButtonMessage target='PurchaseHistory' functionName='PressPrev'" }), ("PurchaseHistory_NW_Manager", "Untagged", new[] { "PurchaseHistory_NW_Manager" }) } },
@@ -160,8 +161,8 @@ public static class Player
 		{
 			PointAt(server);
 			Boot(output);
-			Application.LoadLevel(scene);
-			RunFrames(g_iSettleFrames);
+			Application.LoadLevel(scene == "behind" ? "Splash" : scene);
+			if (scene == "behind") { Engine.Frame(); Command("behind", output); } else RunFrames(g_iSettleFrames);
 			for (string line; (line = input.ReadLine()) != null;)
 			{
 				if (!Command(line.Trim(), output)) break;
@@ -230,6 +231,10 @@ public static class Player
 				foreach (string key in words[1].Split('+')) Input.Hold(Enum.Parse<KeyCode>(key, true), held);
 				RunFrames(held);
 				break;
+			case "behind":
+				Behind();
+				RunFrames(g_iSettleFrames);
+				break;
 			case "settle":
 				g_iSettleFrames = int.Parse(words[1]);
 				break;
@@ -245,6 +250,7 @@ public static class Player
 				break;
 			case "labels":
 				foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>()) output.WriteLine(PathOf(label.gameObject) + ": " + label.text);
+				foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>()) output.WriteLine(PathOf(text.gameObject) + ": " + text.text);	// uGUI
 				foreach (string text in GUI.drawn) output.WriteLine("GUI: " + text);
 				break;
 			case "gui":
@@ -256,6 +262,18 @@ public static class Player
 				break;
 		}
 		return true;
+	}
+
+	/// <summary>Behind the date checks (DESIGN.md, "Trying a scene"): Splash goes on from its phase after the check (the master
+	/// file, the options, then Title), Title's tap from its step after the check (the cache check, then the user's own path).</summary>
+	public static void Behind()
+	{
+		SplashManager splash = UnityEngine.Object.FindObjectOfType<SplashManager>();
+		BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+		FieldInfo phase = typeof(SplashManager).GetField("ePhase", flags);
+		if (splash != null) { phase.SetValue(splash, Enum.Parse(phase.FieldType, "LoadStart")); typeof(SplashManager).GetField("oSplashLoader", flags).SetValue(splash, splash.GetComponent<SplashLoader>()); }
+		TitleManager title = UnityEngine.Object.FindObjectOfType<TitleManager>();
+		if (title != null && title.m_step == TitleManager.STEP.TITLE) title.m_step = PlayerPrefs.HasKey("AssetCacheClear_20141210") ? TitleManager.STEP.OUT : TitleManager.STEP.AssetCacheClear;
 	}
 
 	/// <summary>The player's `send`: the message to each active object of the scene (as BroadcastMessage from its roots), as a

@@ -293,6 +293,7 @@ public class HomeTests
 			OptionManager option = Object.FindObjectOfType<OptionManager>();
 			Engine.Frame();
 			float bgm = option.m_bgmObj.GetComponent<UISlider>().value;
+			float saved = PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME, -1f);	// (the user's first run saved its options)
 			bool skill = GameStateManager.g_dispSkill;
 			Game.Drag("m_bgmObj", new Vector2(-140f, 0f));		// half of the bar's 280 to the left
 			Game.Tap("m_skillToggleObj");
@@ -300,7 +301,7 @@ public class HomeTests
 			Assert.Equal(!skill, GameStateManager.g_dispSkill);
 
 			Game.Send("PressDecide");	// leaves without saving
-			Assert.False(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
+			Assert.Equal(saved, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME, -1f));
 
 			Game.Load("Option");
 			option = Object.FindObjectOfType<OptionManager>();
@@ -308,11 +309,13 @@ public class HomeTests
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
 			Game.Send("ResetTimingButton");
 			Game.Send("PressReturn");
-			Assert.True(PlayerPrefs.HasKey(PLAYERPREF_NAME.BGM_NAME));
-			Assert.Equal(1, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));	// the timing reset resets the toggles too
-			// The next start reads the timing that Option saved.
+			Assert.Equal(SoundManager.Instance.volume.BGM, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME));
+			Assert.Equal(GameStateManager.g_dispSkill ? 1 : 0, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
+			// The next start (Splash behind its date check) reads the options that Option saved.
+			float volume = SoundManager.Instance.volume.BGM;
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
-			OptionManager.Init();
+			output = game.Start();
+			Assert.Equal(volume, SoundManager.Instance.volume.BGM);
 			Assert.Equal(0f, GameStateManager.g_optionData.rhythmTimingLata);
 			Assert.Equal(0f, PlayerPrefs.GetFloat("RhthmTiming", 1f));
 

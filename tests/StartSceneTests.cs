@@ -41,8 +41,9 @@ public class StartSceneTests
 
 			Game.Load("StartLoad");
 			Game.RunUntil(() => Application.loadedLevelName == "MovieTitle");
-
 			Assert.Equal(new[] { "version/version_check" }, Funcs(game));
+			Game.RunUntil(() => Application.loadedLevelName == "Title", 3);	// the title movie (behind the Pro licence check) goes on to Title
+
 			Assert.Equal(string.Empty, System_GlobalValue.GetNetworkInfo().iSessionID);
 			Assert.True(SystemGlobalText.Instance.IsEnd());
 		}
@@ -99,12 +100,12 @@ public class StartSceneTests
 			Transform dialog = refund.m_baseCanvas.transform.Find("PassSetEndDialog");
 			Assert.False(dialog.gameObject.activeSelf);
 
-			refund.m_baseCanvas.transform.Find("Base/SettingButton").GetComponent<Button>().onClick.Invoke();
+			Game.Tap("SettingButton");	// a uGUI button (its onClick)
 			Game.RunUntil(() => dialog.gameObject.activeSelf);
 			Assert.Equal("AOL_ID: 10001", dialog.Find("AOLID").GetComponent<Text>().text);
 			Assert.Equal("引き継ぎコード: TK7Q2M9X", dialog.Find("Code").GetComponent<Text>().text);
-			Assert.Contains("OpenURL https://refund.example/", Console(() => dialog.Find("WebButton").GetComponent<Button>().onClick.Invoke()));
-			dialog.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+			Assert.Contains("OpenURL https://refund.example/", Console(() => Game.Tap("WebButton")));
+			Game.Tap("CloseButton");
 
 			Assert.False(dialog.gameObject.activeSelf);
 			Assert.Equal("user/make_transfer_code", Funcs(game).Last());
