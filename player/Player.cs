@@ -116,6 +116,7 @@ public static class Player
 		{ "ScoreRankingManager.m_sortSongItemPref", new[] { ("", "Untagged", new[] { "PopUpSortItem", "UIDragPanelContents" }) } },
 		{ "FriendManager.m_detailPrefab", new[] { ("", "Untagged", new[] { "CharacterDeteilWindow" }), ("m_modelObject", "Untagged", new[] { "ModelObjectManager", "HomeModelItem" }) } },
 		{ "FriendManager.m_friendPrefab", new[] { ("", "Untagged", new[] { "FriendItem m_songManager='' m_deleteManager='' m_friendManager=''", "UIButtonMessage functionName='PressFriendButton' target=''" }) } },
+		{ "SongSelectManager.m_helperPrefabs", new[] { ("", "Untagged", new[] { "FriendItem", "UIButtonMessage functionName='PressFriendButton' target=''" }) } },
 		{ "SongSelectManager.m_friendProfilePrefab", new[] { ("", "Untagged", new[] { "ProfileWindowVer2 m_next_profile='' m_before_profile=''" }) } },
 		{ "SongSelectManager.m_songPrefabs", new[] { ("", "Untagged", new[] { "SelectGridItem isLeft=1 gridSize=110" }) } },
 		{ "SongSelectManager.m_releaseMusicListPrefab", new[] { ("", "Untagged", new[] { "ReleaseMusicListWindow" }) } },

@@ -64,7 +64,7 @@ public class LiveTests
 			Assert.Equal("Aoi", Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text);
 			select.ReturnStep();
 			RunTo(select, SELECT_STEP.FriendSelect);
-			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+			Game.Tap("m_helperPrefabs(Clone)");
 			RunTo(select, SELECT_STEP.UnitSelect);
 
 			select.RequestLive();
@@ -139,7 +139,7 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.UnitSelect);
 			select.FriendSelect();
 			RunTo(select, SELECT_STEP.FriendSelect);
-			select.m_helperObj[0].GetComponent<FriendItem>().PressFriendButton();
+			Game.Tap("m_helperPrefabs(Clone)");
 			RunTo(select, SELECT_STEP.UnitSelect);
 			select.RequestLive();
 			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return game.Posted().Contains("kouen/kouen_start"); }, 1500);
@@ -158,7 +158,7 @@ public class LiveTests
 		RunTo(select, SELECT_STEP.UnitSelect);
 		select.FriendSelect();
 		RunTo(select, SELECT_STEP.FriendSelect);
-		select.m_helperObj[helper].GetComponent<FriendItem>().PressFriendButton();
+		Game.Tap("m_helperPrefabs(Clone)", helper + 1);
 		RunTo(select, SELECT_STEP.UnitSelect);
 	}
 
