@@ -115,18 +115,23 @@ public class StartSceneTests
 	}
 
 	[Fact]
-	public void MaintenanceRetriesTheVersionCheckAndGoesToTitle()
+	public void AMaintenanceReplyShowsTheMaintenanceSceneWhoseRetryChecksTheVersionAndGoesToTitle()
 	{
-		using (Game game = new Game())
+		string maintenance = "{\"STATUS\":-2,\"MESSAGE\":\"ただいまメンテナンス中です\",\"DATA\":{\"WEB_URL\":\"https://maintenance.example/\"}}";
+		using (Game game = new Game(Game.DataWith(("tutorial/tutorial_get_step.json", maintenance))))
 		{
 			game.Boot();
-			GameStateManager.m_errorCode = EResCode.eFAILED_MAINTENANCE;
+			Player.Behind();	// the tap behind its date check: the tutorial state is asked during maintenance
+			Game.RunUntil(() => Application.loadedLevelName == "Maintenance");
 
-			Game.Load("Maintenance");
+			UILabel message = UnityEngine.Object.FindObjectOfType<MaintenanceManager>().m_MessageLabel;
+			Game.RunUntil(() => message.text == "ただいまメンテナンス中です");
+			Assert.Contains("OpenURL https://maintenance.example/", Console(() => Game.Send("PushCMButton")));
+			Assert.Equal(new[] { "tutorial/tutorial_get_step" }, Funcs(game));	// once: no retry
+
 			Game.Send("PushRetry");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
-
-			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Take(2));
+			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Skip(1).Take(2));
 		}
 	}
 

@@ -9,4 +9,5 @@ public enum ENetworkError
 	eWrongData,			// 受信データ不正(タイトルに戻る)
 	eSessionOut,		// セッション切れ(タイトルに戻る)
 	eUserLock,			// ユーザーロック(タイトルに戻る)
+	eMaintenance,		// メンテナンス中(メンテナンス画面へ)
 }

@@ -249,8 +249,15 @@ public class Network_Manager : MonoBehaviour
 			//通信処理開始
 			yield return StartCoroutine( m_scrActiveMessage.PostStart() );
 
+			//メンテナンス中ならリストすべてのリクエストをキャンセルしてメンテナンス画面へ
+			if( ENetworkError.eMaintenance == GetRecentErrorKind() )
+			{
+				m_sMsgList.Clear();
+				GameStateManager.LoadLevel( "Maintenance" );
+			}
+
 			//処理内でタイトルバック発生エラーに引っかかったらリストすべてのリクエストキャンセル確定
-			if( IsTitleBackError( GetRecentErrorKind() ) )
+			else if( IsTitleBackError( GetRecentErrorKind() ) )
 			{
 				if( eSessionOutStep.eIdle != m_eSessionOutStep )
 				{
@@ -303,6 +310,7 @@ public class Network_Manager : MonoBehaviour
 			case	ENetworkError.eWrongData:
 			case	ENetworkError.eSessionOut:
 			case	ENetworkError.eUserLock:
+			case	ENetworkError.eMaintenance:
 				bResult	=	true;
 				break;
 		}

@@ -86,7 +86,7 @@ public class Network_NW_Base : Network_Message_Base
 
 		if( IsApiStatusError( stData.iApiStatus ) )
 		{
-			SetApiStatusError( (EResCode)stData.iApiStatus , Util_JSON.GetString( jsonRes , "MESSAGE" ) );
+			SetApiStatusError( (EResCode)stData.iApiStatus , Util_JSON.GetString( jsonRes , "MESSAGE" ) , stData.jsonApiData );
 			return;
 		}
 
@@ -105,7 +105,7 @@ public class Network_NW_Base : Network_Message_Base
 	}
 
 	//APIのエラー結果を通信エラーとして記録する
-	private	void	SetApiStatusError( EResCode eCode , string strMessage )
+	private	void	SetApiStatusError( EResCode eCode , string strMessage , JSONObject jsonData )
 	{
 		GameStateManager.m_errorCode	=	eCode;
 		GameStateManager.g_errorMessage	=	strMessage;
@@ -115,8 +115,28 @@ public class Network_NW_Base : Network_Message_Base
 		{
 			case EResCode.eFAILED_USER_LOCKED:	eError	=	ENetworkError.eUserLock;	break;
 			case EResCode.eFAILED_SESSION_OUT:	eError	=	ENetworkError.eSessionOut;	break;
+			case EResCode.eFAILED_MAINTENANCE:	eError	=	ENetworkError.eMaintenance;	SetMaintenanceData( strMessage , jsonData );	break;
 		}
 		Network_Manager.GetInst().SetRecentError( eError , strMessage , ( (int)eCode ).ToString() );
+	}
+
+	//メンテナンス画面の表示内容( 文言・画像・URL )を記録する
+	private	void	SetMaintenanceData( string strMessage , JSONObject jsonData )
+	{
+		SMaintenanceImagePass	stData	=	new SMaintenanceImagePass();
+		stData.m_Message			=	strMessage;
+		stData.m_passHead			=	Util_JSON.GetString( jsonData , "PASS_HEAD" );
+		stData.m_bgTexPass			=	Util_JSON.GetString( jsonData , "BG" );
+		stData.m_fingerTexPass		=	Util_JSON.GetString( jsonData , "FINGER" );
+		stData.m_webButtonTexPass	=	Util_JSON.GetString( jsonData , "WEB_BUTTON" );
+		stData.m_NextEventTexPass	=	Util_JSON.GetString( jsonData , "NEXT_EVENT" );
+		stData.m_DecideTexPass		=	Util_JSON.GetString( jsonData , "DECIDE" );
+		stData.m_EmergencyPass		=	Util_JSON.GetString( jsonData , "EMERGENCY" );
+		stData.m_PhotoPass			=	Util_JSON.GetString( jsonData , "PHOTO" );
+		stData.m_AnimationPass		=	Util_JSON.GetString( jsonData , "ANIMATION" );
+		stData.m_WebURL				=	Util_JSON.GetString( jsonData , "WEB_URL" );
+		DataBase.g_MaintenaceImageData	=	stData;
+		GameStateManager.g_maintenanceURL	=	Util_JSON.GetString( jsonData , "URL" );
 	}
 
 	//GetInt等で参照するjsonの設定
