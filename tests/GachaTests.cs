@@ -205,13 +205,15 @@ public class GachaTests
 			Game.RunUntil(() => page.m_getDirection.IsEnd());
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
 			ShowPage<SpecialTicketKoukanItem>(page);
-			Object.FindObjectOfType<SpecialTicketKoukanItem>().SendMessage("PushButton");
+			Game.Tap("m_specialTicketPrefab(Clone)");
 			Game.RunUntil(() => page.m_ticketConfirmWindow.activeSelf);
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitTicketKoukanDirection);
 			Assert.Equal("special_ticket_trade", game.Server.Posts.Last()["func"]);
 			Assert.Equal("30", game.Server.Posts.Last()["currency_id"]);
 			Assert.Equal("朝倉ひかり", page.m_getDirection.m_charaName.text);
+			Game.Send("Nothing", null, 30);
+			Assert.Empty(Object.FindObjectsOfType<PopUpScript>().Select(p => p.m_labelObject.GetComponent<UILabel>().text));	// the member's stand and model came (no "download failed")
 		}
 	}
 
@@ -233,6 +235,20 @@ public class GachaTests
 
 			Assert.Equal("11", game.Server.Posts.Single(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
 			Assert.Equal("90", points.GetComponentsInChildren<UILabel>(true).First(l => l.name == "point_number").text);
+
+			// The second item, a member: the post names it, and the member's detail shows until its return.
+			Game.TapPopUp();
+			Game.Tap("point_exchange_btn", 2);
+			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
+			Game.Tap("common_pop_btn_yes");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitCharaDetail);
+			Assert.Equal("12", game.Server.Posts.Last(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
+			Assert.True(page.m_CharaDeteil.activeSelf);
+			Game.Send("Nothing", null, 30);
+			Assert.Empty(Object.FindObjectsOfType<PopUpScript>());	// the member's picture and model came (no "download failed")
+			Game.Send("PressReturn");
+			Assert.False(page.m_CharaDeteil.activeSelf);
+			Assert.Equal(GachaPageManager.enGachaPageStep.enWaitPushButton, page.m_step);
 		}
 	}
 
