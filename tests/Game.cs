@@ -67,6 +67,7 @@ public sealed class Game : IDisposable
 	/// TutorialManager.Init) on to HomeMenu's main step. Server.Posts then lists what follows.</summary>
 	public StringWriter Home()
 	{
+		GameStateManager.g_isSkipTutorial = false;	// as a new process holds it (a static: another test's stays)
 		StringWriter output = Boot();
 		Player.Behind();
 		RunUntil(() => UnityEngine.Object.FindObjectOfType<HomeMenuManager>()?.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 3000);
