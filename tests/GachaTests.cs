@@ -5,11 +5,12 @@ using Xunit;
 
 public class GachaTests
 {
-	// Behind Title's tap (the log-in gives the stones, the path the tutorial pages), at home.
+	// Behind Title's load (the log-in gives the stones), with the tutorial pages that the title's tap sets.
 	private static Game Start(string data = null)
 	{
 		Game game = new Game(data);
-		game.Home();
+		game.Boot();
+		TutorialManager.Instance.Init();
 		GameStateManager.g_tutorial = 0;	// a user past the tutorial (other tests' scenes change it)
 		return game;
 	}

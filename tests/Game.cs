@@ -63,18 +63,6 @@ public sealed class Game : IDisposable
 		return output;
 	}
 
-	/// <summary>Boot, then Title's tap behind its date check: the returning user's path (its tutorial state, KENIN id,
-	/// TutorialManager.Init) on to HomeMenu's main step. Server.Posts then lists what follows.</summary>
-	public StringWriter Home()
-	{
-		GameStateManager.g_isSkipTutorial = false;	// as a new process holds it (a static: another test's stays)
-		StringWriter output = Boot();
-		Player.Behind();
-		RunUntil(() => UnityEngine.Object.FindObjectOfType<HomeMenuManager>()?.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 3000);
-		lock (Server.Posts) Server.Posts.Clear();
-		return output;
-	}
-
 	/// <summary>A new user through the game's path (Start, the tap, the group choice, the tutorial: FirstDownload, the
 	/// favourite, the nickname, the second download) on to HomeMenu, with the PlayerPrefs and files that it leaves.</summary>
 	public void NewUser()

@@ -6,10 +6,11 @@ using Xunit;
 
 public class SocialTests
 {
-	/// <summary>The player's start behind Title's tap (log-in, texts, the tutorial pages), home, then the scene.</summary>
+	/// <summary>The player's start (Title's own load: log-in, texts), the tutorial texts set as Title's tap sets them, then the scene.</summary>
 	private static void Open(Game game, string scene, System.Action state = null)
 	{
-		game.Home();
+		game.Boot();
+		TutorialManager.Instance.Init();
 		state?.Invoke();
 		Game.Load(scene);
 	}
@@ -199,7 +200,9 @@ public class SocialTests
 	{
 		GameStateManager.g_theaterStatus = 0;	// as a fresh start holds them (they are static: another test's stay)
 		GameStateManager.g_searchID = -1;
-		Open(game, "group_event", () => Assert.Equal((int)E_THEATER_STATUS.e_ENABLE, GameStateManager.g_theaterStatus));
+		Open(game, "HomeMenu");
+		Game.RunUntil(() => GameStateManager.g_theaterStatus == (int)E_THEATER_STATUS.e_ENABLE);
+		Game.Load("group_event");
 		return Object.FindObjectOfType<GroupEventManager>();
 	}
 
@@ -274,7 +277,8 @@ public class SocialTests
 	{
 		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("FAVORITE_MEMBER", oshimen)))))
 		{
-			Open(game, "group_event", () => GameStateManager.g_theaterStatus = status);	// the home's reply, as another event's status
+			GameStateManager.g_theaterStatus = status;
+			Open(game, "group_event");
 			Assert.Equal(message, PopUpText());
 			Assert.False(game.Posted("theater_list"));
 			Game.Send("ButtonFunction1");
