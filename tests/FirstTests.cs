@@ -6,11 +6,6 @@ using Xunit;
 
 public class FirstTests
 {
-	private static string[] Funcs(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	[Fact]
 	public void AnEventsMovieComesAfterTheDownloadThroughDummyWithoutAProLicenceAndTheOpeningGoesToStartLoad()
 	{
@@ -77,7 +72,7 @@ public class FirstTests
 			Game.TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
-			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, Funcs(game).Where(f => f != "client/get_loading_bg"));	// FirstDownload's own post aside
+			Assert.Equal(new[] { "user/user_set_name", "user/user_login", "tutorial/tutorial_set_step" }, game.Posted().Where(f => f != "client/get_loading_bg"));	// FirstDownload's own post aside
 			Assert.Equal(("さくら", "1"), (System.Uri.UnescapeDataString(game.Server.Posts[0]["name"]), game.Server.Posts[0]["adult"]));
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 		}
@@ -102,7 +97,7 @@ public class FirstTests
 			Game.TapPopUp();
 			Game.RunUntil(() => Application.loadedLevelName == "Initial_input");
 
-			Assert.Equal(new[] { "favorite/favorite_member_list", "favorite/favorite_member_set", "tutorial/tutorial_set_step" }, Funcs(game));
+			Assert.Equal(new[] { "favorite/favorite_member_list", "favorite/favorite_member_set", "tutorial/tutorial_set_step" }, game.Posted());
 			Assert.Equal("2", game.Server.Posts[1]["member_id"]);
 			Assert.Equal((int)Defines.eTutorial.INITIAL_INPUT, GameStateManager.g_tutorial);
 		}

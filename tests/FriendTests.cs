@@ -22,11 +22,6 @@ public class FriendTests
 		return friend;
 	}
 
-	private static string[] Funcs(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	// The mail box, loaded to its list.
 	private static MailBoxManager OpenMailBox()
 	{
@@ -53,7 +48,7 @@ public class FriendTests
 		{
 			FriendManager friend = OpenFriends(game);
 
-			Assert.Equal(new[] { "group/change_group_check", "friend/friend_list" }, Funcs(game));
+			Assert.Equal(new[] { "group/change_group_check", "friend/friend_list" }, game.Posted());
 			Assert.Equal("007/030", friend.m_friendCount.GetComponent<UILabel>().text);
 			Assert.Equal("01/02", friend.m_pageLabel.text);
 			Assert.Equal(2, Object.FindObjectsOfType<FriendItem>().Count(item => item.m_deleteManager == friend.gameObject));
@@ -73,16 +68,16 @@ public class FriendTests
 
 			Game.Tap("m_friendParentPanel/m_friendPrefab(Clone)", 2);
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
-			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, Funcs(game).Skip(2));
+			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, game.Posted().Skip(2));
 			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
 
 			Game.Send("PressDelete");
 			Game.Send("ButtonFunction1");
-			Assert.Equal("friend/friend_remove", Funcs(game).Last());
+			Assert.Equal("friend/friend_remove", game.Posted().Last());
 			Assert.Equal("2002", game.Server.Posts.Last()["target_id"]);
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), Game.PopUpText());
 			Game.Send("ButtonFunction1");
-			Assert.Equal("friend/friend_list", Funcs(game).Last());
+			Assert.Equal("friend/friend_list", game.Posted().Last());
 		}
 	}
 
@@ -93,7 +88,7 @@ public class FriendTests
 		{
 			FriendManager friend = OpenFriends(game);
 			Game.Send("PressApplyList");
-			Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+			Assert.Equal("friend/friend_request_list", game.Posted().Last());
 
 			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
 			{
@@ -101,11 +96,11 @@ public class FriendTests
 				Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN && friend.m_mode == FriendManager.MODE.APPLY_LIST);
 				Game.Send(press);
 				Game.Send("ButtonFunction1");
-				Assert.Equal(func, Funcs(game).Last());
+				Assert.Equal(func, game.Posted().Last());
 				Assert.Equal("3001", game.Server.Posts.Last()["target_id"]);
 				Assert.Equal(SystemGlobalText.Instance.GetText(0, text), Game.PopUpText());
 				Game.Send("ButtonFunction1");
-				Assert.Equal("friend/friend_request_list", Funcs(game).Last());
+				Assert.Equal("friend/friend_request_list", game.Posted().Last());
 			}
 		}
 	}
@@ -128,7 +123,7 @@ public class FriendTests
 
 			Game.Send("PressRequest");
 			Game.Send("ButtonFunction1");
-			Assert.Equal("friend/friend_request", Funcs(game).Last());
+			Assert.Equal("friend/friend_request", game.Posted().Last());
 			Assert.Equal("4001", game.Server.Posts.Last()["request_id"]);
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, (int)TextGlobal.eID.FRIEND_REQUEST_REPLY), Game.PopUpText());
 		}
@@ -147,7 +142,7 @@ public class FriendTests
 
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), Game.PopUpText());
 			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
-			Assert.DoesNotContain("friend/friend_request", Funcs(game));
+			Assert.DoesNotContain("friend/friend_request", game.Posted());
 		}
 	}
 
@@ -182,7 +177,7 @@ public class FriendTests
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
 
-			Assert.Equal(new[] { "group/change_group_check", "mail/mail_admin_receive" }, Funcs(game));
+			Assert.Equal(new[] { "group/change_group_check", "mail/mail_admin_receive" }, game.Posted());
 			Assert.Equal("01/02", mail.m_PageLabel.GetComponent<UILabel>().text);
 			Assert.Equal(new[] { "ログインボーナス", "お知らせ" }, Mails(mail).Select(i => i.m_titleObj.GetComponent<UILabel>().text));
 
@@ -204,7 +199,7 @@ public class FriendTests
 
 			first.SendMessage("MailOpen");
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
-			Assert.Equal("mail/mail_admin_new_off", Funcs(game).Last());
+			Assert.Equal("mail/mail_admin_new_off", game.Posted().Last());
 			Assert.Equal("501", game.Server.Posts.Last()["mail_id"]);
 			Assert.False(first.m_newObj.activeSelf);
 			MailPop pop = Object.FindObjectOfType<MailPop>();
@@ -212,12 +207,12 @@ public class FriendTests
 
 			pop.SendMessage("PressButton");
 			Game.RunUntil(() => mail.IsCanOpen());
-			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, game.Posted().TakeLast(2));
 			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 
 			Game.Send("RequestGetPresentAll");
-			Assert.Contains("mail/mail_admin_present_all", Funcs(game));
+			Assert.Contains("mail/mail_admin_present_all", game.Posted());
 			// 5 hearts and 100 stones taken; a member refused for the full box.
 			Assert.Equal("ハート 5個\nダイヤ 100個\n"
 				+ Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW_ALL), Game.PopUpText());
@@ -238,7 +233,7 @@ public class FriendTests
 			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), Game.PopUpText());
 
 			Game.Send("ButtonFunction1");
-			Assert.Equal("user/add_character_max_suu", Funcs(game).Last());
+			Assert.Equal("user/add_character_max_suu", game.Posted().Last());
 			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.CARD_MAX_EXPANSION_FINISH), 70, 80), Game.PopUpText());
 		}
 	}
@@ -260,7 +255,7 @@ public class FriendTests
 			Game.Send("DeleatAllButton");
 			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.NO_DELETE_ALL_PRESENT_MAIL), Game.PopUpText());
 			Game.Send("ButtonFunction1");
-			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, Funcs(game).TakeLast(2));
+			Assert.Equal(new[] { "mail/mail_admin_all_delete", "mail/mail_admin_receive" }, game.Posted().TakeLast(2));
 			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_ALL_MAIL), Game.PopUpText());
 		}
 	}
@@ -339,7 +334,7 @@ public class FriendTests
 			game.Boot();
 			Open("InviteCode");
 			Game.Send("PressDecide");
-			Assert.Empty(Funcs(game));
+			Assert.Empty(game.Posted());
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 242), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 

@@ -23,21 +23,16 @@ public class GachaTests
 		return page;
 	}
 
-	private static string[] Funcs(Game game)
-	{
-		return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	[Fact]
 	public void ThePageLoadsItsListsInOrderPagesAndReturnsHome()
 	{
 		using (Game game = Start())
 		{
 			GachaPageManager page = LoadPage();
-			Game.RunUntil(() => Funcs(game).Contains("event/home_all_information"));
+			Game.RunUntil(() => game.Posted().Contains("event/home_all_information"));
 
 			Assert.Equal(new[] { "group/change_group_check", "janken/janken_score", "janken/janken_list", "gacha/gacha_list", "trade/ticket_trade_list",
-				"trade/special_ticket_trade_list", "trade/point_trade_class_list", "trade/point_trade_item_list", "announce/announce_list", "event/home_all_information" }, Funcs(game));
+				"trade/special_ticket_trade_list", "trade/point_trade_class_list", "trade/point_trade_item_list", "announce/announce_list", "event/home_all_information" }, game.Posted());
 			// Janken, two gacha pages (positions 0 and 1), tickets, the special ticket page, point exchange, the memorial shop's banner;
 			// the first gacha page shows.
 			Assert.Equal(7, page.m_pageObj.Count);
@@ -132,7 +127,7 @@ public class GachaTests
 
 			// The battle won is rewarded with its member, shown under the star pod.
 			Assert.Equal("白石ことね", janken.m_centerCharaName.text);
-			string[] posts = Funcs(game).SkipWhile(f => f != "janken/janken_start").ToArray();
+			string[] posts = game.Posted().SkipWhile(f => f != "janken/janken_start").ToArray();
 			Assert.Equal(new[] { "janken/janken_start", "janken/janken_judge", "janken/janken_battle" }, posts);
 			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_start")["janken_type"]);
 			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_judge")["hand_id"]);
@@ -231,7 +226,7 @@ public class GachaTests
 			Game.Tap("point_exchange_btn");
 			Game.RunUntil(() => Object.FindObjectOfType<PointExchangeConfirmationPopup>() != null);
 			Game.Tap("common_pop_btn_yes");
-			Game.RunUntil(() => Funcs(game).Contains("trade/point_trade_exchange"));
+			Game.RunUntil(() => game.Posted().Contains("trade/point_trade_exchange"));
 			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any(p => p.m_labelObject.GetComponent<UILabel>().text == "アイテムを交換しました。メールボックスをご確認ください"));
 
 			Assert.Equal("11", game.Server.Posts.Single(p => p["func"] == "point_trade_exchange")["trade_item_id"]);
@@ -335,7 +330,7 @@ public class GachaTests
 			Game.Send("OnBoxSelnezaRemove");
 			Assert.Equal("BOXガチャのラインナップが設定されていません", Object.FindObjectOfType<PopUpScript>().m_labelObject.GetComponent<UILabel>().text);
 			Game.Send("ButtonFunction1");
-			Game.RunUntil(() => Funcs(game).Contains("gacha/gacha_box_remove"));
+			Game.RunUntil(() => game.Posted().Contains("gacha/gacha_box_remove"));
 			Assert.Equal("201", game.Server.Posts.Last()["gacha_id"]);
 
 			// View only: the lineup set shows, without the member choice.

@@ -18,11 +18,6 @@ public class HomeTests
 		return output;
 	}
 
-	private static string[] Funcs(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	// The home, run until its main step (no pop-up stops it with the shipped data).
 	private static HomeMenuManager OpenHome(Game game, StringWriter[] output = null)
 	{
@@ -30,7 +25,7 @@ public class HomeTests
 		if (output != null) output[0] = scenes;
 		HomeMenuManager home = Object.FindObjectOfType<HomeMenuManager>();
 		for (int i = 0; i < 600 && home.m_step != (int)HomeMenuManager.eMAIN_STEP.MAIN; i++) Engine.Frame();
-		Assert.True(home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, "step " + (HomeMenuManager.eMAIN_STEP)home.m_step + " tutorial " + GameStateManager.g_tutorial + " " + string.Join(",", Funcs(game)));
+		Assert.True(home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, "step " + (HomeMenuManager.eMAIN_STEP)home.m_step + " tutorial " + GameStateManager.g_tutorial + " " + string.Join(",", game.Posted()));
 		return home;
 	}
 
@@ -49,7 +44,7 @@ public class HomeTests
 			HomeMenuManager home = OpenHome(game);
 
 			Assert.Equal((int)HomeMenuManager.eMAIN_STEP.MAIN, home.m_step);
-			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, Funcs(game));
+			Assert.Equal(new[] { "event/home_all_information", "client/client_get_define", "shop/set_shopitem_check", "client/client_get_define", "group/change_group_check", "friendship/motion_line_list", "unit/unit_list", "zukan/zukan_voice_list" }, game.Posted());
 			Assert.Equal("今日もレッスンがんばろう！", home.m_commonObj.GetComponent<Common>().m_botLabelObj.GetComponent<UILabel>().text);
 			Assert.Equal(3, Object.FindObjectsOfType<BannerItem>().Length);
 			Assert.Equal("ライブを3回クリアしよう", home.m_nextThemeTextObj.GetComponent<UILabel>().text);
@@ -168,7 +163,7 @@ public class HomeTests
 
 	private static int Count(Game game, string func)
 	{
-		return Funcs(game).Count(f => f.EndsWith("/" + func));
+		return game.Posted().Count(f => f.EndsWith("/" + func));
 	}
 
 	private static string LastPost(Game game, string func, string field)
@@ -185,7 +180,7 @@ public class HomeTests
 			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
 			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
 			Game.RunUntil(() => page.m_mainUI.activeSelf);
-			Assert.Equal(new[] { "group/change_group_check", "user/user_profile", "user/user_myprofile" }, Funcs(game));
+			Assert.Equal(new[] { "group/change_group_check", "user/user_profile", "user/user_myprofile" }, game.Posted());
 			Assert.Equal("よろしくお願いします", page.m_profil.m_profileCommentLabel.text);
 			Assert.Equal("2", page.m_badgeLeftManager.m_badgeGetLabel.text);
 
@@ -375,7 +370,7 @@ public class HomeTests
 			Open(game, "theme");
 			ThemeManager theme = Object.FindObjectOfType<ThemeManager>();
 			Game.RunUntil(() => Object.FindObjectsOfType<ThemeItem>().Count(i => !(i is ThemePop)) == 3);
-			Assert.Contains("mission/mission_list", Funcs(game));
+			Assert.Contains("mission/mission_list", game.Posted());
 
 			ThemeItem first = Object.FindObjectsOfType<ThemeItem>().First(i => !(i is ThemePop));
 			first.SendMessage("ThemeOpen");
@@ -398,7 +393,7 @@ public class HomeTests
 			input.value = "";
 			Game.Send("PressDecide");
 			Assert.Equal(1, PopUpManager.Instance.m_openPopUpNum);	// refused: no post
-			Assert.DoesNotContain("user/user_set_name", Funcs(game));
+			Assert.DoesNotContain("user/user_set_name", game.Posted());
 			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
 
 			input.value = "ミオ";

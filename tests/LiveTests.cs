@@ -33,9 +33,7 @@ public class LiveTests
 		{
 			game.Boot();
 			SongSelectManager select = OpenSelect();
-			RunTo(select, SELECT_STEP.SongSelect);
-			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
-			RunTo(select, SELECT_STEP.SongSelect);
+			ToTheSongList(select);
 
 			Assert.Equal(1, select.m_setSongMusic);
 			// The songs to come: a locked one with the rank that opens it (15: its ones, then its tens) and its event mark.
@@ -85,9 +83,7 @@ public class LiveTests
 		{
 			game.Boot();
 			SongSelectManager select = OpenSelect();
-			RunTo(select, SELECT_STEP.SongSelect);
-			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
-			RunTo(select, SELECT_STEP.SongSelect);
+			ToTheSongList(select);
 			SelectGridItem plate = Object.FindObjectsOfType<SelectGridItem>().Single(i => i.isLeft);
 			Game.Tap(plate.name);
 			Assert.Equal(SELECT_STEP.SongSelect, select.m_selectStep);
@@ -127,9 +123,7 @@ public class LiveTests
 		{
 			game.Boot();
 			SongSelectManager select = OpenSelect();
-			RunTo(select, SELECT_STEP.SongSelect);
-			Game.RunUntil(() => select.m_setSongMusic != 0, 100);
-			RunTo(select, SELECT_STEP.SongSelect);
+			ToTheSongList(select);
 			Assert.True(select.m_boostBtnWindow.activeSelf);
 			EventDelegate.Execute(select.m_boostBtnsRoot.transform.Find("btn_2").GetComponent<UIButton>().onClick);
 			SelectGridItem stage = (select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>();
@@ -148,12 +142,18 @@ public class LiveTests
 		}
 	}
 
-	// In song select: the first song, its first stage, the unit, and the first helper (or the one given).
-	private static void PickTheFirstSongStageAndHelper(SongSelectManager select, int helper = 0)
+	// In song select: the song list, its first song set.
+	private static void ToTheSongList(SongSelectManager select)
 	{
 		RunTo(select, SELECT_STEP.SongSelect);
 		Game.RunUntil(() => select.m_setSongMusic != 0, 100);
 		RunTo(select, SELECT_STEP.SongSelect);
+	}
+
+	// In song select: the first song, its first stage, the unit, and the first helper (or the one given).
+	private static void PickTheFirstSongStageAndHelper(SongSelectManager select, int helper = 0)
+	{
+		ToTheSongList(select);
 		(select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>().PressButton();
 		RunTo(select, SELECT_STEP.UnitSelect);
 		select.FriendSelect();

@@ -9,11 +9,6 @@ using Xunit;
 
 public class StartSceneTests
 {
-	private static string[] Funcs(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	// Runs until a pop-up is shown and its in-animation has ended, so that a tap reaches it.
 	private static void PopUpComesIn()
 	{
@@ -41,7 +36,7 @@ public class StartSceneTests
 
 			Game.Load("StartLoad");
 			Game.RunUntil(() => Application.loadedLevelName == "MovieTitle");
-			Assert.Equal(new[] { "version/version_check" }, Funcs(game));
+			Assert.Equal(new[] { "version/version_check" }, game.Posted());
 			Game.RunUntil(() => Application.loadedLevelName == "Title", 3);	// the title movie (behind the Pro licence check) goes on to Title
 
 			Assert.Equal(string.Empty, System_GlobalValue.GetNetworkInfo().iSessionID);
@@ -64,7 +59,7 @@ public class StartSceneTests
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
 
-			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Take(2));
+			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, game.Posted().Take(2));
 		}
 	}
 
@@ -108,7 +103,7 @@ public class StartSceneTests
 			Game.Tap("CloseButton");
 
 			Assert.False(dialog.gameObject.activeSelf);
-			Assert.Equal("user/make_transfer_code", Funcs(game).Last());
+			Assert.Equal("user/make_transfer_code", game.Posted().Last());
 			Game.Send("Nothing");
 			Assert.Equal("RefundScene", Application.loadedLevelName);
 		}
@@ -127,11 +122,11 @@ public class StartSceneTests
 			UILabel message = UnityEngine.Object.FindObjectOfType<MaintenanceManager>().m_MessageLabel;
 			Game.RunUntil(() => message.text == "ただいまメンテナンス中です");
 			Assert.Contains("OpenURL https://maintenance.example/", Console(() => Game.Send("PushCMButton")));
-			Assert.Equal(new[] { "tutorial/tutorial_get_step" }, Funcs(game));	// once: no retry
+			Assert.Equal(new[] { "tutorial/tutorial_get_step" }, game.Posted());	// once: no retry
 
 			Game.Send("PushRetry");
 			Game.RunUntil(() => Application.loadedLevelName == "Title");
-			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, Funcs(game).Skip(1).Take(2));
+			Assert.Equal(new[] { "version/version_check", "version/title_member_list" }, game.Posted().Skip(1).Take(2));
 		}
 	}
 

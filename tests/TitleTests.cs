@@ -8,11 +8,6 @@ using Xunit;
 
 public class TitleTests
 {
-	private static string[] Funcs(Game game)
-	{
-		lock (game.Server.Posts) return game.Server.Posts.Select(p => p["page"] + "/" + p["func"]).ToArray();
-	}
-
 	[Fact]
 	public void TitleLoadsByItselfAndItsTapKeepsTheDateCheck()
 	{
@@ -23,7 +18,7 @@ public class TitleTests
 			TitleManager title = Object.FindObjectOfType<TitleManager>();
 			Game.RunUntil(() => title.m_step == TitleManager.STEP.TITLE);
 
-			Assert.Equal(new[] { "version/title_member_list", "version/get_url", "version/version_check", "version/get_cache_time", "user/user_login" }, Funcs(game));
+			Assert.Equal(new[] { "version/title_member_list", "version/get_url", "version/version_check", "version/get_cache_time", "user/user_login" }, game.Posted());
 			Assert.Equal("https://www.example/android_store", DataBase.GetUrl(eTEXT_INFO.eANDROID_STORE));
 			Assert.True(title.m_TapStartText.activeSelf);
 			Assert.False(title.m_loadingBarObject.activeSelf);
@@ -84,7 +79,7 @@ public class TitleTests
 			Player.Behind();	// the tap behind its date check
 			Game.RunUntil(() => Application.loadedLevelName == "FirstDownload");
 
-			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, Funcs(game));
+			Assert.Equal(new[] { "tutorial/tutorial_get_step", "client/client_get_define", "event/event_check" }, game.Posted());
 			Assert.Equal(new[] { 1, 2, 3, 4, 0 }, GameStateManager.g_KeninMenber.Take(5));
 			Assert.Equal("HomeMenu", GameStateManager.g_firstDLNextName);
 			Assert.Equal(2051, GameStateManager.g_firstDownloadBit);
@@ -110,7 +105,7 @@ public class TitleTests
 
 			Assert.Equal(scene, Application.loadedLevelName);
 			Assert.Equal(next, GameStateManager.g_firstDLNextName);
-			Assert.Equal(type == 1, Funcs(game).Contains("tutorial/tutorial_update"));
+			Assert.Equal(type == 1, game.Posted().Contains("tutorial/tutorial_update"));
 			Assert.Equal(type != 2, PlayerPrefs.HasKey("aolId"));
 		}
 	}
