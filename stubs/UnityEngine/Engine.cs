@@ -386,8 +386,9 @@ namespace UnityEngine
 
 		private static Object MakePlaceholder(GameObject owner, Type type, string name, int depth)
 		{
-			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it).
-			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name);
+			// The scene's own object of the field's name under the owner, when the scene holds one (the field links to it); not one
+			// further down that is another component's own field (its parent's component has a field of that name).
+			GameObject held = owner.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).FirstOrDefault(go => go != owner && go.name == name && (go.transform.parent == owner.transform || !go.transform.parent.gameObject.m_components.Any(x => x.GetType().GetField(name, sc_flags) != null)));
 			if (typeof(GameObject) == type || typeof(Object) == type || typeof(Component) == type) return held ?? Holder(owner, name).gameObject;
 			if (typeof(Component).IsAssignableFrom(type))
 			{
