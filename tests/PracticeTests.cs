@@ -6,8 +6,10 @@ using Xunit;
 
 public class PracticeTests
 {
-	[Fact]
-	public void TheTimingCheckAveragesEachKeysOffsetAndOkSavesItBackToOption()
+	[Theory]
+	[InlineData(27, 1)]	// each key two frames before its note reaches its mark (29 frames after it comes in): a positive offset
+	[InlineData(31, -1)]	// two frames after it: a negative one
+	public void TheTimingCheckAveragesEachKeysOffsetAndOkSavesItBackToOption(int keyFrame, int sign)
 	{
 		using (Game game = new Game())
 		{
@@ -22,25 +24,21 @@ public class PracticeTests
 				Game.TapPopUp();
 			}
 
-			// The timing music: a key one frame after each note reaches its mark.
+			// The timing music: each note comes in a second before it reaches its mark (the icon base's distance over its speed).
 			Game.RunUntil(() => SoundManager.Instance.IsPlayingMusic(), 120);
-			int keys = 0;
-			while (SoundManager.Instance.IsPlayingMusic())
+			Dictionary<TimingRhythmIcon, int> comeIn = new Dictionary<TimingRhythmIcon, int>();
+			for (int frame = 0; SoundManager.Instance.IsPlayingMusic(); frame++)
 			{
-				if (Object.FindObjectsOfType<TimingRhythmIcon>().Any())
-				{
-					Engine.Frame();
-					Input.Hold(KeyCode.S, 1);
-					keys++;
-				}
+				foreach (TimingRhythmIcon icon in Object.FindObjectsOfType<TimingRhythmIcon>()) comeIn.TryAdd(icon, frame);
+				if (comeIn.ContainsValue(frame - keyFrame)) Input.Hold(KeyCode.S, 1);
 				Engine.Frame();
 			}
 			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-			Assert.Equal(8, keys);
+			Assert.Equal(8, comeIn.Count);
 			Assert.Equal(8, TimingPopupManager.g_TimingCount);
 			float suggested = TimingPopupManager.g_kariRhythmHoseiTiming;
 			Assert.Equal(TimingPopupManager.g_TimingLossTime / 8, suggested);
-			Assert.InRange(suggested, -0.1f, -0.01f);	// each key came a frame or two after its note
+			Assert.InRange(suggested * sign, 0.01f, 0.1f);
 
 			// The test play, then OK saves the suggested timing.
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 1713), Game.PopUpText());
