@@ -49,6 +49,8 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.UnitSelect);
 			Assert.Equal("ユニット1", select.m_unitNameObj.GetComponent<UILabel>().text);
 			Assert.Equal(101, GameStateManager.g_LiveData.GameId);
+			Game.Drag("units", new Vector2(-800f, 0f));	// the units' panel dragged on to the second unit
+			Assert.Equal("ユニット2", select.m_unitNameObj.GetComponent<UILabel>().text);
 
 			select.FriendSelect();
 			RunTo(select, SELECT_STEP.FriendSelect);
@@ -69,7 +71,7 @@ public class LiveTests
 			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
 
 			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
-			Assert.Contains("kouen/kouen_start", game.Posted());
+			Assert.True(game.Posted("kouen_start", "unit_id", "2"));
 			Assert.Contains("client/get_loading_bg", game.Posted());
 			Assert.Equal(2001, GameStateManager.g_LiveData.HelperAOLId);
 			Assert.Equal(1, GameStateManager.g_LiveData.SongNo);
@@ -386,6 +388,10 @@ public class LiveTests
 			Assert.Equal(119, GameStateManager.g_stoneNum);	// the reply's stones
 			Game.RunUntil(() => cri.GetMusicTime() > at + 0.2f, 30);	// and the music goes on
 			Assert.Equal("Live", Application.loadedLevelName);
+			// The grace: for the count-down's 3 s each note is judged excellent with no key, then the keys count again.
+			Assert.True(RhythmIcomCreater.g_auotModeFlag);
+			Game.RunUntil(() => Judged.exCount == 1, 30);
+			Game.RunUntil(() => !RhythmIcomCreater.g_auotModeFlag, 90);
 		}
 	}
 
