@@ -192,6 +192,23 @@ public class LiveTests
 		}
 	}
 
+	[Fact]
+	public void TheLpSpentStaysSpentBackInSelectAndComesBackAPointAfterItsTime()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLive();
+			Game.RunUntil(() => game.Posted("kouen_start_lp"), 3000);
+			float spent = Time.realtimeSinceStartup;
+			Game.Load("Select");
+			Game.RunUntil(() => GameStateManager.g_lifePointNum != 40, 2400);	// the log-in's one point every 60 s
+
+			Assert.Equal(41, GameStateManager.g_lifePointNum);
+			Assert.InRange(Time.realtimeSinceStartup - spent, 59.0f, 61.0f);
+		}
+	}
+
 	// From song select to the live, its song loaded and played behind SoundManager's Pro licence check (DESIGN.md, "Trying a
 	// scene"): loaded into CriManager where SoundCreater asks SoundManager to, before the live's first Update, and played where
 	// SoundControl asks it to in that Update; then frames until the chart's first note comes in.

@@ -36,23 +36,21 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void AnErrorStatusEndsTheAccessInErrorWithTheReconnectPopup()
+	public void AnErrorStatusEndsItsRequestForItsApiToHandleAndTheNextOneGoesOut()
 	{
 		string empty = Directory.CreateTempSubdirectory().FullName;
 		using (Game game = new Game(empty))
 		{
-			Game.Add<Network_Manager>("Network_Manager");
+			Network_Manager network = Game.Add<Network_Manager>("Network_Manager");
 			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
 
 			title.RequestLogin();
-			Game.RunUntil(title.IsAccessEnd);
+			title.RequestCheckEvent();
+			Game.RunUntil(() => game.Server.Posts.Count == 2 && !network.IsActive());
 
-			Assert.Equal(Network_NW_ManagerBase.eAccessStep.eEnd_Error, StepOf(title));
-			Assert.Equal("-4", Network_Manager.GetInst().GetRecentErrorCode());
 			Assert.Equal(EResCode.eFAILED_FUNCTION, GameStateManager.m_errorCode);
-			Game.RunUntil(() => Object.FindObjectOfType<ReconnectPopUp>() != null);
-			ReconnectPopUp popup = Object.FindObjectOfType<ReconnectPopUp>();
-			Assert.Equal(GameStateManager.g_errorMessage, popup.m_label.GetComponent<UILabel>().text);
+			Assert.Equal(ENetworkError.eNone, network.GetRecentErrorKind());
+			Assert.Null(Object.FindObjectOfType<ReconnectPopUp>());
 		}
 	}
 
@@ -100,21 +98,22 @@ public class NetworkTests
 	[Fact]
 	public void ReconnectFromTheErrorPopupSendsTheFailedApiAgain()
 	{
-		string data = Directory.CreateTempSubdirectory().FullName;
-		using (Game game = new Game(data))
+		using (Game game = new Game())
 		{
-			Game.Add<Network_Manager>("Network_Manager");
-			Title_NW_Manager title = Game.Add<Title_NW_Manager>("Title_NW_Manager");
+			game.Start();
+			Title_NW_Manager title = Object.FindObjectOfType<Title_NW_Manager>();
+			lock (game.Server.Posts) game.Server.Posts.Clear();
+			Player.PointAt("http://127.0.0.1:1/");	// offline: nothing answers
 			title.RequestLogin();
 			Game.RunUntil(() => Object.FindObjectOfType<ReconnectPopUp>() != null);
+			Assert.Equal(ENetworkError.eOffline, Network_Manager.GetInst().GetRecentErrorKind());
 
 			// The server answers now; the player taps the popup's button.
-			Directory.CreateDirectory(Path.Combine(data, "user"));
-			File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", "user", "user_login.json"), Path.Combine(data, "user", "user_login.json"));
+			Player.PointAt(game.Server.BaseUrl);
 			Object.FindObjectOfType<ReconnectPopUp>().SendMessage("Reconnect");
 			Game.RunUntil(() => StepOf(title) == Network_NW_ManagerBase.eAccessStep.eEnd_Success);
 
-			Assert.Equal(2, game.Server.Posts.Count);
+			Assert.Equal("user/user_login", Assert.Single(game.Posted()));
 			Assert.Equal("Guest", GameStateManager.g_userName);
 			Assert.Null(Object.FindObjectOfType<ReconnectPopUp>());
 		}

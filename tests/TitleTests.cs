@@ -142,21 +142,35 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void AWrongTakeOverCodeShowsTheRepliesMessageAndSavesNothing()
+	public void AWrongTakeOverCodeIsRefusedWithItsMessageAndTheRightOneIsThenTaken()
 	{
-		string error = "{\"STATUS\":-4,\"DATA\":{},\"MESSAGE\":\"引き継ぎコードが正しくありません\"}";
-		using (Game game = new Game(Game.DataWith(("user/user_transfer.json", error))))
+		string data = Game.DataWith(("user/user_transfer.json", "{\"STATUS\":-4,\"DATA\":{},\"MESSAGE\":\"引き継ぎコードが正しくありません\"}"));
+		using (Game game = new Game(data))
 		{
 			game.Boot();
+			string guid = PlayerPrefs.GetString("guid");
 			Game.Send("TakeCodeCheckButton");
 			Game.RunUntil(() => Application.loadedLevelName == "takeover_code_check");
-			Object.FindObjectOfType<TakeOverCodeCheckManager>().m_codeInput.value = "WRONG123";
+			Game.Tap("m_codeInput");
+			Game.Send("OnInput", "WRONG000");
 			Game.Send("PushDecide");
 
+			// The error status ends its request: the reply's message, no reconnect pop-up, nothing saved.
 			Assert.Equal("引き継ぎコードが正しくありません", Game.PopUpText());
+			Assert.Null(Object.FindObjectOfType<ReconnectPopUp>());
 			Game.Send("ButtonFunction1");
-			Assert.Equal("takeover_code_check", Application.loadedLevelName);
-			Assert.Equal(10001, PlayerPrefs.GetInt("aolId"));
+			Assert.Equal((10001, guid), (PlayerPrefs.GetInt("aolId"), PlayerPrefs.GetString("guid")));
+
+			// The right code, posted after it, is taken: its AOL id and the guid sent with it saved.
+			File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", "user", "user_transfer.json"), Path.Combine(data, "user", "user_transfer.json"), true);
+			Game.Tap("m_codeInput");
+			Game.Send("OnInput", new string('\b', 8) + "TK7Q2M9X");	// the wrong code erased, the right one typed
+			Game.Send("PushDecide");
+			Game.RunUntil(() => Application.loadedLevelName == "Title");
+			var transfer = game.Server.Posts.Last(p => p["func"] == "user_transfer");
+			Assert.Equal(("TK7Q2M9X", 10002), (transfer["transfer_code"], PlayerPrefs.GetInt("aolId")));
+			Assert.Equal(transfer["guid"], PlayerPrefs.GetString("guid"));
+			Assert.NotEqual(guid, PlayerPrefs.GetString("guid"));
 		}
 	}
 

@@ -196,6 +196,10 @@ public class LoadInfo : MonoBehaviour {
                     {
                         GameStateManager.g_lifePointPrevTime = int.Parse(LoadManager.UserData.GetField("LP_TIME").ToString());
                     }
+                    if (LoadManager.UserData.GetField("LP_ONE_SECOND") != null)
+                    {
+                        GameStateManager.g_lifePointOneSecond = int.Parse(LoadManager.UserData.GetField("LP_ONE_SECOND").ToString());
+                    }
                     //---------------------
 
                     //------------------------
@@ -238,7 +242,7 @@ public class LoadInfo : MonoBehaviour {
                         GameStateManager.g_selectedHKT  = int.Parse( LoadManager.UserData.GetField( "SELECTED_HKT" ).ToString() );
                     }
 
-                    GameStateManager.g_lifePointPrevTime = System.DateTime.Now.Second;
+                    GameStateManager.g_lifePointPrevTime = Time.realtimeSinceStartup;
                     //------------------------
                 }
     }

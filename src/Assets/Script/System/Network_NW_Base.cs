@@ -104,20 +104,23 @@ public class Network_NW_Base : Network_Message_Base
 		return	iApiStatus != (int)EResCode.eOK;
 	}
 
-	//APIのエラー結果を通信エラーとして記録する
+	//APIのエラー結果を記録する( タイトルに戻すエラーだけを通信エラーとし、それ以外はAPIの処理側( Analysis )と画面が扱う )
 	private	void	SetApiStatusError( EResCode eCode , string strMessage , JSONObject jsonData )
 	{
 		GameStateManager.m_errorCode	=	eCode;
 		GameStateManager.g_errorMessage	=	strMessage;
 
-		ENetworkError	eError	=	ENetworkError.eApiStatus;
+		ENetworkError	eError	=	ENetworkError.eNone;
 		switch( eCode )
 		{
 			case EResCode.eFAILED_USER_LOCKED:	eError	=	ENetworkError.eUserLock;	break;
 			case EResCode.eFAILED_SESSION_OUT:	eError	=	ENetworkError.eSessionOut;	break;
 			case EResCode.eFAILED_MAINTENANCE:	eError	=	ENetworkError.eMaintenance;	SetMaintenanceData( strMessage , jsonData );	break;
 		}
-		Network_Manager.GetInst().SetRecentError( eError , strMessage , ( (int)eCode ).ToString() );
+		if( eError != ENetworkError.eNone )
+		{
+			Network_Manager.GetInst().SetRecentError( eError , strMessage , ( (int)eCode ).ToString() );
+		}
 	}
 
 	//メンテナンス画面の表示内容( 文言・画像・URL )を記録する

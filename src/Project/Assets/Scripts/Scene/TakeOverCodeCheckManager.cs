@@ -18,6 +18,7 @@ public class TakeOverCodeCheckManager : MonoBehaviour
 	public UIInput m_codeInput;
 
 	private eStep m_step;
+	private string m_guid;	//引き継ぎに送った guid( 引き継げたときに保存する )
 
 	void Start()
 	{
@@ -67,6 +68,7 @@ public class TakeOverCodeCheckManager : MonoBehaviour
 					break;
 				}
 				//引き継いだ AOL ID でタイトルからログインする
+				PlayerPrefs.SetString("guid", m_guid);
 				PlayerPrefs.SetInt("aolId", InitialInput_NW_Manager.GetInst().GetTakeOverAolID());
 				GameStateManager.SetAolId(InitialInput_NW_Manager.GetInst().GetTakeOverAolID());
 				Back();
@@ -90,9 +92,8 @@ public class TakeOverCodeCheckManager : MonoBehaviour
 			m_step = eStep.eWaitPopUp;
 			return;
 		}
-		string guid = System.Guid.NewGuid().ToString();
-		PlayerPrefs.SetString("guid", guid);
-		InitialInput_NW_Manager.GetInst().TakeOverAPI(m_codeInput.value, guid);
+		m_guid = System.Guid.NewGuid().ToString();
+		InitialInput_NW_Manager.GetInst().TakeOverAPI(m_codeInput.value, m_guid);
 		m_step = eStep.eWaitTakeOver;
 	}
 
