@@ -313,7 +313,7 @@ public class FirstStepsTests
 			items[1].SendSelectFaceItem();
 
 			Game.Send("PressDecide");
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 161), PopUpText());
+			Assert.Equal("このメンバーでよろしいですか？", PopUpText());
 			Answer();
 			Game.RunUntil(() => game.Posted("user_select_member_set", "member_id_1", "3"));
 			var set = game.Server.Posts.Last(p => p["func"] == "user_select_member_set");

@@ -296,6 +296,11 @@ public class FriendTests
 			InviteCodeManager invite = Object.FindObjectOfType<InviteCodeManager>();
 			Game.Send("Wait");
 			Assert.Equal("ABCD1234", invite.m_inviteCodeViewLabel.GetComponent<UILabel>().text);
+			// The common bar's title and bottom message, the page's title and its explanation.
+			Common common = Object.FindObjectOfType<Common>();
+			Assert.Equal(new[] { "招待コードの登録", "招待コードの入力を行ってください", "あなたの招待コードを登録してプレゼントをもらいましょう" },
+				new[] { common.m_pageTitleObject, common.m_botLabelObj, invite.m_titleLabel }.Select(o => o.GetComponent<UILabel>().text));
+			Assert.StartsWith("お連れの方がまだ招待コードを入力しておりません。", invite.m_infoLabel.GetComponent<UILabel>().text);
 
 			Game.Send("PressCopy");
 			Assert.Equal("コピーしました", Game.PopUpText());
@@ -326,10 +331,12 @@ public class FriendTests
 		}
 	}
 
-	[Fact]
-	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp()
+	[Theory]
+	[InlineData(0, "受け取った招待コードは使用できませんでした。")]
+	[InlineData(2, "この招待コードは既に入力済みです")]	// eAlreadyInput
+	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp(int result, string message)
 	{
-		using (Game game = new Game(Game.DataWith(("user/check_invite_code.json", "{\"STATUS\":1,\"DATA\":{\"RESULT\":0}}"))))
+		using (Game game = new Game(Game.DataWith(("user/check_invite_code.json", "{\"STATUS\":1,\"DATA\":{\"RESULT\":" + result + "}}"))))
 		{
 			game.Boot();
 			Open("InviteCode");
@@ -341,7 +348,7 @@ public class FriendTests
 			Game.Tap("m_TextInput");
 			Game.Send("OnInput", "NOPE");
 			Game.Send("PressDecide");
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 243), Game.PopUpText());
+			Assert.Equal(message, Game.PopUpText());
 		}
 	}
 

@@ -182,6 +182,7 @@ public class HomeTests
 			Game.RunUntil(() => page.m_mainUI.activeSelf);
 			Assert.Equal(new[] { "group/change_group_check", "user/user_profile", "user/user_myprofile" }, game.Posted());
 			Assert.Equal("よろしくお願いします", page.m_profil.m_profileCommentLabel.text);
+			Assert.Equal("新人サポーター", page.m_profil.m_supporterTitleLabel.text);	// the title of its TITLE_ID 1
 			Assert.Equal("2", page.m_badgeLeftManager.m_badgeGetLabel.text);
 
 			Game.Send("MoreCommentButton");
@@ -331,6 +332,8 @@ public class HomeTests
 			Game.RunUntil(() => badges.IsCanOpen());
 			Assert.Equal(2, Object.FindObjectsOfType<BadgeItem>().Length);
 			Assert.Equal("01/02", badges.m_pageLabel.text);
+			Common common = Object.FindObjectOfType<Common>();
+			Assert.Equal(new[] { "バッジ一覧", "バッジをタップすると装備できます" }, new[] { common.m_pageTitleObject.GetComponent<UILabel>().text, common.m_botLabelObj.GetComponent<UILabel>().text });
 
 			Game.Send("PressNext");
 			Game.RunUntil(() => Count(game, "badge_list") == 2 && badges.IsCanOpen());

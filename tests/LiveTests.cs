@@ -1,5 +1,6 @@
 // Song select (issue 8): the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery;
 // the live's play (issue 23): the notes and their judging, score, combo and mental, pause, the end, a failed live's continue.
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -7,9 +8,20 @@ using Xunit;
 
 public class LiveTests
 {
+	// The texts of the pop-ups tapped on the way since song select opened (its tutorials, the download's question).
+	private static readonly List<string> g_tapped = new List<string>();
+
+	// Taps the open pop-ups' first button, their texts kept.
+	private static void TapPopUps()
+	{
+		g_tapped.AddRange(Object.FindObjectsOfType<PopUpScript>().Select(p => p.m_labelObject.GetComponent<UILabel>().text));
+		Game.Send("ButtonFunction1", null, 2);
+	}
+
 	// The user's LP from the log-in's user block.
 	private static SongSelectManager OpenSelect()
 	{
+		g_tapped.Clear();
 		GameStateManager.g_tutorial = 0;	// past the tutorials (another test may have left a step)
 		Game.Load("Select");
 		return Object.FindObjectOfType<SongSelectManager>();
@@ -20,7 +32,7 @@ public class LiveTests
 	{
 		Game.RunUntil(() =>
 		{
-			if (PopUpManager.Instance.m_openPopUpNum > 0 && select.m_selectStep != step) Game.Send("ButtonFunction1", null, 2);
+			if (PopUpManager.Instance.m_openPopUpNum > 0 && select.m_selectStep != step) TapPopUps();
 			return select.m_selectStep == step || Application.loadedLevelName != "Select";
 		}, 1500);
 		Engine.Frame();	// the step's own frame
@@ -49,6 +61,8 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.UnitSelect);
 			Assert.Equal("ユニット1", select.m_unitNameObj.GetComponent<UILabel>().text);
 			Assert.Equal(101, GameStateManager.g_LiveData.GameId);
+			// The stage's name (its BG_ID 1) and difficulty name (its DIFFICULTY_RANK 0).
+			Assert.Equal(new[] { "シアターステージ", "BEGINNER" }, new[] { select.m_playStageTitleObj, select.m_playStageRankObj }.Select(o => o.GetComponent<UILabel>().text));
 
 			select.FriendSelect();
 			RunTo(select, SELECT_STEP.FriendSelect);
@@ -168,7 +182,7 @@ public class LiveTests
 		SongSelectManager select = OpenSelect();
 		PickTheFirstSongStageAndHelper(select, helper);
 		select.RequestLive();
-		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);
+		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) TapPopUps(); return Application.loadedLevelName != "Select"; }, 1500);
 	}
 
 	[Fact]
@@ -177,10 +191,20 @@ public class LiveTests
 		using (Game game = new Game())
 		{
 			game.Boot();
+			TutorialManager.Instance.Init();	// the tutorials' texts, as Title's tap sets them
 			StartLive();
 			Assert.Equal("LoadLiveAsset_Full", Application.loadedLevelName);
+			// On the way: the live bonus's tutorial, the download's question (its last line), the first live's tutorial (intimacy).
+			foreach (string text in new[] { "ユニットやヘルパーにボーナスの衣装のメンバーがいるとスコアが上がります", "ボーナスの衣装は曲ごとに決まっています",
+				"始める前に楽曲をダウンロードします\n通信環境により時間がかかる場合があります\nよろしいですか？\n※Wi-Fi環境でのダウンロードをおすすめします",
+				"ライブをするとユニットのメンバーとの親密度が上がります" })
+				Assert.Contains(text, g_tapped);
 			lock (game.Server.Posts) game.Server.Posts.Clear();
 			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			// The live's opening labels: the stage's name, the song's lyricist and composer.
+			Game.RunUntil(() => Object.FindObjectOfType<StartLabelManager>() != null, 60);
+			StartLabelManager start = Object.FindObjectOfType<StartLabelManager>();
+			Assert.Equal(new[] { "シアターステージ", "作詞 : 秋元康 作曲 : 山崎燿" }, new[] { start.musicDifObject, start.m_musicComposer }.Select(o => o.GetComponent<UILabel>().text));
 			Assert.Contains("kouen/kouen_start_lp", game.Posted());
 			Assert.Equal(40, GameStateManager.g_lifePointNum);	// the log-in's 50 LP, less the stage's 10 (the reply's user block)
 			Assert.NotNull(LiveAssetDownLoad.g_liveModelData.rhythmData);

@@ -63,6 +63,14 @@ public class PracticeTests
 		typeof(TutorialHelper).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 	}
 
+	// The tutorial's pages tapped on the way, their texts kept.
+	private static readonly List<string> g_pages = new List<string>();
+	private static void TapPage()
+	{
+		g_pages.Add(Game.PopUpText());
+		Game.TapPopUp();
+	}
+
 	private static LivePracticeRhythmIcon[] Notes()
 	{
 		return Object.FindObjectsOfType<LivePracticeRhythmIcon>();
@@ -74,7 +82,7 @@ public class PracticeTests
 	{
 		for (int i = 0; i < 600 && !(Notes().Length == count && Notes().All(n => n.TimeLength <= 0)); i++)
 		{
-			if (Object.FindObjectsOfType<PopUpScript>().Any()) Game.TapPopUp(); else Engine.Frame();
+			if (Object.FindObjectsOfType<PopUpScript>().Any()) TapPage(); else Engine.Frame();
 		}
 		Game.RunUntil(() => Notes().Length == count && Notes().All(n => n.TimeLength <= 0), 1);
 		return Notes();
@@ -109,6 +117,7 @@ public class PracticeTests
 			int tutorial = GameStateManager.g_tutorial;
 			GameStateManager.g_tutorial = 29;
 			DropTutorialHelper();
+			g_pages.Clear();
 			Game.Load("LivePractice");
 
 			// No key: the left note is missed and the drill starts again from its first note.
@@ -126,7 +135,7 @@ public class PracticeTests
 			int holds = 0, holdEnds = 0, sameTimes = 0;
 			for (int i = 0; i < 6000 && Application.loadedLevelName != "HomeMenu"; i++)
 			{
-				if (Object.FindObjectsOfType<PopUpScript>().Any()) { Game.TapPopUp(); continue; }
+				if (Object.FindObjectsOfType<PopUpScript>().Any()) { TapPage(); continue; }
 				// A hold's key is held down to its end note, 1.5 s on (LivePractice's times), and let go there.
 				foreach (LivePracticeRhythmIcon n in Notes().Where(n => n.TimeLength <= 0 && n.Type != RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LONGTAP_END && keyed.Add(n)))
 					Input.Hold(Key(n), n.Type == RhythmDefine.eTAPICONTYPE.e_TAPTYPE_LONGTAP_START ? (int)(1.5f / Time.deltaTime) : 1);
@@ -139,6 +148,10 @@ public class PracticeTests
 			Assert.NotEqual(0, holdEnds);	// a hold's end judged where the key was let go
 			Assert.NotEqual(0, sameTimes);
 			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			// The instructions before each drill (tap, flick, hold) and at the end.
+			Assert.Empty(new[] { "まずはタップの練習です", "2つ同時に来たら左右を同時にタップしましょう", "よくできました！次はフリックの練習です",
+				"アイコンが円に重なったタイミングでフリックしてください", "よくできました！次はロングタップの練習です", "左右同時のロングタップもあります",
+				"よくできました！練習はこれでおしまいです", "ライブを楽しんでくださいね！" }.Except(g_pages));
 			lock (game.Server.Posts) Assert.Contains(game.Server.Posts, p => p["func"] == "tutorial_set_step");
 			GameStateManager.g_tutorial = tutorial;	// later tests read the step that Boot left
 			DropTutorialHelper();

@@ -34,6 +34,9 @@ public class SocialTests
 
 	private static string Text(GameObject label) { return label.GetComponent<UILabel>().text; }
 
+	/// <summary>The common bar's page title and bottom message, as the scene's Common shows them.</summary>
+	private static string[] Bar() { Common common = Object.FindObjectOfType<Common>(); return new[] { Text(common.m_pageTitleObject), Text(common.m_botLabelObj) }; }
+
 	/// <summary>A ranking row's shown name and score.</summary>
 	private static string Row(GameObject item) { ScoreRankingItemInner row = item.GetComponentInChildren<ScoreRankingItemInner>(); return Text(row.m_UserNameLabel) + " " + Text(row.m_scoreNumLabel); }
 
@@ -53,6 +56,8 @@ public class SocialTests
 			Assert.True(game.Posted("rhythm_game_ranking_list"));
 			Assert.True(game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "101"));
 			Assert.Equal(3, manager.m_RankingItemObjs.Count(o => o.activeSelf));
+			Assert.Equal(new[] { "スコアランキング", "曲と難易度ごとのスコアランキングです" }, Bar());
+			Assert.Equal("ランキングは定期的に更新されます", Text(manager.m_CommonMessageLabelObj));
 
 			// The second song from the sort window (the list dragged one item down): its stage of the same id.
 			Game.Send("PushSortUpper");
@@ -77,6 +82,7 @@ public class SocialTests
 			// A player's profile, closed by return; then return leaves for the other menu.
 			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && game.Posted("user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
+			Assert.Equal("新人サポーター", Object.FindObjectOfType<ProfileWindowVer2>().m_supporterTitleLabel.text);	// its TITLE_ID 1
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Game.Send("PressReturn");
@@ -112,10 +118,13 @@ public class SocialTests
 			Assert.Equal("12", Text(manager.m_heartNumLabel));
 			Assert.Equal("受付期間 2015/10/01 12:00～2015/10/31 23:59", manager.m_openText.text);
 			Assert.True(PlayerPrefs.HasKey("SONG_RANKING_TUTORIAL"));
+			Assert.Equal(new[] { "リクエスト曲ランキング", "ハートを使って聴きたい曲に投票しよう" }, Bar());
+			Assert.Equal("累計投票数", manager.m_ruikeiText.text);
 
 			// Three hearts for the first song: count, confirm, vote, and the list reloads.
 			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
+			Assert.Equal(new[] { "この曲に投票するハートの数", "所持しているハートの数まで投票できます" }, new[] { manager.m_VoteNumPop.m_text1.text, manager.m_VoteNumPop.m_text2.text });
 			manager.m_VoteNumPop.m_voteInput.value = "3";
 			Game.Send("PressDecide");
 			Assert.Equal("ハートを3個投票しますか？", Text(Object.FindObjectOfType<PopUpScript>().m_labelObject));
@@ -173,6 +182,7 @@ public class SocialTests
 			manager.m_comment_list_obj.SetActive(false);
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "みなみ");
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
+			Assert.Equal("イベントランキング", Bar()[0]);
 
 			Game.Send("PressMySelf");
 			Game.RunUntil(() => Row(manager.m_RankingItemObjs[0]) == "プレイヤー 420000");	// the row on screen redrawn

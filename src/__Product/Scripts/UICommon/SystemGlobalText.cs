@@ -28,14 +28,14 @@ public class SystemGlobalText : MonoBehaviour
 	}
 
 	//テキストファイル( シート )の種類: 画面ごとに別の名前で呼ばれるので、名前ごとに同じ番号を持つ
-	//( 番号は header_textData の NAME の順 : 0 システム 4 メンバー名 5 メンバー名の読み 7 曲名 9 衣装名 10 アクセサリ名 11～15 スキル 16 称号 17 メッセージ 19 難易度名 )
+	//( 番号は header_textData の NAME の順 : 0 システム 1 初回のメンバー選択 4 メンバー名 5 メンバー名の読み 7 曲名 9 衣装名 10 アクセサリ名 11～15 スキル 16 称号 17 メッセージ 19 難易度名 )
 	public enum Type { SYSTEM_TEXT = 0, CHARACTER_NAME = 4 }
 	public enum enSheetType { system = 0 }
 	public enum SCENE_INDEX { SCENE_INDEX_NONE = 0 }
 	public enum EType { COMMON = 0, MEMBER = 4 }
 	public enum eSystemTextID { Mypage = 0 }
 	public enum TextType { SmapleText = 0, MEMBER = 4, TEXT_COMMON = 0, TEXT_MUSIC_TITLE = 7, TEXT_DIFF_NAME = 19 }
-	public enum TEXT_TYPE { SELECT = 0, LESSON = 0 }
+	public enum TEXT_TYPE { SELECT = 0, LESSON = 1 }
 	public enum SYSTEM_TEXT_ID { SYSTEM_TEXT_ID_COMMON_ERR = 0, SYSTEM_TEXT_ID_COMMON_POPUP = 0 }
 	public enum eCategoryId { SGT_Owakare = 0 }
 	public enum eTypeList { Friend = 0, MemberName = 5 }
