@@ -93,8 +93,7 @@ public class ShopTests
 			TapMenu("ストーン購入");
 
 			Game.RunUntil(() => All<GoldShopListItem>().Length == 2);
-			GoldShopListItem item = All<GoldShopListItem>().Single(i => i.m_sNameText.text == "ストーン10個");
-			item.SendMessage("OnPressBuyBtn");
+			Game.Tap("item_01");						// ストーン10個
 
 			GoldShopPopup popup = All<GoldShopMenu>().Single().m_sPopup;
 			Game.RunUntil(() => popup.gameObject.activeSelf && popup.Text != string.Empty);
@@ -160,9 +159,9 @@ public class ShopTests
 			Assert.Equal("夏の衣装", shop.m_itemNameLabel.text);
 			Assert.Equal("3", shop.m_ticketLabel.text);
 			Assert.Equal("40/100", shop.m_memberCountLabel.text);
-			All<ShopDetailIcon>()[1].SendMessage("PushIcon");
+			Game.Tap("member_face_btn", 2);
 			Assert.Equal("冬の衣装", shop.m_itemNameLabel.text);
-			All<ShopDetailIcon>()[0].SendMessage("PushIcon");
+			Game.Tap("member_face_btn");
 
 			shop.SendMessage("DidTapDecide");
 			Game.RunUntil(() => Popup() != null);
@@ -189,7 +188,7 @@ public class ShopTests
 			OpenShop(1, 2);
 			Game.RunUntil(() => All<ShopDetailIcon>().Length == 2);
 			Screen_Shop_Customize shop = All<Screen_Shop_Customize>().Single();
-			All<ShopDetailIcon>()[1].SendMessage("PushIcon");
+			Game.Tap("member_face_btn", 2);
 
 			shop.SendMessage("DidTapDecide");
 			TapPopupOk();
@@ -234,7 +233,7 @@ public class ShopTests
 			OpenShop(2, 3);
 
 			Game.RunUntil(() => All<Shop_memorial_member>().Length == 2);
-			All<Shop_memorial_member>()[0].SendMessage("PushThis");
+			Game.Tap("m_memberPrefab(Clone)");
 
 			Game.RunUntil(() => All<Shop_memorial_costume>().Length == 1);
 			Assert.Equal(2, All<Shop_memorial_btn>().Length);
@@ -244,7 +243,7 @@ public class ShopTests
 			Shop_memorial_costume costume = All<Shop_memorial_costume>().Single();
 			Assert.Equal("30", costume.m_cost.text);
 
-			costume.SendMessage("PushBuyButton");
+			Game.Tap("m_variationPrefab(Clone)");
 			TapPopupOk();
 
 			Game.RunUntil(() => game.Server.Posts.Any(p => p["func"] == "shop_member_exchange"));
