@@ -197,7 +197,7 @@ public class FriendTests
 			MailItem first = Mails(mail)[0];
 			Assert.True(first.m_newObj.activeSelf);
 
-			first.SendMessage("MailOpen");
+			Game.Tap("m_baseMailObj(Clone)");
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
 			Assert.Equal("mail/mail_admin_new_off", game.Posted().Last());
 			Assert.Equal("501", game.Server.Posts.Last()["mail_id"]);
@@ -205,7 +205,7 @@ public class FriendTests
 			MailPop pop = Object.FindObjectOfType<MailPop>();
 			Assert.Equal("いつもありがとう\nプレゼントです", pop.m_textObj.GetComponent<UILabel>().text);
 
-			pop.SendMessage("PressButton");
+			Game.Tap("m_GetPresentButton");
 			Game.RunUntil(() => mail.IsCanOpen());
 			Assert.Equal(new[] { "mail/mail_admin_present", "mail/mail_admin_receive" }, game.Posted().TakeLast(2));
 			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_PRESENT_NEW), Game.PopUpText());
@@ -226,9 +226,9 @@ public class FriendTests
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
-			Mails(mail)[0].SendMessage("MailOpen");
+			Game.Tap("m_baseMailObj(Clone)");
 			Game.RunUntil(() => MailBox_NW_Manager.GetInst().IsAccessEnd());
-			Object.FindObjectOfType<MailPop>().SendMessage("PressButton");
+			Game.Tap("m_GetPresentButton");
 			Game.Send("Wait");
 			Assert.Equal(string.Format(Text(SystemGlobalText.GLOBALTEXT_LABEL.MAIL_GET_POINT_BONUS), "10"), Game.PopUpText());
 
@@ -245,8 +245,8 @@ public class FriendTests
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
-			Mails(mail)[1].SendMessage("MailOpen");
-			Object.FindObjectOfType<MailPop>().SendMessage("PressDelete");
+			Game.Tap("m_baseMailObj(Clone)", 2);
+			Game.Tap("m_DeleteButton");
 			Game.RunUntil(() => mail.IsCanOpen());
 			Assert.Equal("502", game.Server.Posts.Single(p => p["func"] == "mail_admin_delete")["mail_id"]);
 			Assert.Equal(Text(SystemGlobalText.GLOBALTEXT_LABEL.RESULT_DELETE_MAIL), Game.PopUpText());
