@@ -168,9 +168,6 @@ public class SocialTests
 		{
 			Open(game, "EventRanking");
 			EventRankingManager manager = Object.FindObjectOfType<EventRankingManager>();
-			// The scene holds the profile's comment input and list hidden.
-			manager.m_comment_input_obj.SetActive(false);
-			manager.m_comment_list_obj.SetActive(false);
 			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "みなみ");
 			Assert.Equal(2, manager.m_RankingItemObjs.Count(o => o.activeSelf));
 
@@ -368,8 +365,6 @@ public class SocialTests
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
 			Assert.True(game.Posted("friend_profile", "friend_id", "1001"));
 			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
-			bbs.m_comment_input_obj.SetActive(false);	// the profile's comment input and list start hidden
-			bbs.m_comment_list_obj.SetActive(false);
 			Press(manager, "PressReturn");
 			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
 			Press(manager, "PressReturn");
