@@ -208,7 +208,7 @@ public class SocialTests
 	{
 		GroupEventManager manager = OpenGroupEvent(game);
 		Game.RunUntil(() => Step(manager) == "e_THEATERE");
-		manager.m_theaterParentObject.GetComponentInChildren<GroupEventItem>().SendMessage("PushButton");
+		Game.Tap("m_theaterPrefab(Clone)");
 		Game.RunUntil(() => Step(manager) == "e_ROOM");
 		return manager;
 	}
@@ -249,11 +249,10 @@ public class SocialTests
 				Assert.True(game.Posted("theater_list", "type", ((int)type).ToString()));
 			}
 
-			// Enter the first theater: its room with the members; the leader may kick.
-			items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
-			items[0].SendMessage("PushButton");
+			// Enter the third theater by its button (the second is full): its room with the members; the leader may kick.
+			Game.Tap("m_theaterPrefab(Clone)", 3);
 			Game.RunUntil(() => Step(manager) == "e_ROOM");
-			Assert.True(game.Posted("theater_enter", "theater_id", "101"));
+			Assert.True(game.Posted("theater_enter", "theater_id", "103"));
 			Assert.True(game.Posted("theater_detail"));
 			Assert.True(manager.m_roomRootParentObject.activeSelf);
 			Assert.False(manager.m_theaterRootParentObject.activeSelf);
@@ -290,7 +289,7 @@ public class SocialTests
 		{
 			GroupEventManager manager = OpenGroupEvent(game);
 			Game.RunUntil(() => Step(manager) == "e_THEATERE");
-			manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>()[0].SendMessage("PushButton");	// 5/8 on the list, full by the entry
+			Game.Tap("m_theaterPrefab(Clone)");	// 5/8 on the list, full by the entry
 			Assert.Equal("この劇場は満員です", PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
@@ -446,8 +445,8 @@ public class SocialTests
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
 
-			// The は row of the name filter (by the names' readings), its button passed as the menu's button message passes it.
-			Game.Send("OnPressFilterButton", "m_filterButtons6");
+			// The は row of the name filter (by the names' readings).
+			Game.Tap("m_filterButtons6");
 			Assert.Equal(new[] { "春野さくら" }, items.Where(i => i.gameObject.activeSelf).Select(i => i.GetName()));
 
 			Game.Tap(items[0].name);
