@@ -72,6 +72,7 @@ public class CharaTests
 			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
 			Game.Drag("m_facePref(Clone)", "unit_stage_03", n);
 			Assert.Equal(104, manager.GetEditParam(2).originalId);
+			Assert.False(Player.Tap("UnitInfo2/main_unit_button"));	// off: another unit than the one edited
 			Game.Tap("UnitInfo1/main_unit_button");
 
 			var post = game.Server.Posts.Single(p => p["func"] == "unit_set");
@@ -134,6 +135,7 @@ public class CharaTests
 			Game.Send("OnInput", "\b\b\b\b\b新ユニット");	// the name put back is deleted, a new one typed
 			Game.Tap("UnitNameInput1/decide_button");
 			Assert.Equal("新ユニット", manager.m_unitName[0]);
+			Assert.Equal("新ユニット", Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0).m_unitName.text);	// the header
 		}
 	}
 
