@@ -147,7 +147,8 @@ public class StartSceneTests
 			Game.Send("UserDelete");
 			Assert.False(PlayerPrefs.HasKey("aolId"));
 			Assert.False(PlayerPrefs.HasKey("JANKEN"));
-			select.m_sAOLID.text = "10005";
+			Game.Tap("input_aolid");
+			Game.Send("OnInput", "10005");
 			Game.Send("OnDecide", null, 1);
 
 			Assert.Equal("Splash", Application.loadedLevelName);
