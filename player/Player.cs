@@ -222,9 +222,9 @@ public static class Player
 				RunFrames(g_iSettleFrames);
 				break;
 			case "tap":
-				var tap = System.Text.RegularExpressions.Regex.Match(line, @"^tap +(.+?)(?: (\d+))?$");
+				var tap = System.Text.RegularExpressions.Regex.Match(line, @"^tap +(.+?)(?: (\d+))?(?: hold (\d+))?$");
 				if (!tap.Success) Input.Tap();
-				else if (!Tap(tap.Groups[1].Value, tap.Groups[2].Success ? int.Parse(tap.Groups[2].Value) : 1)) output.WriteLine("nothing to tap: " + tap.Groups[1].Value);
+				else if (!Tap(tap.Groups[1].Value, tap.Groups[2].Success ? int.Parse(tap.Groups[2].Value) : 1, tap.Groups[3].Success ? int.Parse(tap.Groups[3].Value) : 1)) output.WriteLine("nothing to tap: " + tap.Groups[1].Value);
 				RunFrames(g_iSettleFrames);
 				break;
 			case "drag":
@@ -265,7 +265,7 @@ public static class Player
 				RunFrames(g_iSettleFrames);
 				break;
 			default:
-				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N]], drag Name [N] dx,dy, drag Name [N] onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
+				output.WriteLine("unknown command: " + line + " (send Method [arg], tap [Name [N] [hold F]], drag Name [N] dx,dy, drag Name [N] onto Other, key K[+K] [N], frames N, settle N, music, load Scene, labels, quit)");
 				break;
 		}
 		return true;
@@ -302,10 +302,10 @@ public static class Player
 		return converter.CanConvertFrom(typeof(string)) && converter.IsValid(text) ? converter.ConvertFromInvariantString(text) : text;
 	}
 
-	/// <summary>The player's `tap Name [N]`: the N-th active object of that name or path gets what NGUI's camera sends to a touched
-	/// collider (press; release and click in the next frame); a uGUI button is pressed by its onClick. False when there is
+	/// <summary>The player's `tap Name [N] [hold F]`: the N-th active object of that name or path gets what NGUI's camera sends to a touched
+	/// collider (press; release and click in the next frame, or F frames later: a long press); a uGUI button is pressed by its onClick. False when there is
 	/// none, or its collider or button is off (NGUI touches no such collider).</summary>
-	public static bool Tap(string path, int n = 1)
+	public static bool Tap(string path, int n = 1, int hold = 1)
 	{
 		GameObject go = Find(path, n);
 		if (!Touchable(go)) return false;
@@ -314,7 +314,7 @@ public static class Player
 		if (buttons.Length > 0) return true;
 		UICamera.selectedObject = go;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-		Engine.Frame();
+		RunFrames(hold);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		return true;

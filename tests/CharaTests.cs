@@ -183,21 +183,22 @@ public class CharaTests
 		}
 	}
 
-	[Fact]
-	public void ANewMemberLongTappedIsMarkedSeenThenDetailed()
+	[Theory]
+	[InlineData("byeChara")]
+	[InlineData("protectChara")]
+	public void ANewMemberLongPressedIsMarkedSeenThenDetailed(string scene)
 	{
 		using (Game game = new Game())
 		{
-			Open(game, "protectChara");
-			ProtectCharaManager manager = Object.FindObjectOfType<ProtectCharaManager>();
+			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
+			Open(game, scene);
 			LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().isNew);
 
-			face.SendLongTapFaceItem();
+			Assert.True(Player.Tap(face.name + "/m_prefab(Clone)", 1, 20));	// held 0.5 s and more
 			Game.RunUntil(() => Post(game, "character_new_off") != null);
 
 			Assert.Equal(face.GetParam().originalId.ToString(), Post(game, "character_new_off")["chara_seq"]);
-			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
-			Assert.True(manager.m_charaDeteil.activeSelf);
+			Game.RunUntil(() => Object.FindObjectOfType<CharacterDeteilWindow>() != null);	// the member's detail shown
 		}
 	}
 
