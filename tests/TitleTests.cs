@@ -178,6 +178,7 @@ public class TitleTests
 			Game.Send("CacheButton");
 			Game.Send("ButtonFunction1");
 			Assert.Equal("キャッシュのクリアが完了しました", Game.PopUpText());
+			Assert.False(title.m_chashClearWaitLabel.gameObject.activeInHierarchy);	// hidden with its wait object
 			Assert.Empty(Directory.GetFileSystemEntries(DirectoryUtil.CachesDirectoryPath));
 			Game.Send("ButtonFunction1");
 			Assert.Equal(TitleManager.STEP.TITLE, title.m_step);
