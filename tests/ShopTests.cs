@@ -93,7 +93,7 @@ public class ShopTests
 			TapMenu("ストーン購入");
 
 			Game.RunUntil(() => All<GoldShopListItem>().Length == 2);
-			Game.Tap("item_01");						// ストーン10個
+			Game.Tap("item_01");	// ストーン10個
 
 			GoldShopPopup popup = All<GoldShopMenu>().Single().m_sPopup;
 			Game.RunUntil(() => popup.gameObject.activeSelf && popup.Text != string.Empty);
