@@ -58,6 +58,22 @@ public class HomeTests
 		}
 	}
 
+	[Fact]
+	public void TheModelTappedSpeaksItsLineAndABannerLeadsToItsScene()
+	{
+		using (Game game = new Game())
+		{
+			OpenHome(game);
+			CharaSpeakItem speak = Object.FindObjectOfType<CharaSpeakItem>();
+			Game.RunUntil(() => !speak.m_modelObj.IsModelLoading(), 300);	// the oshimen's model and its motions
+			Game.Tap("model");
+			Assert.True(speak.m_speakRoot.activeSelf);
+			Assert.Equal("どうしたの？", speak.m_text.text);	// the motion line list's line for a tap
+			Game.Tap("m_bannerPrefab(Clone)", 2);	// the second banner: gacha
+			Game.RunUntil(() => Application.loadedLevelName == "gacha", 300);
+		}
+	}
+
 	// Runs until the player has loaded the scene once more (its "scene: X" lines).
 	private static void RunUntilLoaded(StringWriter output, string scene)
 	{
