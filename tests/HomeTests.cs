@@ -391,9 +391,9 @@ public class HomeTests
 			Game.RunUntil(() => Object.FindObjectsOfType<ThemeItem>().Count(i => !(i is ThemePop)) == 3);
 			Assert.Contains("mission/mission_list", game.Posted());
 
-			ThemeItem first = Object.FindObjectsOfType<ThemeItem>().First(i => !(i is ThemePop));
-			first.SendMessage("ThemeOpen");
+			Game.Tap("m_baseThemeObj(Clone)", 2);	// the second theme's item
 			Assert.True(theme.m_themePopObj.activeSelf);
+			Assert.Equal("レッスンをしよう", theme.m_themePopObj.GetComponent<ThemePop>().m_titleObj.GetComponent<UILabel>().text);
 			Assert.True(theme.m_themeBgObj.activeSelf);
 			Game.Send("PressCloseButton");
 			Assert.False(theme.m_themePopObj.activeSelf);
