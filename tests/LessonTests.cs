@@ -69,6 +69,28 @@ public class LessonTests
 	}
 
 	[Fact]
+	public void APartnersSlotTappedPicksThePartnerForThatSlot()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "NormalLesson");
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => CharaTests.Post(game, "lesson_partner_list") != null);
+
+			Game.Tap("m_partnerDispObjects1");	// the second slot: the partner list
+			Assert.Equal("eSTEP_MAIN/eSTEP_PARTNER", Step(manager));
+			LessonFaceItem partner = Faces(manager.m_unitFaceItemPanel).First(f => !f.GetParam().isUnit);
+			partner.SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Assert.Equal("eSTEP_MAIN/eSTEP_PARAM", Step(manager));
+			Assert.Equal(partner.GetParam().originalId, manager.m_partnerDispObjects[1].GetComponent<LessonPartnerData>().m_param.originalId);
+			Assert.True(manager.m_partnerDispObjects[0].GetComponent<LessonPartnerData>().m_isEmpty);
+		}
+	}
+
+	[Fact]
 	public void EvolutionLessonShowsTheEvolvedCard()
 	{
 		using (Game game = new Game())
