@@ -66,6 +66,15 @@ public class GachaTests
 			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
 			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
 			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
+			// Skipped: the member's model greets 2 s on (SelnezaManager times it by DateTime.Now, not by frames), then her
+			// direction as a new member goes on by a tap on the screen and its decide, to the result.
+			Game.Send("PushSkip");
+			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
+			Game.Send("Nothing", null, 60);
+			Input.Tap();
+			Game.Send("Nothing", null, 60);
+			Game.Tap("m_getDirection/m_decideButton");
+			Game.RunUntil(() => Step(draw) == "enWaitResult");
 			var post = game.Server.Posts.Last();
 			Assert.Equal("gacha_normal", post["func"]);
 			Assert.Equal("101", post["gacha_id"]);
@@ -96,9 +105,9 @@ public class GachaTests
 		}
 	}
 
-	private static string JankenStep(JankenMain janken)
+	private static string Step(MonoBehaviour screen)
 	{
-		return typeof(JankenMain).GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(janken).ToString();
+		return screen.GetType().GetField("m_step", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(screen).ToString();
 	}
 
 	[Fact]
@@ -112,17 +121,17 @@ public class GachaTests
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "janken");
 			JankenMain janken = Object.FindObjectOfType<JankenMain>();
-			Game.RunUntil(() => JankenStep(janken) != "enScore" && JankenStep(janken) != "enInit");
+			Game.RunUntil(() => Step(janken) != "enScore" && Step(janken) != "enInit");
 			// The first janken explains itself in pop-ups.
-			for (int i = 0; i < 10 && (JankenStep(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
+			for (int i = 0; i < 10 && (Step(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
 			// The match card waits for a tap on the screen.
-			Game.RunUntil(() => JankenStep(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
+			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
 			Input.Tap();
-			Game.RunUntil(() => JankenStep(janken) == "enWait_PushHand");
+			Game.RunUntil(() => Step(janken) == "enWait_PushHand");
 			Game.Tap("m_JankenHandButtons0");
-			Game.RunUntil(() => JankenStep(janken) == "enWait_KoubouWait");
+			Game.RunUntil(() => Step(janken) == "enWait_KoubouWait");
 			Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
-			Game.RunUntil(() => JankenStep(janken) == "enWait_WinLose");
+			Game.RunUntil(() => Step(janken) == "enWait_WinLose");
 			Game.Send("Push_OK");
 
 			// The battle won is rewarded with its member, shown under the star pod.
@@ -132,6 +141,19 @@ public class GachaTests
 			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_start")["janken_type"]);
 			Assert.Equal("1", game.Server.Posts.First(p => p["func"] == "janken_judge")["hand_id"]);
 			Assert.Equal(((int)KoubouInput.Success).ToString(), game.Server.Posts.Last()["result"]);
+
+			// The member comes in 1.75 s on (JankenMain times it by DateTime.Now, not by frames): new, its direction goes on by a tap on the screen and its decide.
+			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(janken) == "enWait_StarPod_result_WaitNewMember"; }, 1200);
+			Game.Send("Nothing", null, 60);
+			Input.Tap();
+			Game.Send("Nothing", null, 60);
+			Game.Tap("m_CharaGetDirection/m_decideButton");
+			Game.RunUntil(() => Step(janken) == "enWait_StarPod_result3");
+			// Next asks to go on for the stones; yes leads to the next match.
+			Game.Tap("m_StarButtonUI0");
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, 246), Game.PopUpText());
+			Game.TapPopUp();
+			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo");
 		}
 	}
 
