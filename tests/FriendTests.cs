@@ -51,6 +51,7 @@ public class FriendTests
 			Assert.Equal(new[] { "group/change_group_check", "friend/friend_list" }, game.Posted());
 			Assert.Equal("007/030", friend.m_friendCount.GetComponent<UILabel>().text);
 			Assert.Equal("01/02", friend.m_pageLabel.text);
+			Assert.True(friend.m_pageLabel.gameObject.activeInHierarchy);	// the list's own page number, shown
 			Assert.Equal(2, Object.FindObjectsOfType<FriendItem>().Count(item => item.m_deleteManager == friend.gameObject));
 
 			Game.Send("PressNextPage");
