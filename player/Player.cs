@@ -17,7 +17,8 @@ public static class Player
 	// type; '' leaves it empty; an object named further down is made then).
 	// A name "Root/Child/..." is a child found under an object made before it (a placeholder gives a blank child of that name),
 	// else made; "Root/" is that object itself. A field whose name a child under its component's object bears links to that
-	// child. The component "inactive" holds the object switched off, "at X,Y" places it, "scale S" scales it.
+	// child (not to one that another component further down holds in its own field of that name). The component "inactive"
+	// holds the object switched off, "at X,Y" places it, "scale S" scales it.
 	private static readonly Dictionary<string, (string name, string tag, string[] components)[]> g_scenes = new Dictionary<string, (string, string, string[])[]>
 	{
 		{ "Splash", new[] { ("SplashManager", "Untagged", new[] { "SplashLoader", "SplashManager" }) } },
