@@ -1,5 +1,5 @@
 // Stand-in for the game's HTTP server: the encrypted master file, the API (aol/aol.php) and the assets, served from data/.
-// Each API post is answered with data/<page>/<func>.json, or with the game's "failed function" reply when there is none.
+// Each API post is answered with data/<page>/<func>.json (or <func>.<field>.<value>.json for a posted field's value), or with the game's "failed function" reply when there is none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -165,6 +165,11 @@ namespace GameServer
 			post.TryGetValue("page", out page);
 			post.TryGetValue("func", out func);
 			if (page != null && func != null && SafeName.IsMatch(page) && SafeName.IsMatch(func)) {
+				// A reply that a posted field decides (a ten-draw's gacha_type) is in data/<page>/<func>.<field>.<value>.json.
+				foreach (var field in post) {
+					string variant = Path.Combine(dataFolder, page, func + "." + field.Key + "." + field.Value + ".json");
+					if (SafeName.IsMatch(field.Key) && SafeName.IsMatch(field.Value) && File.Exists(variant)) return File.ReadAllText(variant, Encoding.UTF8);
+				}
 				string file = Path.Combine(dataFolder, page, func + ".json");
 				if (File.Exists(file)) return File.ReadAllText(file, Encoding.UTF8);
 			}
