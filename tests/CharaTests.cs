@@ -32,6 +32,7 @@ public class CharaTests
 	internal static void Open(Game game, string scene)
 	{
 		game.Boot();		// Title's own load: the log-in and the texts
+		TutorialManager.Instance.Init();	// the tutorial pages, as Title's tap sets them
 		Game.Load(scene);
 		Game.Send("Nothing", null, 60);
 	}
@@ -54,6 +55,8 @@ public class CharaTests
 			Game.Send(tap);
 
 			Game.RunUntil(() => Application.loadedLevelName == scene);
+			Game.Send("Nothing", null, 120);
+			Assert.Empty(game.Missing());	// the menu's and the screen's pictures (the log-in's oshimen's)
 		}
 	}
 
@@ -78,6 +81,7 @@ public class CharaTests
 			Assert.Equal("1", post["chseq_1"]);
 			Assert.Equal("104", post["chseq_3"]);
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
+			Assert.Empty(game.Missing());	// the slot's picture after the drop
 		}
 	}
 
@@ -95,6 +99,7 @@ public class CharaTests
 			Game.Send("PressReturn");
 
 			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
+			Assert.Empty(game.Missing());
 		}
 	}
 
@@ -236,6 +241,7 @@ public class CharaTests
 			ZukanItem photo = Item(manager.m_photoGrid, true);
 			TapItem(photo);
 			Game.RunUntil(() => manager.m_PhotoWindow.activeSelf);
+			Assert.Empty(game.Missing());	// the full-size photo
 			Game.Send("PressPhoto");
 			Assert.False(manager.m_PhotoWindow.activeSelf);
 
@@ -320,13 +326,15 @@ public class CharaTests
 			Assert.Equal(perf.OrderByDescending(p => p), perf);
 
 			// A long tap shows the member's detail; Return closes it.
-			LessonFaceItem face = manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().First(f => !f.GetParam().isNew);
+			LessonFaceItem face = manager.m_charaGrid.GetComponentsInChildren<LessonFaceItem>().First(f => f.GetParam().originalId == 102);
 			face.SendLongTapFaceItem();
 			Game.RunUntil(() => !manager.m_charaListRoot.activeSelf);
 			Assert.True(manager.m_charaDeteil.activeSelf);
+			Game.Send("Nothing");		// its picture and model loaded
 			Tap(manager, "PressReturn");
 			Assert.False(manager.m_charaDeteil.activeSelf);
 			Assert.True(manager.m_charaListRoot.activeSelf);
+			Assert.Empty(game.Missing());	// the detail's stand (by rarity), picture and model
 		}
 	}
 

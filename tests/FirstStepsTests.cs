@@ -127,6 +127,23 @@ public class FirstStepsTests
 		}
 	}
 
+	// The tutorial's pages show the group's tutorial member (texts 616-618) in its costume: each photo is on the server.
+	[Theory]
+	[InlineData("SKE", SELECTED_GROUP.SELECTED_GROUP_SKE)]
+	[InlineData("NMB", SELECTED_GROUP.SELECTED_GROUP_NMB)]
+	[InlineData("HKT", SELECTED_GROUP.SELECTED_GROUP_HKT)]
+	public void ANewUserOfAnotherGroupGoesThroughTheTutorialToHome(string group, SELECTED_GROUP selected)
+	{
+		using (Game game = new Game())
+		{
+			game.NewUser(group);
+
+			Assert.True(game.Posted("user_create", "group_id", ((int)selected).ToString()));
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndSecondDownload).ToString()));
+			Assert.Empty(game.Missing());
+		}
+	}
+
 	[Fact]
 	public void ACombinedFileMissingAPartSendsTheDownloadToTheErrorScene()
 	{

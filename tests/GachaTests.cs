@@ -74,6 +74,24 @@ public class GachaTests
 	}
 
 	[Fact]
+	public void ATenDrawShowsTheTenMembersDrawnTheLastInTheCentre()
+	{
+		using (Game game = Start())
+		{
+			LoadPage();
+
+			Game.Send("Push10RenSelneza");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
+			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
+			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
+			Assert.Equal("2", game.Server.Posts.Last(p => p["func"] == "gacha_normal")["gacha_type"]);
+			Assert.Equal(Enumerable.Range(9001, 10), draw.m_characterPanel.Select(p => p.GetComponent<CharacterFaceSelectIcon>().GetParam().originalId));
+			Assert.Empty(game.Missing());
+		}
+	}
+
+	[Fact]
 	public void TooFewStonesOpenTheStoneShopWhosePurchaseAnswersUnpaid()
 	{
 		using (Game game = Start(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))

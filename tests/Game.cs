@@ -65,9 +65,9 @@ public sealed class Game : IDisposable
 
 	/// <summary>A new user through the game's path (Start, the tap, the group choice, the tutorial: FirstDownload, the
 	/// favourite, the nickname, the second download) on to HomeMenu, with the PlayerPrefs and files that it leaves.</summary>
-	public void NewUser()
+	public void NewUser(string group = "AKB")
 	{
-		ToFirstDownload();
+		ToFirstDownload(false, group);
 		TapPopUp();							// FirstDownload: download
 		RunUntil(() => Application.loadedLevelName == "Startup", 3000);
 		TapPopUp();							// the app's description, page by page
@@ -87,16 +87,16 @@ public sealed class Game : IDisposable
 		RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
 	}
 
-	/// <summary>A new user's start (empty PROGRAM_DATA) as far as FirstDownload: the tap, the group choice (AKB), the
-	/// tutorial taken or skipped, the user's creation.</summary>
-	public void ToFirstDownload(bool skip = false)
+	/// <summary>A new user's start (empty PROGRAM_DATA) as far as FirstDownload: the tap, the group choice (AKB, or the one
+	/// named), the tutorial taken or skipped, the user's creation.</summary>
+	public void ToFirstDownload(bool skip = false, string group = "AKB")
 	{
 		GameStateManager.g_isSkipTutorial = false;	// as a new process holds it (a static: another test's choice stays)
 		Start();
 		Player.Behind();
 		TapPopUp();							// the group choice's tutorial
-		Send("OnPressAKB");
-		TapPopUp();							// AKB: yes
+		Send("OnPress" + group);
+		TapPopUp();							// the group: yes
 		TapPopUp(skip ? "ButtonFunction1" : "ButtonFunction2");	// skip the tutorial?
 		RunUntil(() => Application.loadedLevelName == "FirstDownload");
 	}
@@ -190,6 +190,12 @@ public sealed class Game : IDisposable
 	public bool Posted(string func, string field = null, string value = null)
 	{
 		lock (Server.Posts) return Server.Posts.Any(p => p.TryGetValue("func", out string f) && f == func && (field == null || p[field] == value));
+	}
+
+	/// <summary>The assets asked for that the server does not hold (each one a download-failure pop-up that comes back after each close).</summary>
+	public string[] Missing()
+	{
+		lock (Server.Missing) return Server.Missing.ToArray();
 	}
 
 	/// <summary>The text of the front pop-up.</summary>

@@ -108,17 +108,33 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void TheNoticesButtonShowsTheNoticeThatTheLogInHadSeen()
+	{
+		using (Game game = new Game())
+		{
+			HomeMenuManager home = OpenHome(game);
+			Assert.False(home.m_announce.activeSelf);	// seen (IS_NOTICED): not shown at the log-in
+
+			Game.Send("OshiraseButton");
+
+			Game.RunUntil(() => home.m_announce.activeSelf);
+			Assert.Equal("info/notice_01.html", home.m_announce.GetComponent<Webview>().m_Url);
+			Game.Send("Dismiss");
+			Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN && !home.m_announce.activeSelf);
+		}
+	}
+
+	[Fact]
 	public void GroupChangeFromHomeGoesToAnotherGroupAndBack()
 	{
 		using (Game game = new Game())
 		{
 			StringWriter[] output = new StringWriter[1];
 			HomeMenuManager home = OpenHome(game, output);
-			// To SKE: its first visit on this device downloads its data first, then its home.
+			// To SKE: through the download's check (nothing to ask here), then its home, its oshimen in SKE's costume.
 			ChangeGroup(home, "OnPressSKEGroup");
 			Game.RunUntil(() => Loads(output[0], "FirstDownload") == 1);
 			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
-			Game.TapPopUp();	// "the files it needs are downloaded"
 			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 2, 3000);
 			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
 			// Back to AKB (through the download's check again, as the download cleared the groups' marks), its home again.
@@ -128,6 +144,7 @@ public class HomeTests
 			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 3);
 			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_AKB).ToString(), LastPost(game, "user_change_group", "group_id"));
 			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_AKB, GameStateManager.g_selectedGroup);
+			Assert.Empty(game.Missing());
 		}
 	}
 
@@ -154,9 +171,11 @@ public class HomeTests
 				GroupChangeManager change = Object.FindObjectOfType<GroupChangeManager>();
 				Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
 				Game.Send("PressSKEGroup");	// the group's plate
+				Assert.Equal("グループを変更しますか？", Game.PopUpText());
 				Tap(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SKE_Confirm);	// yes
 				Game.RunUntil(() => Loads(output, "FirstDownload") == 1);
 				Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString(), LastPost(game, "user_change_group", "group_id"));
+				Assert.Empty(game.Missing());
 			}
 		}
 	}
@@ -345,6 +364,7 @@ public class HomeTests
 			Game.Send("Press2Button");
 			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
 			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
+			Assert.Empty(game.Missing());
 		}
 	}
 
@@ -359,6 +379,10 @@ public class HomeTests
 			Game.Send("OnGroupChange");
 			Game.Send("PressSKEGroup");
 			Assert.Equal("グループを変更しますか？", Game.PopUpText());
+			Game.Send("ButtonFunction1");	// yes
+
+			Game.RunUntil(() => game.Posted("user_change_group", "group_id", ((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString()));
+			Assert.Empty(game.Missing());
 		}
 	}
 
@@ -378,6 +402,7 @@ public class HomeTests
 			Assert.True(theme.m_themeBgObj.activeSelf);
 			Game.Send("PressCloseButton");
 			Assert.False(theme.m_themePopObj.activeSelf);
+			Assert.Empty(game.Missing());
 		}
 	}
 

@@ -65,6 +65,7 @@ public class LessonTests
 			Game.RunUntil(() => manager.m_detailTextObjects[2].GetComponent<UILabel>().text.StartsWith("1350"));
 			Assert.StartsWith("900", manager.m_detailTextObjects[3].GetComponent<UILabel>().text);
 			Assert.Contains("+150", manager.m_detailTextObjects[2].GetComponent<UILabel>().text);
+			Assert.Empty(game.Missing());
 		}
 	}
 
@@ -115,6 +116,7 @@ public class LessonTests
 			CharaTests.Tap(manager, answer);
 
 			Game.RunUntil(() => CharaTests.Post(game, func) != null);
+			Assert.Empty(game.Missing());	// the guide's pages and the slot's pictures
 		}
 	}
 

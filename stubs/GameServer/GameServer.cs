@@ -29,6 +29,9 @@ namespace GameServer
 		// The decoded "json" field of each API post, in the order received; lock on it to read it while the server runs.
 		public List<Dictionary<string, string>> Posts { get; } = new List<Dictionary<string, string>>();
 
+		// The assets asked for that data/assets/ does not hold (a download or a time stamp), in the order asked; lock on it to read it.
+		public List<string> Missing { get; } = new List<string>();
+
 		public static GameServer Start(string dataFolder = null)
 		{
 			var server = new GameServer();
@@ -96,7 +99,10 @@ namespace GameServer
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
 					if (!relative.Contains("..") && Directory.Exists(file)) Reply(context, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(Index(file)));
-					else if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					else if (relative.Contains("..") || !File.Exists(file)) {
+						lock (Missing) Missing.Add(relative);
+						Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					}
 					else Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
 				} else {
 					Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -190,6 +196,7 @@ namespace GameServer
 					foreach (string file in Directory.EnumerateFiles(folder, Path.GetFileName(asset), SearchOption.AllDirectories)) {
 						if (file.Replace('\\', '/').EndsWith("/" + asset)) return new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds().ToString();
 					}
+					lock (Missing) Missing.Add(asset);
 				}
 			}
 			return "0";
