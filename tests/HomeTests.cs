@@ -148,6 +148,21 @@ public class HomeTests
 		}
 	}
 
+	[Fact]
+	public void AChangeToAGroupNotChosenBeforeWelcomesTheUserInItsStartup()
+	{
+		using (Game game = new Game())
+		{
+			StringWriter[] output = new StringWriter[1];
+			ChangeGroup(OpenHome(game, output), "OnPressNMBGroup");
+			Game.RunUntil(() => Application.loadedLevelName == "Startup" && Object.FindObjectsOfType<PopUpScript>().Any(), 3000);
+			Game.Send("Nothing", null, 30);
+			Assert.Equal("Guestさん、ようこそ！", Game.PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("NMBのメンバーと一緒にライブを盛り上げましょう", Game.PopUpText());
+		}
+	}
+
 	// The home's group change: the group's plate, then yes on "change the group?".
 	private static void ChangeGroup(HomeMenuManager home, string plate)
 	{

@@ -144,8 +144,7 @@ public class TitleTests
 	[Fact]
 	public void AWrongTakeOverCodeIsRefusedWithItsMessageAndTheRightOneIsThenTaken()
 	{
-		string data = Game.DataWith(("user/user_transfer.json", "{\"STATUS\":-4,\"DATA\":{},\"MESSAGE\":\"引き継ぎコードが正しくありません\"}"));
-		using (Game game = new Game(data))
+		using (Game game = new Game())	// the server refuses the code WRONG000
 		{
 			game.Boot();
 			string guid = PlayerPrefs.GetString("guid");
@@ -162,7 +161,6 @@ public class TitleTests
 			Assert.Equal((10001, guid), (PlayerPrefs.GetInt("aolId"), PlayerPrefs.GetString("guid")));
 
 			// The right code, posted after it, is taken: its AOL id and the guid sent with it saved.
-			File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", "user", "user_transfer.json"), Path.Combine(data, "user", "user_transfer.json"), true);
 			Game.Tap("m_codeInput");
 			Game.Send("OnInput", new string('\b', 8) + "TK7Q2M9X");	// the wrong code erased, the right one typed
 			Game.Send("PushDecide");
