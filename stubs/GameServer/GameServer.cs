@@ -1,5 +1,5 @@
 // Stand-in for the game's HTTP server: the encrypted master file, the API (aol/aol.php) and the assets, served from data/.
-// Each API post is answered with data/<page>/<func>.json, or with the game's "failed function" reply when there is none.
+// Each API post is answered with data/<page>/<func>.json (or <func>.<field>.<value>.json for a posted field's value), or with the game's "failed function" reply when there is none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +28,9 @@ namespace GameServer
 
 		// The decoded "json" field of each API post, in the order received; lock on it to read it while the server runs.
 		public List<Dictionary<string, string>> Posts { get; } = new List<Dictionary<string, string>>();
+
+		// The assets asked for that data/assets/ does not hold (a download or a time stamp), in the order asked; lock on it to read it.
+		public List<string> Missing { get; } = new List<string>();
 
 		public static GameServer Start(string dataFolder = null)
 		{
@@ -96,7 +99,10 @@ namespace GameServer
 					string relative = Uri.UnescapeDataString(path.Substring("/assets/".Length));
 					string file = Path.Combine(dataFolder, "assets", relative);
 					if (!relative.Contains("..") && Directory.Exists(file)) Reply(context, 200, "text/html; charset=utf-8", Encoding.UTF8.GetBytes(Index(file)));
-					else if (relative.Contains("..") || !File.Exists(file)) Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					else if (relative.Contains("..") || !File.Exists(file)) {
+						lock (Missing) Missing.Add(relative);
+						Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+					}
 					else Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
 				} else {
 					Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -165,6 +171,11 @@ namespace GameServer
 			post.TryGetValue("page", out page);
 			post.TryGetValue("func", out func);
 			if (page != null && func != null && SafeName.IsMatch(page) && SafeName.IsMatch(func)) {
+				// A reply that a posted field decides (a ten-draw's gacha_type) is in data/<page>/<func>.<field>.<value>.json.
+				foreach (var field in post) {
+					string variant = Path.Combine(dataFolder, page, func + "." + field.Key + "." + field.Value + ".json");
+					if (SafeName.IsMatch(field.Key) && SafeName.IsMatch(field.Value) && File.Exists(variant)) return File.ReadAllText(variant, Encoding.UTF8);
+				}
 				string file = Path.Combine(dataFolder, page, func + ".json");
 				if (File.Exists(file)) return File.ReadAllText(file, Encoding.UTF8);
 			}
@@ -185,6 +196,7 @@ namespace GameServer
 					foreach (string file in Directory.EnumerateFiles(folder, Path.GetFileName(asset), SearchOption.AllDirectories)) {
 						if (file.Replace('\\', '/').EndsWith("/" + asset)) return new DateTimeOffset(File.GetLastWriteTimeUtc(file)).ToUnixTimeSeconds().ToString();
 					}
+					lock (Missing) Missing.Add(asset);
 				}
 			}
 			return "0";
