@@ -145,6 +145,19 @@ public class FirstStepsTests
 	}
 
 	[Fact]
+	public void ANewUserWhoSkipsTheTutorialIsAskedAtHomeToPracticeTapping()
+	{
+		using (Game game = new Game())
+		{
+			game.NewUser(skip: true);
+			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
+			Game.Send("Nothing", null, 30);
+
+			Assert.Equal("ライブの前にタップの練習をしましょう", Game.PopUpText());
+		}
+	}
+
+	[Fact]
 	public void ACombinedFileMissingAPartSendsTheDownloadToTheErrorScene()
 	{
 		string list = "{\"version\":\"2015-09-25 12:00:00\",\"data\":[{\"FILE_NAME\":\"op_movie.002.usm.end\",\"VERSION\":1,\"DOWNLOAD\":2048}]}";

@@ -65,9 +65,9 @@ public sealed class Game : IDisposable
 
 	/// <summary>A new user through the game's path (Start, the tap, the group choice, the tutorial: FirstDownload, the
 	/// favourite, the nickname, the second download) on to HomeMenu, with the PlayerPrefs and files that it leaves.</summary>
-	public void NewUser(string group = "AKB")
+	public void NewUser(string group = "AKB", bool skip = false)
 	{
-		ToFirstDownload(false, group);
+		ToFirstDownload(skip, group);
 		TapPopUp();							// FirstDownload: download
 		RunUntil(() => Application.loadedLevelName == "Startup", 3000);
 		TapPopUp();							// the app's description, page by page
