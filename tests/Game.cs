@@ -83,7 +83,9 @@ public sealed class Game : IDisposable
 		Tap("m_TwentyBox");
 		Send("PressDecide");
 		TapPopUp();
-		TapPopUp();
+		// The welcome, when it shows before the log-in after the user's creation leaves the scene (the reply's timing decides).
+		RunUntil(() => Application.loadedLevelName != "Initial_input" || UnityEngine.Object.FindObjectsOfType<PopUpScript>().Any(), 3000);
+		if (Application.loadedLevelName == "Initial_input") TapPopUp();
 		RunUntil(() => Application.loadedLevelName == "HomeMenu", 3000);
 	}
 
