@@ -5,7 +5,6 @@ public enum ENetworkError
 {
 	eNone = 0,			// エラーなし
 	eOffline,			// 通信できない(WWWのエラー)
-	eApiStatus,			// APIがエラーのステータスを返した
 	eWrongData,			// 受信データ不正(タイトルに戻る)
 	eSessionOut,		// セッション切れ(タイトルに戻る)
 	eUserLock,			// ユーザーロック(タイトルに戻る)
