@@ -190,9 +190,9 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void MyPageOtherMenuAndThemesChangeTheGroup()
+	public void MyPageOtherMenuThemesAndTheBadgeListChangeTheGroup()
 	{
-		foreach (var (scene, button) in new[] { ("MyPage", "OnGroupChangeButton"), ("other_menu", "OnGroupChangeButton"), ("theme", "OnGroupChange") })
+		foreach (var (scene, button) in new[] { ("MyPage", "OnGroupChangeButton"), ("other_menu", "OnGroupChangeButton"), ("theme", "OnGroupChange"), ("badgelist", "OnGroupChange") })
 		{
 			using (Game game = new Game())
 			{
@@ -398,24 +398,6 @@ public class HomeTests
 			Game.Send("Press2Button");
 			Game.RunUntil(() => Count(game, "badge_change") == 1 && badges.IsCanOpen());
 			Assert.Equal("12", badges.m_BadgeLeftdata.badgeList[1].id);
-			Assert.Empty(game.Missing());
-		}
-	}
-
-	[Fact]
-	public void BadgeListsGroupChangeAsksBeforeChanging()
-	{
-		using (Game game = new Game())
-		{
-			Open(game, "badgelist");
-			BadgeListManager badges = Object.FindObjectOfType<BadgeListManager>();
-			Game.RunUntil(() => badges.IsCanOpen());
-			Game.Send("OnGroupChange");
-			Game.Send("PressSKEGroup");
-			Assert.Equal("グループを変更しますか？", Game.PopUpText());
-			Game.Send("ButtonFunction1");	// yes
-
-			Game.RunUntil(() => game.Posted("user_change_group", "group_id", ((int)SELECTED_GROUP.SELECTED_GROUP_SKE).ToString()));
 			Assert.Empty(game.Missing());
 		}
 	}
