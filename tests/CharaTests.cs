@@ -75,6 +75,9 @@ public class CharaTests
 			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
 			Game.Drag("m_facePref(Clone)", "unit_stage_03", n);
 			Assert.Equal(104, manager.GetEditParam(2).originalId);
+			UnitStageItem slot = GameObject.Find("unit_stage_03").GetComponent<UnitStageItem>();	// the slot shows the member dropped
+			Assert.Equal(SystemGlobalText.Instance.GetText(SystemGlobalText.eTable.eTABLE_MEMBER_SUB, manager.GetEditParam(2).id), slot.m_name.text);
+			Assert.Equal(manager.GetEditParam(2).perf.ToString(), slot.m_pPoint.text);
 			Assert.False(Player.Tap("UnitInfo2/main_unit_button"));	// off: another unit than the one edited
 			Game.Tap("UnitInfo1/main_unit_button");
 

@@ -144,16 +144,20 @@ public class FirstStepsTests
 		}
 	}
 
+	// A skipped tutorial ends at the first home (its step 69 posts the tutorial's end, as Title's resume sets it past eEndMain):
+	// the home works at once.
 	[Fact]
-	public void ANewUserWhoSkipsTheTutorialIsAskedAtHomeToPracticeTapping()
+	public void ANewUserWhoSkipsTheTutorialEndsItAtAFirstHomeWhoseButtonsWork()
 	{
 		using (Game game = new Game())
 		{
 			game.NewUser(skip: true);
-			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
-			Game.Send("Nothing", null, 30);
+			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndTutorial).ToString()));
+			Assert.Equal(0, GameStateManager.g_tutorial);
 
-			Assert.Equal("ライブの前にタップの練習をしましょう", Game.PopUpText());
+			Game.Tap("btn_member");
+			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
 		}
 	}
 

@@ -34,6 +34,7 @@ public sealed class Game : IDisposable
 	public StringWriter Start()
 	{
 		StringWriter output = new StringWriter();
+		GameStateManager.g_tutorial = 0;	// as a new process holds it (a static: the step another test's run left stays)
 		Player.Boot(output);
 		Load("Splash");
 		Player.Behind();
@@ -116,7 +117,6 @@ public sealed class Game : IDisposable
 			NewUser();
 			Assert.Empty(Engine.Logged);
 		}
-		GameStateManager.g_tutorial = 0;	// that run ends in the home's tutorial; the tests' runs begin with the process's first step
 		Environment.SetEnvironmentVariable("PROGRAM_DATA", test);
 		Player.PointAt(Server.BaseUrl);
 		return user;

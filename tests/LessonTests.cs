@@ -114,7 +114,8 @@ public class LessonTests
 		}
 	}
 
-	// The slot's spin stops on a touch, which this build has none of: the new skill's Yes/No buttons are tapped after the draw.
+	// The slot starts on a tap of the screen and stops by itself; its sound's volume is set on the SE's source, which only the
+	// Pro licence check's other branch loads: the test takes that step (the player's `se`) before the tap.
 	[Theory]
 	[InlineData("ChangeNewSkillYes", "skill_drawinglots_commit")]
 	[InlineData("ChangeNewSkillNo", "skill_drawinglots_rollback")]
@@ -135,10 +136,15 @@ public class LessonTests
 
 			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_exec") != null && Step(manager) == "eSTEP_MAIN/eSTEP_SLOT");
 			Assert.Equal(2, Lesson_NW_Manager.GetInst().GetAfterParam().skillEffect);
+			SkillSlot slot = Object.FindObjectOfType<SkillSlot>();
+			Game.RunUntil(() => slot.m_step == SkillSlot.e_STEP.eSTEP_WAIT);
+			SoundManager.Instance.m_criManager.LoadSE(true);
+			Input.Tap();
+			Game.RunUntil(() => slot.m_step == SkillSlot.e_STEP.eSTEP_END, 1200);
 			CharaTests.Tap(manager, answer);
 
 			Game.RunUntil(() => CharaTests.Post(game, func) != null);
-			Assert.Empty(game.Missing());	// the guide's pages and the slot's pictures
+			Assert.Equal(new string[0], game.Missing());	// the guide's pages and the slot's pictures
 		}
 	}
 

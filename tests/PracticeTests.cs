@@ -106,17 +106,23 @@ public class PracticeTests
 		return notes;
 	}
 
+	// A new user who takes the tutorial: the first home posts the main part's end and asks for the practice; its live button
+	// leads there. The drills, then home again, whose buttons work.
 	[Fact]
-	public void TheTapDrillJudgesAKeyAtItsNoteAndRepeatsAfterAMissThenTheOtherDrillsEndInTheStepSetAndHomeMenu()
+	public void ANewUsersFirstHomeLeadsToThePracticeWhoseDrillsJudgeKeysAndEndInAWorkingHome()
 	{
 		using (Game game = new Game())
 		{
-			game.Boot();
-			int tutorial = GameStateManager.g_tutorial;
-			GameStateManager.g_tutorial = 29;
 			DropTutorialHelper();
+			game.NewUser();
+			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
+			Game.Send("Nothing", null, 30);
+			Assert.Equal("ライブの前にタップの練習をしましょう", Game.PopUpText());
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndMain).ToString()));
+			Game.TapPopUp();
 			g_pages.Clear();
-			Game.Load("LivePractice");
+			Game.Tap("btn_live");
+			Game.RunUntil(() => Application.loadedLevelName == "LivePractice");
 
 			// No key: the left note is missed and the drill starts again from its first note.
 			Assert.Equal(0, NextNotes(1, false)[0].PositionType);
@@ -146,12 +152,14 @@ public class PracticeTests
 			Assert.NotEqual(0, holdEnds);	// a hold's end judged where the key was let go
 			Assert.NotEqual(0, sameTimes);
 			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndLiveTraining).ToString()));
 			// The instructions before each drill (tap, flick, hold) and at the end.
 			Assert.Empty(new[] { "まずはタップの練習です", "2つ同時に来たら左右を同時にタップしましょう", "よくできました！次はフリックの練習です",
 				"アイコンが円に重なったタイミングでフリックしてください", "よくできました！次はロングタップの練習です", "左右同時のロングタップもあります",
 				"よくできました！練習はこれでおしまいです", "ライブを楽しんでくださいね！" }.Except(g_pages));
-			lock (game.Server.Posts) Assert.Contains(game.Server.Posts, p => p["func"] == "tutorial_set_step");
-			GameStateManager.g_tutorial = tutorial;	// later tests read the step that Boot left
+			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.Tap("btn_member");
+			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
 			DropTutorialHelper();
 		}
 	}

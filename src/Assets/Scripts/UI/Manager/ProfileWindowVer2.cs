@@ -91,6 +91,7 @@ public class ProfileWindowVer2 : MonoBehaviour {
 	//  isSearch : ID検索から開いた(まだフレンドでないのでコメントは書けない)
 	public void CreateFriendProfile(MyPageInfo info, ProfileComment comment, GameObject manager = null, bool isSearch = false){
 		m_isMyProfile = false;
+		m_aol_id = GameStateManager.g_profAolID;	// the user whose comments GetProfileCommentAPI asked for (a caller that holds the id sets it after)
 		m_managerObj = manager;
 		SetProfile(info);
 		SetActiveObjects(m_myProfileObjs, false);

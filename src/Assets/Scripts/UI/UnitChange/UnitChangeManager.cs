@@ -125,7 +125,7 @@ public class UnitChangeManager : BaseManager
 	}
 
 	/// <summary>
-	/// 編成が変わったので、編集中のユニットの合計パラメータを更新
+	/// 編成が変わったので、編集中のユニットの合計パラメータと立ち位置の表示を更新
 	/// </summary>
 	public void CalcEditParameter()
 	{
@@ -134,6 +134,17 @@ public class UnitChangeManager : BaseManager
 			if( info.m_unitNo == m_unitNo - 1 )
 			{
 				info.UpdateParam();
+			}
+		}
+		// 立ち位置の名前とポイントも、入れ替わったメンバーで表示し直す
+		foreach( UnitStageItem item in FindObjectsOfType<UnitStageItem>() )
+		{
+			if( item.m_UnitNo == m_unitNo )
+			{
+				UnitParameter param = item.GetParam();
+				item.m_name.text = ( param.originalId == 0 )? string.Empty : SystemGlobalText.Instance.GetText( SystemGlobalText.eTable.eTABLE_MEMBER_SUB, param.id );
+				item.m_pPoint.text = param.perf.ToString();
+				item.m_mPoint.text = param.ment.ToString();
 			}
 		}
 	}

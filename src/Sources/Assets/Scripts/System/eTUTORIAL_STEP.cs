@@ -33,6 +33,7 @@ public enum eTUTORIAL_STEP
 	LIVE_PRACTICE_HOME,
 	LIVE_PRACTICE1,
 	LIVE_PRACTICE2,
+	LIVE_PRACTICE = 29,	// Common.LiveButtonMeesage sends 29 to LivePractice; TitleManager sets 29 after eEndMain
 	LIVE_PRACTICE3,
 	LIVE_PRACTICE4,
 	DASSFRONT,
@@ -44,8 +45,7 @@ public enum eTUTORIAL_STEP
 	S_LESSON_END,
 	SKILL_LESSON,
 	UNIT_FRONT,
-	LIVE_END,
-	UNIT,
+	UNIT = 41,
 	UNIT_OTHER_SELECT,
 	UNIT_END,
 	STAGE,
@@ -67,17 +67,18 @@ public enum eTUTORIAL_STEP
 	WELCOME_TELREVIO,
 	WELCOME_TELNORA,
 	SKIP_FAVORITE_BEFORE,
+	GACHA = 68,		// Title and FirstDownload number the step after the nickname so
+	MAIN_END,		// 69: FirstDownload and Title's resume after a skipped tutorial, and Result after the tutorial's live (eEndTutorial is posted)
+	MESUMI_SKIP = 75,	// FirstDownload and Title's resume after the second download of a tutorial taken (eEndMain is posted)
+	// The steps after the tutorial's live: above every step that the first commit sets before home (HomeMenuManager's TUTORIAL_WAIT)
+	LIVE_END,
+	RETURN_END,
 	AFTER_LIVE,
 	AIRISU_FLICK,
 	CHEER_END,
 	CHEER_PRACTICE,
-	GACHA = 68,		// Title and FirstDownload number the step after the nickname so
-	LIVE_PRACTICE,
 	LIVE_SELECT,
-	MAIN_END,
 	MAIN_TUTORIAL_END,
-	MESUMI_SKIP,
-	RETURN_END,
 	THEATER_DELETE,
 	THEATER_SET,
 	THEATER_SKIP,
