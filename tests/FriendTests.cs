@@ -133,7 +133,7 @@ public class FriendTests
 	[Fact]
 	public void AnUnknownFriendCodeShowsItsErrorPopUp()
 	{
-		using (Game game = new Game(Game.DataWith(("friend/friend_search.json", "{\"STATUS\":1,\"DATA\":{\"COUNT\":0,\"LIST\":[]}}"))))
+		using (Game game = new Game())	// the server finds no user of the code 000000000
 		{
 			FriendManager friend = OpenFriends(game);
 			Game.Send("PressIDSearch");
@@ -141,7 +141,7 @@ public class FriendTests
 			Game.Send("OnInput", "000000000");
 			Game.Send("SearchFriend");
 
-			Assert.Equal(SystemGlobalText.Instance.GetText(0, 312), Game.PopUpText());
+			Assert.Equal("該当するユーザーが見つかりませんでした", Game.PopUpText());
 			Assert.Equal(FriendManager.MODE.DISP_ID, friend.m_mode);
 			Assert.DoesNotContain("friend/friend_request", game.Posted());
 		}
@@ -333,11 +333,11 @@ public class FriendTests
 	}
 
 	[Theory]
-	[InlineData(0, "受け取った招待コードは使用できませんでした。")]
-	[InlineData(2, "この招待コードは既に入力済みです")]	// eAlreadyInput
-	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp(int result, string message)
+	[InlineData("WRONG000", "受け取った招待コードは使用できませんでした。")]	// the server's RESULT 0, eInvalid
+	[InlineData("USED0000", "この招待コードは既に入力済みです")]	// RESULT 2, eAlreadyInput
+	public void AnEmptyOrUnusableInviteCodeShowsItsPopUp(string code, string message)
 	{
-		using (Game game = new Game(Game.DataWith(("user/check_invite_code.json", "{\"STATUS\":1,\"DATA\":{\"RESULT\":" + result + "}}"))))
+		using (Game game = new Game())
 		{
 			game.Boot();
 			Open("InviteCode");
@@ -347,7 +347,7 @@ public class FriendTests
 			Game.Send("ButtonFunction1");
 
 			Game.Tap("m_TextInput");
-			Game.Send("OnInput", "NOPE");
+			Game.Send("OnInput", code);
 			Game.Send("PressDecide");
 			Assert.Equal(message, Game.PopUpText());
 		}

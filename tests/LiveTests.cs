@@ -166,11 +166,11 @@ public class LiveTests
 		RunTo(select, SELECT_STEP.SongSelect);
 	}
 
-	// In song select: the first song, its first stage, the unit, and the first helper (or the one given).
-	private static void PickTheFirstSongStageAndHelper(SongSelectManager select, int helper = 0)
+	// In song select: the first song, its first stage (or the one given), the unit, and the first helper (or the one given).
+	private static void PickTheFirstSongStageAndHelper(SongSelectManager select, int helper = 0, int stage = 0)
 	{
 		ToTheSongList(select);
-		(select.m_stageObjects[0].activeSelf ? select.m_stageObjects[0] : select.m_subStageObjects[0]).GetComponent<SelectGridItem>().PressButton();
+		(select.m_stageObjects[stage].activeSelf ? select.m_stageObjects[stage] : select.m_subStageObjects[stage]).GetComponent<SelectGridItem>().PressButton();
 		RunTo(select, SELECT_STEP.UnitSelect);
 		select.FriendSelect();
 		RunTo(select, SELECT_STEP.FriendSelect);
@@ -178,11 +178,11 @@ public class LiveTests
 		RunTo(select, SELECT_STEP.UnitSelect);
 	}
 
-	// From song select through the live's start (the first song, its first stage, the first helper or the one given) to the download scene.
-	internal static void StartLive(int helper = 0)
+	// From song select through the live's start (the first song, its first stage or the one given, the first helper or the one given) to the download scene.
+	internal static void StartLive(int helper = 0, int stage = 0)
 	{
 		SongSelectManager select = OpenSelect();
-		PickTheFirstSongStageAndHelper(select, helper);
+		PickTheFirstSongStageAndHelper(select, helper, stage);
 		select.RequestLive();
 		Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) TapPopUps(); return Application.loadedLevelName != "Select"; }, 1500);
 	}
@@ -238,9 +238,9 @@ public class LiveTests
 	// From song select to the live, its song loaded and played behind SoundManager's Pro licence check (DESIGN.md, "Trying a
 	// scene"): loaded into CriManager where SoundCreater asks SoundManager to, before the live's first Update, and played where
 	// SoundControl asks it to in that Update; then frames until the chart's first note comes in.
-	internal static CriManager StartLiveWithItsSong(int helper = 0)
+	internal static CriManager StartLiveWithItsSong(int helper = 0, int stage = 0)
 	{
-		StartLive(helper);
+		StartLive(helper, stage);
 		Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
 		CriManager cri = SoundManager.Instance.m_criManager;
 		cri.LoadMusic(GameStateManager.g_LiveData.SongNo);
@@ -398,25 +398,17 @@ public class LiveTests
 		}
 	}
 
-	// A chart whose damage (200) fails the live at a miss (and the other files given).
-	private static string DataWithAHardChart(params (string path, string text)[] files)
-	{
-		string chart = Path.Combine("assets", "2015092501_yE4HNtZW", "aolasset", "Android", "Stage", "NewRhythmData", "new_rhythm_data_001_00.Android.unity3d");
-		string[] lines = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "data", chart)).Split("\r\n");
-		string[] settings = lines[0].Split(' ');
-		settings[23] = "200";
-		lines[0] = string.Join(" ", settings);
-		return Game.DataWith(files.Append((chart, string.Join("\r\n", lines))).ToArray());
-	}
-
+	// The song's second difficulty (NORMAL, new_rhythm_data_001_02): a tap every 0.25 s from 2 s to 7.5 s, left and right in
+	// turn; with no key its misses (30 each) take the unit's mental (380 with the helper's member) to 0.
 	[Fact]
 	public void AFailedLiveOffersTheContinueAndItsYesPostsKouenContinueAndTheLiveGoesOn()
 	{
-		using (Game game = new Game(DataWithAHardChart()))
+		using (Game game = new Game())
 		{
 			game.Boot();
-			CriManager cri = StartLiveWithItsSong();
-			Game.RunUntil(() => MentalControl.m_mental == 0, 120);	// the first note left alone
+			CriManager cri = StartLiveWithItsSong(0, 1);
+			Assert.Equal(102, GameStateManager.g_LiveData.GameId);
+			Game.RunUntil(() => MentalControl.m_mental == 0, 300);	// the notes left alone
 			Engine.Frame();
 			Assert.True(GameObject.FindGameObjectWithTag("live_end").transform.Find("pivot/failed").gameObject.activeSelf);
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 120);
@@ -425,7 +417,7 @@ public class LiveTests
 			Game.Send("Nothing", null, 2);
 			Game.Send("ButtonFunction1", null, 0);	// yes
 			Game.RunUntil(() => MentalControl.m_mental == MentalControl.m_maxMental, 60);	// the mental filled again
-			Assert.True(game.Posted("kouen_continue", "rhythm_game_id", "101"));
+			Assert.True(game.Posted("kouen_continue", "rhythm_game_id", "102"));
 			Assert.Equal(119, GameStateManager.g_stoneNum);	// the reply's stones
 			Game.RunUntil(() => cri.GetMusicTime() > at + 0.2f, 30);	// and the music goes on
 			Assert.Equal("Live", Application.loadedLevelName);
@@ -433,17 +425,32 @@ public class LiveTests
 			Assert.True(RhythmIcomCreater.g_auotModeFlag);
 			Game.RunUntil(() => Judged.exCount == 1, 30);
 			Game.RunUntil(() => !RhythmIcomCreater.g_auotModeFlag, 90);
+			Assert.Empty(game.Missing());
+		}
+	}
+
+	[Fact]
+	public void AFailedLivesNoPostsKouenEndAsAFailureAndGoesBackToSongSelect()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLiveWithItsSong(0, 1);
+			Game.TapPopUp("ButtonFunction2");	// the continue: no
+			Game.RunUntil(() => Application.loadedLevelName == "Select", 600);
+			Assert.True(game.Posted("kouen_end", "end_op", "2"));	// a failure, through Dummy back to song select
+			Assert.DoesNotContain("kouen/kouen_continue", game.Posted());
 		}
 	}
 
 	[Fact]
 	public void AFailedLiveWithNoStonesSaysSo()
 	{
-		using (Game game = new Game(DataWithAHardChart(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
+		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
 			game.Boot();
-			StartLiveWithItsSong();
-			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 300);
+			StartLiveWithItsSong(0, 1);
+			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0, 400);
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 480), Game.PopUpText());
 			Game.TapPopUp();
 			Game.RunUntil(() => Game.PopUpText() == SystemGlobalText.Instance.GetText(0, 278), 60);

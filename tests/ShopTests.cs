@@ -302,6 +302,23 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void AWrongSerialCodeIsRefusedAndTheInputOpensAgain()
+	{
+		using (Game game = new Game())	// the server refuses the code WRONG000 (RESULT 2)
+		{
+			Boot(game);
+			Game.Load("SerialCode");
+			Game.Tap("m_TextInput");
+			Game.Send("OnInput", "WRONG000");
+			Game.Send("PressDecide");
+			Game.RunUntil(() => Popup() != null);
+			Assert.Equal("シリアルコードが正しくありません", Popup().m_labelObject.GetComponent<UILabel>().text);
+			TapPopupOk();
+			Assert.True(All<SerialCodeManager>().Single().m_TextInput.GetComponent<UIInput>().enabled);
+		}
+	}
+
+	[Fact]
 	public void ThePurchaseHistoryPagesThroughTheList()
 	{
 		using (Game game = new Game())

@@ -250,6 +250,7 @@ public class SocialTests
 			GroupEventItem[] items = manager.m_theaterParentObject.GetComponentsInChildren<GroupEventItem>();
 			Assert.Equal(3, items.Length);
 			Assert.Equal("5/8", Text(items[0].m_sankaLabelObject));
+			Assert.Equal(new[] { "劇場No.101", "劇場No.102", "劇場No.103" }, items.Select(i => i.m_titleLabel.text));	// system 549, the theater's name
 
 			// The other lists from their toggles.
 			foreach (var (button, type) in new[] { ("Top20Button", E_GROUPEVENT_TYPE.e_TOP_20), ("OpenSpeaceButton", E_GROUPEVENT_TYPE.e_OPEN), ("RandomButton", E_GROUPEVENT_TYPE.e_RANDOM) })
@@ -268,6 +269,7 @@ public class SocialTests
 			Assert.False(manager.m_theaterRootParentObject.activeSelf);
 			Assert.True(manager.m_kickButton.activeSelf);
 			Assert.Equal(new[] { "みなみ", "Guest", "ゆきりん" }, manager.m_roomParentObject.GetComponentsInChildren<GroupEventDetailItem>().Select(i => i.m_handleName.text));
+			Assert.Equal("劇場No.101", manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().m_titleLabel.text);	// the room's own theater
 
 			// Leave it: back to the recommended list.
 			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
@@ -292,15 +294,22 @@ public class SocialTests
 		}
 	}
 
-	[Fact]
-	public void AFullTheaterRefusesTheEntryAndLeadsBackHome()
+	// The entry's refusals (theater_enter's RESULT, E_GROUPEVENT_IN_RESULT), each with its text.
+	[Theory]
+	[InlineData(2, "推しメンの設定が確認できないため操作できません")]
+	[InlineData(3, "既に劇場に参加しています")]
+	[InlineData(4, "劇場の情報が更新されました。もう一度お試しください")]
+	[InlineData(5, "この劇場は満員です")]	// 5/8 on the list, full by the entry
+	[InlineData(6, "参加の手続き中に劇場が満員になりました")]
+	[InlineData(7, "条件を満たしていないため操作できません")]
+	public void ARefusedEntryShowsWhyAndLeadsBackHome(int result, string message)
 	{
-		using (Game game = new Game(Game.DataWith(("theater/theater_enter.json", "{\"STATUS\":1,\"DATA\":{},\"PLUGIN\":{\"GROUPEVENT\":{\"STATUS\":1,\"RESULT\":5}}}"))))
+		using (Game game = new Game(Game.DataWith(("theater/theater_enter.json", "{\"STATUS\":1,\"DATA\":{},\"PLUGIN\":{\"GROUPEVENT\":{\"STATUS\":1,\"RESULT\":" + result + "}}}"))))
 		{
 			GroupEventManager manager = OpenGroupEvent(game);
 			Game.RunUntil(() => Step(manager) == "e_THEATERE");
-			Game.Tap("m_theaterPrefab(Clone)");	// 5/8 on the list, full by the entry
-			Assert.Equal("この劇場は満員です", PopUpText());
+			Game.Tap("m_theaterPrefab(Clone)");
+			Assert.Equal(message, PopUpText());
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
