@@ -257,8 +257,7 @@ public class CharaTests
 			Assert.True(voice.m_voiceIcon.activeSelf);
 			Game.RunUntil(() => !voice.m_voiceIcon.activeSelf);		// the voice has ended
 
-			// Chara tab: a member card that is had shows its detail.
-			Game.Tap("m_toggles1", 1, 0);
+			// Chara tab (the voice tab unchecked with it, as tabs are): a member card that is had shows its detail.
 			Game.Tap("m_toggles2", 1, 0);
 			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
 			TapItem(Item(manager.m_charaGrid, true));

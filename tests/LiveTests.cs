@@ -63,6 +63,8 @@ public class LiveTests
 			Assert.Equal(101, GameStateManager.g_LiveData.GameId);
 			// The stage's name (its BG_ID 1) and difficulty name (its DIFFICULTY_RANK 0).
 			Assert.Equal(new[] { "シアターステージ", "BEGINNER" }, new[] { select.m_playStageTitleObj, select.m_playStageRankObj }.Select(o => o.GetComponent<UILabel>().text));
+			// The unit's five members, each on its face.
+			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ", "雪村ことね", "花咲みのり" }, select.m_unitFaceObjects_1.Select(f => f.GetComponent<CharacterFaceSelectIcon>().m_nameObj.GetComponent<UILabel>().text));
 			Game.Drag("units", new Vector2(-800f, 0f));	// the units' panel dragged on to the second unit
 			Assert.Equal("ユニット2", select.m_unitNameObj.GetComponent<UILabel>().text);
 
@@ -128,6 +130,29 @@ public class LiveTests
 			Assert.Contains("user/user_lp_recovery", game.Posted());
 			Assert.Equal("Select", Application.loadedLevelName);
 			Assert.Contains(Object.FindObjectsOfType<UILabel>(), l => l.text == "回復しました。");
+		}
+	}
+
+	[Fact]
+	public void TooLittleLpAndTooFewStonesOpensTheStoneShopAndItsCloseGoesBackToTheUnit()
+	{
+		string data = Game.DataWith(("kouen/kouen_start.json", "{\"STATUS\":1,\"DATA\":{\"RESULT\":2}}"), Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)));
+		using (Game game = new Game(data))
+		{
+			game.Boot();
+			SongSelectManager select = OpenSelect();
+			PickTheFirstSongStageAndHelper(select);
+			Game.Send("RequestLive");
+			RunTo(select, SELECT_STEP.Recovery);
+			Game.TapPopUp();	// recover with stones: none
+			Game.RunUntil(() => Game.PopUpText() == "音石が足りません。\n音石購入画面に移動しますか？", 60);
+			Game.TapPopUp();	// to the shop
+
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);
+			Game.Send("Dismiss");
+			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
+			Assert.Equal(SELECT_STEP.UnitSelect, select.m_selectStep);
+			Assert.DoesNotContain("user/user_lp_recovery", game.Posted());
 		}
 	}
 
@@ -437,7 +462,7 @@ public class LiveTests
 	}
 
 	[Fact]
-	public void AFailedLiveWithNoStonesSaysSo()
+	public void AFailedLiveWithNoStonesSaysSoAndOffersTheShop()
 	{
 		using (Game game = new Game(DataWithAHardChart(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
@@ -448,6 +473,12 @@ public class LiveTests
 			Game.TapPopUp();
 			Game.RunUntil(() => Game.PopUpText() == SystemGlobalText.Instance.GetText(0, 278), 60);
 			Assert.DoesNotContain("kouen/kouen_continue", game.Posted());
+
+			// Yes to the shop: its list; closed with no stones bought, the live ends (back to song select).
+			Game.TapPopUp();
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);
+			Game.Send("Dismiss");
+			Game.RunUntil(() => Application.loadedLevelName == "Select", 600);
 		}
 	}
 

@@ -121,8 +121,8 @@ public class SocialTests
 			Assert.Equal(new[] { "リクエスト曲ランキング", "ハートを使って聴きたい曲に投票しよう" }, Bar());
 			Assert.Equal("累計投票数", manager.m_ruikeiText.text);
 
-			// Three hearts for the first song: count, confirm, vote, and the list reloads.
-			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().PushUseHeart();
+			// Three hearts for the second song, by its heart button: count, confirm, vote, and the list reloads.
+			Game.Tap("m_heartButton", 2);
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			Assert.Equal(new[] { "この曲に投票するハートの数", "所持しているハートの数まで投票できます" }, new[] { manager.m_VoteNumPop.m_text1.text, manager.m_VoteNumPop.m_text2.text });
 			manager.m_VoteNumPop.m_voteInput.value = "3";
@@ -130,7 +130,7 @@ public class SocialTests
 			Assert.Equal("ハートを3個投票しますか？", Text(Object.FindObjectOfType<PopUpScript>().m_labelObject));
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "reqhour_music_rank") == 2);
-			Assert.True(game.Posted("reqhour_music_vote", "music_id", "3"));
+			Assert.True(game.Posted("reqhour_music_vote", "music_id", "1"));
 			Assert.True(game.Posted("reqhour_music_vote", "heart", "3"));
 			Assert.Equal(247, GameStateManager.g_heartNum);	// the vote's reply: 250 less 3
 			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
@@ -138,7 +138,7 @@ public class SocialTests
 			// A song's detail page (its URL from the start load's table), then return to the home menu.
 			DataBase.g_urlTable = new string[(int)eTEXT_INFO.eSELNEZA_URL_2 + 1];
 			DataBase.g_urlTable[(int)eTEXT_INFO.eSELNEZA_URL_2] = "https://info.example/music/{0}.html";
-			manager.m_RankingItemObjs[0].GetComponent<RquestSongRankingItem>().SyousaiButton();
+			Game.Tap("syousai_button");
 			Assert.True(manager.m_webViewObject.activeSelf);
 			Assert.Equal("https://info.example/music/0003.html", manager.m_webViewObject.GetComponent<Webview>().m_Url);
 			Game.RunUntil(() => GameObject.Find("WebViewObject") != null);
@@ -195,6 +195,40 @@ public class SocialTests
 			Game.RunUntil(() => Application.loadedLevelName == "MyPage");
 			// My page opens on its event tab (it takes the flag in its Start).
 			Assert.True(GameStateManager.m_myPageEventStart || Object.FindObjectOfType<MyPageManager>().m_friendShipTab.value);
+		}
+	}
+
+	[Fact]
+	public void AnEventRankingProfileTakesACommentAndListsItsComments()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "EventRanking");
+			EventRankingManager manager = Object.FindObjectOfType<EventRankingManager>();
+			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "みなみ");
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
+			Game.RunUntil(() => manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
+			Assert.False(manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
+
+			// A comment typed, confirmed and posted; the input closes on the posted message.
+			Game.Send("PushCommentButton");
+			Game.Tap("m_TextInput1");
+			Game.Send("OnInput", "がんばって");
+			Game.Send("PressDecide");
+			Assert.Equal("がんばって を書き込みますか？", PopUpText());
+			Game.Send("ButtonFunction1");
+			Assert.Equal("コメントを書き込みました", PopUpText());
+			Assert.True(game.Posted("user_profilecomment_set", "comment", WWW.EscapeURL("がんばって")));
+			Game.Send("ButtonFunction1");
+			Assert.False(manager.m_comment_input_obj.activeSelf);
+			Assert.Equal("イベントランキング", Bar()[0]);
+
+			// The list of the profile's comments, in place of the profile.
+			Game.Send("MoreCommentButton");
+			Game.RunUntil(() => manager.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Length == 2);
+			Assert.True(manager.m_comment_list_obj.activeInHierarchy);
+			Assert.Equal(new[] { "またライブしよう", "いいね！" }, manager.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Select(i => i.m_comment.text));
+			Assert.Equal("01/02", manager.m_comment_list_obj.GetComponent<ProfileCommentList>().m_pageLabel.text);
 		}
 	}
 
@@ -268,11 +302,13 @@ public class SocialTests
 			Assert.False(manager.m_theaterRootParentObject.activeSelf);
 			Assert.True(manager.m_kickButton.activeSelf);
 			Assert.Equal(new[] { "みなみ", "Guest", "ゆきりん" }, manager.m_roomParentObject.GetComponentsInChildren<GroupEventDetailItem>().Select(i => i.m_handleName.text));
+			Assert.False(manager.m_theaterParentObject.activeInHierarchy);	// the list's labels are not in the room
 
-			// Leave it: back to the recommended list.
-			manager.m_roomMyTheaterItemObject.GetComponent<GroupEventItem>().SendMessage("PushButton");
+			// Leave it by its own theater's button: back to the recommended list, the room's labels gone.
+			Game.Tap("m_roomMyTheaterItemObject/m_nyujouButtonObject");
 			Game.RunUntil(() => Step(manager) == "e_THEATERE" && game.Posted("theater_leave", "theater_id", "101"));
 			Assert.True(manager.m_theaterRootParentObject.activeSelf);
+			Assert.False(manager.m_roomMyDetailItemObject.activeInHierarchy);
 		}
 	}
 
@@ -339,6 +375,29 @@ public class SocialTests
 			Press(bbs, "NextPage");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && game.Posted("bbs_list", "bbs_page", "2"));
 
+			// The second writer's row (after one's own): its report, then its profile, closed by one tap of return.
+			Game.Tap("m_BBSItemPrefab(Clone)/tuhou_button", 2);
+			Yes();
+			Assert.Equal("通報しました", PopUpText());
+			Assert.True(game.Posted("bbs_report", "hash", "h1"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
+			Game.Tap("m_BBSItemPrefab(Clone)/m_MyIcon", 2);
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
+			Assert.True(game.Posted("friend_profile", "friend_id", "1002"));
+			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
+			Game.Tap("btn_return");
+			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
+
+			// One's own comment deleted by its button (the only row that has one).
+			Game.Tap("delete_button");
+			Assert.Equal("このコメントを削除しますか？", PopUpText());
+			Yes();
+			Assert.Equal("削除しました", PopUpText());
+			Assert.True(game.Posted("bbs_delete", "hash", "h2"));
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item.Length == 2);
+
 			// An empty comment is refused; a written one is confirmed and posted.
 			Press(bbs, "OnComment");
 			Press(bbs, "SendComment");
@@ -354,31 +413,11 @@ public class SocialTests
 			Game.Send("ButtonFunction1");
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item[0].m_comment_text.text == "いくぞ");
 
-			// Delete one's own comment, report another's.
-			Press(bbs.m_bbs_item[0], "PushDelete");
-			Assert.Equal("このコメントを削除しますか？", PopUpText());
-			Yes();
-			Assert.Equal("削除しました", PopUpText());
-			Assert.True(game.Posted("bbs_delete", "hash", "h4"));
-			Game.Send("ButtonFunction1");
-			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain && bbs.m_bbs_item.Length == 2);
-			Press(bbs.m_bbs_item[0], "PushTuhou");
-			Yes();
-			Assert.Equal("通報しました", PopUpText());
-			Assert.True(game.Posted("bbs_report", "hash", "h3"));
-			Game.Send("ButtonFunction1");
-			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eMain);
-
-			// A writer's profile, closed by return; return again leaves the BBS for the room.
-			Press(bbs.m_bbs_item[0], "CreateProfile");
-			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
-			Assert.True(game.Posted("friend_profile", "friend_id", "1001"));
-			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
-			Press(manager, "PressReturn");
-			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
-			Press(manager, "PressReturn");
+			// Return leaves the BBS for the room, its rows' labels with it.
+			Game.Tap("btn_return");
 			Game.RunUntil(() => Step(manager) == "e_ROOM");
 			Assert.True(manager.m_roomRootParentObject.activeSelf);
+			Assert.False(bbs.m_BBSGrid.activeInHierarchy);
 		}
 	}
 

@@ -284,12 +284,21 @@ public class UIToggle : MonoBehaviour
 	private bool m_started;
 	/// <summary>The value the toggle starts with.</summary>
 	public bool startsActive { get; set; }
+	/// <summary>The toggles of one group (not 0) are checked one at a time, as tabs: checking one unchecks the others, and the
+	/// checked one is not unchecked by itself.</summary>
+	public int group;
 
 	/// <summary>Whether the toggle is checked; before it starts, this is the value it starts with.</summary>
 	public bool value
 	{
 		get { return m_started ? m_value : startsActive; }
-		set { if (!m_started) startsActive = value; m_value = value; }
+		set
+		{
+			if (!m_started) startsActive = value;
+			else if (group != 0 && !value) return;
+			else if (group != 0) foreach (UIToggle other in FindObjectsOfType<UIToggle>()) if (other != this && other.group == group) other.m_value = false;
+			m_value = value;
+		}
 	}
 
 	private void Start()
