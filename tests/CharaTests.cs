@@ -69,7 +69,10 @@ public class CharaTests
 			UnitChangeManager manager = Object.FindObjectOfType<UnitChangeManager>();
 			UnitFaceItem[] faces = Object.FindObjectsOfType<UnitFaceItem>();
 			Assert.Equal(GameStateManager.g_MyCharaData.Length, faces.Length);
-			Assert.Equal(1, manager.GetEditParam(0).originalId);
+			Assert.Equal(101, manager.GetEditParam(0).originalId);
+			// The unit's members are the user's own: checked in the member list, with their intimacy.
+			Assert.Equal(new[] { 101, 102, 109, 110, 111 }, faces.Where(f => f.transform.Find("unit_facr_cha_check").gameObject.activeSelf).Select(f => f.GetParam().originalId).OrderBy(id => id));
+			Assert.Equal("FFFFFFF]10/100", Object.FindObjectsOfType<UnitStageItem>().First(u => u.name == "unit_stage_01").m_oshiText.text);
 
 			// A member dragged onto the third slot, then this unit made the main one.
 			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
@@ -79,8 +82,9 @@ public class CharaTests
 			Game.Tap("UnitInfo1/main_unit_button");
 
 			var post = game.Server.Posts.Single(p => p["func"] == "unit_set");
-			Assert.Equal("1", post["chseq_1"]);
+			Assert.Equal("101", post["chseq_1"]);
 			Assert.Equal("104", post["chseq_3"]);
+			Assert.Equal("109", post["chseq_4"]);	// the member of the slot dropped on, in place of the one of the same member (4)
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
 			Assert.Empty(game.Missing());	// the slot's picture after the drop
 		}
@@ -104,6 +108,39 @@ public class CharaTests
 		}
 	}
 
+	// The object a person holds down for a member's detail: its face in the list, or its place in the unit (null before they show).
+	private static string Held(int seq)
+	{
+		LessonFaceItem face = Object.FindObjectsOfType<LessonFaceItem>().FirstOrDefault(f => f.GetParam().originalId == seq);
+		return face != null ? face.name + "/m_prefab(Clone)" : Object.FindObjectsOfType<UnitStageItem>().FirstOrDefault(u => u.GetParam().originalId == seq)?.name;
+	}
+
+	// The first member's detail fixes the body's number for the screen's model (its member's HeadBodyFix line), the next
+	// three wear variations 1, 2 and 3 in it: between the four screens each body on the server is asked for. The members
+	// are on the list's first page by acquisition and by performance (the sort that another test leaves).
+	[Theory]
+	[InlineData("CharacterList", 104, 101, 106, 115)]
+	[InlineData("byeChara", 116, 101, 106, 115)]
+	[InlineData("protectChara", 103, 101, 106, 115)]
+	[InlineData("Unit", 102, 101, 111, 109)]
+	public void AMembersDetailOfEachVariationHasItsPictureAndModel(string scene, params int[] members)
+	{
+		using (Game game = new Game())
+		{
+			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
+			Open(game, scene);
+			foreach (int seq in members)
+			{
+				Game.RunUntil(() => Held(seq) != null);
+				Assert.True(Player.Tap(Held(seq), 1, 20));	// held 0.5 s and more
+				Game.RunUntil(() => Object.FindObjectOfType<CharacterDeteilWindow>() != null);
+				Game.Send("Nothing", null, 60);		// its picture and model loaded
+				if (scene != "Unit") Game.Send("PressReturn");	// Unit's detail has no return: the next hold shows the next member
+			}
+			Assert.Empty(game.Missing());
+		}
+	}
+
 	[Fact]
 	public void UnitHeadersShowTheServersUnitNamesAndTotals()
 	{
@@ -112,8 +149,8 @@ public class CharaTests
 			Open(game, "Unit");
 			UnitInfo first = Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 0);
 			Assert.Equal("ユニット1", first.m_unitName.text);
-			Assert.Equal("600", first.m_performance.text);
-			Assert.Equal("300", first.m_mental.text);
+			Assert.Equal("3045", first.m_performance.text);
+			Assert.Equal("2295", first.m_mental.text);
 			Assert.Equal("ユニット2", Object.FindObjectsOfType<UnitInfo>().First(u => u.m_unitNo == 1).m_unitName.text);
 		}
 	}

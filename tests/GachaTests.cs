@@ -83,7 +83,7 @@ public class GachaTests
 	}
 
 	[Fact]
-	public void ATenDrawShowsTheTenMembersDrawnTheLastInTheCentre()
+	public void ATenDrawShowsTheTenMembersDrawnTheLastInTheCentreAndAMembersDetail()
 	{
 		using (Game game = Start())
 		{
@@ -96,6 +96,21 @@ public class GachaTests
 			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
 			Assert.Equal("2", game.Server.Posts.Last(p => p["func"] == "gacha_normal")["gacha_type"]);
 			Assert.Equal(Enumerable.Range(9001, 10), draw.m_characterPanel.Select(p => p.GetComponent<CharacterFaceSelectIcon>().GetParam().originalId));
+
+			// Skipped to the result (the new member's direction tapped on and decided), a member's icon shows its detail: member 6.
+			Game.Send("PushSkip");
+			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
+			Game.Send("Nothing", null, 60);
+			Input.Tap();
+			Game.Send("Nothing", null, 60);
+			Game.Tap("m_getDirection/m_decideButton");
+			Game.RunUntil(() => Step(draw) == "enWaitResult");
+			Game.Tap("m_characterPanel5");
+			Game.RunUntil(() => draw.m_charaDeteil.activeSelf);
+			Assert.Equal(SystemGlobalText.Instance.GetText(4, 6), draw.m_charaDeteil.GetComponent<CharacterDeteilWindow>().m_charaNameLabel.GetComponent<UILabel>().text);
+			Game.Send("Nothing", null, 60);		// its picture and model loaded
+			Game.Send("PressReturn");
+			Assert.False(draw.m_charaDeteil.activeSelf);
 			Assert.Empty(game.Missing());
 		}
 	}
@@ -306,7 +321,7 @@ public class GachaTests
 			BoxSelnezaSelectManager box = Object.FindObjectOfType<BoxSelnezaSelectManager>();
 			Game.RunUntil(() => BoxStep(box) == "eMemberSelect");
 
-			foreach (OshimenItem member in box.m_memberSelect.GetComponentsInChildren<OshimenItem>().Take(2)) member.SendMessage("OnClick");
+			foreach (OshimenItem member in box.m_memberSelect.GetComponentsInChildren<OshimenItem>().Where(m => m.GetID() != 4)) member.SendMessage("OnClick");
 			Game.Send("OnDecide");
 			Game.RunUntil(() => BoxStep(box) == "eVariationSelect");
 			Game.Send("OnRandomVariation");
@@ -318,8 +333,19 @@ public class GachaTests
 			var post = game.Server.Posts.Single(p => p["func"] == "gacha_box_lineup_set");
 			Assert.Equal("201", post["gacha_id"]);
 			Assert.Equal("3", post["member_id_1"]);
-			Assert.Equal("4", post["member_id_2"]);
+			Assert.Equal("5", post["member_id_2"]);
 			Assert.Matches("^3_[12]_1$", post["variation_set_1"]);
+
+			// The box gacha drawn, on its page.
+			page = Object.FindObjectOfType<GachaPageManager>();
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Game.Send("PressRightCursol");
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Game.Send("PushSelneza");
+			Game.Send("ButtonFunction1");
+			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
+			Assert.Equal("201", game.Server.Posts.Last(p => p["func"] == "gacha_normal")["gacha_id"]);
+			Assert.Empty(game.Missing());	// the members' pictures in the confirmation, the draw's
 		}
 	}
 

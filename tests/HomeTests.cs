@@ -165,7 +165,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void AChangeToAGroupNotChosenBeforeWelcomesTheUserInItsStartup()
+	public void AChangeToAGroupNotChosenBeforeWelcomesTheUserInItsStartupAndConfirmsTheMemberPicked()
 	{
 		using (Game game = new Game())
 		{
@@ -176,6 +176,14 @@ public class HomeTests
 			Assert.Equal("Guestさん、ようこそ！", Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("NMBのメンバーと一緒にライブを盛り上げましょう", Game.PopUpText());
+			while (Object.FindObjectsOfType<PopUpScript>().Any()) Game.TapPopUp();
+			// A member picked and decided (yes): NMB's own confirm (other_text 292).
+			Game.Send("PressRandom");
+			Game.Send("PressDecide");
+			Game.TapPopUp();
+			Game.RunUntil(() => Object.FindObjectsOfType<PopUpScript>().Any());
+			Game.Send("Nothing", null, 30);
+			Assert.Equal("推しメンバーが決まりました！", Game.PopUpText());
 		}
 	}
 

@@ -89,6 +89,8 @@ public class LiveTests
 			Assert.Contains("client/get_loading_bg", game.Posted());
 			Assert.Equal(2001, GameStateManager.g_LiveData.HelperAOLId);
 			Assert.Equal(1, GameStateManager.g_LiveData.SongNo);
+			Game.RunUntil(() => Application.loadedLevelName == "Live", 3000);
+			Assert.Empty(game.Missing());	// unit 2's members' heads and bodies
 		}
 	}
 
