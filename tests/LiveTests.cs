@@ -425,8 +425,8 @@ public class LiveTests
 		}
 	}
 
-	// The song's second difficulty (NORMAL, new_rhythm_data_001_02): a tap every 0.25 s from 2 s to 7.5 s, left and right in
-	// turn; with no key its misses (30 each) take the unit's mental (380 with the helper's member) to 0.
+	// The song's second difficulty (NORMAL, new_rhythm_data_001_02): a tap on each side every 0.1 s from 2 s to 7.5 s; with
+	// no key its misses (30 each) take the unit's mental (2295, and the helper's member) to 0.
 	[Fact]
 	public void AFailedLiveOffersTheContinueAndItsYesPostsKouenContinueAndTheLiveGoesOn()
 	{
@@ -450,7 +450,7 @@ public class LiveTests
 			Assert.Equal("Live", Application.loadedLevelName);
 			// The grace: for the count-down's 3 s each note is judged excellent with no key, then the keys count again.
 			Assert.True(RhythmIcomCreater.g_auotModeFlag);
-			Game.RunUntil(() => Judged.exCount == 1, 30);
+			Game.RunUntil(() => Judged.exCount > 0, 30);
 			Game.RunUntil(() => !RhythmIcomCreater.g_auotModeFlag, 90);
 			Assert.Empty(game.Missing());
 		}
