@@ -60,6 +60,21 @@ public class CharaTests
 		}
 	}
 
+	// The common bar's menu opened, then its Home.
+	[Theory]
+	[InlineData("Unit")]
+	[InlineData("Fhotohen")]
+	public void TheCommonBarsHomeLeavesTheScreen(string scene)
+	{
+		using (Game game = new Game())
+		{
+			Open(game, scene);
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("m_homeButtonObj");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
 	[Fact]
 	public void UnitBuildsTheMemberListPlacesAMemberAndPostsTheMainUnit()
 	{

@@ -53,10 +53,18 @@ public class FriendTests
 			Assert.Equal("01/02", friend.m_pageLabel.text);
 			Assert.True(friend.m_pageLabel.gameObject.activeInHierarchy);	// the list's own page number, shown
 			Assert.Equal(2, Object.FindObjectsOfType<FriendItem>().Count(item => item.m_deleteManager == friend.gameObject));
+			Assert.False(friend.m_myPageObj.activeSelf);	// no profile window over the list
+			Common common = Object.FindObjectOfType<Common>();
+			Assert.Equal(new[] { "フレンド", "フレンドの一覧や申請を確認できます" }, new[] { common.m_pageTitleObject.GetComponent<UILabel>().text, common.m_botLabelObj.GetComponent<UILabel>().text });
 
 			Game.Send("PressNextPage");
 			Assert.Equal("2", game.Server.Posts.Last()["page_id"]);
 			Assert.Equal("02/02", friend.m_pageLabel.text);
+
+			// The common bar's menu, then its その他.
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("menu/btn_etc");
+			Game.RunUntil(() => Application.loadedLevelName == "other_menu");
 		}
 	}
 

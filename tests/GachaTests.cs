@@ -97,6 +97,18 @@ public class GachaTests
 			Assert.Equal("2", game.Server.Posts.Last(p => p["func"] == "gacha_normal")["gacha_type"]);
 			Assert.Equal(Enumerable.Range(9001, 10), draw.m_characterPanel.Select(p => p.GetComponent<CharacterFaceSelectIcon>().GetParam().originalId));
 			Assert.Empty(game.Missing());
+
+			// Skipped, the last one's direction as a new member tapped through to the result: the first face tapped shows its member's detail.
+			Game.Send("PushSkip");
+			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
+			Game.Send("Nothing", null, 60);
+			Input.Tap();
+			Game.Send("Nothing", null, 60);
+			Game.Tap("m_getDirection/m_decideButton");
+			Game.RunUntil(() => Step(draw) == "enWaitResult");
+			Game.Tap("m_characterPanel0");
+			Assert.True(draw.m_charaDeteil.activeSelf);
+			Assert.Equal("春野さくら", draw.m_charaDeteil.GetComponent<CharacterDeteilWindow>().m_charaNameLabel.GetComponent<UILabel>().text);	// member 1, not the centre's
 		}
 	}
 
@@ -171,7 +183,18 @@ public class GachaTests
 			Game.Tap("m_StarButtonUI0");
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 246), Game.PopUpText());
 			Game.TapPopUp();
-			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo");
+			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
+
+			// The second match won too: its two stars counted on from the first two.
+			Input.Tap();
+			Game.RunUntil(() => Step(janken) == "enWait_PushHand");
+			Game.Tap("m_JankenHandButtons0");
+			Game.RunUntil(() => Step(janken) == "enWait_KoubouWait");
+			Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
+			Game.RunUntil(() => Step(janken) == "enWait_WinLose");
+			Game.Send("Push_OK");
+			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(janken) == "enWait_StarPod_result_WaitNewMember"; }, 1200);
+			Assert.Equal(4, janken.m_WinStars.Count(s => s.activeSelf));
 		}
 	}
 
@@ -320,6 +343,10 @@ public class GachaTests
 			Assert.Equal("3", post["member_id_1"]);
 			Assert.Equal("4", post["member_id_2"]);
 			Assert.Matches("^3_[12]_1$", post["variation_set_1"]);
+			// Back on the box gacha's page (the second gacha page).
+			page = Object.FindObjectOfType<GachaPageManager>();
+			Game.RunUntil(() => page.m_step == GachaPageManager.enGachaPageStep.enWaitPushButton);
+			Assert.Equal(2, page.m_pageNum);
 		}
 	}
 

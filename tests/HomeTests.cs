@@ -74,6 +74,21 @@ public class HomeTests
 		}
 	}
 
+	[Fact]
+	public void TheDiscTappedLeadsToThePhotoChange()
+	{
+		using (Game game = new Game())
+		{
+			// The tutorial's helper as a new process holds it (a static: the practice step of another test's new user keeps the disc off).
+			typeof(TutorialProcess).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			OpenHome(game);
+			int before = game.Posted().Length;
+			Game.Tap("cd");
+			Game.RunUntil(() => Application.loadedLevelName == "change_phototab");
+			Assert.DoesNotContain("event/home_all_information", game.Posted().Skip(before));	// the home's own load not run again
+		}
+	}
+
 	// Runs until the player has loaded the scene once more (its "scene: X" lines).
 	private static void RunUntilLoaded(StringWriter output, string scene)
 	{
@@ -281,6 +296,8 @@ public class HomeTests
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
 			Game.Send("Nothing", null, 30);
 			Assert.Empty(Object.FindObjectsOfType<PopUpScript>());	// the photos came (no "download failed")
+			Common common = Object.FindObjectOfType<Common>();
+			Assert.Equal(new[] { "写真変更", "推しメンの写真を選んでください" }, new[] { common.m_pageTitleObject.GetComponent<UILabel>().text, common.m_botLabelObj.GetComponent<UILabel>().text });
 			Game.Tap("m_MemberScrollPref(Clone)", 2);	// the second photo
 			Game.RunUntil(() => Loads(output, "MyPage") == 2);
 			Assert.Equal("2", LastPost(game, "favorite_picture_set", "picture_id"));

@@ -230,7 +230,9 @@ public class ShopTests
 		using (Game game = new Game())
 		{
 			Boot(game);
-			OpenShop(2, 3);
+			OpenShop(0);
+			Game.RunUntil(() => All<ShopMenuItem>().Length == 4);
+			Game.Tap("shopver2_btn_top", 4);	// the memorial shop's plate
 
 			Game.RunUntil(() => All<Shop_memorial_member>().Length == 2);
 			Game.Tap("m_memberPrefab(Clone)");
@@ -252,6 +254,12 @@ public class ShopTests
 			// Already held (RESULT 2): no reveal, the result says so.
 			Game.RunUntil(() => Popup() != null);
 			Assert.Equal("購入が完了しました\n所持済みのメンバーのため育成ポイントになりました", Popup().m_labelObject.GetComponent<UILabel>().text);
+			TapPopupOk();
+
+			// The shop's bar stays on while its title is empty (the title alone hides): a second exchange goes as the first.
+			Game.Tap("m_variationPrefab(Clone)");
+			TapPopupOk();
+			Game.RunUntil(() => game.Server.Posts.Count(p => p["func"] == "shop_member_exchange") == 2);
 			TapPopupOk();
 		}
 	}

@@ -451,6 +451,7 @@ public class SocialTests
 			Open(game, "Oshihen");
 			Game.RunUntil(() => Object.FindObjectsOfType<OshimenItem>().Length == 3);
 			Assert.True(game.Posted("favorite_member_list"));
+			Assert.Equal(new[] { "写真変更", "推しメンの写真を選んでください" }, Bar());	// the first commit's texts 151 and 224, as Fhotohen's
 			OshimenItem[] items = Object.FindObjectsOfType<OshimenItem>();
 			Assert.Equal(new[] { "春野さくら", "夏川ひまり", "秋山まゆ" }, items.Select(i => i.GetName()));
 			Assert.All(items, i => Assert.True(i.gameObject.activeSelf));
