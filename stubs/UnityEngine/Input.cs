@@ -56,6 +56,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			g_tapFrame = -1;	// the clock starts again: the last run's tap is not this one's
 			g_down.Clear();
 			g_held.Clear();
 		}
