@@ -34,7 +34,8 @@ public sealed class Game : IDisposable
 	public StringWriter Start()
 	{
 		StringWriter output = new StringWriter();
-		GameStateManager.g_tutorial = 0;	// as a new process holds it (a static: the step another test's run left stays)
+		GameStateManager.g_tutorial = 0;	// as a new process holds them (statics: the step and the tutorial's helper that another test's run left stay)
+		typeof(TutorialProcess).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		Player.Boot(output);
 		Load("Splash");
 		Player.Behind();

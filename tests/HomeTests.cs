@@ -79,8 +79,6 @@ public class HomeTests
 	{
 		using (Game game = new Game())
 		{
-			// The tutorial's helper as a new process holds it (a static: the practice step of another test's new user keeps the disc off).
-			typeof(TutorialProcess).GetField("instance_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			OpenHome(game);
 			int before = game.Posted().Length;
 			Game.Tap("cd");
