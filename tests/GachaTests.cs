@@ -162,15 +162,19 @@ public class GachaTests
 			Game.RunUntil(() => Step(janken) != "enScore" && Step(janken) != "enInit");
 			// The first janken explains itself in pop-ups.
 			for (int i = 0; i < 10 && (Step(janken) == "enWait_Tutorial" || Object.FindObjectOfType<PopUpScript>() != null); i++) Game.Send("ButtonFunction1");
-			// The match card waits for a tap on the screen.
+			// The match card waits for a tap on the screen; a match is won by the hand, then the attack.
+			void WinMatch()
+			{
+				Input.Tap();
+				Game.RunUntil(() => Step(janken) == "enWait_PushHand");
+				Game.Tap("m_JankenHandButtons0");
+				Game.RunUntil(() => Step(janken) == "enWait_KoubouWait");
+				Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
+				Game.RunUntil(() => Step(janken) == "enWait_WinLose");
+				Game.Send("Push_OK");
+			}
 			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
-			Input.Tap();
-			Game.RunUntil(() => Step(janken) == "enWait_PushHand");
-			Game.Tap("m_JankenHandButtons0");
-			Game.RunUntil(() => Step(janken) == "enWait_KoubouWait");
-			Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
-			Game.RunUntil(() => Step(janken) == "enWait_WinLose");
-			Game.Send("Push_OK");
+			WinMatch();
 
 			// The battle won is rewarded with its member, shown under the star pod.
 			Assert.Equal("白石ことね", janken.m_centerCharaName.text);
@@ -194,13 +198,7 @@ public class GachaTests
 			Game.RunUntil(() => Step(janken) == "enWait_MatchInfo" && janken.m_matchInfoObject.GetComponent<AnimationController>().IsAnimationEnd());
 
 			// The second match won too: its two stars counted on from the first two.
-			Input.Tap();
-			Game.RunUntil(() => Step(janken) == "enWait_PushHand");
-			Game.Tap("m_JankenHandButtons0");
-			Game.RunUntil(() => Step(janken) == "enWait_KoubouWait");
-			Game.Tap("m_KoubouButtons" + System.Array.FindIndex(janken.m_KoubouButtons, b => b.GetComponentsInChildren<UISprite>(true).Any(x => x.spriteName == "attack_icon")));
-			Game.RunUntil(() => Step(janken) == "enWait_WinLose");
-			Game.Send("Push_OK");
+			WinMatch();
 			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(janken) == "enWait_StarPod_result_WaitNewMember"; }, 1200);
 			Assert.Equal(4, janken.m_WinStars.Count(s => s.activeSelf));
 		}
