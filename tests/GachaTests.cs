@@ -61,20 +61,8 @@ public class GachaTests
 		{
 			LoadPage();
 
-			Game.Send("PushSelneza");
-			Game.Send("ButtonFunction1");
-			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
-			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
-			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
-			// Skipped: the member's model greets 2 s on (SelnezaManager times it by DateTime.Now, not by frames), then her
-			// direction as a new member goes on by a tap on the screen and its decide, to the result.
-			Game.Send("PushSkip");
-			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
-			Game.Send("Nothing", null, 60);
-			Input.Tap();
-			Game.Send("Nothing", null, 60);
-			Game.Tap("m_getDirection/m_decideButton");
-			Game.RunUntil(() => Step(draw) == "enWaitResult");
+			SelnezaManager draw = Draw("PushSelneza");
+			SkipToResult(draw);
 			var post = game.Server.Posts.Last();
 			Assert.Equal("gacha_normal", post["func"]);
 			Assert.Equal("101", post["gacha_id"]);
@@ -89,23 +77,13 @@ public class GachaTests
 		{
 			LoadPage();
 
-			Game.Send("Push10RenSelneza");
-			Game.Send("ButtonFunction1");
-			Game.RunUntil(() => Application.loadedLevelName == "Selneza");
-			SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
-			Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
+			SelnezaManager draw = Draw("Push10RenSelneza");
 			Assert.Equal("2", game.Server.Posts.Last(p => p["func"] == "gacha_normal")["gacha_type"]);
 			Assert.Equal(Enumerable.Range(9001, 10), draw.m_characterPanel.Select(p => p.GetComponent<CharacterFaceSelectIcon>().GetParam().originalId));
 
 			// Skipped, the last one's direction as a new member tapped through to the result: the first face tapped shows its
 			// member's detail, and member 6's icon its own.
-			Game.Send("PushSkip");
-			Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
-			Game.Send("Nothing", null, 60);
-			Input.Tap();
-			Game.Send("Nothing", null, 60);
-			Game.Tap("m_getDirection/m_decideButton");
-			Game.RunUntil(() => Step(draw) == "enWaitResult");
+			SkipToResult(draw);
 			Game.Tap("m_characterPanel0");
 			Assert.True(draw.m_charaDeteil.activeSelf);
 			Assert.Equal("春野さくら", draw.m_charaDeteil.GetComponent<CharacterDeteilWindow>().m_charaNameLabel.GetComponent<UILabel>().text);	// member 1, not the centre's
@@ -141,6 +119,30 @@ public class GachaTests
 			Assert.DoesNotContain(game.Server.Posts, p => p["func"] == "otoisi_android" || p["func"] == "gacha_normal");
 			Assert.Equal(0, GameStateManager.g_stoneNum);
 		}
+	}
+
+	// A draw by the gacha page's button (yes to its question), until the member drawn (the last one) stands in the centre.
+	private static SelnezaManager Draw(string button)
+	{
+		Game.Send(button);
+		Game.Send("ButtonFunction1");
+		Game.RunUntil(() => Application.loadedLevelName == "Selneza");
+		SelnezaManager draw = Object.FindObjectOfType<SelnezaManager>();
+		Game.RunUntil(() => draw.m_centerCharaName.text == "月島れいな");
+		return draw;
+	}
+
+	// The draw skipped: the member's model greets 2 s on (SelnezaManager times it by DateTime.Now, not by frames), then her
+	// direction as a new member goes on by a tap on the screen and its decide, to the result.
+	private static void SkipToResult(SelnezaManager draw)
+	{
+		Game.Send("PushSkip");
+		Game.RunUntil(() => { System.Threading.Thread.Sleep(5); return Step(draw) == "enWaitNewMember"; }, 1200);
+		Game.Send("Nothing", null, 60);
+		Input.Tap();
+		Game.Send("Nothing", null, 60);
+		Game.Tap("m_getDirection/m_decideButton");
+		Game.RunUntil(() => Step(draw) == "enWaitResult");
 	}
 
 	private static string Step(MonoBehaviour screen)
