@@ -76,7 +76,7 @@ public class CharaTests
 	}
 
 	[Fact]
-	public void UnitBuildsTheMemberListPlacesAMemberAndPostsTheMainUnit()
+	public void UnitBuildsTheMemberListClosesADetailPlacesAMemberPostsTheMainUnitAndReturns()
 	{
 		using (Game game = new Game())
 		{
@@ -88,6 +88,12 @@ public class CharaTests
 			// The unit's members are the user's own: checked in the member list, with their intimacy.
 			Assert.Equal(new[] { 101, 102, 109, 110, 111 }, faces.Where(f => f.transform.Find("unit_facr_cha_check").gameObject.activeSelf).Select(f => f.GetParam().originalId).OrderBy(id => id));
 			Assert.Equal("FFFFFFF]10/100", Object.FindObjectsOfType<UnitStageItem>().First(u => u.name == "unit_stage_01").m_oshiText.text);
+
+			// A member's detail by a long press, closed by the back button (the screen stays).
+			Assert.True(Player.Tap("unit_stage_01", 1, 20));
+			Game.RunUntil(() => manager.m_charaDeteil.activeSelf);
+			Game.Tap("btn_return");
+			Assert.False(manager.m_charaDeteil.activeSelf);
 
 			// A member dragged onto the third slot, then this unit made the main one.
 			int n = manager.m_faceGrid.transform.Cast<Transform>().ToList().FindIndex(t => t.GetComponent<UnitFaceItem>().GetParam().originalId == 104) + 1;
@@ -105,6 +111,8 @@ public class CharaTests
 			Assert.Equal("109", post["chseq_4"]);	// the member of the slot dropped on, in place of the one of the same member (4)
 			Assert.Equal("ユニット1", System.Uri.UnescapeDataString(post["unit_name"]));
 			Assert.Empty(game.Missing());	// the slot's picture after the drop
+			Game.Tap("btn_return");		// no detail open: back to the member menu
+			Game.RunUntil(() => Application.loadedLevelName == "member_menu");
 		}
 	}
 
@@ -153,7 +161,7 @@ public class CharaTests
 				Assert.True(Player.Tap(Held(seq), 1, 20));	// held 0.5 s and more
 				Game.RunUntil(() => Object.FindObjectOfType<CharacterDeteilWindow>() != null);
 				Game.Send("Nothing", null, 60);		// its picture and model loaded
-				if (scene != "Unit") Game.Send("PressReturn");	// Unit's detail has no return: the next hold shows the next member
+				Game.Send("PressReturn");
 			}
 			Assert.Empty(game.Missing());
 		}

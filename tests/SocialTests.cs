@@ -199,7 +199,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void AnEventRankingProfileTakesACommentAndListsItsComments()
+	public void AnEventRankingProfileTakesACommentListsItsCommentsAndReturnsToTheRows()
 	{
 		using (Game game = new Game())
 		{
@@ -232,6 +232,17 @@ public class SocialTests
 			Assert.True(manager.m_comment_list_obj.activeInHierarchy);
 			Assert.Equal(new[] { "またライブしよう", "いいね！" }, manager.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Select(i => i.m_comment.text));
 			Assert.Equal("01/02", manager.m_comment_list_obj.GetComponent<ProfileCommentList>().m_pageLabel.text);
+
+			// Return: the profile again, then the rows, where a second row's tap opens its profile.
+			Game.Send("PressReturn");
+			Assert.True(manager.m_profWindow.activeSelf);
+			Assert.False(manager.m_comment_list_obj.activeSelf);
+			Game.Send("PressReturn");
+			Assert.False(manager.m_profWindow.activeSelf);
+			Game.Tap(manager.m_RankingItemObjs[1].GetComponentInChildren<ScoreRankingItemInner>().name, 2);
+			string second = manager.m_RankingItemObjs[1].GetComponent<ScoreRankingItem>().GetInfo().m_aolid.ToString();
+			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", second) && manager.m_profWindow.activeSelf);
+			Assert.Equal("EventRanking", Application.loadedLevelName);
 		}
 	}
 

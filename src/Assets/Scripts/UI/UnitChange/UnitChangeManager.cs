@@ -201,4 +201,20 @@ public class UnitChangeManager : BaseManager
 		m_charaDeteil.SetActive( true );
 		m_charaDeteil.GetComponent<CharacterDeteilWindow>().CreateCharaDeteil( param );
 	}
+
+	/// <summary>
+	/// 戻るボタン( キャラ詳細を出していれば閉じ、なければメンバーメニューへ )
+	/// </summary>
+	public void PressReturn()
+	{
+		SoundManager.Instance.PlaySE( EnSE.Cancel );
+		if( m_charaDeteil != null && m_charaDeteil.activeSelf )
+		{
+			m_charaDeteil.SetActive( false );
+		}
+		else
+		{
+			ChangeScene( "member_menu" );
+		}
+	}
 }
