@@ -29,6 +29,9 @@ public class CharaTests
 		Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);
 	}
 
+	// The common bar's title and bottom message.
+	private static string[] Bar() { Common common = Object.FindObjectOfType<Common>(); return new[] { common.m_pageTitleObject.GetComponent<UILabel>().text, common.m_botLabelObj.GetComponent<UILabel>().text }; }
+
 	internal static void Open(Game game, string scene)
 	{
 		game.Boot();		// Title's own load: the log-in and the texts
@@ -51,6 +54,7 @@ public class CharaTests
 			Open(game, "member_menu");
 			Assert.NotNull(Post(game, "change_group_check"));
 			Assert.Equal(5, Object.FindObjectOfType<MemberPageManager>().m_menuPlateObj.Length);
+			Assert.Equal(new[] { "メンバー", "メンバーの編成や育成ができます" }, Bar());
 
 			Game.Send(tap);
 
@@ -117,15 +121,16 @@ public class CharaTests
 	}
 
 	[Theory]
-	[InlineData("CharacterList")]
-	[InlineData("byeChara")]
-	[InlineData("protectChara")]
-	public void TheMemberScreensOpenWithTheDetailClosedSoReturnGoesBack(string scene)
+	[InlineData("CharacterList", 161)]
+	[InlineData("byeChara", 163)]
+	[InlineData("protectChara", 162)]
+	public void TheMemberScreensOpenWithTheDetailClosedSoReturnGoesBack(string scene, int title)
 	{
 		using (Game game = new Game())
 		{
 			Open(game, scene);
 			AnswerPopUps();		// the farewell's first tutorial
+			Assert.Equal(SystemGlobalText.Instance.GetText(0, title), Bar()[0]);	// the title its manager sets, on the bar
 
 			Game.Send("PressReturn");
 

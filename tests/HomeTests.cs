@@ -117,6 +117,67 @@ public class HomeTests
 		}
 	}
 
+	// A return home by Application.LoadLevel (NewShop's back, GotoOshihen's close) leaves the scene name as it was: the
+	// bar's menu starts closed, its buttons do nothing until the bar's button opens it.
+	[Theory]
+	[InlineData("NewShop", "btn_janken", "gacha")]
+	[InlineData("GotoOshihen", "btn_member", "member_menu")]
+	public void AfterAReturnHomeTheBarsButtonOpensTheMenu(string away, string button, string scene)
+	{
+		using (Game game = new Game())
+		{
+			OpenHome(game);
+			if (away == "NewShop") Game.Send("DidTapShop");
+			else Game.Tap("btn_live");	// a group event runs
+			Game.RunUntil(() => Application.loadedLevelName == away);
+			if (away == "NewShop") Game.Send("DidTapBack");
+			else
+			{
+				Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
+				for (int page = 0; page < 20 && Object.FindObjectOfType<PopUpScript>() != null; page++) Game.Send("ButtonFunction1", null, 30);	// the first visit's tutorial
+				Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+				Game.Send("CloseButton");
+			}
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+
+			Game.Tap(button);
+			Assert.Equal("HomeMenu", Application.loadedLevelName);
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap(button);
+			Game.RunUntil(() => Application.loadedLevelName == scene);
+		}
+	}
+
+	// MyPage's bar: the stone button's shop lists from the scene's Shop_NW_Manager; an unpaid purchase's pop-up closes by
+	// its OK and a second purchase goes out; the shop closes; the menu's Home goes home.
+	[Fact]
+	public void MyPagesBarOpensTheStoneShopAndItsMenusHomeGoesHome()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "MyPage");
+			Game.Tap("btn_stone");
+			Game.RunUntil(() => Object.FindObjectsOfType<GoldShopListItem>().Length == 2);
+			GoldShopPopup popup = Object.FindObjectOfType<GoldShopMenu>().m_sPopup;
+			Assert.False(popup.gameObject.activeSelf);
+			for (int buy = 1; buy <= 2; buy++)
+			{
+				Game.Tap("item_01");
+				Game.RunUntil(() => popup.gameObject.activeSelf && Count(game, "purchase_status") == buy);
+				Assert.Equal("購入に失敗しました", popup.Text);
+				Game.Tap("m_sConfirmButton");
+				Game.RunUntil(() => !popup.gameObject.activeSelf);
+			}
+			Game.Send("Dismiss");
+			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
+
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("m_homeButtonObj");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+		}
+	}
+
 	[Fact]
 	public void HomePopUpsComeUpFromTheReply()
 	{
