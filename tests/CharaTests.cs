@@ -126,6 +126,7 @@ public class CharaTests
 		{
 			Open(game, scene);
 			AnswerPopUps();		// the farewell's first tutorial
+			Assert.Null(Object.FindObjectOfType<DoubleSortWindow>());	// the sort window waits for its button
 
 			Game.Send("PressReturn");
 
@@ -311,9 +312,10 @@ public class CharaTests
 			Game.Send("PressPhoto");
 			Assert.False(manager.m_PhotoWindow.activeSelf);
 
-			// Voice tab: a voice that is had plays.
+			// Voice tab: a voice that is had plays (only the tab that is on lists its items).
 			Game.Tap("m_toggles1", 1, 0);
 			Game.RunUntil(() => Item(manager.m_voiceGrid, true) != null);
+			Assert.Null(Item(manager.m_photoGrid, true));
 			Assert.Equal("ボイス数", manager.m_TabCounterText.text);
 			ZukanItem voice = Item(manager.m_voiceGrid, true);
 			TapItem(voice, 1);
@@ -323,6 +325,7 @@ public class CharaTests
 			// Chara tab (the voice tab unchecked with it, as tabs are): a member card that is had shows its detail.
 			Game.Tap("m_toggles2", 1, 0);
 			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
+			Assert.Null(Item(manager.m_voiceGrid, true));
 			TapItem(Item(manager.m_charaGrid, true));
 			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
 		}
@@ -374,6 +377,7 @@ public class CharaTests
 			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
 			Assert.Equal(20, Shown(manager).Length);
 			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+			Assert.False(manager.m_sortWindow.activeSelf);
 
 			Tap(manager, "PressNext");
 			Assert.Equal(GameStateManager.g_MyCharaData.Length - 20, Shown(manager).Length);
@@ -386,6 +390,7 @@ public class CharaTests
 			Game.Drag("m_Grid0/m_pref(Clone)", new Vector2(0f, cell * ((int)enCharaSortType.enPerfKoJun - sort.GetIndex(0)) + 10f));	// the wheel turned to it, a little past
 			Assert.Equal((int)enCharaSortType.enPerfKoJun, sort.GetIndex(0));
 			Game.Send("PushSortOK");
+			Assert.False(manager.m_sortWindow.activeSelf);
 			int[] perf = Shown(manager).Select(p => p.perf).ToArray();
 			Assert.Equal(1200, perf[0]);
 			Assert.Equal(perf.OrderByDescending(p => p), perf);

@@ -502,28 +502,36 @@ public class HomeTests
 		}
 	}
 
-	[Fact]
-	public void AnEmptyProfileCommentIsRefusedAndAPostedOneGoesBackToMyPage()
+	// My page's two comment buttons: its own profile comment (box 0) and a comment to the user (box 1); only that box shows.
+	[Theory]
+	[InlineData("PushMyPRChangeButton", 0, "user_set_profcomment", "prof_comment")]
+	[InlineData("PushCommentButton", 1, "user_profilecomment_set", "comment")]
+	public void AnEmptyProfileCommentIsRefusedAndAPostedOneGoesBackToMyPage(string button, int box, string func, string field)
 	{
 		using (Game game = new Game())
 		{
-			GameStateManager.g_profCommentMode = 0;
-			StringWriter output = Open(game, "Mypage_comment");
+			StringWriter output = Open(game, "MyPage");
+			MyPageManager page = Object.FindObjectOfType<MyPageManager>();
+			Game.RunUntil(() => Count(game, "user_myprofile") == 1);
+			Game.RunUntil(() => page.m_mainUI.activeSelf);
+			page.SendMessage(button);	// its button's tap
+			Game.RunUntil(() => Application.loadedLevelName == "Mypage_comment");
 			ProfileCommentManager comment = Object.FindObjectOfType<ProfileCommentManager>();
 			Engine.Frame();
 			Game.Send("PressDecide");	// empty: refused, back to the input
 			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
 			Assert.True(comment.gameObject.activeSelf);
-			Assert.Equal(0, Count(game, "user_set_profcomment"));
+			Assert.Equal(0, Count(game, func));
 
-			Game.Tap("m_TextInput0");
+			Assert.False(Player.Tap("m_TextInput" + (1 - box)));
+			Game.Tap("m_TextInput" + box);
 			Game.Send("OnInput", "ライブが好きです");
 			Game.Send("PressDecide");
-			Tap(() => Count(game, "user_set_profcomment") == 0);	// yes
+			Tap(() => Count(game, func) == 0);	// yes
 			Game.RunUntil(() => PopUpManager.Instance.m_openPopUpNum > 0);	// "set"
 			Tap(() => PopUpManager.Instance.m_openPopUpNum > 0);
-			Game.RunUntil(() => Loads(output, "MyPage") == 1);
-			Assert.Equal(WWW.EscapeURL("ライブが好きです"), LastPost(game, "user_set_profcomment", "prof_comment"));
+			Game.RunUntil(() => Loads(output, "MyPage") == 2);
+			Assert.Equal(WWW.EscapeURL("ライブが好きです"), LastPost(game, func, field));
 		}
 	}
 

@@ -70,7 +70,7 @@ public class LessonTests
 	}
 
 	[Fact]
-	public void APartnersSlotTappedPicksThePartnerForThatSlot()
+	public void APartnersSlotTappedPicksThePartnerForThatSlotAndThreeReturnsLeaveForHome()
 	{
 		using (Game game = new Game())
 		{
@@ -88,6 +88,13 @@ public class LessonTests
 			Assert.Equal("eSTEP_MAIN/eSTEP_PARAM", Step(manager));
 			Assert.Equal(partner.GetParam().originalId, manager.m_partnerDispObjects[1].GetComponent<LessonPartnerData>().m_param.originalId);
 			Assert.True(manager.m_partnerDispObjects[0].GetComponent<LessonPartnerData>().m_isEmpty);
+
+			// Return: the base list, the lesson kinds, home.
+			CharaTests.Tap(manager, "PressReturn");
+			CharaTests.Tap(manager, "PressReturn");
+			Assert.Equal("eSTEP_MAIN/eSTEP_VAL", Step(manager));
+			CharaTests.Tap(manager, "PressReturn");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
 	}
 

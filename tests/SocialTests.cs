@@ -122,6 +122,7 @@ public class SocialTests
 			Assert.Equal("累計投票数", manager.m_ruikeiText.text);
 
 			// Three hearts for the second song, by its heart button: count, confirm, vote, and the list reloads.
+			Assert.False(manager.m_VoteNumPop.gameObject.activeSelf);
 			Game.Tap("m_heartButton", 2);
 			Game.RunUntil(() => manager.m_VoteNumPop.gameObject.activeSelf && manager.m_VoteNumPop.m_voteInput.value == "1");
 			Assert.Equal(new[] { "この曲に投票するハートの数", "所持しているハートの数まで投票できます" }, new[] { manager.m_VoteNumPop.m_text1.text, manager.m_VoteNumPop.m_text2.text });

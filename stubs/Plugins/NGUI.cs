@@ -273,6 +273,18 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
+/// <summary>Switches the target on (state true) or off on a click, as a tab shows its own page.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	private void OnClick()
+	{
+		if (target != null) target.SetActive(state);
+	}
+}
+
 /// <summary>Moves a button a little while it is pressed; there are no presses here.</summary>
 public class UIButtonOffset : MonoBehaviour
 {
