@@ -102,6 +102,7 @@ public class CharaTests
 			UnitStageItem slot = GameObject.Find("unit_stage_03").GetComponent<UnitStageItem>();	// the slot shows the member dropped
 			Assert.Equal(SystemGlobalText.Instance.GetText(SystemGlobalText.eTable.eTABLE_MEMBER_SUB, manager.GetEditParam(2).id), slot.m_name.text);
 			Assert.Equal(manager.GetEditParam(2).perf.ToString(), slot.m_pPoint.text);
+			Assert.Equal(5, Object.FindObjectsOfType<UnitStageItem>().Length);	// the face dropped stays a face (no slot labels of its own)
 			Assert.False(Player.Tap("UnitInfo2/main_unit_button"));	// off: another unit than the one edited
 			Game.Tap("UnitInfo1/main_unit_button");
 

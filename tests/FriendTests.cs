@@ -79,6 +79,7 @@ public class FriendTests
 			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
 			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, game.Posted().Skip(2));
 			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
+			Assert.False(friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
 
 			Game.Send("PressDelete");
 			Game.Send("ButtonFunction1");

@@ -83,6 +83,7 @@ public class SocialTests
 			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", "1") && game.Posted("user_myprofile", "friend_id", "1") && Object.FindObjectOfType<ProfileWindowVer2>() != null && Object.FindObjectOfType<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Assert.Equal("新人サポーター", Object.FindObjectOfType<ProfileWindowVer2>().m_supporterTitleLabel.text);	// its TITLE_ID 1
+			Assert.False(Object.FindObjectOfType<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
 			Game.Send("PressReturn");
 			Assert.False(manager.m_profWindow.activeSelf);
 			Game.Send("PressReturn");
@@ -244,6 +245,20 @@ public class SocialTests
 			string second = manager.m_RankingItemObjs[1].GetComponent<ScoreRankingItem>().GetInfo().m_aolid.ToString();
 			Game.RunUntil(() => game.Posted("friend_profile", "friend_id", second) && manager.m_profWindow.activeSelf);
 			Assert.Equal("EventRanking", Application.loadedLevelName);
+
+			// A commenter's profile, from the list, takes a comment too (its input's bar is the scene's).
+			Game.Send("MoreCommentButton");
+			Game.RunUntil(() => manager.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Length == 2);
+			Game.Tap("m_commentItemPrefab(Clone)");
+			Game.RunUntil(() => game.Posted("user_myprofile", "friend_id", "2002") && !manager.m_comment_list_obj.activeSelf);
+			Game.Send("PushCommentButton");
+			Game.Tap("m_TextInput1");
+			Game.Send("OnInput", "またね");
+			Game.Send("PressDecide");
+			Yes();
+			Assert.Equal("コメントを書き込みました", PopUpText());
+			Assert.True(game.Posted("user_profilecomment_set", "input_aol_id", "2002"));
+			Assert.Equal("イベントランキング", Bar()[0]);
 		}
 	}
 
@@ -410,6 +425,17 @@ public class SocialTests
 			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
 			Assert.True(game.Posted("friend_profile", "friend_id", "1002"));
 			Assert.Equal("Aoi", bbs.m_Profile.m_userNameLabel.text);
+			Game.Tap("btn_return");
+			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
+
+			// The writer's comment list, its labels filled; return shows the profile again, then the rows.
+			Game.Tap("m_BBSItemPrefab(Clone)/m_MyIcon", 2);
+			Game.RunUntil(() => bbs.m_step == GroupEventBBSManager.BBS_Step.eProfile);
+			Game.Send("MoreCommentButton");
+			Game.RunUntil(() => bbs.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Length == 2);
+			Assert.Equal(new[] { "Mio", "またライブしよう", "Rin", "いいね！", "01/02" }, bbs.m_comment_list_obj.GetComponentsInChildren<UILabel>().Select(l => l.text));
+			Game.Tap("btn_return");
+			Assert.True(bbs.m_Profile.gameObject.activeSelf);
 			Game.Tap("btn_return");
 			Assert.Equal(GroupEventBBSManager.BBS_Step.eMain, bbs.m_step);
 
