@@ -106,6 +106,7 @@ public class CharaTests
 			UnitStageItem slot = GameObject.Find("unit_stage_03").GetComponent<UnitStageItem>();	// the slot shows the member dropped
 			Assert.Equal(SystemGlobalText.Instance.GetText(SystemGlobalText.eTable.eTABLE_MEMBER_SUB, manager.GetEditParam(2).id), slot.m_name.text);
 			Assert.Equal(manager.GetEditParam(2).perf.ToString(), slot.m_pPoint.text);
+			Assert.Equal(5, Object.FindObjectsOfType<UnitStageItem>().Length);	// the face dropped stays a face (no slot labels of its own)
 			Assert.False(Player.Tap("UnitInfo2/main_unit_button"));	// off: another unit than the one edited
 			Game.Tap("UnitInfo1/main_unit_button");
 
@@ -131,6 +132,7 @@ public class CharaTests
 			Open(game, scene);
 			AnswerPopUps();		// the farewell's first tutorial
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, title), Bar()[0]);	// the title its manager sets, on the bar
+			Assert.Null(Object.FindObjectOfType<DoubleSortWindow>());	// the sort window waits for its button
 
 			Game.Send("PressReturn");
 
@@ -316,9 +318,10 @@ public class CharaTests
 			Game.Send("PressPhoto");
 			Assert.False(manager.m_PhotoWindow.activeSelf);
 
-			// Voice tab: a voice that is had plays.
+			// Voice tab: a voice that is had plays (only the tab that is on lists its items).
 			Game.Tap("m_toggles1", 1, 0);
 			Game.RunUntil(() => Item(manager.m_voiceGrid, true) != null);
+			Assert.Null(Item(manager.m_photoGrid, true));
 			Assert.Equal("ボイス数", manager.m_TabCounterText.text);
 			ZukanItem voice = Item(manager.m_voiceGrid, true);
 			TapItem(voice, 1);
@@ -328,6 +331,7 @@ public class CharaTests
 			// Chara tab (the voice tab unchecked with it, as tabs are): a member card that is had shows its detail.
 			Game.Tap("m_toggles2", 1, 0);
 			Game.RunUntil(() => Item(manager.m_charaGrid, true) != null);
+			Assert.Null(Item(manager.m_voiceGrid, true));
 			TapItem(Item(manager.m_charaGrid, true));
 			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
 		}
@@ -379,6 +383,7 @@ public class CharaTests
 			CharacterListManager manager = Object.FindObjectOfType<CharacterListManager>();
 			Assert.Equal(20, Shown(manager).Length);
 			Assert.Equal("01/02", manager.m_pageLabel.GetComponent<UILabel>().text);
+			Assert.False(manager.m_sortWindow.activeSelf);
 
 			Tap(manager, "PressNext");
 			Assert.Equal(GameStateManager.g_MyCharaData.Length - 20, Shown(manager).Length);
@@ -391,6 +396,7 @@ public class CharaTests
 			Game.Drag("m_Grid0/m_pref(Clone)", new Vector2(0f, cell * ((int)enCharaSortType.enPerfKoJun - sort.GetIndex(0)) + 10f));	// the wheel turned to it, a little past
 			Assert.Equal((int)enCharaSortType.enPerfKoJun, sort.GetIndex(0));
 			Game.Send("PushSortOK");
+			Assert.False(manager.m_sortWindow.activeSelf);
 			int[] perf = Shown(manager).Select(p => p.perf).ToArray();
 			Assert.Equal(1200, perf[0]);
 			Assert.Equal(perf.OrderByDescending(p => p), perf);
