@@ -101,20 +101,23 @@ public static class Player
 	// menu's button and its five buttons, Home, the stone button (its shop asks the scene's Shop_NW_Manager).
 	private static (string, string, string[])[] Bar(params (string, string, string[])[] objects)
 	{
-		return new[]
+		const string bar = "UI Root (2D)_common";
+		var menu = new[] { ("live", "LiveButtonMeesage"), ("member", "MypageButtonMessage"), ("lesson", "LessonButtonMessage"), ("janken", "JankenButtonMessage"), ("etc", "EtcButtonMessage") };
+		string sprites = string.Join(",", menu.Select(b => bar + "/menu/btn_" + b.Item1 + "/global_btn_" + b.Item1));
+		return menu.SelectMany(b => new[]
 		{
-			("UI Root (2D)_common/menu/btn_live", "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='LiveButtonMeesage'" }), ("UI Root (2D)_common/menu/btn_live/gray_out", "Untagged", new[] { "inactive" }), ("UI Root (2D)_common/menu/btn_live/global_btn_live", "Untagged", new[] { "UISprite" }),
-			("UI Root (2D)_common/menu/btn_member", "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='MypageButtonMessage'" }), ("UI Root (2D)_common/menu/btn_member/gray_out", "Untagged", new[] { "inactive" }), ("UI Root (2D)_common/menu/btn_member/global_btn_member", "Untagged", new[] { "UISprite" }),
-			("UI Root (2D)_common/menu/btn_lesson", "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='LessonButtonMessage'" }), ("UI Root (2D)_common/menu/btn_lesson/gray_out", "Untagged", new[] { "inactive" }), ("UI Root (2D)_common/menu/btn_lesson/global_btn_lesson", "Untagged", new[] { "UISprite" }),
-			("UI Root (2D)_common/menu/btn_janken", "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='JankenButtonMessage'" }), ("UI Root (2D)_common/menu/btn_janken/gray_out", "Untagged", new[] { "inactive" }), ("UI Root (2D)_common/menu/btn_janken/global_btn_janken", "Untagged", new[] { "UISprite" }),
-			("UI Root (2D)_common/menu/btn_etc", "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='EtcButtonMessage'" }), ("UI Root (2D)_common/menu/btn_etc/gray_out", "Untagged", new[] { "inactive" }), ("UI Root (2D)_common/menu/btn_etc/global_btn_etc", "Untagged", new[] { "UISprite" }),
-			("UI Root (2D)_common/m_menuButtonOBject", "Untagged", new[] { "BoxCollider", "UIButtonMessage target='UI Root (2D)_common' functionName='MenuOpenButton'" }),
-			("UI Root (2D)_common/m_homeButtonObj", "Untagged", new[] { "UIButtonMessage target='UI Root (2D)_common' functionName='HomeButtonMessage'" }),
-			("UI Root (2D)_common/btn_stone", "Untagged", new[] { "UIButtonMessage target='UI Root (2D)_common' functionName='StoneButtonMessage'" }),
-			("UI Root (2D)_common/title/label", "Untagged", new[] { "UILabel" }),
-			("UI Root (2D)_common", "Untagged", new[] { "UIPanel", "Common m_menuButton='UI Root (2D)_common/menu/btn_live/global_btn_live,UI Root (2D)_common/menu/btn_member/global_btn_member,UI Root (2D)_common/menu/btn_lesson/global_btn_lesson,UI Root (2D)_common/menu/btn_janken/global_btn_janken,UI Root (2D)_common/menu/btn_etc/global_btn_etc' m_pageTitleObject='UI Root (2D)_common/title/label'" }),
+			(bar + "/menu/btn_" + b.Item1, "Untagged", new[] { "UIButton", "UIButtonOffset", "BoxCollider", "UIButtonMessage target='" + bar + "' functionName='" + b.Item2 + "'" }),
+			(bar + "/menu/btn_" + b.Item1 + "/gray_out", "Untagged", new[] { "inactive" }),
+			(bar + "/menu/btn_" + b.Item1 + "/global_btn_" + b.Item1, "Untagged", new[] { "UISprite" }),
+		}).Concat(new[]
+		{
+			(bar + "/m_menuButtonOBject", "Untagged", new[] { "BoxCollider", "UIButtonMessage target='" + bar + "' functionName='MenuOpenButton'" }),
+			(bar + "/m_homeButtonObj", "Untagged", new[] { "UIButtonMessage target='" + bar + "' functionName='HomeButtonMessage'" }),
+			(bar + "/btn_stone", "Untagged", new[] { "UIButtonMessage target='" + bar + "' functionName='StoneButtonMessage'" }),
+			(bar + "/title/label", "Untagged", new[] { "UILabel" }),
+			(bar, "Untagged", new[] { "UIPanel", "Common m_menuButton='" + sprites + "' m_pageTitleObject='" + bar + "/title/label'" }),
 			("Shop_NW_Manager", "Untagged", new[] { "Shop_NW_Manager" }),
-		}.Concat(objects).ToArray();
+		}).Concat(objects).ToArray();
 	}
 
 	// A stone shop's prefab (GoldShopMenu), its root named as given: its pop-up held off, whose OK closes it. The pop-up's
