@@ -127,6 +127,7 @@ public class HomeTests
 		using (Game game = new Game())
 		{
 			OpenHome(game);
+			TutorialManager.Instance.Init();	// the tutorial pages, as Title's tap sets them
 			if (away == "NewShop") Game.Send("DidTapShop");
 			else Game.Tap("btn_live");	// a group event runs
 			Game.RunUntil(() => Application.loadedLevelName == away);
@@ -134,7 +135,7 @@ public class HomeTests
 			else
 			{
 				Game.RunUntil(() => Object.FindObjectOfType<PopUpScript>() != null);
-				for (int page = 0; page < 20 && Object.FindObjectOfType<PopUpScript>() != null; page++) Game.Send("ButtonFunction1", null, 30);	// the first visit's tutorial
+				Tap(() => Object.FindObjectOfType<PopUpScript>() != null);	// the first visit's tutorial
 				Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
 				Game.Send("CloseButton");
 			}
