@@ -239,6 +239,33 @@ public class CharaTests
 		}
 	}
 
+	[Theory]
+	[InlineData("byeChara")]
+	[InlineData("protectChara")]
+	public void FarewellAndProtectSortByPerformanceAndNoPutsThePickedRowsAway(string scene)
+	{
+		using (Game game = new Game())
+		{
+			PlayerPrefs.SetInt("BYECHARA", 1);		// the farewell tutorial was seen
+			Open(game, scene);
+			Game.Send("PushSort");
+			DoubleSortWindow sort = Object.FindObjectOfType<DoubleSortWindow>();
+			float cell = sort.m_Grid[0].GetComponent<UIGrid>().cellHeight;
+			Game.Drag("m_Grid0/m_pref(Clone)", new Vector2(0f, cell * ((int)enCharaSortType.enPerfKoJun - sort.GetIndex(0)) + 10f));	// the wheel turned to it
+			Game.Send("PushSortOK");
+			int[] perf = Object.FindObjectsOfType<LessonFaceItem>().OrderBy(f => f.name).Select(f => f.GetParam().perf).ToArray();
+			Assert.Equal(1200, perf[0]);
+			Assert.Equal(perf.OrderByDescending(p => p), perf);
+
+			GameObject picked = Object.FindObjectOfType<ByeCharaManager>()?.m_owakareGrid ?? Object.FindObjectOfType<ProtectCharaManager>().m_owakareGrid;
+			Object.FindObjectsOfType<LessonFaceItem>().First(f => f.GetParam().perf == 900).SendSelectFaceItem();
+			Game.Send("PressDecide");
+			Assert.True(picked.activeInHierarchy && picked.transform.childCount == 1);
+			Game.Send("OwakarePressNo");
+			Assert.False(picked.activeInHierarchy);
+		}
+	}
+
 	[Fact]
 	public void ProtectPicksConfirmsAndLocks()
 	{
@@ -307,6 +334,7 @@ public class CharaTests
 
 			TapItem(member);
 			Game.RunUntil(() => Post(game, "zukan_chara_list") != null && manager.m_ZukanRoot.activeSelf);
+			Assert.False(manager.m_filterGrid.activeInHierarchy);		// the member list gone with its window
 			Assert.Equal("1", Post(game, "zukan_photo_list")["member_id"]);
 			Assert.Equal("1", Post(game, "zukan_voice_list")["member_id"]);
 
@@ -334,6 +362,13 @@ public class CharaTests
 			Assert.Null(Item(manager.m_voiceGrid, true));
 			TapItem(Item(manager.m_charaGrid, true));
 			Game.RunUntil(() => manager.m_DetailWindow.activeSelf);
+
+			// Return closes the detail, then shows the member list alone.
+			Game.Send("PressReturn");
+			Game.Send("PressReturn");
+			Game.RunUntil(() => manager.m_FilterWindow.activeSelf);
+			Assert.True(member.gameObject.activeInHierarchy);
+			Assert.False(manager.m_charaGrid.activeInHierarchy);
 		}
 	}
 

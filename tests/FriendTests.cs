@@ -277,6 +277,7 @@ public class FriendTests
 		{
 			game.Boot();
 			MailBoxManager mail = OpenMailBox();
+			Assert.False(mail.m_sortUIRoot.activeSelf);		// the sort window waits for its button
 			Game.Send("PushSortButton");
 			DoubleMailSortWindow window = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>();
 			window.SetChoiceIndex(0, (int)enMailSortType.enOldJun);

@@ -180,6 +180,32 @@ public class LessonTests
 	}
 
 	[Fact]
+	public void TheSkillListOpensOnItsFirstTabAndATabShowsOnlyItsOwnPage()
+	{
+		using (Game game = new Game())
+		{
+			LessonManager manager = Open(game);
+			CharaTests.Tap(manager, "SkillChangeLesson");
+			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
+			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+			CharaTests.Tap(manager, "PressDecide");
+			Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+
+			CharaTests.Tap(manager, "LessonSkillListBtnClick");
+			SkillList list = manager.m_skillList.GetComponent<SkillList>();
+			Game.RunUntil(() => list.m_step == SkillList.e_STEP.eSTEP_MAIN);
+			SkillContent skill = list.ContentGrid[0].GetComponentInChildren<SkillContent>();
+			Assert.True(skill.gameObject.activeInHierarchy);
+			Assert.False(list.Content[1].activeSelf);
+
+			Game.Tap("m_tab2");
+			Assert.Equal(1, list.GetNowContent());
+			Assert.False(skill.gameObject.activeInHierarchy);
+		}
+	}
+
+	[Fact]
 	public void MemberListPagesSortsShowsADetailChangesGroupAndReturnsHome()
 	{
 		using (Game game = new Game())
@@ -191,7 +217,8 @@ public class LessonTests
 			CharaTests.Tap(manager, "PressNext");
 			Assert.Equal("02/02", manager.m_pageLabel.GetComponent<UILabel>().text);
 
-			// Sorted by performance, highest first.
+			// Sorted by performance, highest first (the sort window waits for its button).
+			Assert.False(manager.m_sortWindow.activeSelf);
 			CharaTests.Tap(manager, "PushSortBase");
 			Assert.Equal("eSTEP_MAIN/eSTEP_SORT_BASE", Step(manager));
 			DoubleSortWindow sort = manager.m_sortWindow.GetComponent<DoubleSortWindow>();

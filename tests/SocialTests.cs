@@ -259,6 +259,57 @@ public class SocialTests
 			Assert.Equal("コメントを書き込みました", PopUpText());
 			Assert.True(game.Posted("user_profilecomment_set", "input_aol_id", "2002"));
 			Assert.Equal("イベントランキング", Bar()[0]);
+
+			// The commenter's own comment list, its labels filled.
+			Game.Send("ButtonFunction1");
+			Game.Send("MoreCommentButton");
+			ProfileCommentList list = Object.FindObjectsOfType<ProfileCommentList>().Single();
+			Assert.NotSame(manager.m_comment_list_obj, list.gameObject);
+			Assert.Equal(new[] { "Mio", "またライブしよう", "Rin", "いいね！", "01/02" }, list.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		}
+	}
+
+	[Fact]
+	public void AScoreRankingProfileTakesACommentPagesItsCommentsAndOpensAWritersProfile()
+	{
+		using (Game game = new Game())
+		{
+			Open(game, "ScoreRanking");
+			ScoreRankingManager manager = Object.FindObjectOfType<ScoreRankingManager>();
+			ProfileWindowVer2 profile = manager.m_profWindow.GetComponent<ProfileWindowVer2>();
+			Game.RunUntil(() => manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_userName == "みなみ");
+			string id = manager.m_RankingItemObjs[0].GetComponent<ScoreRankingItem>().GetInfo().m_aolid.ToString();	// the ranked user's
+			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
+			Game.RunUntil(() => profile.m_userNameLabel.text == "Aoi");
+
+			// A comment posted to that user; the bar keeps its title.
+			Game.Send("PushCommentButton");
+			Game.Tap("m_TextInput1");
+			Game.Send("OnInput", "がんばって");
+			Game.Send("PressDecide");
+			Yes();
+			Assert.Equal("コメントを書き込みました", PopUpText());
+			Assert.True(game.Posted("user_profilecomment_set", "input_aol_id", id));
+			Game.Send("ButtonFunction1");
+			Assert.False(profile.m_inputcommentObj.activeSelf);
+			Assert.Equal("スコアランキング", Bar()[0]);
+
+			// More comments, their second page, and Return to the profile.
+			Game.Send("MoreCommentButton");
+			ProfileCommentList list = profile.m_commentListObj.GetComponent<ProfileCommentList>();
+			Game.RunUntil(() => list.m_pageLabel.text == "01/02");
+			Assert.False(manager.m_profWindow.activeSelf);
+			Game.Send("PushCommentPageNext");
+			Game.RunUntil(() => list.m_pageLabel.text == "02/02");
+			Assert.Equal(new[] { "次のイベントもがんばろう" }, list.GetComponentsInChildren<ProfileCommentItem>().Select(i => i.m_comment.text));
+			Game.Send("PressReturn");
+			Assert.True(manager.m_profWindow.activeSelf);
+			Assert.False(list.gameObject.activeSelf);
+
+			// A comment tapped opens its writer's profile in place of this one.
+			Game.Tap("m_commentItemPrefab(Clone)");
+			Game.RunUntil(() => game.Posted("user_myprofile", "friend_id", "2002") && !manager.m_profWindow.activeSelf);
+			Assert.NotSame(profile, Object.FindObjectsOfType<ProfileWindowVer2>().Single());
 		}
 	}
 

@@ -563,7 +563,16 @@ public class ScoreRankingManager : BaseManager {
 	//もどるボタンを押したら
 	void PressReturn()
 	{
-		m_bReturn = true;
+		ProfileWindowVer2 prof = m_profWindow.GetComponent<ProfileWindowVer2>();
+		if (prof.m_inputcommentObj.activeSelf || prof.m_commentListObj.activeSelf)
+		{
+			prof.m_inputcommentObj.SetActive(false);
+			prof.m_commentListObj.SetActive(false);
+			m_profWindow.SetActive(true);
+		}else
+		{
+			m_bReturn = true;
+		}
 
 		SoundManager.Instance.PlaySE (2);
 	}
