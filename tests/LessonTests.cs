@@ -28,6 +28,19 @@ public class LessonTests
 		return manager;
 	}
 
+	// The skill change lesson of member 101, at its step that shows the member's skill (the first-time guide read).
+	private static LessonManager OpenSkillChange(Game game)
+	{
+		LessonManager manager = Open(game);
+		CharaTests.Tap(manager, "SkillChangeLesson");
+		PopUpManager.Instance.PushCallFunction(1);
+		Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+		Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
+		CharaTests.Tap(manager, "PressDecide");
+		Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+		return manager;
+	}
+
 	[Fact]
 	public void NormalLessonTrainsTheBaseWithItsPartnersAndShowsTheNewStats()
 	{
@@ -130,13 +143,7 @@ public class LessonTests
 	{
 		using (Game game = new Game())
 		{
-			LessonManager manager = Open(game);
-			CharaTests.Tap(manager, "SkillChangeLesson");
-			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
-			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
-			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
-			CharaTests.Tap(manager, "PressDecide");
-			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_detail") != null && Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			LessonManager manager = OpenSkillChange(game);
 			Assert.Equal("101", CharaTests.Post(game, "skill_drawinglots_detail")["chara_seq"]);
 			CharaTests.Tap(manager, "PressDecide");
 			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
@@ -160,13 +167,7 @@ public class LessonTests
 	{
 		using (Game game = new Game(Game.DataWith(Game.UserWith("user/user_login.json", ("OTOISI", 0), ("OTOISI_CHARGE", 0)))))
 		{
-			LessonManager manager = Open(game);
-			CharaTests.Tap(manager, "SkillChangeLesson");
-			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
-			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
-			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
-			CharaTests.Tap(manager, "PressDecide");
-			Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			LessonManager manager = OpenSkillChange(game);
 			CharaTests.Tap(manager, "PressDecide");
 			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
 			Game.RunUntil(() => Game.PopUpText() == SystemGlobalText.Instance.GetText(0, 278));
@@ -184,13 +185,7 @@ public class LessonTests
 	{
 		using (Game game = new Game())
 		{
-			LessonManager manager = Open(game);
-			CharaTests.Tap(manager, "SkillChangeLesson");
-			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
-			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
-			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
-			CharaTests.Tap(manager, "PressDecide");
-			Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
+			LessonManager manager = OpenSkillChange(game);
 
 			CharaTests.Tap(manager, "LessonSkillListBtnClick");
 			SkillList list = manager.m_skillList.GetComponent<SkillList>();
