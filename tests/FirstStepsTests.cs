@@ -144,6 +144,32 @@ public class FirstStepsTests
 		}
 	}
 
+	// The first live button of a new SKE or HKT user: GotoOshihen's welcome pages, then song select's live bonus pages, each
+	// the group's own page on the server (TutorialManager adds 100 or 300 to the page's number).
+	[Theory]
+	[InlineData("SKE")]
+	[InlineData("HKT")]
+	public void ANewUserOfAnotherGroupReadsTheWelcomeAndLiveBonusPagesOfItsGroup(string group)
+	{
+		using (Game game = new Game())
+		{
+			game.NewUser(group, skip: true);
+			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.Tap("btn_live");
+			for (int page = 0; page < 9; page++) Answer();
+			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
+			Assert.Null(PopUp());
+			Game.Send("CloseButton");
+			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>()?.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("btn_live");
+			Answer();
+			Answer();
+			Assert.Null(PopUp());
+			Assert.Empty(game.Missing());
+		}
+	}
+
 	// A skipped tutorial ends at the first home (its step 69 posts the tutorial's end, as Title's resume sets it past eEndMain):
 	// the home works at once.
 	[Fact]

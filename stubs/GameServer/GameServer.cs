@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -116,8 +117,8 @@ namespace GameServer
 		static string Index(string folder)
 		{
 			var page = new StringBuilder("<html><body>\n<a href=\"../\">Parent Directory</a>\n");
-			foreach (string dir in Directory.GetDirectories(folder)) page.Append("<a href=\"" + Path.GetFileName(dir) + "/\">" + Path.GetFileName(dir) + "/</a>\n");
-			foreach (string file in Directory.GetFiles(folder)) page.Append("<a href=\"" + Path.GetFileName(file) + "\">" + Path.GetFileName(file) + "</a>\n");
+			foreach (string dir in Directory.GetDirectories(folder).OrderBy(name => name, StringComparer.Ordinal)) page.Append("<a href=\"" + Path.GetFileName(dir) + "/\">" + Path.GetFileName(dir) + "/</a>\n");
+			foreach (string file in Directory.GetFiles(folder).OrderBy(name => name, StringComparer.Ordinal)) page.Append("<a href=\"" + Path.GetFileName(file) + "\">" + Path.GetFileName(file) + "</a>\n");
 			return page.Append("</body></html>").ToString();
 		}
 
