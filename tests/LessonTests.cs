@@ -134,15 +134,20 @@ public class LessonTests
 			CharaTests.Tap(manager, "SkillChangeLesson");
 			PopUpManager.Instance.PushCallFunction(1);		// the skill lesson's first-time guide read
 			Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+			Assert.Equal("スキルを変えるメンバーを選んでください", Object.FindObjectOfType<Common>().m_botLabelObj.GetComponent<UILabel>().text);
 			Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
 			CharaTests.Tap(manager, "PressDecide");
 			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_detail") != null && Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
 			Assert.Equal("101", CharaTests.Post(game, "skill_drawinglots_detail")["chara_seq"]);
+			CharaTests.Tap(manager, "LessonSkillListBtnClick");
+			SkillContent skill = Object.FindObjectOfType<SkillContent>();
+			Assert.Equal(new[] { "スコアアップ（コンボ）", "20コンボごとにスコアが少し上がる" }, new[] { skill.m_skill_name.text, skill.m_skill_info.text });
 			CharaTests.Tap(manager, "PressDecide");
 			PopUpManager.Instance.PushCallFunction(1);		// yes to the stones' question
 
 			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_exec") != null && Step(manager) == "eSTEP_MAIN/eSTEP_SLOT");
 			Assert.Equal(2, Lesson_NW_Manager.GetInst().GetAfterParam().skillEffect);
+			Assert.Equal(new[] { "スマイルアップ", "ライブのスコアが上がる" }, new[] { manager.m_nextSkill_name.text, manager.m_nextSkill_info.text });
 			SkillSlot slot = Object.FindObjectOfType<SkillSlot>();
 			Game.RunUntil(() => slot.m_step == SkillSlot.e_STEP.eSTEP_WAIT);
 			SoundManager.Instance.m_criManager.LoadSE(true);

@@ -38,6 +38,9 @@ public class LiveTests
 		Engine.Frame();	// the step's own frame
 	}
 
+	// The common bar's bottom message.
+	private static string Bottom() { return Object.FindObjectOfType<Common>().m_botLabelObj.GetComponent<UILabel>().text; }
+
 	[Fact]
 	public void SongSelectPicksASongAUnitAndAHelperAndStartsTheLive()
 	{
@@ -48,6 +51,7 @@ public class LiveTests
 			ToTheSongList(select);
 
 			Assert.Equal(1, select.m_setSongMusic);
+			Assert.Equal("ライブする曲とユニットを選んでください", Bottom());
 			// The songs to come: a locked one with the rank that opens it (15: its ones, then its tens) and its event mark.
 			select.OnReleaseMusicListBtn();
 			Game.RunUntil(() => Object.FindObjectsOfType<ReleaseMusicItem>().Length == 2, 60);
@@ -71,6 +75,7 @@ public class LiveTests
 			select.FriendSelect();
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.Equal(2, select.m_helperObj.Length);
+			Assert.Equal("一緒にライブするヘルパーを選んでください", Bottom());
 			select.PressNextPage();
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.True(select.m_prevPageButton.GetComponent<UIButton>().enabled);
