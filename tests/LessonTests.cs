@@ -28,13 +28,14 @@ public class LessonTests
 		return manager;
 	}
 
-	// The skill change lesson of member 101, at its step that shows the member's skill (the first-time guide read).
+	// The skill change lesson of member 101 (the first-time guide read, the member choice's line), at its step that shows the member's skill.
 	private static LessonManager OpenSkillChange(Game game)
 	{
 		LessonManager manager = Open(game);
 		CharaTests.Tap(manager, "SkillChangeLesson");
 		PopUpManager.Instance.PushCallFunction(1);
 		Game.RunUntil(() => Faces(manager.m_baseFaceItemPanel).Length > 0);
+		Assert.Equal("スキルを変えるメンバーを選んでください", Object.FindObjectOfType<Common>().m_botLabelObj.GetComponent<UILabel>().text);
 		Faces(manager.m_baseFaceItemPanel).First(f => f.GetParam().originalId == 101).SendSelectFaceItem();
 		CharaTests.Tap(manager, "PressDecide");
 		Game.RunUntil(() => Step(manager) == "eSTEP_MAIN/eSTEP_PARAM");
@@ -150,6 +151,7 @@ public class LessonTests
 
 			Game.RunUntil(() => CharaTests.Post(game, "skill_drawinglots_exec") != null && Step(manager) == "eSTEP_MAIN/eSTEP_SLOT");
 			Assert.Equal(2, Lesson_NW_Manager.GetInst().GetAfterParam().skillEffect);
+			Assert.Equal(new[] { "スマイルアップ", "ライブのスコアが上がる" }, new[] { manager.m_nextSkill_name.text, manager.m_nextSkill_info.text });
 			SkillSlot slot = Object.FindObjectOfType<SkillSlot>();
 			Game.RunUntil(() => slot.m_step == SkillSlot.e_STEP.eSTEP_WAIT);
 			SoundManager.Instance.m_criManager.LoadSE(true);
@@ -192,6 +194,7 @@ public class LessonTests
 			Game.RunUntil(() => list.m_step == SkillList.e_STEP.eSTEP_MAIN);
 			SkillContent skill = list.ContentGrid[0].GetComponentInChildren<SkillContent>();
 			Assert.True(skill.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "スコアアップ（コンボ）", "20コンボごとにスコアが少し上がる" }, new[] { skill.m_skill_name.text, skill.m_skill_info.text });
 			Assert.False(list.Content[1].activeSelf);
 
 			Game.Tap("m_tab2");
