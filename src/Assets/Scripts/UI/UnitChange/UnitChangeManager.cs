@@ -141,10 +141,7 @@ public class UnitChangeManager : BaseManager
 		{
 			if( item.m_UnitNo == m_unitNo )
 			{
-				UnitParameter param = item.GetParam();
-				item.m_name.text = ( param.originalId == 0 )? string.Empty : SystemGlobalText.Instance.GetText( SystemGlobalText.eTable.eTABLE_MEMBER_SUB, param.id );
-				item.m_pPoint.text = param.perf.ToString();
-				item.m_mPoint.text = param.ment.ToString();
+				item.SetNeedRefresh();
 			}
 		}
 	}
