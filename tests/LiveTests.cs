@@ -76,9 +76,20 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.Equal(2, select.m_helperObj.Length);
 			Assert.Equal("一緒にライブするヘルパーを選んでください", Bottom());
+			// Each helper's heart label (a friend's, another's) and last log-in line.
+			Assert.Equal(new[] { "ハート+10", "最終ログインから0分 ", "ハート+5", "最終ログインから0分 " },
+				select.m_helperObj.Select(h => h.GetComponent<FriendItem>()).SelectMany(f => new[] { f.m_heartLabelObj, f.m_loginObj }).Select(o => o.GetComponent<UILabel>().text));
 			select.PressNextPage();
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.True(select.m_prevPageButton.GetComponent<UIButton>().enabled);
+			// Helper B's member detail (its face held down): its costume, its picture and model on the server; Return closes it.
+			Assert.True(Player.Tap("m_longTapCharaObj", 2, 40));
+			Game.Send("Nothing", null, 60);
+			Assert.Equal("夏の衣装", Object.FindObjectOfType<CharacterDeteilWindow>().m_formNameLabel.GetComponent<UILabel>().text);
+			Assert.Null(Object.FindObjectOfType<PopUpScript>());
+			select.ReturnStep();
+			RunTo(select, SELECT_STEP.FriendSelect);
+			Assert.Null(Object.FindObjectOfType<CharacterDeteilWindow>());
 			// A helper's detail: the profile from friend/friend_profile, back to the helpers.
 			select.m_helperObj[0].GetComponent<FriendItem>().LongTapPhoto();
 			RunTo(select, SELECT_STEP.FriendView);
