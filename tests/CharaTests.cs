@@ -167,6 +167,7 @@ public class CharaTests
 				Game.RunUntil(() => Held(seq) != null);
 				Assert.True(Player.Tap(Held(seq), 1, 20));	// held 0.5 s and more
 				Game.RunUntil(() => Object.FindObjectOfType<CharacterDeteilWindow>() != null);
+				Assert.Null(Object.FindObjectsOfType<LessonFaceItem>().FirstOrDefault(f => f.GetParam().originalId == seq));	// the list gone behind it
 				Game.Send("Nothing", null, 60);		// its picture and model loaded
 				Game.Send("PressReturn");
 			}
@@ -331,6 +332,12 @@ public class CharaTests
 			Open(game, "zukan");
 			ZukanManager manager = Object.FindObjectOfType<ZukanManager>();
 			OshimenItem member = Object.FindObjectsOfType<OshimenItem>().First(o => o.GetID() == 1 && o.transform.parent == manager.m_filterGrid.transform);
+
+			// The name filter's あ row leaves the members whose names (by their readings) start in it; 全て brings all back.
+			Game.Tap("m_filterButtons1");
+			Assert.Equal(new[] { "秋山まゆ" }, manager.m_filterGrid.GetComponentsInChildren<OshimenItem>().Select(o => o.GetName()));
+			Game.Tap("m_filterButtons0");
+			Assert.Equal(5, manager.m_filterGrid.GetComponentsInChildren<OshimenItem>().Length);
 
 			TapItem(member);
 			Game.RunUntil(() => Post(game, "zukan_chara_list") != null && manager.m_ZukanRoot.activeSelf);

@@ -80,6 +80,9 @@ public class FriendTests
 			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, game.Posted().Skip(2));
 			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
 			Assert.False(friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
+			Game.Send("PushCommentButton");		// a comment input opened and closed unposted
+			Game.Send("PressReturn");
+			Assert.False(friend.m_comment_input_obj.activeSelf);
 
 			Game.Send("PressDelete");
 			Game.Send("ButtonFunction1");
@@ -88,6 +91,11 @@ public class FriendTests
 			Assert.Equal(SystemGlobalText.Instance.GetText(0, 198), Game.PopUpText());
 			Game.Send("ButtonFunction1");
 			Assert.Equal("friend/friend_list", game.Posted().Last());
+
+			// The bar is still the scene's: its menu's Home goes home.
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("m_homeButtonObj");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
 	}
 
@@ -279,21 +287,21 @@ public class FriendTests
 			MailBoxManager mail = OpenMailBox();
 			Assert.False(mail.m_sortUIRoot.activeSelf);		// the sort window waits for its button
 			Game.Send("PushSortButton");
-			DoubleMailSortWindow window = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>();
-			window.SetChoiceIndex(0, (int)enMailSortType.enOldJun);
-			window.SetChoiceIndex(1, (int)enMailFilterType.enInfo);
+			float cell = mail.m_sortUIRoot.GetComponent<DoubleMailSortWindow>().m_Grid[0].GetComponent<UIGrid>().cellHeight;
+			Game.Drag("m_Grid0/m_pref(Clone)", new Vector2(0f, cell + 10f));	// each wheel turned to its second choice: 古い順, プレゼント
+			Game.Drag("m_Grid1/m_pref(Clone)", new Vector2(0f, cell + 10f));
 			Game.Send("PushSortOK");
 			Game.RunUntil(() => mail.IsCanOpen());
 
 			var post = game.Server.Posts.Last();
-			Assert.Equal(new[] { "mail_admin_receive", "3", "2" }, new[] { post["func"], post["filter"], post["sort"] });
-			Assert.Equal(new[] { 1, 2 }, new[] { PlayerPrefs.GetInt("SORTTYPE_eMail"), PlayerPrefs.GetInt("FILTERTYPE_eMail") });
+			Assert.Equal(new[] { "mail_admin_receive", "2", "2" }, new[] { post["func"], post["filter"], post["sort"] });
+			Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("SORTTYPE_eMail"), PlayerPrefs.GetInt("FILTERTYPE_eMail") });
 
 			Game.Send("PressReturn");
 			Assert.Equal("HomeMenu", Application.loadedLevelName);
 			mail = OpenMailBox();
 			post = game.Server.Posts.Last();
-			Assert.Equal(new[] { "3", "2" }, new[] { post["filter"], post["sort"] });
+			Assert.Equal(new[] { "2", "2" }, new[] { post["filter"], post["sort"] });
 		}
 	}
 

@@ -256,6 +256,7 @@ public class GachaTests
 		{
 			GachaPageManager page = LoadPage();
 			ShowPage<TicketKoukanItem>(page);
+			Assert.False(page.m_getDirection.gameObject.activeSelf);	// the new member's window waits for a trade
 
 			// A tap on the page's one ticket.
 			Game.Tap("m_ticketPref(Clone)");

@@ -76,6 +76,7 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Assert.Equal(2, select.m_helperObj.Length);
 			Assert.Equal("一緒にライブするヘルパーを選んでください", Bottom());
+			Assert.False(select.m_unitFaceObjects_1[0].activeInHierarchy);	// the unit faces gone with their step
 			// Each helper's heart label (a friend's, another's) and last log-in line.
 			Assert.Equal(new[] { "ハート+10", "最終ログインから0分 ", "ハート+5", "最終ログインから0分 " },
 				select.m_helperObj.Select(h => h.GetComponent<FriendItem>()).SelectMany(f => new[] { f.m_heartLabelObj, f.m_loginObj }).Select(o => o.GetComponent<UILabel>().text));
@@ -98,6 +99,7 @@ public class LiveTests
 			RunTo(select, SELECT_STEP.FriendSelect);
 			Game.Tap("m_helperPrefabs(Clone)");
 			RunTo(select, SELECT_STEP.UnitSelect);
+			Assert.False(select.m_helperObj[0].activeInHierarchy);	// the helper list gone with its step
 
 			select.RequestLive();
 			Game.RunUntil(() => { if (PopUpManager.Instance.m_openPopUpNum > 0) Game.Send("ButtonFunction1", null, 2); return Application.loadedLevelName != "Select"; }, 1500);

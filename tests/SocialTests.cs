@@ -64,6 +64,7 @@ public class SocialTests
 			Assert.True(manager.m_sorSongtUIRoot.activeSelf);
 			Game.Drag("m_sortSongItemGrid/m_sortSongItemPref(Clone)", new Vector2(0f, 70f));	// the wheel turned one song down
 			Game.Send("PushSortDecide");
+			Assert.False(manager.m_sortSongPanel.activeInHierarchy);	// the wheel gone with its window
 			Game.RunUntil(() => game.Posted("rhythm_game_ranking_data", "rhythm_game_id", "201"));
 			Assert.Equal("フライングゲット", Text(manager.m_ChoiceSongLabel));
 
@@ -212,6 +213,7 @@ public class SocialTests
 			Game.Tap(manager.m_RankingItemObjs[0].GetComponentInChildren<ScoreRankingItemInner>().name);
 			Game.RunUntil(() => manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_userNameLabel.text == "Aoi");
 			Assert.False(manager.m_profWindow.GetComponent<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
+			Assert.False(manager.m_rankingGrid.activeInHierarchy);	// the rows gone behind it
 
 			// A comment typed, confirmed and posted; the input closes on the posted message.
 			Game.Send("PushCommentButton");
@@ -266,6 +268,11 @@ public class SocialTests
 			ProfileCommentList list = Object.FindObjectsOfType<ProfileCommentList>().Single();
 			Assert.NotSame(manager.m_comment_list_obj, list.gameObject);
 			Assert.Equal(new[] { "Mio", "またライブしよう", "Rin", "いいね！", "01/02" }, list.GetComponentsInChildren<UILabel>().Select(l => l.text));
+
+			// The bar is still the scene's: its menu's live button leaves for the live.
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("menu/btn_live");
+			Game.RunUntil(() => Application.loadedLevelName == "GotoOshihen");
 		}
 	}
 
@@ -310,6 +317,11 @@ public class SocialTests
 			Game.Tap("m_commentItemPrefab(Clone)");
 			Game.RunUntil(() => game.Posted("user_myprofile", "friend_id", "2002") && !manager.m_profWindow.activeSelf);
 			Assert.NotSame(profile, Object.FindObjectsOfType<ProfileWindowVer2>().Single());
+
+			// The bar is still the scene's: its menu's Home goes home.
+			Game.Tap("m_menuButtonOBject");
+			Game.Tap("m_homeButtonObj");
+			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
 		}
 	}
 
