@@ -73,9 +73,7 @@ public class CharaTests
 		using (Game game = new Game())
 		{
 			Open(game, scene);
-			Game.Tap("m_menuButtonOBject");
-			Game.Tap("m_homeButtonObj");
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Game.HomeByTheBar();
 		}
 	}
 

@@ -93,9 +93,7 @@ public class FriendTests
 			Assert.Equal("friend/friend_list", game.Posted().Last());
 
 			// The bar is still the scene's: its menu's Home goes home.
-			Game.Tap("m_menuButtonOBject");
-			Game.Tap("m_homeButtonObj");
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Game.HomeByTheBar();
 		}
 	}
 

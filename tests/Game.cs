@@ -145,6 +145,14 @@ public sealed class Game : IDisposable
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
+	/// <summary>Taps the common bar's menu, then its Home, and runs frames until HomeMenu has loaded.</summary>
+	public static void HomeByTheBar()
+	{
+		Tap("m_menuButtonOBject");
+		Tap("m_homeButtonObj");
+		RunUntil(() => Application.loadedLevelName == "HomeMenu");
+	}
+
 	/// <summary>Drags an object by a delta, or onto another object (the player's `drag`), and runs frames.</summary>
 	public static void Drag(string name, Vector2 delta, int n = 1, int frames = 60)
 	{

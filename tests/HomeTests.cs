@@ -173,9 +173,7 @@ public class HomeTests
 			Game.Send("Dismiss");
 			Game.RunUntil(() => Object.FindObjectOfType<GoldShopMenu>() == null);
 
-			Game.Tap("m_menuButtonOBject");
-			Game.Tap("m_homeButtonObj");
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Game.HomeByTheBar();
 		}
 	}
 

@@ -319,9 +319,7 @@ public class SocialTests
 			Assert.NotSame(profile, Object.FindObjectsOfType<ProfileWindowVer2>().Single());
 
 			// The bar is still the scene's: its menu's Home goes home.
-			Game.Tap("m_menuButtonOBject");
-			Game.Tap("m_homeButtonObj");
-			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
+			Game.HomeByTheBar();
 		}
 	}
 
