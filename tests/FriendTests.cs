@@ -80,9 +80,21 @@ public class FriendTests
 			Assert.Equal(new[] { "user/user_myprofile", "friend/friend_profile" }, game.Posted().Skip(2));
 			Assert.Equal("Aoi", friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_userNameLabel.text);
 			Assert.False(friend.m_myPageObj.GetComponent<ProfileWindowVer2>().m_friendCodeLabel.gameObject.activeInHierarchy);	// a friend code is one's own
+			Assert.False(friend.m_pageLabel.gameObject.activeInHierarchy);	// the list is gone behind the profile
 			Game.Send("PushCommentButton");		// a comment input opened and closed unposted
 			Game.Send("PressReturn");
 			Assert.False(friend.m_comment_input_obj.activeSelf);
+
+			// The friend's comments listed over the profile; Return closes the list and the profile shows again.
+			Game.Send("MoreCommentButton");
+			ProfileCommentList list = friend.m_comment_list_obj.GetComponent<ProfileCommentList>();
+			Game.RunUntil(() => list.m_commentObj.Length == 2);
+			Assert.Equal("user/user_profilecomment_list", game.Posted().Last());
+			Assert.Equal(new[] { "Mio", "Rin" }, list.m_commentObj.Select(c => c.GetComponent<ProfileCommentItem>().m_name.text));
+			Assert.True(list.m_commentObj[0].activeInHierarchy);
+			Game.Send("PressReturn");
+			Assert.False(list.gameObject.activeSelf);
+			Assert.True(friend.m_myPageObj.activeInHierarchy);
 
 			Game.Send("PressDelete");
 			Game.Send("ButtonFunction1");

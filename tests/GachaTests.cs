@@ -62,6 +62,7 @@ public class GachaTests
 			LoadPage();
 
 			SelnezaManager draw = Draw("PushSelneza");
+			Assert.False(draw.m_getDirection.gameObject.activeSelf);	// the new member's window, off until she is revealed
 			SkipToResult(draw);
 			var post = game.Server.Posts.Last();
 			Assert.Equal("gacha_normal", post["func"]);

@@ -315,7 +315,7 @@ public class LiveTests
 
 	// The chart (new_rhythm_data_001_00): taps at 2.05 s (left), 2.55 (right), 3.05 (left), 3.55 (right), 4.05 (left), an up
 	// flick at 4.55 (left), a hold from 5.05 to 6.05 (right), two taps at 6.55 (both); each comes in 1.25 s before its time
-	// (the icon base's distance, 450, over the chart's speed, 360). The song lasts 8 s.
+	// (the icon base's distance, 450, over the chart's speed, 360). The song lasts 9 s.
 	[Fact]
 	public void TheNotesComeInAtTheirTimesAndAKeyIsJudgedByItsOffsetANoteLeftAloneIsAMissAFlickAndAHoldAsTheChartTypesThem()
 	{
@@ -440,6 +440,21 @@ public class LiveTests
 			Assert.Equal("res_score_num_9", result.m_excellentObject.transform.FindChild("combo_score_3_1").GetComponent<UISprite>().spriteName);
 			Assert.Equal("res_score_num_1", result.m_missObject.transform.FindChild("combo_score_3_1").GetComponent<UISprite>().spriteName);
 			Assert.Equal(0, PopUpManager.Instance.m_openPopUpNum);	// every picture the live fetched was there (a failed download asks again)
+		}
+	}
+
+	// The song's second difficulty (NORMAL, new_rhythm_data_001_02), each pair keyed 0.05 s after its time (excellent): all 112
+	// notes are judged before the play ends (the song's length less 0.5 s), the last pair at 7.5 s too.
+	[Fact]
+	public void EveryNoteOfTheSecondDifficultyKeyedIsJudgedUpToItsLastPair()
+	{
+		using (Game game = new Game())
+		{
+			game.Boot();
+			StartLiveWithItsSong(0, 1);
+			for (int i = 0; i < 56; i++) KeyNote(0, -0.05f, 1, KeyCode.S, KeyCode.K);
+			Game.RunUntil(() => Judged.exCount == 112, 30);
+			Assert.Equal(112, ComboControl.m_combo);
 		}
 	}
 

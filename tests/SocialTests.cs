@@ -229,7 +229,7 @@ public class SocialTests
 			Assert.False(manager.m_comment_input_obj.activeSelf);
 			Assert.Equal("イベントランキング", Bar()[0]);
 
-			// The list of the profile's comments, in place of the profile.
+			// The list of the profile's comments, over the profile.
 			Game.Send("MoreCommentButton");
 			Game.RunUntil(() => manager.m_comment_list_obj.GetComponentsInChildren<ProfileCommentItem>().Length == 2);
 			lock (game.Server.Posts) Assert.Equal(id, game.Server.Posts.Last(p => p["func"] == "user_profilecomment_list")["friend_id"]);
@@ -305,7 +305,7 @@ public class SocialTests
 			Game.Send("MoreCommentButton");
 			ProfileCommentList list = profile.m_commentListObj.GetComponent<ProfileCommentList>();
 			Game.RunUntil(() => list.m_pageLabel.text == "01/02");
-			Assert.False(manager.m_profWindow.activeSelf);
+			Assert.True(manager.m_profWindow.activeSelf);	// the list shows over its profile
 			Game.Send("PushCommentPageNext");
 			Game.RunUntil(() => list.m_pageLabel.text == "02/02");
 			Assert.Equal(new[] { "次のイベントもがんばろう" }, list.GetComponentsInChildren<ProfileCommentItem>().Select(i => i.m_comment.text));

@@ -304,7 +304,6 @@ public class EventRankingManager : BaseManager {
 		{
 			m_comment_input_obj.SetActive(false);
 			m_comment_list_obj.SetActive(false);
-			m_profWindow.SetActive(true);
 		}else if (m_profWindow.activeSelf)
 		{
 			m_boutProf = true;

@@ -568,7 +568,6 @@ public class ScoreRankingManager : BaseManager {
 		{
 			prof.m_inputcommentObj.SetActive(false);
 			prof.m_commentListObj.SetActive(false);
-			m_profWindow.SetActive(true);
 		}else
 		{
 			m_bReturn = true;

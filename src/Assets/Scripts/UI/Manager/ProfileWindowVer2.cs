@@ -172,7 +172,6 @@ public class ProfileWindowVer2 : MonoBehaviour {
 		}
 		MyPage_NW_Manager.GetInst().GetCommentListAPI(m_aol_id, 1);
 		m_commentListObj.SetActive(true);
-		gameObject.SetActive(false);
 	}
 
 	// ユニットの顔アイコンが押された(CharacterFaceSelectIconから)
