@@ -154,13 +154,13 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.NewUser(group, skip: true);
-			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.HomeMain();
 			Game.Tap("btn_live");
 			for (int page = 0; page < 9; page++) Answer();
 			Game.RunUntil(() => Object.FindObjectOfType<GotoOshihenManager>().m_windowObject.activeSelf);
 			Assert.Null(PopUp());
 			Game.Send("CloseButton");
-			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>()?.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.HomeMain();
 			Game.Tap("m_menuButtonOBject");
 			Game.Tap("btn_live");
 			Answer();
@@ -178,7 +178,7 @@ public class FirstStepsTests
 		using (Game game = new Game())
 		{
 			game.NewUser(skip: true);
-			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, 1200);
+			Game.HomeMain();
 			Assert.True(game.Posted("tutorial_set_step", "step", ((int)ETutorialSimpliyStep.eEndTutorial).ToString()));
 			Assert.Equal(0, GameStateManager.g_tutorial);
 

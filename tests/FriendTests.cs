@@ -115,8 +115,9 @@ public class FriendTests
 		using (Game game = new Game())
 		{
 			FriendManager friend = OpenFriends(game);
-			Game.Send("PressApplyList");
+			Game.Tap("m_applyTab");
 			Assert.Equal("friend/friend_request_list", game.Posted().Last());
+			Assert.Equal(new[] { "Rin" }, Rows());	// the requests' rows alone
 
 			foreach ((string press, string func, int text) in new[] { ("PressApply", "friend/friend_accept", 193), ("PressReject", "friend/friend_refuse", 1602) })
 			{
@@ -130,7 +131,16 @@ public class FriendTests
 				Game.Send("ButtonFunction1");
 				Assert.Equal("friend/friend_request_list", game.Posted().Last());
 			}
+			Game.Tap("m_friendTab");
+			Game.RunUntil(() => friend.m_step == FriendManager.MAIN_STEP.MAIN);
+			Assert.Equal(new[] { "Aoi", "Mio" }, Rows());
 		}
+	}
+
+	// The names of the friend rows shown.
+	private static string[] Rows()
+	{
+		return Object.FindObjectsOfType<FriendItem>().Where(i => i.gameObject.activeInHierarchy).Select(i => i.m_nameObj.GetComponent<UILabel>().text).ToArray();
 	}
 
 	[Fact]

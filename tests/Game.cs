@@ -145,6 +145,16 @@ public sealed class Game : IDisposable
 		for (int i = 0; i < frames; i++) Engine.Frame();
 	}
 
+	/// <summary>Runs the home on to its main step, closing the pop-up of the friend request that the server's data holds.</summary>
+	public static HomeMenuManager HomeMain()
+	{
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<HomeMenuManager>()?.m_step == (int)HomeMenuManager.eMAIN_STEP.FRIEND_POPUP_WAIT, 1200);
+		TapPopUp();
+		HomeMenuManager home = UnityEngine.Object.FindObjectOfType<HomeMenuManager>();
+		RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+		return home;
+	}
+
 	/// <summary>Taps the common bar's menu, then its Home, and runs frames until HomeMenu has loaded.</summary>
 	public static void HomeByTheBar()
 	{

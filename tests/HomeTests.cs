@@ -18,15 +18,12 @@ public class HomeTests
 		return output;
 	}
 
-	// The home, run until its main step (no pop-up stops it with the shipped data).
+	// The home, run until its main step (the shipped data's friend request's pop-up closed).
 	private static HomeMenuManager OpenHome(Game game, StringWriter[] output = null)
 	{
 		StringWriter scenes = Open(game, "HomeMenu");
 		if (output != null) output[0] = scenes;
-		HomeMenuManager home = Object.FindObjectOfType<HomeMenuManager>();
-		for (int i = 0; i < 600 && home.m_step != (int)HomeMenuManager.eMAIN_STEP.MAIN; i++) Engine.Frame();
-		Assert.True(home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN, "step " + (HomeMenuManager.eMAIN_STEP)home.m_step + " tutorial " + GameStateManager.g_tutorial + " " + string.Join(",", game.Posted()));
-		return home;
+		return Game.HomeMain();
 	}
 
 	// Taps the pop-up's first button (once its opening has ended) while the condition holds.
@@ -67,10 +64,28 @@ public class HomeTests
 			CharaSpeakItem speak = Object.FindObjectOfType<CharaSpeakItem>();
 			Game.RunUntil(() => !speak.m_modelObj.IsModelLoading(), 300);	// the oshimen's model and its motions
 			Game.Tap("model");
+			Game.RunUntil(() => speak.m_text.text == "どうしたの？", 900);	// the motion line list's line for a tap, after the reply's four (5 s each)
 			Assert.True(speak.m_speakRoot.activeSelf);
-			Assert.Equal("どうしたの？", speak.m_text.text);	// the motion line list's line for a tap
 			Game.Tap("m_bannerPrefab(Clone)", 2);	// the second banner: gacha
 			Game.RunUntil(() => Application.loadedLevelName == "gacha", 300);
+		}
+	}
+
+	// The home reply's counts (the unread present, the friend request, the cleared theme) mark the mail and the themes and
+	// queue the bubble's lines; the present's comes first and its tap leads to MailBox.
+	[Fact]
+	public void TheBubbleTellsOfThePresentAndItsTapLeadsToMailBox()
+	{
+		using (Game game = new Game())
+		{
+			HomeMenuManager home = OpenHome(game);
+			Assert.True(home.m_mailCheck.activeSelf && home.m_themeCheck.activeSelf);
+			CharaSpeakItem speak = Object.FindObjectOfType<CharaSpeakItem>();
+			Game.RunUntil(() => speak.m_speakRoot.activeSelf, 300);
+			Assert.Equal("プレゼントが届いているよ！", speak.m_text.text);
+			Assert.True(speak.m_TapFinger.activeSelf);
+			Game.Tap("m_speakRoot");
+			Game.RunUntil(() => Application.loadedLevelName == "MailBox", 300);
 		}
 	}
 
@@ -140,7 +155,7 @@ public class HomeTests
 				Game.Send("CloseButton");
 			}
 			Game.RunUntil(() => Application.loadedLevelName == "HomeMenu");
-			Game.RunUntil(() => Object.FindObjectOfType<HomeMenuManager>().m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+			Game.HomeMain();
 
 			Game.Tap(button);
 			Assert.Equal("HomeMenu", Application.loadedLevelName);
@@ -186,9 +201,12 @@ public class HomeTests
 		{
 			Open(game, "HomeMenu");
 			HomeMenuManager menu = Object.FindObjectOfType<HomeMenuManager>();
-			// The login bonus first, then the server's mission message, then the home.
+			// The login bonus first, then the friend request, then the server's mission message, then the home.
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
 			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.LOGIN_POPUP_WAIT);
+			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.FRIEND_POPUP_WAIT);
+			Assert.Equal("フレンド申請が届いています", Game.PopUpText());
+			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.FRIEND_POPUP_WAIT);
 			Game.RunUntil(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
 			Assert.Equal("ミッションクリア！", Game.PopUpText());
 			Tap(() => menu.m_step == (int)HomeMenuManager.eMAIN_STEP.MISSION_POPUP_WAIT);
@@ -227,8 +245,7 @@ public class HomeTests
 			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 2, 3000);
 			Assert.Equal(SELECTED_GROUP.SELECTED_GROUP_SKE, GameStateManager.g_selectedGroup);
 			// Back to AKB (through the download's check again, as the download cleared the groups' marks), its home again.
-			home = Object.FindObjectOfType<HomeMenuManager>();
-			Game.RunUntil(() => home.m_step == (int)HomeMenuManager.eMAIN_STEP.MAIN);
+			home = Game.HomeMain();
 			ChangeGroup(home, "OnPressAKBGroup");
 			Game.RunUntil(() => Loads(output[0], "HomeMenu") == 3);
 			Assert.Equal(((int)SELECTED_GROUP.SELECTED_GROUP_AKB).ToString(), LastPost(game, "user_change_group", "group_id"));

@@ -444,7 +444,7 @@ public class LiveTests
 	}
 
 	// The song's second difficulty (NORMAL, new_rhythm_data_001_02), each pair keyed 0.05 s after its time (excellent): all 112
-	// notes are judged before the play ends (the song's length less 0.5 s), the last pair at 7.5 s too.
+	// notes are judged before the play ends (the song's length less 0.5 s), the last pair at 7.5 s too: a full combo.
 	[Fact]
 	public void EveryNoteOfTheSecondDifficultyKeyedIsJudgedUpToItsLastPair()
 	{
@@ -455,6 +455,8 @@ public class LiveTests
 			for (int i = 0; i < 56; i++) KeyNote(0, -0.05f, 1, KeyCode.S, KeyCode.K);
 			Game.RunUntil(() => Judged.exCount == 112, 30);
 			Assert.Equal(112, ComboControl.m_combo);
+			Game.RunUntil(() => GameStateManager.g_inputResultData.complete == 1, 120);	// the full combo, every note excellent
+			Assert.Equal(1, GameStateManager.g_inputResultData.fullExFlag);
 		}
 	}
 

@@ -30,6 +30,7 @@ public class ResultTests
 			Assert.Equal(3, result.m_DropCharacters[0].GetComponent<CharacterFaceSelectIcon>().GetParam().id);
 			Assert.Equal("res_rank_bin_02", result.m_GetPod[0].GetComponent<UISprite>().spriteName);
 			Assert.False(result.m_GetPod[1].activeSelf);
+			Assert.DoesNotContain(new GameObject[] { result.m_eventWindow.gameObject, result.m_memberPopupObject.gameObject, result.m_groupEventObject.gameObject, result.m_firstGetChara.gameObject }, w => w.activeSelf);	// each opens when the result comes to it
 			Game.RunUntil(() => result.m_sinmitPopupObject.gameObject.activeSelf);
 			Assert.Equal("+15", result.m_sinmitPopupObject.m_pointLabels[0].text);
 			Game.Send("Nothing", null, 2);	// its in-animation
