@@ -28,7 +28,7 @@ public class Login_NW : Network_NW_Base
 		// androidもguid送信
 		// guid取得してなかったら固定値送信
 		string guid = PlayerPrefs.GetString ("guid");
-		if (guid != null) {
+		if (!string.IsNullOrEmpty (guid)) {
 			AddField ("guid", PlayerPrefs.GetString ("guid"));
 		} else {
 			AddField ("guid", "1234");
