@@ -174,8 +174,9 @@ public class FirstMemberChoiceManager : MonoBehaviour
 			}
 			break;
 		case ProtectCharaStep.WaitStart:
-			if (HomeMenu_NW_Manager.GetInst().IsAccessEnd())
+			if (Select_NW_Manager.GetInst().IsAccessEnd())
 			{
+				m_step = ProtectCharaStep.WaitReGetListAPI;
 				GameStateManager.LoadLevel("Initial_input");
 			}
 			break;
