@@ -135,7 +135,7 @@ public class SearchFriend_NW : Network_NW_Base {
 				myPageInfo[iLoop]	= pageInfo;
 			}
 			Friend_NW_Manager.GetInst().SetFriendInfo(myPageInfo);
-			Friend_NW_Manager.GetInst().SetReturnMessage(GetString("NAME") + SystemGlobalText.Instance.GetText(SystemGlobalText.eTypeList.Friend, 203));
+			Friend_NW_Manager.GetInst().SetReturnMessage(myPageInfo[pageNum - 1].m_userName + SystemGlobalText.Instance.GetText(SystemGlobalText.eTypeList.Friend, 203));
 		}
 	}
 }
