@@ -489,7 +489,10 @@ public GameObject m_rhythmIcomObject;                                           
 
 	void OnDestroy()
 	{
-        sInstance = null;
+        if (sInstance == this)
+        {
+            sInstance = null;
+        }
 	}
 
     //更新
