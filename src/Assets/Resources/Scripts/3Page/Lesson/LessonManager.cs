@@ -3672,6 +3672,9 @@ public class LessonManager : MonoBehaviour {
             default:
                 break;
         }
+        int MemberImgnum = (narabi1Index >= 2) ? 1 : 0;
+        m_normalLessonBG.GetComponent<UISprite>().atlas = m_lessonBgAtlasList[MemberImgnum];
+        m_specialLessonBG.GetComponent<UISprite>().atlas = m_lessonBgAtlasList[MemberImgnum];
         m_normalLessonBG.GetComponent<UISprite>().spriteName = "lesson_bg_03" + narabi1[narabi1Index];
         m_specialLessonBG.GetComponent<UISprite>().spriteName = "lesson_bg_05" + narabi1[narabi1Index];
         m_skillLessonBG.GetComponent<UISprite>().spriteName = "lesson_bg_06" + narabi1[narabi1Index];
