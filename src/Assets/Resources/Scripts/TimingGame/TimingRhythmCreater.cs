@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 public class TimingRhythmCreater : MonoBehaviour {
 
@@ -248,42 +249,42 @@ public class TimingRhythmCreater : MonoBehaviour {
 						count++;
 						break;
 					case 15:
-						GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 16:
-						GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 17:
-						GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 18:
-						GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 19:
-						GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 20:
-						GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 21:
-						GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 22:
-						GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse( t );
+						GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
@@ -293,7 +294,7 @@ public class TimingRhythmCreater : MonoBehaviour {
 						count++;
 						break;	
 					case 24:
-						GameStateManager.g_starIconSetting.outputStar = float.Parse( t );
+						GameStateManager.g_starIconSetting.outputStar = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
@@ -303,97 +304,97 @@ public class TimingRhythmCreater : MonoBehaviour {
 						count++;
 						break;	
 					case 26:
-						GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 27:
-						GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 28:
-						GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;		
 					case 29:
-						GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 30:
-						GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 31:
-						GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 32:
-						GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 33:
-						GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 34:
-						GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;		
 					case 35:
-						GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 36:
-						GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 37:
-						GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;	
 					case 38:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 39:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 40:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 41:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 42:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 43:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 44:
-						GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse( t );
+						GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
@@ -466,20 +467,20 @@ public class TimingRhythmCreater : MonoBehaviour {
 					switch ( count )
 						{
 					case 0:
-						m_rhythBasicData.m_temp = float.Parse( t );
-						GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse( t );
+						m_rhythBasicData.m_temp = float.Parse( t , CultureInfo.InvariantCulture );
+						GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 
 						break;
 					case 1:
-						m_rhythBasicData.m_speed = float.Parse( t );
-						g_speed = float.Parse( t );
+						m_rhythBasicData.m_speed = float.Parse( t , CultureInfo.InvariantCulture );
+						g_speed = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
 					case 2:
-						tempList = float.Parse( t );
+						tempList = float.Parse( t , CultureInfo.InvariantCulture );
 						GameStateManager.g_rhythmDefaultSetting.oneRotateElement = 0;
 					
 						if ( tempList < 0.0f )
@@ -499,7 +500,7 @@ public class TimingRhythmCreater : MonoBehaviour {
 							}
 						break;
 					case 3:
-						tempList = float.Parse( t );
+						tempList = float.Parse( t , CultureInfo.InvariantCulture );
 						if ( tempList < 0.0f )
 							{
 							GameStateManager.g_rhythmDefaultSetting.oneRotateTime = new float[tempTime.Count];
@@ -523,7 +524,7 @@ public class TimingRhythmCreater : MonoBehaviour {
 						
 						break;
 					case 4:
-						tempList = float.Parse( t );
+						tempList = float.Parse( t , CultureInfo.InvariantCulture );
 						tempChangeTime.Add( tempList );
 						count--;
 						t = null;
@@ -545,7 +546,7 @@ public class TimingRhythmCreater : MonoBehaviour {
 					switch ( count )
 						{
 					case 0:
-						rd.m_time = float.Parse( t );
+						rd.m_time = float.Parse( t , CultureInfo.InvariantCulture );
 						t = null;
 						count++;
 						break;
@@ -637,91 +638,91 @@ public class TimingRhythmCreater : MonoBehaviour {
 					break;
 
 				case 8:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 9:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 10:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 11:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 12:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 13:
-					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 14:
-					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 15:
-					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 				
 				case 16:
-					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 17:
-					GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 18:
-					GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 19:
-					GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 20:
-					GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 21:
-					GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
 
 				case 22:
-					GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse( t );
+					GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse( t , CultureInfo.InvariantCulture );
 					t = null;
 					count++;
 					break;
