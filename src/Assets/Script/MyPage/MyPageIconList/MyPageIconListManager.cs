@@ -151,7 +151,7 @@ public class MyPageIconListManager : BaseManager
             m_avatarList[i].GetComponent<IconItem>().SetData(gameObject, avatarID, flg);
 
             //次画面用ID
-            m_selectAvatarID = avatarInfo.m_myAvatarId;
+            if (m_selectAvatarID <= 0) m_selectAvatarID = avatarInfo.m_myAvatarId;
         }
 
     }
