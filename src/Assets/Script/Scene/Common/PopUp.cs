@@ -207,7 +207,7 @@ public class PopUpManager : MonoBehaviour {
 		m_openPopUpNum--;
 		}
 		
-		if ( 0 >= m_openPopUpNum - 1 ) {
+		if ( 0 >= m_openPopUpNum ) {
 			DestroyPopUpBG();
 		}
 	}
