@@ -70,12 +70,15 @@ public class PopUpScript : MonoBehaviour {
 	GameObject m_pointIcon;
 	private int[] m_TutorialProgressNumber;
 
+	void Awake () {
+		m_isSpecial = false;
+	}
+
 	// Use this for initialization
 	void Start () {
 		m_textPage = 0;
 		m_animInWait = false;
 		m_animEndWait = false;
-		m_isSpecial = false;
 		 m_managerObject = GameObject.FindWithTag ("PopUpManager");
 
         if ( null != m_animationController )
