@@ -157,6 +157,10 @@ public class	Network_Message_Base
 				{
 					fWaitSec_TimeOut += System_TimeManager.GetDeltaTime();
 				}
+				else
+				{
+					fWaitSec_TimeOut = 0.0f;
+				}
 
 				fWaitSec_Total += System_TimeManager.GetDeltaTime();
 				m_fProgressPercent = m_wwwTemp.progress;
