@@ -47,5 +47,6 @@ public class JankenParentManager : MonoBehaviour
 		{
 			GameObject.Destroy(child.gameObject);
 		}
+		m_jankenObjectList.Clear();
 	}
 }
