@@ -55,6 +55,7 @@ public class SpecialTicketPage : MonoBehaviour
 	{
 		stTicketItemInfo[]	info = GachaMenu_NW_Manager.GetInst().GetSpecialTicketItemList((int)GameStateManager.g_selectedGroup, m_pageID);
 		m_specialListPageMax = (int)Mathf.Ceil(info.Length / (float)scSpecialListNum);
+		m_specialListPage = 0;
 		m_specialListPageNum.text = string.Format("{0:00}", 1) + "/" + string.Format("{0:00}", m_specialListPageMax);
 
 		// 以前のページを削除
