@@ -76,7 +76,7 @@ public class BoxSelnezaVariationSelect : MonoBehaviour
         if (m_variationItems != null)
         {
             // 全アイテムを破棄
-            foreach (BoxSelnezaVariation_ListItem item in m_variationGrid.GetComponentsInChildren<BoxSelnezaVariation_ListItem>())
+            foreach (BoxSelnezaVariation_ListItem item in m_variationGrid.GetComponentsInChildren<BoxSelnezaVariation_ListItem>(true))
             {
                 Destroy(item.gameObject);
             }
@@ -272,7 +272,7 @@ public class BoxSelnezaVariationSelect : MonoBehaviour
 
         SoundManager.Instance.PlaySE(0);
 
-        StartCoroutine(ModelCreate(obj));
+        StartCoroutine("ModelCreate", obj);
     }
 
     /// <summary>
