@@ -569,7 +569,7 @@ public class ByeCharaManager : BaseManager
 
 		}
 
-		if ( m_baseFaceInfo == null )
+		if ( m_baseFaceInfo == null || m_baseFaceInfo.Length < GameStateManager.g_MyCharaData.Length )
 		{
 			//生成個数を算出
 			m_baseFaceInfo = new SortUnitParameter[GameStateManager.g_MyCharaData.Length];
