@@ -60,6 +60,7 @@ public class ChangeAmbient: MonoBehaviour
 				continue;
             if(c == ' ' || c == '\n')
             {
+				if(str != null)
 				switch(cnt)
                 {
 					// 時間情報を格納
