@@ -19,6 +19,10 @@ public class ChangeFace : MonoBehaviour
 	int element;
 
     public static bool g_elmentInitFlag;
+
+	// 全インスタンス共通のリセット回数と、このインスタンスが反映済みの回数
+	static int s_elementResetCount;
+	int m_elementResetCount;
 	
 	// Sound_parentの情報
 	SoundControl m_soundData;
@@ -28,6 +32,7 @@ public class ChangeFace : MonoBehaviour
 		face_list = new List<FaceData>();
 		element = 0;
         g_elmentInitFlag = false;
+		m_elementResetCount = s_elementResetCount;
 		m_soundData = GameObject.FindGameObjectWithTag("sound_parent").GetComponent<SoundControl>();
 		// ファイル読み込み
 		Read();
@@ -48,9 +53,13 @@ public class ChangeFace : MonoBehaviour
 	void Update ()
 	{
         if (g_elmentInitFlag) {
-            element = 0;
+            s_elementResetCount++;
             g_elmentInitFlag = false;
             
+        }
+        if (m_elementResetCount != s_elementResetCount) {
+            element = 0;
+            m_elementResetCount = s_elementResetCount;
         }
 		// 要素数が所持数以下になればリターン
 		if(face_list.Count <= element){
