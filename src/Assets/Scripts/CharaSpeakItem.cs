@@ -177,6 +177,7 @@ public class CharaSpeakItem : MonoBehaviour
 		m_dispList = null;
 		m_dispList = new List<stDispInfo>();
 		m_linkMode = eLINK.NONE;
+		m_step = EStep.eWAIT;
 		m_speakRoot.SetActive(false);
 	}
 
