@@ -131,6 +131,7 @@ public class GachaMenu_NW_ExchangeSpecialTicket : Network_NW_Base
 			m_newInfo.m_newVoice = null;
 		}
 
+		SetMainJsonObj(stData.jsonApiData);
 		int tCount = GetInt("TCNT");
 		if (tCount > 0)
 		{
