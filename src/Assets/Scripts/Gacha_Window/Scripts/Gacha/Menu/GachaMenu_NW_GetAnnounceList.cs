@@ -39,7 +39,7 @@ public class GachaMenu_NW_GetAnnounceList : Network_NW_Base
 	{
 		JSONObject listJson = stData.jsonApiData.GetField("LIST");
 
-		m_announceList = new SAnnounceInfo[listJson.Count];
+		m_announceList = new SAnnounceInfo[listJson != null ? listJson.Count : 0];
 		if (!Util_JSON.IsNull(stData.jsonApiData.GetField("LIST")))
 		{
 			m_announceList = new SAnnounceInfo[listJson.Count];
