@@ -567,6 +567,7 @@ public class HomeMenuManager : BaseManager
                     }
 
                     m_clearMissionItemList = HomeMenu_NW_Manager.GetInst().GetThemeInfo();
+                    m_clearMissionItemElement = 0;
 
                     HomeMenu_NW_Manager.GetInst().RequestMotionLineList();
                     m_step = (int)eMAIN_STEP.MOTIONLINE_WAIT;
@@ -1140,7 +1141,7 @@ public class HomeMenuManager : BaseManager
 
     public void Change2Theme()
     {
-        if( GameStateManager.g_tutorial > 0 )
+        if( GameStateManager.g_tutorial > 0 && m_step == (int)eMAIN_STEP.MAIN )
         {
             GameStateManager.g_tutorial = GameStateManager.g_tutorial + 1;
         }
