@@ -165,12 +165,12 @@ public class ResultSimmitWindow : MonoBehaviour
 			
 			m_sinmitCount[i].text = sinmitCount + "/" + sinmitMax;
 			m_sinmitCount[i].transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon2_00";
-			m_sinmitCount[i].text = string.Format("{0}{1}", "FFFFFFF]", sinmitCount + "/" + sinmitMax);
+			m_sinmitCount[i].text = string.Format("{0}{1}", "[FFFFFF]", sinmitCount + "/" + sinmitMax);
 			m_sinmitCount[i].effectColor = new Color(1f, 1f, 1f);
 			if(sinmitCount >= sinmitMax)
 			{
 				m_sinmitCount[i].transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon2_01";
-				m_sinmitCount[i].text = string.Format("{0}{1}", "FFF1E00]", sinmitCount + "/" + sinmitMax);
+				m_sinmitCount[i].text = string.Format("{0}{1}", "[FF1E00]", sinmitCount + "/" + sinmitMax);
 				m_sinmitCount[i].effectColor = new Color(1f, 0.12f, 0f);
 			}
 		}
