@@ -44,8 +44,8 @@ public class ByeChara_NW_ByeChara : Network_NW_Base
 
 		SetMainJsonObj(stData.jsonApiData);
 
-		m_reward.m_getHeart = GetInt("TICKET");
-		m_reward.m_getTicket= GetInt("HEART");
+		m_reward.m_getHeart = GetInt("HEART");
+		m_reward.m_getTicket= GetInt("TICKET");
 
 	}
 }
