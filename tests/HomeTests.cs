@@ -453,7 +453,9 @@ public class HomeTests
 			option = Object.FindObjectOfType<OptionManager>();
 			Engine.Frame();
 			GameStateManager.g_optionData.rhythmTimingLata = 0.05f;
+			float bgmBefore = SoundManager.Instance.volume.BGM;
 			Game.Send("ResetTimingButton");
+			Assert.Equal(bgmBefore, SoundManager.Instance.volume.BGM);	// the timing alone goes back to 0
 			Game.Send("PressReturn");
 			Assert.Equal(SoundManager.Instance.volume.BGM, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME));
 			Assert.Equal(GameStateManager.g_dispSkill ? 1 : 0, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));

@@ -218,7 +218,6 @@ public class OptionManager : MonoBehaviour {
 	{
 		SoundManager.Instance.PlaySE(EnSE.Push);		//	SE.
 		GameStateManager.g_optionData.rhythmTimingLata = 0f;
-		Reset();
 	}
 	
 	/// <summary>
