@@ -29,7 +29,7 @@ public class MailItem : MonoBehaviour {
 	/// 取得データ.
 	/// </summary>
 	protected MailItemData m_data;
-	private static Vector3 m_standPos       = Vector3.zero;
+	private Vector3 m_standPos              = Vector3.zero;
 	#endregion
 
 	#region -- unity event methode -------------------------
@@ -280,7 +280,9 @@ public class MailItem : MonoBehaviour {
 			//マーキング.
 			if (m_data.isNew) {
 				m_data.isNew = false;
-				m_newObj.SetActive(m_data.isNew);
+				if (m_newObj != null) {
+					m_newObj.SetActive(m_data.isNew);
+				}
 				MailBox_NW_Manager.GetInst().RequestMailRead(m_data.id);
 			}
 			if (m_data.presentType == 2) {
