@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		internal readonly string m_name;
 		internal AndroidJavaObject(string name) { m_name = name; }
@@ -17,6 +17,8 @@ namespace UnityEngine
 		}
 		public void Call(string methodName, params object[] args) { throw NoJava(methodName); }
 		public T Call<T>(string methodName, params object[] args) { throw NoJava(methodName); }
+		/// <summary>A handle holds no Java reference here, so there is nothing to let go.</summary>
+		public void Dispose() { }
 
 		private Exception NoJava(string member)
 		{

@@ -8,6 +8,7 @@ public class AndroidClipboardHelper  {
 
 		
 	static AndroidClipboardHelper(){
+		if(Application.platform != RuntimePlatform.Android) return;
 		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
        	currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 	}
@@ -15,7 +16,11 @@ public class AndroidClipboardHelper  {
 	
 	/// <summary> OSのメジャーバージョンを取得する </summary>
 	public static int GetVersion(){
-		string[] versionParts = iPhoneSettings.systemVersion.Split(new char[]{'.'});
+		string release;
+		using(AndroidJavaClass buildVersion = new AndroidJavaClass("android.os.Build$VERSION")){
+			release = buildVersion.GetStatic<string>("RELEASE");
+		}
+		string[] versionParts = release.Split(new char[]{'.'});
 		int major = int.Parse(versionParts[0]);
 		return major;
 	}
