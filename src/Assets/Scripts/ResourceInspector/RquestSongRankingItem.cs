@@ -193,6 +193,10 @@ public class RquestSongRankingItem : MonoBehaviour
 		m_vote = canvote;
         m_info = info;
         dragpanael = dp;
+        if (m_prevEnable)
+        {
+            SetItem(true);
+        }
         UpdateInner();
     }
 
