@@ -352,7 +352,7 @@ public class ScoreRankingManager : BaseManager {
 			if(Ranking_NW_Manager.GetInst().IsAccessEnd())
 			{
 				stScoreRankingInfo[] list = Ranking_NW_Manager.GetInst().GetScoreRanking();
-				if(list.Length == 0)
+				if(list == null || list.Length == 0)
 				{
 					//MySelfが求める情報がなかったら、戻る
 					m_bMyself = !m_bMyself;
