@@ -155,7 +155,7 @@ public class CharacterFaceSelectIcon : MonoBehaviour
             bool nowFriendship = false;
             for (int i = 1; i < 5; i++)
             {
-                if (param.friendshipRank == i)
+                if (param.friendshipRank == i && m_oshiRank != null)
                 {
                     m_oshiRank.GetComponent<UISprite>().spriteName = "oshi_icon" + i.ToString("D2") + "_m";
                     m_oshiRank.SetActive(true);
@@ -184,8 +184,14 @@ public class CharacterFaceSelectIcon : MonoBehaviour
         }
         else
         {
-                m_oshiText.transform.parent.gameObject.SetActive(false);
-                m_oshiRank.SetActive(false);
+                if (m_oshiText != null)
+                {
+                    m_oshiText.transform.parent.gameObject.SetActive(false);
+                }
+                if (m_oshiRank != null)
+                {
+                    m_oshiRank.SetActive(false);
+                }
         }
     }
 
