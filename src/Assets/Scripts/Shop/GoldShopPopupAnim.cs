@@ -116,6 +116,6 @@ public class GoldShopPopupAnim : MonoBehaviour
 		GetComponent<Animation>()[ playingAnimName ].speed = 0.0f;
 	}
 	public void	ResumeAnimation(){
-		GetComponent<Animation>()[ playingAnimName ].speed = m_playSpeed;
+		GetComponent<Animation>()[ playingAnimName ].speed = isReverse ? -m_playSpeed : m_playSpeed;
 	}
 }
