@@ -361,6 +361,10 @@ public class CharacterCreateLiveStart : MonoBehaviour
     {
 		TextAsset		charaParaFile	= Resources.Load("Models/Scripts/HeadBodyFix") as TextAsset; 
 		string			textLines		= charaParaFile.text;
+		if (!textLines.EndsWith("\n"))
+		{
+			textLines = textLines + "\n";
+		}
 		string			bus				= null;
 		HeadBodyData	tmpData			= new HeadBodyData();
 
