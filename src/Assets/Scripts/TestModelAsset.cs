@@ -208,7 +208,13 @@ public class TestModelAsset : MonoBehaviour
 		yield return www;
         TestModelAssetCheck.g_assetBundleCheck = false;
 
-		m_bundle = www.assetBundle;
+		m_bundle = www.error == null ? www.assetBundle : null;
+		if(m_bundle == null)
+		{
+			www.Dispose();
+			GameStateManager.LoadLevel("error",false);
+			yield break;
+		}
         m_loadType = LOADTYPE.e_END;
 		m_startCheckFlag = true;
 		www.Dispose();
