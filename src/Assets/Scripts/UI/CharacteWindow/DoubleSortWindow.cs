@@ -531,7 +531,7 @@ public class DoubleSortWindow : MonoBehaviour
 			{
 				list = list.OrderBy(t =>
 				                    {
-					return (!t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
+					return (t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
 				}).ThenBy(t=>{
 					switch(type)
 					{
@@ -562,7 +562,7 @@ public class DoubleSortWindow : MonoBehaviour
 			{
 				list = list.OrderBy(t =>
 				                    {
-					return (!t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
+					return (t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
 				}).ThenByDescending(t=>{
 					switch(type)
 					{
@@ -618,7 +618,7 @@ public class DoubleSortWindow : MonoBehaviour
 			{
 				list = list.OrderBy(t=>
 				                    {
-					return (!t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
+					return (t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
 				}).ThenBy(t=>
 				                    {
 					return (t.isNoData ? "a" : SystemGlobalText.Instance.GetText(5, t.Parameter.id));
@@ -628,7 +628,7 @@ public class DoubleSortWindow : MonoBehaviour
 			{
 				list = list.OrderBy(t=>
 				                    {
-					return (!t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
+					return (t.isNoData ? cOUT_UNIT_INDEX : (t.isForceSort ? t.forceSortUnitNumber : 999));
 				}).ThenByDescending(t=>
 				                    {
 					return (t.isNoData ? "a" : SystemGlobalText.Instance.GetText(5, t.Parameter.id));
