@@ -89,7 +89,7 @@ public class CharaTests
 			Assert.Equal(101, manager.GetEditParam(0).originalId);
 			// The unit's members are the user's own: checked in the member list, with their intimacy.
 			Assert.Equal(new[] { 101, 102, 109, 110, 111 }, faces.Where(f => f.transform.Find("unit_facr_cha_check").gameObject.activeSelf).Select(f => f.GetParam().originalId).OrderBy(id => id));
-			Assert.Equal("FFFFFFF]10/100", Object.FindObjectsOfType<UnitStageItem>().First(u => u.name == "unit_stage_01").m_oshiText.text);
+			Assert.Equal("[FFFFFF]10/100", Object.FindObjectsOfType<UnitStageItem>().First(u => u.name == "unit_stage_01").m_oshiText.text);
 
 			// A member's detail by a long press, closed by the back button (the screen stays).
 			Assert.True(Player.Tap("unit_stage_01", 1, 20));

@@ -91,7 +91,7 @@ public class UnitStageItem : MonoBehaviour {
 			//初期メンタルの点数の「null」を表示
 			m_mPoint.text = 0.ToString();
             //初期推しの一覧の「null」を表示
-            m_oshiText.text = string.Format("FFFFFFF]{0}", 0 + "/" + 0);
+            m_oshiText.text = string.Format("[FFFFFF]{0}", 0 + "/" + 0);
             //推しのランクの「非表示」にする
             m_oshiRank.SetActive(false);
 			return;
@@ -150,14 +150,14 @@ public class UnitStageItem : MonoBehaviour {
             //今の値のMax値となった場合(背景を変化)
             m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_01";
             //現在値 / Max値 ==  100/100
-            m_oshiText.text = string.Format("FFF1E00]{0}", m_param.friendship  + "/" + m_param.friendshipMax);
+            m_oshiText.text = string.Format("[FF1E00]{0}", m_param.friendship  + "/" + m_param.friendshipMax);
         }
         else
         {
             //初期表記
             m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_00";
             //現在値Data / Max値Data (100 / 0)
-            m_oshiText.text = string.Format("FFFFFFF]{0}", m_param.friendship + "/" + m_param.friendshipMax);
+            m_oshiText.text = string.Format("[FFFFFF]{0}", m_param.friendship + "/" + m_param.friendshipMax);
         }
 	}
 	
@@ -262,7 +262,7 @@ public class UnitStageItem : MonoBehaviour {
                 //メンタルの0に設定
                 m_mPoint.text = 0.ToString();
                 //推しの表記を0表記設定
-                m_oshiText.text = string.Format("FFFFFFF]{0}", 0 + "/" + 0);
+                m_oshiText.text = string.Format("[FFFFFF]{0}", 0 + "/" + 0);
                 //推しランキング表記を非表示に設定
                 m_oshiRank.SetActive(false);
                 return;
@@ -320,14 +320,14 @@ public class UnitStageItem : MonoBehaviour {
                 //今の値のMax値となった場合(背景を変化)
                 m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_01";
                 //現在値 / Max値 ==  100/100
-                m_oshiText.text = string.Format("FFF1E00]{0}", m_param.friendship + "/" + m_param.friendshipMax);
+                m_oshiText.text = string.Format("[FF1E00]{0}", m_param.friendship + "/" + m_param.friendshipMax);
             }
             else
             {
                 //初期表記
                 m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_00";
                 //現在値Data / Max値Data (100 / 0)
-                m_oshiText.text = string.Format("FFFFFFF]{0}", m_param.friendship + "/" + m_param.friendshipMax);
+                m_oshiText.text = string.Format("[FFFFFF]{0}", m_param.friendship + "/" + m_param.friendshipMax);
             }
         }
 
