@@ -139,6 +139,7 @@ public class TestLorrovioScript001 : ObservableMonoBehaviour
                         float fScale = 0.5f;
                         float fCountPerPage = 50;
                         int iPage = 0;
+                        bool bLoading = false;
 
                         // サーバーからブラウズ対象のURLの一覧を読み込む
                         ObservableWWW.Get(stURL)
@@ -314,10 +315,11 @@ public class TestLorrovioScript001 : ObservableMonoBehaviour
                         UpdateAsObservable()
                             .Where(_ =>
                             {
-                                return queAssetRequest.Count > 0;
+                                return queAssetRequest.Count > 0 && !bLoading;
                             })
                                 .Select(_ =>
                                 {
+                                    bLoading = true;
                                     return queAssetRequest.Peek();
                                 })
                                     .SelectMany(x =>
@@ -354,6 +356,7 @@ public class TestLorrovioScript001 : ObservableMonoBehaviour
                                             {
                                                 queAssetRequest.Dequeue();
                                             }
+                                            bLoading = false;
                                         }, ex =>
                                         {
                                             ExceptionProcess(ex);
