@@ -1219,7 +1219,7 @@ public class RhythmIconControl : MonoBehaviour
 			baseScore = GameStateManager.g_UnitData[GameStateManager.g_LiveData.UnitNo, bonusSkillCheck].perf +
 				GameStateManager.g_UnitData[GameStateManager.g_LiveData.UnitNo, bonusSkillCheck].perfBoost;
 			
-			bonusKeisu2 = GameStateManager.g_SkillData[bonusSkillCheck].EffectProbability.floatNum * skillKeisu;
+			bonusKeisu2 = GameStateManager.g_SkillData[bonusSkillCheck].EffectProbability.floatNum;
 			
 			bonusKeisu2 = baseScore * bonusKeisu2 * skillKeisu;
 		}
@@ -1465,9 +1465,9 @@ public class RhythmIconControl : MonoBehaviour
 		    0 < m_skillCheck) ||  
 		   skillCheck == true)
 		{
-			
-			RhythmIcomCreater.sInstance.m_skillInfo.SetSkillIcon(GameStateManager.g_SkillData[m_skillCheck-1].EffectType, m_skillCheck,
-			                                                     GameStateManager.g_SkillData[m_skillCheck-1].EffectTime);
+			int skillIconNum = (0 < m_skillCheck) ? m_skillCheck : 7;
+			RhythmIcomCreater.sInstance.m_skillInfo.SetSkillIcon(GameStateManager.g_SkillData[skillIconNum-1].EffectType, skillIconNum,
+			                                                     GameStateManager.g_SkillData[skillIconNum-1].EffectTime);
 		}
 		
 
