@@ -290,13 +290,13 @@ public class HomeTests
 	[Fact]
 	public void MyPageOtherMenuThemesAndTheBadgeListChangeTheGroup()
 	{
-		foreach (var (scene, button) in new[] { ("MyPage", "OnGroupChangeButton"), ("other_menu", "OnGroupChangeButton"), ("theme", "OnGroupChange"), ("badgelist", "OnGroupChange") })
+		foreach (string scene in new[] { "MyPage", "other_menu", "theme", "badgelist" })
 		{
 			using (Game game = new Game())
 			{
 				StringWriter output = Open(game, scene);
 				Game.Send("Nothing", null, 120);	// the page's load and opening
-				Game.Send(button);
+				Game.Tap("m_SmallGroupChangeBtn");	// shown, as the server's change_group_check allows
 				GroupChangeManager change = Object.FindObjectOfType<GroupChangeManager>();
 				Game.RunUntil(() => change.GetStep() == GROUP_CHANGE_STEP.eWAIT_SELECT);
 				Game.Send("PressSKEGroup");	// the group's plate

@@ -50,7 +50,7 @@ public class GroupChange_NW_GetList : Network_NW_Base
 
 		if(ableChangeBtn == 1 && dispChangeBtn == 1)
 		{
-			GameStateManager.g_DispChangeGroupBtn = false;
+			GameStateManager.g_DispChangeGroupBtn = true;
 		}
 		else
 		{
