@@ -30,6 +30,7 @@ public class LoadInfo : MonoBehaviour {
 
         for (int n = 0; n < LoadManager.outPutStr.Length; ++n)
         {
+            form    = new WWWForm();
             LoadManager.platform = "2";
             if (LoadManager.aolId != 0)
             {
