@@ -215,6 +215,8 @@ public class ModelObjectManager : MonoBehaviour
         {
             if (m_headBodyfixTextAsset != null)
             {
+                m_headBodyFixNum = 0;
+                HeadBodyFixRead();
                 m_loadWait = LOADWAIT.e_INIT;
                 m_loadTypeCheck = LOADTYPE.e_BODY;
             }
@@ -426,12 +428,17 @@ public class ModelObjectManager : MonoBehaviour
         {
             return;
         }
-        m_element = 0;
-        m_motionElement = 0;
         int otherChrModelNum = (int)animationNum;
 
         //setモデルよりモデルの最大数は減ってるから無いかも
-        m_animationNum = animationNum2Index(otherChrModelNum);
+        int animationIndex = animationNum2Index(otherChrModelNum);
+        if (animationIndex < 0)
+        {
+            return;
+        }
+        m_element = 0;
+        m_motionElement = 0;
+        m_animationNum = animationIndex;
 
         m_privateModelInfo.modelObjectInstance.animation.Play("othm" + string.Format("{0:000}", otherChrModelNum));
         m_privateModelInfo.modelObjectInstance.animation["othm" + string.Format("{0:000}", otherChrModelNum)].time = 0f;
@@ -468,7 +475,7 @@ public class ModelObjectManager : MonoBehaviour
                 {
                     return;
                 }
-                if (m_countList.Length > 1 && m_countList[conb + 1] <= a)
+                if (m_countList[m_animationNum] <= a)
                 {
                     return;
                 }
