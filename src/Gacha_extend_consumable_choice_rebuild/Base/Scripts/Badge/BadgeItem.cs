@@ -131,7 +131,7 @@ public class BadgeItem : MonoBehaviour
 					default:
 						m_chLayer1Texture.color			= Color.white;
 						m_chLayer2Texture.color			= Color.white;
-						m_chLayerBg.color				= DataBase.GRAY_OUT_COLOR;
+						m_chLayerBg.color				= Color.white;
 						break;
 				}
 			}
