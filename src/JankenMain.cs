@@ -936,6 +936,7 @@ public class JankenMain : MonoBehaviour {
 			bool isAnimEnd = false;
 			if (m_modelMotionFlag && !m_modelObject.GetComponent<ModelObjectManager>().m_modelIsPlaying) {
 				isAnimEnd = true;
+				m_modelMotionFlag = false;
 			}
 			if (isAnimEnd) {
 				if (m_modelObject != null) {
