@@ -183,6 +183,7 @@ public class SwitchingWipeManager : MonoBehaviour{
 			m_commonTopUI.GetComponent<UISprite>().spriteName = cCommonTopBG[(int)GroupType.eGroupSKEUI];
 			break;
 		case SELECTED_GROUP.SELECTED_GROUP_NMB:
+			goto default;
 			m_menuButton[(int)MenuButtonGroup.eMenuLive].GetComponent<UISprite>().spriteName = cGnavButtonLive[(int)GroupType.eGroupNMBUI];
 			m_menuButton[(int)MenuButtonGroup.eMenuMember].GetComponent<UISprite>().spriteName = cGnavButtonMember[(int)GroupType.eGroupNMBUI];
 			m_menuButton[(int)MenuButtonGroup.eMenuLesson].GetComponent<UISprite>().spriteName = cGnavButtonLesson[(int)GroupType.eGroupNMBUI];
@@ -193,6 +194,7 @@ public class SwitchingWipeManager : MonoBehaviour{
 			m_commonTopUI.GetComponent<UISprite>().spriteName = cCommonTopBG[(int)GroupType.eGroupNMBUI];
 			break;
 		case SELECTED_GROUP.SELECTED_GROUP_HKT:
+			goto default;
 			m_menuButton[(int)MenuButtonGroup.eMenuLive].GetComponent<UISprite>().spriteName = cGnavButtonLive[(int)GroupType.eGroupHKTUI];
 			m_menuButton[(int)MenuButtonGroup.eMenuMember].GetComponent<UISprite>().spriteName = cGnavButtonMember[(int)GroupType.eGroupHKTUI];
 			m_menuButton[(int)MenuButtonGroup.eMenuLesson].GetComponent<UISprite>().spriteName = cGnavButtonLesson[(int)GroupType.eGroupHKTUI];
