@@ -26,6 +26,8 @@ public class CriManager : MonoBehaviour
 
     private bool m_bInitedSe = false;
 
+    private float m_seVolume = 1.0f;    //SE全体のボリューム
+
     // Use this for initialization
     void Awake()
     {
@@ -178,7 +180,7 @@ public class CriManager : MonoBehaviour
 			}
 			// 未発見なら、そのまま再生を行う。	
 			source.loop = loop;
-			source.volume = source.volume * volume;
+			source.volume = m_seVolume * volume;
 			source.use3dPositioning = false;
 			source.Play(index);
 			return playNum;
@@ -236,6 +238,7 @@ public class CriManager : MonoBehaviour
     /// <param name="index">float ボリューム</param>
     public void SetSeVolume(float volume)
     {
+        m_seVolume = volume;
         System.Collections.IEnumerator enumerator = m_seSource.GetEnumerator();
         while (enumerator.MoveNext())
         {
