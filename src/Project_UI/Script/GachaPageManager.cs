@@ -1439,15 +1439,16 @@ public class GachaPageManager : BaseManager {
 		case enGachaPageStep.enChangeGroup:
 
 			// 新規Accessをする前に特別交換券ページは保持しておく
-			if(m_pageObj.Count != 4){	//特別交換券以外はからだと交換券ページが未だあるためそのままにし
+			if(m_pageObj.Count != 4 && m_SpecialTicketObj != null){	//特別交換券以外はからだと交換券ページが未だあるためそのままにし
 				m_pageObj.Insert(3,m_SpecialTicketObj);
 			}
-			if(m_pageAnim.Count != 4){	// 特別交換券
+			if(m_pageAnim.Count != 4 && m_SpecialTicketAnim != null){	// 特別交換券
 				m_pageAnim.Insert(3,m_SpecialTicketAnim);
 			}
 			// リストをDeleteする
 			m_selnezaParentObject.GetComponent<SelnezaParentManager>().SelnezaDeleter ();
 			m_jankenParentObject.GetComponent<JankenParentManager> ().JankenDeleter ();
+			ClearPageList();
 
 			// Window色変更
 			string[] windowSprite = 
@@ -1572,6 +1573,23 @@ public class GachaPageManager : BaseManager {
 	}
 	public void ReloadGachaList(){
 		m_step = enGachaPageStep.enChangeGroup;
+	}
+
+	// 生成したページを破棄してページリストを空にする
+	private void ClearPageList(){
+		for (int i = 0; i < m_pageObj.Count; i++) {
+			GameObject page = m_pageObj[i];
+			if (page == null || page == m_jankenParentObject || page == m_ticketParentObject) {
+				continue;
+			}
+			if (i < m_pageAnim.Count) {
+				m_outAnimObjects.Remove(m_pageAnim[i]);
+			}
+			Destroy(page);
+		}
+		m_pageObj.Clear();
+		m_pageAnim.Clear();
+		m_SpecialTicketPage = null;
 	}
 
 	// グループチェンジ画面
