@@ -164,9 +164,9 @@ public class HomeModelItem : MonoBehaviour
 	public float	m_time;
 	bool m_rotRight;
 	Vector3		m_runPoint;
-    private float m_moveSpeed = Screen.width * 0.15f;    //移動速度
+    private float m_moveSpeed;    //移動速度
 	Vector3	m_1stPosition = new Vector3(1.0f, -1.0f, 0.0f);
-	private float m_size = (200.0f * Screen.height) / 120f;
+	private float m_size;
 
 	//２Dカメラ以外のカメラ
 	public Camera m_MainCamera = null;
@@ -287,6 +287,8 @@ public class HomeModelItem : MonoBehaviour
 
         m_bVoicingIdleMotion = false;
 
+        m_moveSpeed = Screen.width * 0.15f;    //移動速度
+        m_size = (200.0f * Screen.height) / 120f;
     }
     void Start()
     {
