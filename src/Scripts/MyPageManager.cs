@@ -205,7 +205,7 @@ public class MyPageManager : BaseManager
 	void PressReturn()
 	{
 		if (m_step == MyPageStep.enDetailWindow) {
-			m_mainUI.SetActive(true);
+			m_profil.gameObject.SetActive(true);
 			Destroy(m_detailObj);
 			m_detailObj = null;
 			m_step = MyPageStep.enWait;
