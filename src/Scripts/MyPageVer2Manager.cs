@@ -46,6 +46,7 @@ public class MyPageVer2Manager : BaseManager
 		GameStateManager.SetBottomMessage (SystemGlobalText.Instance.GetText (0, 222));		// 戻るボタンを押すとメニューに戻ります
 		
 		m_commonObj.GetComponent<Common>().SetManagerObject(this.gameObject);
+		m_step = MyPageStep.enWait;
 	}
 
 	// Update is called once per frame
