@@ -66,6 +66,7 @@ public class RankUpWindow : MonoBehaviour {
     {
         gameObject.SetActive(true);
         m_step = enRankStep.enPlay;
+        m_pushButton = false;
         m_animCon.PlayInAnimation();
 
         m_baserankNumber.SetNumber(baserank, "res_score_num_", "_m");
