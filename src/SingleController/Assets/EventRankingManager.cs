@@ -252,7 +252,7 @@ public class EventRankingManager : BaseManager {
 		UIDraggablePanel panel = m_rankingPanel.GetComponent<UIDraggablePanel>();
 		for(int i = 0; i < m_RankingItemObjs.Length; ++i)
 		{
-			if (info.Length > i)
+			if (info != null && info.Length > i)
 			{
 				m_RankingItemObjs[ i ].SetActive(true);
 				
