@@ -425,7 +425,7 @@ public class EventResultWindow:MonoBehaviour
                 rank = SystemGlobalText.Instance.GetText(0, 404);
                 break;
             default:
-                rank = SystemGlobalText.Instance.GetText(0, 400);
+                rank = "C";
                 break;
         }
         m_rankLabel.text = rank;
