@@ -110,6 +110,7 @@ public class EventRewardWindow : MonoBehaviour
 		m_animCon.PlayInAnimation();
 		
 		m_step = enOpenStep.enPlay;
+		m_pushButton = false;
 		
         //イベントリストの初期化
         for (int i = 0; i < m_prezentObjects.Length; i++)
