@@ -150,7 +150,9 @@ public class SelectGridItem : MonoBehaviour {
 		
 		if(0 < data.stageDataList[0].isRank) {
 			SetUnlockRank(data.stageDataList[0].unlockRank);
-			m_newObj.SetActive(false);
+			if(null != m_newObj) {
+				m_newObj.SetActive(false);
+			}
 			
 			if(null != m_blackObj) {
 				m_blackObj.SetActive(false);
