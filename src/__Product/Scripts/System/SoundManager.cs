@@ -150,6 +150,7 @@ public class SoundManager : MonoBehaviour
 			BGMsource.Stop();
 			BGMsource.clip = BGM[index];
 			BGMsource.Play();
+			m_playBGM = true;
 		}
 		else
 		{
