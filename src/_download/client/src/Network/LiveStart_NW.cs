@@ -173,7 +173,6 @@ public class LiveStart_NW : Network_NW_Base
 			GameStateManager.g_SkillData[6].scMenberIds = null;
 			GameStateManager.g_SkillData[6].scEndCheck = true;
 		}
-		GameStateManager.g_SkillData[6].scEndCheck = true;
 		GameStateManager.g_eventFlag = GetInt("OPEN_EVENT_ID");
 		GameStateManager.g_rhythmDefaultSetting.feverCheck = false;
 		GameStateManager.g_rhythmDefaultSetting.feverKindList = null;
