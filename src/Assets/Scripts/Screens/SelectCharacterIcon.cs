@@ -128,7 +128,7 @@ public class CharacterFaceSelectIcon : MonoBehaviour
 
             if (param.perf < nNowPerf)
             {
-                m_perfObj.GetComponent<UILabel>().text = string.Format("FFF1E00]{0}↑", nNowPerf.ToString());
+                m_perfObj.GetComponent<UILabel>().text = string.Format("[FF1E00]{0}↑", nNowPerf.ToString());
             }
             else
             {
@@ -137,7 +137,7 @@ public class CharacterFaceSelectIcon : MonoBehaviour
             
             if (param.ment < nNowMent)
             {
-                m_mentObj.GetComponent<UILabel>().text = string.Format("FFF1E00]{0}↑", nNowMent.ToString());
+                m_mentObj.GetComponent<UILabel>().text = string.Format("[FF1E00]{0}↑", nNowMent.ToString());
             }
             else
             {
@@ -173,12 +173,12 @@ public class CharacterFaceSelectIcon : MonoBehaviour
             if (m_oshiText != null)
             {
                 m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_00";
-                m_oshiText.text = string.Format("FFFFFFF]{0}", param.friendship + "/" + param.friendshipMax);
+                m_oshiText.text = string.Format("[FFFFFF]{0}", param.friendship + "/" + param.friendshipMax);
                 //親密度が最大のとき
                 if (param.friendship >= param.friendshipMax)
                 {
                     m_oshiText.transform.parent.GetComponent<UISprite>().spriteName = "sinmit_unit_icon_01";
-                    m_oshiText.text = string.Format("FFF1E00]{0}", param.friendship + "/" + param.friendshipMax);
+                    m_oshiText.text = string.Format("[FF1E00]{0}", param.friendship + "/" + param.friendshipMax);
                 }
             }
         }

@@ -1726,21 +1726,21 @@ public class SongSelectManager : BaseManager
                 if (i != 0) m_bonusIsyoLabel.text += "\n";
                 if (0 < m_bonusCountData[i].count)
                 {
-                    m_bonusIsyoLabel.text += string.Format("E43F8FF]" + SystemGlobalText.Instance.GetText(9, m_bonusCountData[i].variationId) + "({0}人)", m_bonusCountData[i].count);
+                    m_bonusIsyoLabel.text += string.Format("[43F8FF]" + SystemGlobalText.Instance.GetText(9, m_bonusCountData[i].variationId) + "({0}人)", m_bonusCountData[i].count);
                 }
                 else
                 {
-                    m_bonusIsyoLabel.text += string.Format("EBEBEBE]" + SystemGlobalText.Instance.GetText(9, m_bonusCountData[i].variationId) + "({0}人)", m_bonusCountData[i].count);
+                    m_bonusIsyoLabel.text += string.Format("[BEBEBE]" + SystemGlobalText.Instance.GetText(9, m_bonusCountData[i].variationId) + "({0}人)", m_bonusCountData[i].count);
                 }
             }
 
             if (1.0f < m_lastBonusKeisu)
             {
-                m_bonusScoreLabel.text = string.Format("E43F8FF]スコア x {0}", m_lastBonusKeisu);
+                m_bonusScoreLabel.text = string.Format("[43F8FF]スコア x {0}", m_lastBonusKeisu);
             }
             else
             {
-                m_bonusScoreLabel.text = string.Format("EBEBEBE]スコア x {0}", m_lastBonusKeisu);
+                m_bonusScoreLabel.text = string.Format("[BEBEBE]スコア x {0}", m_lastBonusKeisu);
             }
 
             m_bonusIconHelperObject.SetActive(false);

@@ -123,10 +123,10 @@ public class BadgePopupItem : MonoBehaviour
 		else
 		{
 			if(badgeItemDate.progress == badgeItemDate.progressMax)
-				strColor = string.Format("FFFFFFF]{0}", badgeItemDate.progress.ToString());
+				strColor = string.Format("[FFFFFF]{0}", badgeItemDate.progress.ToString());
 			else
-				strColor = string.Format("F7FFFEE]{0}", badgeItemDate.progress.ToString());
-			m_progress.text = strColor + string.Format("FFFFFFF]{0}", "/" + badgeItemDate.progressMax.ToString());
+				strColor = string.Format("[7FFFEE]{0}", badgeItemDate.progress.ToString());
+			m_progress.text = strColor + string.Format("[FFFFFF]{0}", "/" + badgeItemDate.progressMax.ToString());
 		}
 
 		if(badgeItemDate.idCh != "0")
@@ -137,10 +137,10 @@ public class BadgePopupItem : MonoBehaviour
 			else
 			{
 				if(badgeItemDate.progressCh == badgeItemDate.progressMaxCh)
-					strColor = string.Format("FFFFFFF]{0}", badgeItemDate.progressCh.ToString());
+					strColor = string.Format("[FFFFFF]{0}", badgeItemDate.progressCh.ToString());
 				else
-					strColor = string.Format("F7FFFEE]{0}", badgeItemDate.progressCh.ToString());
-				m_nextProgress.text = strColor + string.Format("FFFFFFF]{0}", "/" + badgeItemDate.progressMaxCh.ToString());
+					strColor = string.Format("[7FFFEE]{0}", badgeItemDate.progressCh.ToString());
+				m_nextProgress.text = strColor + string.Format("[FFFFFF]{0}", "/" + badgeItemDate.progressMaxCh.ToString());
 			}
 		}
 		else

@@ -197,10 +197,10 @@ public class LessonFaceItem : MonoBehaviour
 								this.m_children.m_expDisp.SetActive (false);
 								this.m_children.m_sinmit_unit_icon.SetActive (true);
 								this.m_children.m_unit_chara_data_sinmit.transform.parent.GetComponent<UISprite> ().spriteName = "sinmit_unit_icon_00";
-								this.m_children.m_unit_chara_data_sinmit.text = string.Format ("FFFFFFF]{0}", this.m_param.friendship + "/" + this.m_param.friendshipMax);
+								this.m_children.m_unit_chara_data_sinmit.text = string.Format ("[FFFFFF]{0}", this.m_param.friendship + "/" + this.m_param.friendshipMax);
 								if (this.m_param.friendship >= this.m_param.friendshipMax) {
 										this.m_children.m_unit_chara_data_sinmit.transform.parent.GetComponent<UISprite> ().spriteName = "sinmit_unit_icon_01";
-										this.m_children.m_unit_chara_data_sinmit.text = string.Format ("FFF1E00]{0}", this.m_param.friendship + "/" + this.m_param.friendshipMax);
+										this.m_children.m_unit_chara_data_sinmit.text = string.Format ("[FF1E00]{0}", this.m_param.friendship + "/" + this.m_param.friendshipMax);
 								}
 								FRIENDSHIP_RANK friendship_RANK = (FRIENDSHIP_RANK)this.m_param.friendshipRank;
 								FRIENDSHIP_RANK friendship_RANK2 = friendship_RANK;

@@ -54,13 +54,13 @@ public class BadgeItem : MonoBehaviour
 		{
 			if (badgeItemDate.progress == badgeItemDate.progressMax)
 			{
-				str = string.Format("FFFFFFF]{0}", badgeItemDate.progress.ToString ());
+				str = string.Format("[FFFFFF]{0}", badgeItemDate.progress.ToString ());
 			}
 			else
 			{
-				str = string.Format("F7FFFEE]{0}", badgeItemDate.progress.ToString ());
+				str = string.Format("[7FFFEE]{0}", badgeItemDate.progress.ToString ());
 			}
-			m_progress.text = str + string.Format("FFFFFFF]{0}", "/" + badgeItemDate.progressMax.ToString());
+			m_progress.text = str + string.Format("[FFFFFF]{0}", "/" + badgeItemDate.progressMax.ToString());
 		}
 	
 		gameObject.AddComponent<AttachAssetBundleTexture>().SetInfo(m_layer1Texture.GetComponent<UITexture>(), DataBase.GetBadgeIcon1(badgeItemDate.type, badgeItemDate.category01, badgeItemDate.category02, badgeItemDate.category03), true);
@@ -107,13 +107,13 @@ public class BadgeItem : MonoBehaviour
 				{
 					if (badgeItemDate.progressCh == badgeItemDate.progressMaxCh)
 					{
-						str = string.Format("FFFFFFF]{0}", badgeItemDate.progressCh.ToString ());
+						str = string.Format("[FFFFFF]{0}", badgeItemDate.progressCh.ToString ());
 					}
 					else
 					{
-						str = string.Format("F7FFFEE]{0}", badgeItemDate.progressCh.ToString ());
+						str = string.Format("[7FFFEE]{0}", badgeItemDate.progressCh.ToString ());
 					}
-					m_chProgress.text = str + string.Format("FFFFFFF]{0}", "/" + badgeItemDate.progressMaxCh.ToString());
+					m_chProgress.text = str + string.Format("[FFFFFF]{0}", "/" + badgeItemDate.progressMaxCh.ToString());
 				}
 	
 				gameObject.AddComponent<AttachAssetBundleTexture>().SetInfo(m_chLayer1Texture.GetComponent<UITexture>(), DataBase.GetBadgeIcon1(badgeItemDate.typeCh, badgeItemDate.category01Ch, badgeItemDate.category02Ch, badgeItemDate.category03Ch), true);
