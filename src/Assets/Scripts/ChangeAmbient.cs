@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ChangeAmbient: MonoBehaviour
 {
@@ -65,7 +66,7 @@ public class ChangeAmbient: MonoBehaviour
                 {
 					// 時間情報を格納
 					case 0:
-						ad.time = float.Parse(str);
+						ad.time = float.Parse(str, CultureInfo.InvariantCulture);
 						if(ad.time != 0){
 							ad.time = ad.time/30;
 						}
@@ -73,15 +74,15 @@ public class ChangeAmbient: MonoBehaviour
 						str = null;
 						break;
 					case 1:
-						ad.red = float.Parse(str);
+						ad.red = float.Parse(str, CultureInfo.InvariantCulture);
 						str = null;
 						break;
 					case 2:
-						ad.green = float.Parse(str);
+						ad.green = float.Parse(str, CultureInfo.InvariantCulture);
 						str = null;
 						break;
 					case 3:
-						ad.blue = float.Parse(str);
+						ad.blue = float.Parse(str, CultureInfo.InvariantCulture);
 						AmbientData tmpA = new AmbientData(ad.time, ad.red, ad.green, ad.blue);
 						ambient_list.Add(tmpA);
 						str = null;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ChangeFace : MonoBehaviour
 {
@@ -93,7 +94,7 @@ public class ChangeFace : MonoBehaviour
 				switch(cnt){
 					// 時間情報を格納
 					case 0:
-						fd.time = float.Parse(str);
+						fd.time = float.Parse(str, CultureInfo.InvariantCulture);
 						if(fd.time != 0){
 							fd.time = fd.time/30;
 						}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //モデル用マネージャー
 //引数としてキャラと着せ替え情報をもらい
@@ -773,7 +774,7 @@ public class ModelObjectManager : MonoBehaviour
                 {
                     if (typeNum == 0)
                     {
-                        face.time = float.Parse(numString);
+                        face.time = float.Parse(numString, CultureInfo.InvariantCulture);
                         if (face.time != 0f)
                         {
                             face.time = face.time / 30f;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public partial class RhythmIcomCreater : MonoBehaviour
 {
@@ -1162,56 +1163,56 @@ public GameObject m_rhythmIcomObject;                                           
                             }
                         case 15:
                             {
-                                GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 16:
                             {
-                                GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 17:
                             {
-                                GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 18:
                             {
-                                GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 19:
                             {
-                                GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 20:
                             {
-                                GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 21:
                             {
-                                GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 22:
                             {
-                                GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse(s);
+                                GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
@@ -1225,7 +1226,7 @@ public GameObject m_rhythmIcomObject;                                           
                             }
                         case 24:
                             {
-                                GameStateManager.g_starIconSetting.outputStar = float.Parse(s);
+                                GameStateManager.g_starIconSetting.outputStar = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
@@ -1246,91 +1247,91 @@ public GameObject m_rhythmIcomObject;                                           
                             }
                         case 27:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 28:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 29:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 30:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 31:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 32:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 33:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 34:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 35:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 36:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 37:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 38:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 39:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
@@ -1340,42 +1341,42 @@ public GameObject m_rhythmIcomObject;                                           
                         //2014年の10月バージョンから追加した変数
                         case 40:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 41:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 42:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 43:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 44:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
                             }
                         case 45:
                             {
-                                GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse(s);
+                                GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse(s, CultureInfo.InvariantCulture);
                                 s = null;
                                 num++;
                                 break;
@@ -1467,23 +1468,23 @@ public GameObject m_rhythmIcomObject;                                           
                             //各数値をそれぞれに入れる
                             case 0:
                                 {
-                                    m_rhythBasicData.m_temp = float.Parse(s);
-                                    GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse(s);
+                                    m_rhythBasicData.m_temp = float.Parse(s, CultureInfo.InvariantCulture);
+                                    GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse(s, CultureInfo.InvariantCulture);
                                     s = null;
                                     num++;
                                     break;
                                 }
                             case 1:
                                 {
-                                    m_rhythBasicData.m_speed = float.Parse(s);
-                                    g_speed = float.Parse(s);
+                                    m_rhythBasicData.m_speed = float.Parse(s, CultureInfo.InvariantCulture);
+                                    g_speed = float.Parse(s, CultureInfo.InvariantCulture);
                                     s = null;
                                     num++;
                                     break;
                                 }
                             case 2:
                                 {
-                                    fIn = float.Parse(s);
+                                    fIn = float.Parse(s, CultureInfo.InvariantCulture);
                                     GameStateManager.g_rhythmDefaultSetting.oneRotateElement = 0;
                                     if (fIn < 0)
                                     {
@@ -1503,7 +1504,7 @@ public GameObject m_rhythmIcomObject;                                           
                                 }
                             case 3:
                                 {
-                                    fIn = float.Parse(s);
+                                    fIn = float.Parse(s, CultureInfo.InvariantCulture);
                                     if (fIn < 0)
                                     {
                                         GameStateManager.g_rhythmDefaultSetting.oneRotateTime = new float[defaultTime.Count];
@@ -1528,7 +1529,7 @@ public GameObject m_rhythmIcomObject;                                           
                                 }
                             case 4:
                                 {
-                                    fIn = float.Parse(s);
+                                    fIn = float.Parse(s, CultureInfo.InvariantCulture);
                                     defaultTime2.Add(fIn);
                                     num--;
                                     s = null;
@@ -1557,7 +1558,7 @@ public GameObject m_rhythmIcomObject;                                           
                             //各数値をそれぞれに入れる
                             case 0:
                                 {
-                                    rdjson.m_time = float.Parse(s);
+                                    rdjson.m_time = float.Parse(s, CultureInfo.InvariantCulture);
                                     s = null;
                                     num++;
                                     break;
@@ -1750,21 +1751,21 @@ public GameObject m_rhythmIcomObject;                                           
                         }
                     case 8:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 9:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 10:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
@@ -1772,84 +1773,84 @@ public GameObject m_rhythmIcomObject;                                           
 
                     case 11:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 12:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 13:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 14:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 15:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 16:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 17:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 18:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 19:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 20:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 21:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 22:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
@@ -1905,42 +1906,42 @@ public GameObject m_rhythmIcomObject;                                           
                         }
                     case 30:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu01 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu01 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 31:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu02 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu02 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 32:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu03 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu03 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 33:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu04 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu04 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 34:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu05 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu05 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;
                         }
                     case 35:
                         {
-                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu06 = float.Parse(s);
+                            GameStateManager.g_rhythmDefaultSetting.feverScoreKeisu06 = float.Parse(s, CultureInfo.InvariantCulture);
                             s = null;
                             num++;
                             break;

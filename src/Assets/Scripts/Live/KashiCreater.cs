@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class KashiCreater : MonoBehaviour
 {
@@ -78,7 +79,7 @@ public class KashiCreater : MonoBehaviour
 			
 			if( 0 <= work.IndexOf("--end_time--") ) {
 				work_2 = work.Replace("--end_time--","");
-				kashi_data.m_time = float.Parse(work_2);
+				kashi_data.m_time = float.Parse(work_2, CultureInfo.InvariantCulture);
 				work = string.Empty;
 			}else if ( 0 <= work.IndexOf("--end_kasi--") ) {
 				work_2 = work.Replace("--end_kasi--","");

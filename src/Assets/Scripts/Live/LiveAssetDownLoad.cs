@@ -2,6 +2,7 @@ using UnityEngine;
 using Ionic.Zlib;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Live用 アセット読み込み処理.
@@ -2018,28 +2019,28 @@ public class LiveAssetDownLoad : MonoBehaviour
 					col = null;
 					break;
 				case 1:
-					posX = float.Parse(col);
+					posX = float.Parse(col, CultureInfo.InvariantCulture);
 					col = null;
 					break;
 				case 2:
-					posY = float.Parse(col);
+					posY = float.Parse(col, CultureInfo.InvariantCulture);
 					col = null;
 					break;
 				case 3:
-					posZ = float.Parse(col);
+					posZ = float.Parse(col, CultureInfo.InvariantCulture);
 					g_liveModelData.charaStartPos[num] = new Vector3(posX, posY, posZ);
 					col = null;
 					break;
 				case 4:
-					posX = float.Parse(col);
+					posX = float.Parse(col, CultureInfo.InvariantCulture);
 					col = null;
 					break;
 				case 5:
-					posY = float.Parse(col);
+					posY = float.Parse(col, CultureInfo.InvariantCulture);
 					col = null;
 					break;
 				case 6:
-					posZ = float.Parse(col);
+					posZ = float.Parse(col, CultureInfo.InvariantCulture);
 					g_liveModelData.charaStartRot[num] = new Vector3(posX, posY, posZ);
 					col = null;
 					break;

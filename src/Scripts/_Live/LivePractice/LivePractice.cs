@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UniRx;
 using UnityEngine;
+using System.Globalization;
 
 public class LivePractice
 {
@@ -1104,42 +1105,42 @@ public class LivePractice
 							index++;
 							break;
 						case 15:
-							GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_C_B_Bad_Normal = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 16:
-							GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_C_B_Normal_Rea = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 17:
-							GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_B_A_Bad_Normal = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 18:
-							GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_B_A_Normal_Rea = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 19:
-							GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_A_S_Bad_Normal = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 20:
-							GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_A_S_Normal_Rea = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 21:
-							GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_S_SS_Bad_Normal = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 22:
-							GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse(token);
+							GameStateManager.g_starIconSetting.change_S_SS_Normal_Rea = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
@@ -1149,7 +1150,7 @@ public class LivePractice
 							index++;
 							break;
 						case 24:
-							GameStateManager.g_starIconSetting.outputStar = float.Parse(token);
+							GameStateManager.g_starIconSetting.outputStar = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
@@ -1159,97 +1160,97 @@ public class LivePractice
 							index++;
 							break;
 						case 26:
-							GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapBadOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 27:
-							GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapGoodOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 28:
-							GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapGreatOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 29:
-							GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapExcellentOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 30:
-							GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapPerfectOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 31:
-							GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapUltimateOut = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 32:
-							GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapBadIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 33:
-							GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapGoodIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 34:
-							GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapGreatIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 35:
-							GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapExcellentIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 36:
-							GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapPerfectIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 37:
-							GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.tapUltimateIn = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 38:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_06 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 39:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_05 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 40:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_04 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 41:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_03 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 42:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_02 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 43:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_01 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 44:
-							GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse(token);
+							GameStateManager.g_rhythmDefaultSetting.colorDamage_00 = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
@@ -1323,20 +1324,20 @@ public class LivePractice
 						switch (index)
 						{
 						case 0:
-							this.m_rhythBasicData.m_temp = float.Parse(token);
-							GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse(token);
+							this.m_rhythBasicData.m_temp = float.Parse(token, CultureInfo.InvariantCulture);
+							GameStateManager.g_rhythmDefaultSetting.hoseiNum = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 1:
-							this.m_rhythBasicData.m_speed = float.Parse(token);
-							LivePractice.g_speed = float.Parse(token);
+							this.m_rhythBasicData.m_speed = float.Parse(token, CultureInfo.InvariantCulture);
+							LivePractice.g_speed = float.Parse(token, CultureInfo.InvariantCulture);
 							token = null;
 							index++;
 							break;
 						case 2:
 						{
-							float rotateTime = float.Parse(token);
+							float rotateTime = float.Parse(token, CultureInfo.InvariantCulture);
 							GameStateManager.g_rhythmDefaultSetting.oneRotateElement = 0;
 							if (rotateTime < 0f)
 							{
@@ -1356,7 +1357,7 @@ public class LivePractice
 						}
 						case 3:
 						{
-							float rotateTime = float.Parse(token);
+							float rotateTime = float.Parse(token, CultureInfo.InvariantCulture);
 							if (rotateTime < 0f)
 							{
 								GameStateManager.g_rhythmDefaultSetting.oneRotateTime = new float[rotateTimes.Count];
@@ -1380,7 +1381,7 @@ public class LivePractice
 						}
 						case 4:
 						{
-							float item = float.Parse(token);
+							float item = float.Parse(token, CultureInfo.InvariantCulture);
 							rotateChangeTimes.Add(item);
 							index--;
 							token = null;
@@ -1401,7 +1402,7 @@ public class LivePractice
 					switch (index)
 					{
 					case 0:
-						rhythmData.m_time = float.Parse(token);
+						rhythmData.m_time = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
@@ -1477,77 +1478,77 @@ public class LivePractice
 						index++;
 						break;
 					case 8:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiUltimate = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 9:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiPerfect = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 10:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiExcellent = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 11:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGreat = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 12:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiGood = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 13:
-						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.tapSeidHoseiBad = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 14:
-						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiTap = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 15:
-						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiLongTap = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 16:
-						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.iconTypeHseiFlic = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 17:
-						GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.comboHosei_0_49 = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 18:
-						GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.comboHosei_50_99 = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 19:
-						GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.comboHosei_100_199 = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 20:
-						GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.comboHosei_200 = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 21:
-						GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.prefHosei = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;
 					case 22:
-						GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse(token);
+						GameStateManager.g_rhythmDefaultSetting.chapKeisu = float.Parse(token, CultureInfo.InvariantCulture);
 						token = null;
 						index++;
 						break;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class GetSongData_NW : Network_NW_Base
 {
@@ -107,7 +108,7 @@ public class GetSongData_NW : Network_NW_Base
 				else
 				{
 					string playSpeed = GetString("PLAY_SPEED");
-					stageData.motionSpeed = float.Parse(playSpeed);
+					stageData.motionSpeed = float.Parse(playSpeed, CultureInfo.InvariantCulture);
 				}
 				int rewardCount = GetInt("REWARD_COUNT");
 				if (GetInt("UNLOCK_SPECIAL") > 0)

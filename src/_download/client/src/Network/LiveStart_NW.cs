@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using UnityEngine;
+using System.Globalization;
 
 public class LiveStart_NW : Network_NW_Base
 {
@@ -221,8 +222,8 @@ public class LiveStart_NW : Network_NW_Base
 		if (!JsonNullCheak(skip))
 		{
 			SetMainJsonObj(skip);
-			GameStateManager.g_score_SkipRate = float.Parse(GetString("SCORE_RATE"));
-			GameStateManager.g_eventPoint_SkipRate = float.Parse(GetString("EVENT_POINT_RATE"));
+			GameStateManager.g_score_SkipRate = float.Parse(GetString("SCORE_RATE"), CultureInfo.InvariantCulture);
+			GameStateManager.g_eventPoint_SkipRate = float.Parse(GetString("EVENT_POINT_RATE"), CultureInfo.InvariantCulture);
 		}
 		SetMainJsonObj(stData.jsonApiData);
 		GameStateManager.strDefaultSetting = string.Empty;

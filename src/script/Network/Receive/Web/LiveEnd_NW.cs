@@ -1,5 +1,6 @@
 using UnityEngine;
 using KeyValuePair = System.Collections.Generic.KeyValuePair<string, string>;
+using System.Globalization;
 
 public class LiveEnd_NW : Network_NW_Base 
 {
@@ -570,7 +571,7 @@ public class LiveEnd_NW : Network_NW_Base
 					{
 						SetMainJsonObj( groupeventListJson[i] );
 						GameStateManager.g_groupEventData.list[i].name = GetString("NAME");
-						GameStateManager.g_groupEventData.list[i].num = float.Parse( GetString("NUM") );
+						GameStateManager.g_groupEventData.list[i].num = float.Parse( GetString("NUM") , CultureInfo.InvariantCulture );
 					}
 				}
 				else
