@@ -58,7 +58,7 @@ public class LoadInfo : MonoBehaviour {
             string strSssionId;
             strSssionId = PlayerPrefs.GetString("guid");
 
-            if (strSssionId != null)
+            if (!string.IsNullOrEmpty(strSssionId))
             {
                 form.AddField("guid",PlayerPrefs.GetString("guid"));
             }
