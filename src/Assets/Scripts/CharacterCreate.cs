@@ -348,6 +348,10 @@ public class CharacterCreate : MonoBehaviour {
 		void HeadBodyRead(){
 			TextAsset txtAsset = Resources.Load("Models/Scripts/HeadBodyFix") as TextAsset;
 			string allText = txtAsset.text;
+			if (!allText.EndsWith("\n"))
+			{
+				allText = allText + "\n";
+			}
 
 			// 単語を格納
 			string str = null;
