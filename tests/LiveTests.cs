@@ -1,5 +1,5 @@
-// Song select (issue 8): the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery;
-// the live's play (issue 23): the notes and their judging, score, combo and mental, pause, the end, a failed live's continue.
+// Song select: the song list, a stage, a unit and a helper, the live's start (kouen_start) and the LP recovery;
+// the live's play: the notes and their judging, score, combo and mental, pause, the end, a failed live's continue.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The result (issue 8): the score, rank and rewards shown, the friend request to the helper, the score ranking window, back to Select.
+// The result: the score, rank and rewards shown, the friend request to the helper, the score ranking window, back to Select.
 using System.Linq;
 using UnityEngine;
 using Xunit;
