@@ -74,7 +74,7 @@ public class InputManager : MonoBehaviour
 	void Update () 
 	{
 		m_bInputDown = true;
-		m_vPos = (Vector2)Input.mousePosition;
+		m_vPos = Input.mousePosition;
 		if ( Input.GetMouseButton(0) == true )
 		{//タップしている最中
 			if(Input.GetMouseButtonDown(0) == true )
