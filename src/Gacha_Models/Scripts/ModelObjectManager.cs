@@ -465,11 +465,9 @@ public class ModelObjectManager : MonoBehaviour
             if (m_privateModelInfo.modelObjectInstance.animation.isPlaying)
             {
                 int a = 0;
-                int conb = 0;
                 for (int i = 0; i < m_animationNum; i++)
                 {
                     a = m_countList[i];
-                    conb = i;
                 }
                 a = a + m_element;
                 if (m_faceTextureInfo.Count <= a)
