@@ -13,7 +13,6 @@ public class LoadInfo : MonoBehaviour {
     {
         WWWForm   form;
         
-        form    = new WWWForm();
 
 
 
