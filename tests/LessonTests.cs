@@ -129,6 +129,7 @@ public class LessonTests
 			Game.RunUntil(() => CharaTests.Post(game, "lesson_special_exec") != null);
 			Assert.Equal("101", CharaTests.Post(game, "lesson_special_exec")["chara_seq"]);
 			Assert.Equal("106", CharaTests.Post(game, "lesson_special_exec")["partner1"]);
+			Assert.Equal(new[] { 106, 107, 108 }, Lesson_NW_Manager.GetInst().GetPartnerInfoList().Select(p => p.originalId));	// the list's closing entry (member id 0) is none
 			// The evolution's show (its movie ends at once here), then the evolved card: one rarity up.
 			Game.RunUntil(() => Step(manager) == "eSTEP_END/eSTEP_SPECIAL_DIRECTION");
 			Assert.Equal(4, Lesson_NW_Manager.GetInst().GetAfterParam().rarity);
@@ -161,6 +162,23 @@ public class LessonTests
 
 			Game.RunUntil(() => CharaTests.Post(game, func) != null);
 			Assert.Equal(new string[0], game.Missing());	// the guide's pages and the slot's pictures
+		}
+	}
+
+	// The slot's sound when every SE source is busy: none plays, and its volume each frame and its stop find nothing to set.
+	[Fact]
+	public void TheSlotsSoundWithEverySourceBusyPlaysNone()
+	{
+		using (Game game = new Game())
+		{
+			game.Start();
+			CriManager cri = SoundManager.Instance.m_criManager;
+			cri.LoadSE(true);		// behind the Pro licence check, as the slot's test
+			for (int i = 0; i < cri.csSoundMax; i++) cri.PlaySE_num(14, true);
+			int num = cri.PlaySE_num(14, true);		// SoundManager.PlaySE_Num's branch behind the check
+			Assert.Equal(-1, num);
+			SoundManager.Instance.VolumeSE_num(num, 0.5f);
+			SoundManager.Instance.StopSE_num(num);
 		}
 	}
 

@@ -28,11 +28,11 @@ public class GetEvolvePartner_NW : Network_NW_Base
 		for (int i = 0; i < 5; i++)
 		{
 			this.SetMainJsonObj(field[i]);
-			num++;
 			if (this.GetInt("MEMBER_ID") <= 0)
 			{
 				break;
 			}
+			num++;
 		}
 		UnitParameter[] array = new UnitParameter[num];
 		int[] counts = new int[num];

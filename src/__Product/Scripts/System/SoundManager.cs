@@ -510,7 +510,7 @@ public class SoundManager : MonoBehaviour
 			return num;
 		}
 
-		return num;
+		return -1;
 
 	}
 
@@ -543,6 +543,7 @@ public class SoundManager : MonoBehaviour
 	//PlaySE_Numの番号を指定して止める
 	public void StopSE_num(int num)
 	{
+		if(num < 0) return;	// 空きがなく鳴らしていない
 		if(!Application.HasProLicense())
 		{
 			SEsources[num].Stop();
@@ -558,6 +559,7 @@ public class SoundManager : MonoBehaviour
 	// 番号を指定して音量を変更する
 	public void VolumeSE_num( int num, float volume )
 	{
+		if(num < 0) return;
 		this.m_criManager.SetSeVolume_num(num, volume);
 	}
 

@@ -161,7 +161,7 @@ public class CriManager : MonoBehaviour
 	/// <summary>
 	/// SEを再生する。
 	/// 同時に何回も再生される可能性がある。
-	/// 再生したソースの番号を返す
+	/// 再生したソースの番号を返す(空きがなければ-1)
 	/// </summary>
 	/// <param name="index">int 再生したいCueID</param>
 	public int PlaySE_num(int index,bool loop,float volume = 1.0f)
@@ -185,7 +185,7 @@ public class CriManager : MonoBehaviour
 			source.Play(index);
 			return playNum;
 		}
-		return playNum;
+		return -1;
 	}
 
     /// <summary>
