@@ -431,7 +431,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void OptionSavesOnReturnOnlyAndItsTimingResetIsKeptForTheNextStart()
+	public void OptionSavesOnDecideAndReturnAndItsTimingResetIsKeptForTheNextStart()
 	{
 		using (Game game = new Game())
 		{
@@ -439,15 +439,15 @@ public class HomeTests
 			OptionManager option = Object.FindObjectOfType<OptionManager>();
 			Engine.Frame();
 			float bgm = option.m_bgmObj.GetComponent<UISlider>().value;
-			float saved = PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME, -1f);	// (the user's first run saved its options)
 			bool skill = GameStateManager.g_dispSkill;
 			Game.Drag("m_bgmObj", new Vector2(-140f, 0f));		// half of the bar's 280 to the left
 			Game.Tap("m_skillToggleObj");
 			Assert.Equal((bgm - 0.5f) / 7f, SoundManager.Instance.volume.BGM, 3);
 			Assert.Equal(!skill, GameStateManager.g_dispSkill);
 
-			Game.Send("PressDecide");	// leaves without saving
-			Assert.Equal(saved, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME, -1f));
+			Game.Send("PressDecide");	// saves as Return does, and leaves
+			Assert.Equal(SoundManager.Instance.volume.BGM, PlayerPrefs.GetFloat(PLAYERPREF_NAME.BGM_NAME, -1f));
+			Assert.Equal(GameStateManager.g_dispSkill ? 1 : 0, PlayerPrefs.GetInt(PLAYERPREF_NAME.SKILL_TOGGLE, -1));
 
 			Game.Load("Option");
 			option = Object.FindObjectOfType<OptionManager>();

@@ -226,7 +226,7 @@ public class OptionManager : MonoBehaviour {
 	void PressDecide()
 	{
 		SoundManager.Instance.PlaySE(EnSE.Push);		//	SE.
-		GameStateManager.LoadLevel("other_menu");
+		PressReturn();		//	戻ると同じく保存して戻る.
         
 	}
 	/// <summary>
