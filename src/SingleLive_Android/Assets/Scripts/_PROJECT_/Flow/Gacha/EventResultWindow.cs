@@ -220,8 +220,8 @@ public class EventResultWindow:MonoBehaviour
 						}//ガチャ
 						else if(GameStateManager.g_outputResultData.rewardType == 1) {
 							m_rewardNameLabel.text = SystemGlobalText.Instance.GetText(0, 609);// "ガチャチケット";
-							m_rewardPointLabel.gameObject.SetActive(true);
-							m_rewardWithAnother.SetActive(true);
+							m_rewardPointLabel.gameObject.SetActive(false);
+							m_rewardWithAnother.SetActive(false);
 						}//それ以外はハズレ
 						else {
 							m_rewardNameLabel.text = SystemGlobalText.Instance.GetText(0, 176);// "ハズレ";
@@ -380,8 +380,8 @@ public class EventResultWindow:MonoBehaviour
 			else if(GameStateManager.g_outputResultData.rewardType == 1) {
 				m_rewardNameLabel.text = SystemGlobalText.Instance.GetText(0, 609);// "ガチャチケット";
 				
-				m_rewardPointLabel.gameObject.SetActive(true);
-				m_rewardWithAnother.SetActive(true);
+				m_rewardPointLabel.gameObject.SetActive(false);
+				m_rewardWithAnother.SetActive(false);
 			}//それ以外はハズレ
 			else {
 				m_rewardNameLabel.text = SystemGlobalText.Instance.GetText(0, 176);// "ハズレ";
