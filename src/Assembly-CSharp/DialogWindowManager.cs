@@ -112,7 +112,7 @@ public class DialogWindowManager : MonoBehaviour
 
 			case E_ITEMTYPE.e_BADGE:
 				if (m_badgeClearWindow == null) return false;
-				m_badgeClearWindow.GetComponent<BagdgeClearWindow>().CreatePopup(itemData);
+				m_badgeClearWindow.GetComponent<BadgeClearWindow>().CreatePopup(itemData);
 				return true;
 
 			case E_ITEMTYPE.e_SERVER:
@@ -141,7 +141,7 @@ public class DialogWindowManager : MonoBehaviour
 				return m_missionClearWindow.GetComponent<MissionClearWindow>().IsEnd();
 
 			case E_ITEMTYPE.e_BADGE:
-				return m_badgeClearWindow.GetComponent<BagdgeClearWindow>().IsEnd();
+				return m_badgeClearWindow.GetComponent<BadgeClearWindow>().IsEnd();
 
 			default:
 				return 0 <= PopUpManager.Instance.m_returnData;

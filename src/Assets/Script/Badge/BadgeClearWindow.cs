@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BagdgeClearWindow : MonoBehaviour {
+public class BadgeClearWindow : MonoBehaviour {
 
 	#region アニメーションコントローラー
 	///===================================================

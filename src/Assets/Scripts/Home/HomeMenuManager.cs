@@ -818,7 +818,7 @@ public class HomeMenuManager : BaseManager
                 // バッジクリアを表示
                 else if (E_ITEMTYPE.e_BADGE == m_clearMissionItemList[m_clearMissionItemElement].type)
                 {
-                    m_badgeClearWindow.GetComponent<BagdgeClearWindow>().CreatePopup(m_clearMissionItemList[m_clearMissionItemElement]);
+                    m_badgeClearWindow.GetComponent<BadgeClearWindow>().CreatePopup(m_clearMissionItemList[m_clearMissionItemElement]);
                     m_step = (int)eMAIN_STEP.MISSION_POPUP_WAIT;
                 }
                 // サーバーメッセージを表示
@@ -865,7 +865,7 @@ public class HomeMenuManager : BaseManager
                 // バッジクリアを表示
                 else if (E_ITEMTYPE.e_BADGE == m_clearMissionItemList[m_clearMissionItemElement].type)
                 {
-                    bIsEnd = m_badgeClearWindow.GetComponent<BagdgeClearWindow>().IsEnd();
+                    bIsEnd = m_badgeClearWindow.GetComponent<BadgeClearWindow>().IsEnd();
                 }
                 // サーバーメッセージを表示
                 else if (E_ITEMTYPE.e_SERVER == m_clearMissionItemList[m_clearMissionItemElement].type)
