@@ -5,7 +5,7 @@ public class OpMovie : MonoBehaviour
 {
 	private bool m_movieEndFlag;
 	
-	private string urlName;
+	private string urlName = "op.mp4";
 	// Use this for initialization
 	void Awake()
 	{
